@@ -1,0 +1,9 @@
+namespace PQProFramework.Communication.Commands.Base
+{
+    public abstract class CommandArgs
+    {
+        protected CommandArgs()
+        {
+        }
+    }
+}

@@ -1,0 +1,77 @@
+namespace PQProFramework.Communication.Commands.Base
+{
+    public class CommandType
+    {
+        public static readonly CommandType NONE = new CommandType("NONE");
+
+        public static readonly CommandType CALIBRATING = new CommandType("CAL");
+        
+        public static readonly CommandType CLOCK_WRITE = new CommandType("RCW");
+
+        public static readonly CommandType CLOCK_READ = new CommandType("RCR");
+
+        public static readonly CommandType RECORDING_ON = new CommandType("RON");
+        
+        public static readonly CommandType RECORDING_OFF = new CommandType("ROF");
+        
+        public static readonly CommandType RECORD_WITH_DELAY = new CommandType("RND");
+        
+        public static readonly CommandType REAL_DATA = new CommandType("RDA");
+        
+        public static readonly CommandType HEADER_WRITE = new CommandType("HWR");
+        
+        public static readonly CommandType HEADER_READ = new CommandType("HRD");
+        
+        public static readonly CommandType WRITE_EEPROM = new CommandType("EEW");
+        
+        public static readonly CommandType FILE_QUERY_SD = new CommandType("SFQ");
+        
+        public static readonly CommandType FILE_TIME_SD = new CommandType("SFT");
+        
+        public static readonly CommandType FORMAT_SD = new CommandType("SFC");
+        
+        public static readonly CommandType FILE_DATA_READ = new CommandType("FDA");
+        
+        public static readonly CommandType FILE_RMS_DATA_READ = new CommandType("FDR");
+        
+        public static readonly CommandType READ_FILE_HEADER = new CommandType("SFH");
+        
+        public static readonly CommandType REAL_WAVE_FORM = new CommandType("RWF");
+        
+        public static readonly CommandType READ_EVENT_INRUSH = new CommandType("SEC");
+        
+        public static readonly CommandType READ_EVENT_VOLTAGE = new CommandType("SEV");
+        
+        public static readonly CommandType READ_EVENT_SPIKE = new CommandType("SES");
+        
+        public static readonly CommandType CLOCK_SYNC = new CommandType("RCS");
+
+        public static readonly CommandType XCLOCK_SYNC = new CommandType("XRCS");
+
+        public static readonly CommandType READ_EVENT_INRUSH_HEADERS = new CommandType("SHC");
+
+        public static readonly CommandType READ_EVENT_VOLTAGE_HEADERS = new CommandType("SHV");
+
+        public static readonly CommandType READ_EVENT_SPIKE_HEADERS = new CommandType("SHS");
+
+        public static readonly CommandType SERVER_DISCOVER = new CommandType("EDR");
+
+        public static readonly CommandType SERVER_ASK = new CommandType("EAK");
+
+        public static readonly CommandType SERVER_CONNECT = new CommandType("ECT");
+
+        public static readonly CommandType SERVER_DISCONNECT = new CommandType("EDT");
+
+        private readonly string m_Name;
+
+        private CommandType(string name)
+        {
+            m_Name = name;
+        }
+
+        public override string ToString()
+        {
+            return m_Name;
+        }
+    }
+}

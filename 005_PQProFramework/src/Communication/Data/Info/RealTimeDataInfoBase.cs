@@ -1,0 +1,10 @@
+namespace PQProFramework.Communication.Data.Info
+{
+    /// <summary>
+    /// Common base for real-time data info types.
+    /// </summary>
+    public class RealTimeDataInfoBase
+    {
+        public RealTimeDataInfoBase() { }
+    }
+}

@@ -1,0 +1,14 @@
+namespace PQProFramework.Communication
+{
+    public enum Mode
+    {
+        MainPanel,
+        TransformerPanel,
+        PhasorPanel,
+        CTRatioPanel,
+        PTRatioPanel,
+        KWPanel,
+        BurdenPanel,
+        BillingPanel
+    }
+}

@@ -1,0 +1,37 @@
+using PQProFramework.Communication.Commands.Base;
+using PQProFramework.Communication.Responses.Base;
+
+namespace PQProFramework.Communication.Responses.Common
+{
+    /// <summary>
+    /// Reply to FORMAT_SD, dispatched to the common message handlers.
+    /// </summary>
+    public class FormatSDResponse : CommandResponse
+    {
+        #region Constructor
+        public FormatSDResponse(Mode mode, byte[] data)
+            : base(mode, CommandType.FORMAT_SD, data, true)
+        {
+
+        }
+        #endregion
+
+        #region Base Class Overriding Methods
+
+        public override void AcceptPre(IPreAndPostMessageHandler handler)
+        {
+            handler.PreHandleMessage(this);
+        }
+
+        public override void Accept(IMessageHandler handler)
+        {
+            handler.HandleMessage(this);
+        }
+
+        public override void AcceptPost(IPreAndPostMessageHandler handler)
+        {
+            handler.PostHandleMessage(this);
+        }
+        #endregion
+    }
+}

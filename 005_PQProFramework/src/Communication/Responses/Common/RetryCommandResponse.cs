@@ -1,0 +1,20 @@
+using PQProFramework.Communication.Commands.Base;
+using PQProFramework.Communication.Responses.Base;
+
+namespace PQProFramework.Communication.Responses.Common
+{
+    /// <summary>
+    /// Marker response with no data and command type NONE.
+    /// </summary>
+    public class RetryCommandResponse : CommandResponse
+    {
+        #region Constructor
+
+        public RetryCommandResponse()
+            : base(Mode.MainPanel, CommandType.NONE, null, false)
+        {
+
+        }
+        #endregion
+    }
+}

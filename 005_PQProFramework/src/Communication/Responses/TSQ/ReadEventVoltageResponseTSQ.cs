@@ -1,0 +1,46 @@
+using PQProFramework.Helpers;
+using PQProFramework.Communication.Commands;
+using PQProFramework.Communication.Commands.Base;
+using PQProFramework.Communication.Responses.Base;
+using PQProFramework.Data.EventStructures.TSQ;
+using PQProFramework.Communication.Data.ResponseStructs.TSQ;
+
+namespace PQProFramework.Communication.Responses.TSQ
+{
+    /// <summary>
+    /// Primary reply for voltage events, dispatched to the TSQ handlers.
+    /// </summary>
+    public class ReadEventVoltageResponseTSQ : ReadEventResponseTSQ
+    {
+        public ReadEventVoltageResponseTSQ(Mode TheMode, byte[] TheData)
+            : base(TheMode, CommandType.READ_EVENT_VOLTAGE, TheData)
+        {
+        }
+
+        public override void AcceptPre(IPreAndPostMessageHandlerTSQ TheHandler)
+        {
+            TheHandler.PreHandleMessage(this);
+        }
+
+        public override void Accept(IMessageHandlerTSQ TheHandler)
+        {
+            TheHandler.HandleMessage(this);
+        }
+
+        public override void AcceptPost(IPreAndPostMessageHandlerTSQ TheHandler)
+        {
+            TheHandler.PostHandleMessage(this);
+        }
+    }
+
+    /// <summary>
+    /// Data packet for voltage events; holds a 4096-byte block and is not dispatched.
+    /// </summary>
+    public class ReadEventVoltageDataResponseTSQ : ReadEventDataResponseTSQ
+    {
+        public ReadEventVoltageDataResponseTSQ(Mode TheMode, byte[] TheData)
+            : base(TheMode, CommandType.READ_EVENT_VOLTAGE, TheData)
+        {
+        }
+    }
+}

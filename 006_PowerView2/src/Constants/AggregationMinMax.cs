@@ -1,0 +1,31 @@
+#region Using Directives
+
+using System;
+
+#endregion
+
+namespace PowerView2.Constants
+{
+    /* ==================================================== */
+
+    public static class AggregationMinMax
+    {
+        /// <summary>
+        /// Min/max aggregation exists only in aggregation mode with a real period. Allow can veto
+        /// the result.
+        /// </summary>
+        public static Boolean IsAvailable(HarmonicMode Mode, AggregationPeriod Period, Boolean Allow = true)
+        {
+            return (Mode == HarmonicMode.Aggregation && Period != null && Period != AggregationPeriod.None) && Allow;
+        }
+
+        public static Boolean IsAvailable(Boolean Interharmonics, AggregationPeriod Period, Boolean Allow = true)
+        {
+            // This overload can never return true, because it only maps to Interharmonics or
+            // Regular and never to Aggregation.
+            return IsAvailable(Interharmonics ? HarmonicMode.Interharmonics : HarmonicMode.Regular, Period, Allow);
+        }
+    }
+
+    /* ==================================================== */
+}

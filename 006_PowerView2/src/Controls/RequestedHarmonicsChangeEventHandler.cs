@@ -1,0 +1,7 @@
+namespace PowerView2.Controls
+{
+    /// <summary>
+    /// Raised when the requested harmonics change.
+    /// </summary>
+    public delegate void RequestedHarmonicsChangeEventHandler(object Sender, RequestedHarmonicsChangeEventArgs EventArguments);
+}

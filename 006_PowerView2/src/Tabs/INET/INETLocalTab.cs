@@ -1,0 +1,62 @@
+using System;
+using System.Net;
+using PQProFramework.Communication;
+using PQProFramework.Data;
+
+namespace PowerView2.Tabs.INET
+{
+	public class INETLocalTab : BTInstrumentTabTSQ
+	{
+		/// <summary>
+		/// Fixed address and port for the instrument's own network; every Connect call uses these.
+		/// </summary>
+		public static readonly IPAddress Address = IPAddress.Parse("100.0.0.1");
+		public static readonly int Port = 5000;
+
+		private System.ComponentModel.IContainer components;
+
+		public INETLocalTab(MainWindow TheParent, System.Drawing.Size TheSize) : base("", TheParent, TheSize)
+		{
+			InitializeComponent();
+			Initialize();
+		}
+
+		private void Initialize()
+		{
+			SetRequiredOption(Option.WIRELESS);
+		}
+
+		public override TabType GetTabType()
+		{
+			return TabType.INET_LOCAL_INSTRUMENT;
+		}
+
+		/// <summary>
+		/// Connects as a client to the fixed address. StartConnection runs before OnComplete, and
+		/// only if the connection succeeds.
+		/// </summary>
+		public void Connect(Action<bool> OnComplete)
+		{
+			INETClientDataBuffer buffer = new INETClientDataBuffer(Address, Port);
+			m_Port = new DeviceConnection(buffer);
+			m_Port.Connect(delegate (bool Success)
+			{
+				if (Success)
+					StartConnection();
+				OnComplete(Success);
+			});
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+				components.Dispose();
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			components = new System.ComponentModel.Container();
+		}
+	}
+}
