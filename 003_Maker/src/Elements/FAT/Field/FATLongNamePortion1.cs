@@ -1,0 +1,15 @@
+namespace Maker.Elements.FAT.Field
+{
+    /// <summary>
+    /// LDIR_Name1: characters 1–5 of the entry's 13 UTF-16 name characters.
+    /// </summary>
+    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
+    internal struct FATLongNamePortion1
+    {
+        public ushort /* W2B */ Character1;
+        public ushort /* W2B */ Character2;
+        public ushort /* W2B */ Character3;
+        public ushort /* W2B */ Character4;
+        public ushort /* W2B */ Character5;
+    }
+}
