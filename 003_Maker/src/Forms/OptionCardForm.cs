@@ -15,6 +15,7 @@ namespace Maker.Forms
         public const string Extension = "PQL";
         private static readonly string InitialCardText = string.Empty;
         private static readonly string InitialFileText = string.Empty;
+        private readonly string CreationMessage = "Option card creation success.";
 
         /// <summary>
         /// Returns only the display text, such as "LABEL (E:)". The drive object itself is kept in
@@ -44,6 +45,16 @@ namespace Maker.Forms
         {
             InitializeComponent();
             Initialize();
+        }
+
+        /// <summary>
+        /// For a form that makes another kind of card, from files with another extension.
+        /// </summary>
+        protected OptionCardForm(string TheExtension, string TheText, string TheCreationMessage) : this()
+        {
+            PQLOpenFileDialog.Filter = string.Format("{0} Files|*.{0}", TheExtension);
+            Text = TheText;
+            CreationMessage = TheCreationMessage;
         }
 
         private void Initialize()
@@ -154,7 +165,7 @@ namespace Maker.Forms
             Library.Execute(() =>
             {
                 // The cast holds because Create is enabled only when the card box is non-empty.
-                MainCardCreator.Create((LogicalDriveInformation)CardTextBox.Tag, FileTextBox.Text, "Option card creation success.");
+                MainCardCreator.Create((LogicalDriveInformation)CardTextBox.Tag, FileTextBox.Text, CreationMessage);
                 DialogResult = DialogResult.OK;
             });
 
