@@ -48,12 +48,6 @@ namespace PowerView2
 {
 	public partial class MainWindow : Form, Interfaces.ITranslatable
 	{
-		#region Public Properties
-
-		public bool FileIsOpen { get; set; }
-
-		#endregion
-
 		#region Private Methods
 
 		/// <summary>

@@ -45,43 +45,6 @@ using PQProFramework.Network.PacketTypes;
 namespace PowerView2 {
     public partial class MainWindow : Form, ITranslatable {
 
-        #region Fields
-        //The Wait Screen for Bluetooth Connection -- PQPRO
-        PQProFramework.Forms.Wait.BluetoothWaitForm m_WaitForm;
-
-        // Used for WiFi Connections
-        WiFiNetworksForm MainWiFiNetworksForm;
-
-        // Used for Enabling/Disabling IEC Settings
-        PowerView2.Forms.IEC.IECSettingsForm MainIECSettingsForm;
-
-        private TabPage newTabPage;
-        private DateTime processStart;
-        private bool overwriteCurrent;
-        private volatile bool Wait;
-        private bool IsSaving;
-        private PVIISettings DefaultSettings;
-        #endregion
-
-        #region properties
-        public bool FileIsOpen { get; set; }
-        #endregion
-        private TabControl         graphTab;
-        private ToolStripMenuItem  saveAsToolStripMenuItem;
-        private ToolStripProgressBar progressBar; 
-        private ToolStripStatusLabel timeRemaining;
-        
-        #region Controls
-        private AutoCloseForm FileSavedForm;
-        #endregion
-        
-        #region connection state
-        private ConnectionForm MainConnectionForm;
-        private ServerForm MainServerForm;
-        #endregion
-
-        List<MyTab> myTabs;
-		public List<BTInstrumentTabTSQ> BTInstrumentTabs;
 
         /// <summary>
         /// Returns true when the latest tab settings differ from the previous ones enough to ask
@@ -259,9 +222,6 @@ namespace PowerView2 {
                 tab = null;
             }
         }
-        struct TabTypeCounts {
-            public int NumTrend, NumWave, NumRush, NumSag, NumSpike, NumVector, NumHarm, NumCalculated, NumIEC;
-        };
         /// <summary>
         /// Counts the tabs in myTabs by kind. Event tabs whose type is not Spike, Inrush or Sag are
         /// not counted. RMSTab is tested first, so any subclass of it counts as a trend.

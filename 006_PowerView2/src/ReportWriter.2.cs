@@ -36,34 +36,8 @@ using PowerView2.Framework.Exceptions;
 
 namespace PowerView2
 {
-	internal class ReportWriter : ICancellable
+	internal partial class ReportWriter : ICancellable
 	{
-
-		#region Variable Declarations
-
-
-
-		// Summary:
-		//     Stores the file associated with the report.
-		private FileBase file;
-		//
-		// Summary:
-		//     Stores the reference to the DemandForm
-		private DemandForm demandForm;
-		//
-		// Summary:
-		//     Stores which channels are being reported on.
-		private Boolean[] reportChannels;
-		// Summary:
-		//     Stores the IReport object.
-		private IReport rf;
-		
-		private int Max;
-		
-		private bool m_CancellationPending;
-		
-		
-		#endregion
 
 		#region Methods
 
