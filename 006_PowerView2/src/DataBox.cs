@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Helpers;
 using PowerView2.Files.FileHelpers;
 using PowerView2.Properties;

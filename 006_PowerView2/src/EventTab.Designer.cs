@@ -13,6 +13,7 @@ using PowerView2.Files;
 using PowerView2.Helpers;
 using PowerView2.Files.FileHelpers;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Forms;
 using PowerView2.Constants;
 using PowerView2.Settings;

@@ -5,6 +5,7 @@ using PowerView2.Helpers;
 using Gigasoft.ProEssentials.Enums;
 using PowerView2.Constants;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Files.FileHelpers;
 using PowerView2.Styles;
 

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using PowerView2.Constants;
 using PowerView2.Files.FileHelpers;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Styles;
 
 namespace PowerView2

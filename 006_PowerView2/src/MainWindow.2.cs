@@ -7,6 +7,7 @@ using System.IO;
 using System.ServiceProcess;
 
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Files;
 using PowerView2.Graph_Controls;
 using PowerView2.Tabs;

@@ -15,6 +15,7 @@ using PowerView2.Files;
 using PowerView2.Forms;
 using PowerView2.Forms.IEC;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Helpers;
 using PowerView2.Interfaces;
 using PowerView2.Tabs;

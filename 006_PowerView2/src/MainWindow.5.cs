@@ -10,6 +10,7 @@ using PowerView2.Forms.PQD;
 using PowerView2.Forms.PQS;
 using PowerView2.Forms.UDF;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Helpers;
 using PowerView2.Interfaces;
 using PowerView2.Properties;

@@ -16,6 +16,7 @@ using PowerView2.Elements.CSV.Details;
 using PowerView2.EventCalculators;
 using PowerView2.EventRecords;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Helpers;
 using PowerView2.Interfaces;
 using PowerView2.Properties;

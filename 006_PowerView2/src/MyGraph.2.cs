@@ -11,6 +11,7 @@ using PowerView2.Files.FileHelpers;
 using PowerView2_Tools;
 using System.Collections;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Addons;
 using PowerView2.Files.PhasorGridItems;
 using PowerView2.Addons.Pdf;

@@ -1,6 +1,7 @@
 using PowerView2.Files.FileHelpers;
 using PowerView2.Forms;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Interfaces;
 using PowerView2.Properties;
 using PQProFramework.Extensions;

@@ -1,5 +1,6 @@
 using Gigasoft.ProEssentials.Enums;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PQProFramework;
 using System;
 using System.Drawing;

@@ -17,6 +17,7 @@ using PQProFramework;
 using System.Collections.Generic;
 using System.Linq;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Configuration;
 
 using PowerView2.Files.Organization.BulkReading;

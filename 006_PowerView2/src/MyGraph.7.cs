@@ -12,6 +12,7 @@ using PowerView2.Files.IEC;
 using PowerView2.Licensing;
 using PowerView2.Records.CalculatedEvent;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Records.EventRecords;
 using PowerView2.Records.Harmonic;
 using PowerView2.Records.Voltage;

@@ -8,6 +8,7 @@ using PowerView2.Constants;
 using PowerView2.Controls;
 using PowerView2.Extensions;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Organizers;
 using PowerView2.Settings;
 using PowerView2.Settings.Template;

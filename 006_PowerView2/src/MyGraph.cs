@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using PowerView2;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Files.IEC;
 using PowerView2.Components;
 using PowerView2.Organizers;

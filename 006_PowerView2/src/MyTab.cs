@@ -17,6 +17,7 @@ using PowerView2.Extensions;
 using PowerView2.Files;
 using PowerView2.Forms;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Helpers;
 using PowerView2.Settings;
 using PowerView2.States.Organizers;

@@ -9,6 +9,7 @@ using PowerView2.Constants;
 using PowerView2.Helpers;
 using PowerView2.Styles;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Configurations;
 using PowerView2.Calculators;
 using PowerView2.Controls.Selectors;

@@ -3,6 +3,7 @@ using PowerView2.Constants;
 using PowerView2.Elements.Data;
 using PowerView2.Elements.Data.Result;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Helpers;
 using PowerView2.Settings;
 using System;

@@ -6,6 +6,7 @@ using PQProFramework.Data.Info;
 using PQProFramework.Extensions;
 using PowerView2.Settings;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Helpers;
 using PowerView2.Extensions;
 using System.Collections;

@@ -5,6 +5,7 @@ using PowerView2.Extensions;
 using PowerView2.Files.IEC;
 using PowerView2.Forms;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.HistoricalData.IEC_61000_415;
 using PowerView2.Interfaces;
 using PowerView2.PolyPhaseData;

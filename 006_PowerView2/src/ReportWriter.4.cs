@@ -5,6 +5,7 @@ using PowerView2.Extensions;
 using PowerView2.Files.IEC;
 using PowerView2.Forms.IEC;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Interfaces;
 using PQProFramework.Extensions;
 using System;

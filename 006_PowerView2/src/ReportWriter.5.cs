@@ -3,6 +3,7 @@ using Gigasoft.ProEssentials.Enums;
 using PowerView2.Extensions;
 using PowerView2.Files.IEC;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PQProFramework;
 using PQProFramework.Extensions;
 using PQProFramework.Helpers;

@@ -13,6 +13,7 @@ using PowerView2.Helpers;
 using PowerView2.Helpers.DrawingHelpers;
 using PowerView2.Interfaces;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.UserControls;
 using PowerView2.Images;
 

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Windows.Forms;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.EventRecords;
 using PQProFramework.Data.Info.PQD;
 using PQProFramework.Data.Info.TSQ;

@@ -1,6 +1,7 @@
 using PowerView2.Files.IEC;
 using PowerView2.Files.IEC.Helpers;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PdfSharp.Drawing;
 using System;
 using System.Drawing;

@@ -3,6 +3,7 @@ using System.Linq;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSQ;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.EventRecords;
 
 namespace PowerView2

@@ -4,6 +4,7 @@ using System.Linq;
 
 using PowerView2.Delegates;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Records.EventRecords.Spike;
 using PowerView2.Records.EventRecords.SagSwell;
 using PowerView2.Records.EventRecords.Inrush;

@@ -18,6 +18,7 @@ using PQProFramework.Helpers;
 
 using PowerView2.Constants;
 using PowerView2.EventRecords;
+using EventInfo = PowerView2.EventRecords.EventInfo;
 using PowerView2.Records;
 using PowerView2.Records.EventRecords.Inrush;
 using PowerView2.Records.EventRecords.Spike;
@@ -28,6 +29,7 @@ using PowerView2.Files.FileHelpers;
 using PowerView2.Files.FileHelpers.Processor;
 using PowerView2.Files.FileHelpers.Processor.Events.Specific;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Tab_Pages;
 using PowerView2.Events.Arguments;
 using PowerView2.Helpers;

@@ -8,6 +8,7 @@ namespace PowerView2
     using PQD_Library.Attachments.CommTrace;
     using PowerView2.Controls;
     using PowerView2.Framework;
+    using AppContext = PowerView2.Framework.AppContext;
     using PowerView2.Helpers;
     using PowerView2.Settings;
     

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSQ;
 using PQProFramework.Extensions;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PQProFramework.Data.EventRecordStructs;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSQ;

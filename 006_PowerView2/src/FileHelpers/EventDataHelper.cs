@@ -1,5 +1,6 @@
 using PowerView2.EventRecords;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSQ;
 using System;

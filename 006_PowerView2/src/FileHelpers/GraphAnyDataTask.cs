@@ -1,4 +1,5 @@
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using System;
 using System.Text;
 

@@ -6,6 +6,7 @@ namespace PowerView2.Files
     using PowerView2.Data;
     using PowerView2.Delegates;
     using PowerView2.Framework;
+    using AppContext = PowerView2.Framework.AppContext;
     using PowerView2.RMSRecords;
     using PQProFramework.Data;
     using PQProFramework.Data.Info;

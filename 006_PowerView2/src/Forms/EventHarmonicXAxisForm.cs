@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using PowerView2.EventRecords;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Interfaces;
 
 namespace PowerView2.Forms

@@ -6,6 +6,7 @@ using PowerView2.Interfaces;
 using PQProFramework.Extensions;
 using PQProFramework.Helpers;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using System.Windows.Forms;
 using System.ComponentModel;
 using PowerView2.Extensions;

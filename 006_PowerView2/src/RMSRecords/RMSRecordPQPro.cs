@@ -2,6 +2,7 @@ using PowerView2.Constants;
 using PowerView2.Extensions;
 using PowerView2.Files.FileHelpers;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PQProFramework;
 using PQProFramework.Data;
 using PQProFramework.Data.Info;

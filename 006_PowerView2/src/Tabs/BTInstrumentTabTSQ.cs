@@ -25,6 +25,8 @@ using System.Threading;
 using System.Windows.Forms;
 
 namespace PowerView2.Tabs {
+    using CommandArgs = PQProFramework.Communication.Commands.Base.CommandArgs;
+    using CommandArgsOLD = PowerView2.CommandArgs;
     public class BTInstrumentTabTSQ : PV2Tab, IMessageHandlerTSQ {
         private const string NothingToDownloadMessage = "Nothing to download.";
         private StatusScreenPQPRO m_StatusScreen;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using PowerView2.Constants;
 using PowerView2.EventRecords;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Properties;
 using PowerView2.States.Organizers;
 

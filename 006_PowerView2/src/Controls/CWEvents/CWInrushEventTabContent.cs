@@ -9,6 +9,7 @@ using PowerView2.Records.EventRecords.Inrush;
 using PowerView2.Settings;
 using PQProFramework.Data.Info.TSQ;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Controls.CWEvents;
 using PQProFramework.Extensions;
 

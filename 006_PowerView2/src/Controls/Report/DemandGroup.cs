@@ -1,5 +1,6 @@
 using PowerView2.Constants;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

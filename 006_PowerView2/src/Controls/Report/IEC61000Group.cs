@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using PowerView2.Forms.IEC;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Interfaces;
 using PQProFramework.Data.Info;
 

@@ -8,6 +8,7 @@ using PQDIF.Segment;
 using PowerView2.Forms;
 using PowerView2.Constants;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 
 namespace PowerView2.Controls.Report
 {

@@ -1,5 +1,6 @@
 using PQProFramework.Data.Info;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Helpers;
 using System;
 using System.Collections.Generic;

@@ -7,6 +7,7 @@ using PowerView2.Constants;
 using PowerView2.EventRecords;
 using PowerView2.Files.FileHelpers;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.RMSRecords;
 
 namespace PowerView2.Records.EventRecords

@@ -30,6 +30,7 @@ using System.Drawing;
 
 namespace PowerView2.Tabs.Bluetooth
 {
+    using CommandArgs = PQProFramework.Communication.Commands.Base.CommandArgs;
     /// <summary>
     /// An child class of a TSQ2Tab for retrieving information from a remote instrument.
     /// </summary>

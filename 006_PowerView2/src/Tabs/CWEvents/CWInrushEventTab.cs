@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using PowerView2.Controls.CWEvents;
 using PowerView2.Events.Arguments;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Records.EventRecords.Inrush;
 using PowerView2.Forms.CWEvents;
 using PQProFramework.Extensions;

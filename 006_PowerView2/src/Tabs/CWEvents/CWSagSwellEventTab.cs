@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using PowerView2.Controls.CWEvents;
 using PowerView2.Events.Arguments;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Records.EventRecords.SagSwell;
 using AP = PowerView2.Forms.APEvents;
 using PowerView2.Forms.CWEvents;

@@ -1,5 +1,6 @@
 using System;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 
 namespace PowerView2.Records.EventRecords.Inrush
 {

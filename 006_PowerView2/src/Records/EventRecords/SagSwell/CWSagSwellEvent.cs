@@ -1,5 +1,6 @@
 using System;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Properties;
 
 namespace PowerView2.Records.EventRecords.SagSwell

@@ -3,6 +3,7 @@ using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSQ;
 using PowerView2.Files.FileHelpers;
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 
 namespace PowerView2.Records.EventRecords.Spike
 {
