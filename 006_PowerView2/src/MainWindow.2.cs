@@ -7,6 +7,7 @@ using System.IO;
 using System.ServiceProcess;
 
 using PowerView2.Framework;
+using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Files;
 using PowerView2.Graph_Controls;
 using PowerView2.Tabs;
@@ -48,12 +49,6 @@ namespace PowerView2
 {
 	public partial class MainWindow : Form, Interfaces.ITranslatable
 	{
-		#region Public Properties
-
-		public bool FileIsOpen { get; set; }
-
-		#endregion
-
 		#region Private Methods
 
 		/// <summary>
