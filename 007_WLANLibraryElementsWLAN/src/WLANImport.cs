@@ -948,6 +948,11 @@ namespace WLAN_Library.Elements.WLAN
         public enum WLAN_AVAILABLE_NETWORK_INCLUDE_FLAGS : uint
         {
             /// <summary>
+            /// Include only the visible networks.
+            /// </summary>
+            None = 0x00000000,
+
+            /// <summary>
             /// Include all ad hoc network profiles in the available network list, including profiles that are not visible. An available network list is a list of WLAN_AVAILABLE_NETWORK entries.
             /// </summary>
             WLAN_AVAILABLE_NETWORK_INCLUDE_ALL_ADHOC_PROFILES = 0x00000001,

@@ -1,5 +1,5 @@
 using System;
-using WLANImport;
+using static WLAN_Library.Elements.WLAN.WLANImport;
 
 namespace WLAN_Library.Elements.WLAN
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using WLANImport;
+using static WLAN_Library.Elements.WLAN.WLANImport;
 
 namespace WLAN_Library.Elements.WLAN
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using WLANImport;
+using static WLAN_Library.Elements.WLAN.WLANImport;
 
 namespace WLAN_Library.Elements.WLAN
 {

@@ -2,7 +2,7 @@ using System;
 using System.Security;
 using System.Text;
 using System.Xml;
-using WLANImport;
+using static WLAN_Library.Elements.WLAN.WLANImport;
 
 namespace WLAN_Library.Elements.WLAN
 {
@@ -76,6 +76,12 @@ namespace WLAN_Library.Elements.WLAN
             Document.LoadXml(XML);
 
             Flags = TheFlags;
+        }
+
+        /// <summary>Creates a new unsecured, all-user instance of the <see cref="WLANProfile"/> class.</summary>
+        /// <param name="TheNetwork">The network the profile should be for.</param>
+        public WLANProfile(WLANNetwork TheNetwork) : this(TheNetwork, null, 0)
+        {
         }
 
         /// <summary>Returns the profile XML.</summary>
