@@ -8,7 +8,11 @@ namespace PQProFramework
 		public enum RealTimeDataApplication
 		{
 			Main,
-			Meter
+			Meter,
+			TSQ,
+			TSE,
+			DSP,
+			LinuxDSP
 		}
 	}
 }

@@ -79,7 +79,7 @@ namespace PQProFramework.Communication
         /// <summary>
         /// Throws for any file type other than the two that have command and response creators.
         /// </summary>
-        public DeviceConnection(ISerialDataBuffer dataBuffer, FileType fileType)
+        public DeviceConnection(ISerialDataBuffer dataBuffer, FileType fileType = FileType.PQPro)
         {
             m_DataBuffer = dataBuffer;
             m_IsReady = false;

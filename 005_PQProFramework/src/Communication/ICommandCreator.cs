@@ -26,7 +26,7 @@ namespace PQProFramework.Communication
 		/// </summary>
 		protected Command CreateCommonCommand(CommandType type, Mode mode, CommandArgs args = null)
 		{
-			switch (type)
+			switch (type.ToString())
 			{
 				case CommandType.CAL:
 					return new CalibrateCommand(mode);

@@ -26,7 +26,7 @@ namespace PQProFramework.Communication
 		/// </summary>
 		protected CommandResponse CreateCommandResponseCommon(CommandType commandType, byte[] packetData, int packetNum, Mode mode)
 		{
-			switch (commandType)
+			switch (commandType.ToString())
 			{
 				case CommandType.RCR:
 					return new ClockReadResponse(mode, packetData);

@@ -9,6 +9,8 @@ namespace PQProFramework.Communication
         PTRatioPanel,
         KWPanel,
         BurdenPanel,
-        BillingPanel
+        BillingPanel,
+        TSQ,
+        _PROMPT
     }
 }

@@ -9,6 +9,11 @@ namespace PQProFramework.Communication
       ERROR_MESSAGE        = 1,
       BAD_PACKET           = 2,   // try again
       CHECKSUM_ERROR       = 3,
-      EVENT_OUT_OF_RANGE   = 4
+      EVENT_OUT_OF_RANGE   = 4,
+
+      // The names a response gives its code: an error code is an error message, any other
+      // code that is not OK is a bad packet.
+      ERROR                = ERROR_MESSAGE,
+      WARNING              = BAD_PACKET
    }
 }

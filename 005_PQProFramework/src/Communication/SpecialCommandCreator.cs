@@ -21,7 +21,7 @@ namespace PQProFramework.Communication
 		{
 			Command SpecialCommand = null;
 
-			switch(TheCommandType)
+			switch(TheCommandType.ToString())
 			{
 				case CommandType.EDR:
 					// Args must be ServerDiscoverArgs; a different CommandArgs type fails the

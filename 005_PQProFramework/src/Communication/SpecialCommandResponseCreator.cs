@@ -18,7 +18,7 @@ namespace PQProFramework.Communication
 		{
 			CommandResponse SpecialCommandResponse;
 
-			switch(TheCommandType)
+			switch(TheCommandType.ToString())
 			{
 				case CommandType.EDR:
 					// Packet 0 is the discovery reply itself; every later packet carries

@@ -7,9 +7,13 @@ using PQProFramework.Communication.Commands.TSQ;
 namespace PQProFramework.Communication
 {
 	/// <summary>
-	/// Adds nothing yet, so a concrete subclass must implement CreateCommand.
+	/// Adds no commands of its own yet, so every type goes to the shared commands.
 	/// </summary>
-	public abstract class TSECommandCreator : ICommandCreator
+	public class TSECommandCreator : ICommandCreator
 	{
+		override public Command CreateCommand(CommandType type, Mode mode, CommandArgs args = null)
+		{
+			return CreateCommonCommand(type, mode, args);
+		}
 	}
 }

@@ -4,9 +4,13 @@ using PQProFramework.Communication.Responses.Base;
 namespace PQProFramework.Communication
 {
 	/// <summary>
-	/// Adds nothing yet, so a concrete subclass must implement CreateCommandResponse.
+	/// Adds no responses of its own yet, so every type goes to the shared responses.
 	/// </summary>
-	public abstract class TSECommandResponseCreator : ICommandResponseCreator
+	public class TSECommandResponseCreator : ICommandResponseCreator
 	{
+		override public CommandResponse CreateCommandResponse(CommandType commandType, byte[] packetData, int packetNum, Mode mode)
+		{
+			return CreateCommandResponseCommon(commandType, packetData, packetNum, mode);
+		}
 	}
 }

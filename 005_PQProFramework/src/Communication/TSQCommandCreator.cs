@@ -14,7 +14,7 @@ namespace PQProFramework.Communication
 	{
 		override public Command CreateCommand(CommandType type, Mode mode, CommandArgs args = null)
 		{
-			switch (type)
+			switch (type.ToString())
 			{
 				case CommandType.HRD:
 					return new HeaderReadCommandTSQ(mode);

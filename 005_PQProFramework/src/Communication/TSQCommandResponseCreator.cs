@@ -13,7 +13,7 @@ namespace PQProFramework.Communication
 	{
 		override public CommandResponse CreateCommandResponse(CommandType commandType, byte[] packetData, int packetNum, Mode mode)
 		{
-			switch (commandType)
+			switch (commandType.ToString())
 			{
 				case CommandType.HRD:
 					if (packetNum == 0)

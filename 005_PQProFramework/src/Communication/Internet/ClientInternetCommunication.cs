@@ -32,8 +32,8 @@ namespace PQProFramework.Communication.Internet
 
         public int ServerPort { get { return this._ServerPort; } }
 
-        private ICommandCreator CommandCreator = new PQProFramework.Communication.Commands.TSQ.TSQCommandCreator();
-        private ICommandResponseCreator CommandResponseCreator = new PQProFramework.Communication.Responses.TSQ.TSQCommandResponseCreator();
+        private ICommandCreator CommandCreator = new TSQCommandCreator();
+        private ICommandResponseCreator CommandResponseCreator = new TSQCommandResponseCreator();
 
         private SpecialCommandCreator OtherCommandCreator = new SpecialCommandCreator();
         private SpecialCommandResponseCreator OtherCommandResponseCreator = new SpecialCommandResponseCreator();

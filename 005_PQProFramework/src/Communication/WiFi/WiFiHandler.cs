@@ -5,11 +5,6 @@ using PQProFramework.Extensions;
 
 using WLAN_Library;
 using WLAN_Library.Elements.WLAN;
-using WLAN_Library.Elements.WLAN.Attributes;
-using WLAN_Library.Elements.WLAN.Events;
-using WLAN_Library.Elements.WLAN.Exceptions;
-using WLAN_Library.Elements.WLAN.WKSP;
-using WLAN_Library.XML;
 
 namespace PQProFramework.Communication.WiFi
 {

@@ -9,6 +9,13 @@ namespace PQProFramework.Data.Info
         EP600i,
         EP350,
         PowerPro,
-        EPSD
+        EPSD,
+
+        // Other names of the same types: by file extension, and for the PQPro instrument.
+        TSQ = PQPro,
+        TSE = EP600i,
+        TSS = EPSD,
+        FILE_TSQ = PQPro,
+        SPDIV8SPQA = PQPro
     }
 }

@@ -1,5 +1,3 @@
-using Common.Elements.PQ.DR.RT.Application.IEEE.Structures.RMSRecord;
-using PQProFramework.Data.FixedEvent;
 using System.Runtime.InteropServices;
 
 namespace PQProFramework.Data.RMSRecordStructs

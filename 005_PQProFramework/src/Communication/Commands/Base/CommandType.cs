@@ -62,6 +62,38 @@ namespace PQProFramework.Communication.Commands.Base
 
         public static readonly CommandType SERVER_DISCONNECT = new CommandType("EDT");
 
+        #region Codes
+        // The wire codes as constants, so the command and response creators can switch on
+        // ToString().
+        public const string CAL = "CAL";
+        public const string RCW = "RCW";
+        public const string RCR = "RCR";
+        public const string RON = "RON";
+        public const string ROF = "ROF";
+        public const string RND = "RND";
+        public const string RDA = "RDA";
+        public const string HWR = "HWR";
+        public const string HRD = "HRD";
+        public const string SFQ = "SFQ";
+        public const string SFT = "SFT";
+        public const string SFC = "SFC";
+        public const string FDA = "FDA";
+        public const string FDR = "FDR";
+        public const string SFH = "SFH";
+        public const string RWF = "RWF";
+        public const string SEC = "SEC";
+        public const string SEV = "SEV";
+        public const string SES = "SES";
+        public const string RCS = "RCS";
+        public const string SHC = "SHC";
+        public const string SHV = "SHV";
+        public const string SHS = "SHS";
+        public const string EDR = "EDR";
+        public const string EAK = "EAK";
+        public const string ECT = "ECT";
+        public const string EDT = "EDT";
+        #endregion
+
         private readonly string m_Name;
 
         private CommandType(string name)

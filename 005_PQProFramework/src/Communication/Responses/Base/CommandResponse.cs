@@ -74,11 +74,23 @@ namespace PQProFramework.Communication.Responses.Base
 
 		/// <summary>
 		/// Handling runs in three stages, pre, main and post, each through the matching handler
-		/// interface.
+		/// interface. Data packets and markers (retry, stop) never reach a handler, so they keep
+		/// these, which throw.
 		/// </summary>
-		public abstract void AcceptPre(IPreAndPostMessageHandler handler);
-		public abstract void Accept(IMessageHandler handler);
-		public abstract void AcceptPost(IPreAndPostMessageHandler handler);
+		public virtual void AcceptPre(IPreAndPostMessageHandler handler)
+		{
+			throw new NotSupportedException();
+		}
+
+		public virtual void Accept(IMessageHandler handler)
+		{
+			throw new NotSupportedException();
+		}
+
+		public virtual void AcceptPost(IPreAndPostMessageHandler handler)
+		{
+			throw new NotSupportedException();
+		}
 	}
 
 	/// <summary>
@@ -107,9 +119,20 @@ namespace PQProFramework.Communication.Responses.Base
             this.AcceptPost((IPreAndPostMessageHandlerSpecial)handler);
         }
 
-        public abstract void AcceptPre(IPreAndPostMessageHandlerSpecial Handler);
-        public abstract void Accept(IMessageHandlerSpecial Handler);
-        public abstract void AcceptPost(IPreAndPostMessageHandlerSpecial Handler);
+        public virtual void AcceptPre(IPreAndPostMessageHandlerSpecial Handler)
+        {
+            throw new NotSupportedException();
+        }
+
+        public virtual void Accept(IMessageHandlerSpecial Handler)
+        {
+            throw new NotSupportedException();
+        }
+
+        public virtual void AcceptPost(IPreAndPostMessageHandlerSpecial Handler)
+        {
+            throw new NotSupportedException();
+        }
     }
 
 	/// <summary>
@@ -159,8 +182,19 @@ namespace PQProFramework.Communication.Responses.Base
 			}
 		}
 
-		public abstract void AcceptPre(IPreAndPostMessageHandlerTSQ handler);
-		public abstract void Accept(IMessageHandlerTSQ handler);
-		public abstract void AcceptPost(IPreAndPostMessageHandlerTSQ handler);
+		public virtual void AcceptPre(IPreAndPostMessageHandlerTSQ handler)
+		{
+			throw new NotSupportedException();
+		}
+
+		public virtual void Accept(IMessageHandlerTSQ handler)
+		{
+			throw new NotSupportedException();
+		}
+
+		public virtual void AcceptPost(IPreAndPostMessageHandlerTSQ handler)
+		{
+			throw new NotSupportedException();
+		}
 	}
 }

@@ -2,7 +2,6 @@ using PQProFramework.Helpers;
 using PQProFramework.Communication.Commands;
 using PQProFramework.Communication.Commands.Base;
 using PQProFramework.Communication.Responses.Base;
-using PQProFramework.Data.EventStructures.TSQ;
 using PQProFramework.Communication.Data.ResponseStructs.TSQ;
 
 namespace PQProFramework.Communication.Responses.TSQ

@@ -1,5 +1,4 @@
 using PQProFramework.Communication.Commands.Base;
-using PQProFramework.Communication.NewBlocks.Helpers;
 using PQProFramework.Communication.Responses.Base;
 using PQProFramework.Data.HeaderStructs.TSQ;
 using PQProFramework.Helpers;

@@ -1,6 +1,5 @@
 using PQProFramework.Communication.Commands.Base;
 using PQProFramework.Communication.Data.ResponseStructs.TSQ;
-using PQProFramework.Communication.NewBlocks.Helpers;
 using PQProFramework.Communication.Responses.Base;
 using PQProFramework.Helpers;
 using System.Collections.Generic;

@@ -14,6 +14,11 @@ namespace PQProFramework.Data.HeaderStructs.TSQ
         FlexCT2 = 0x20,
         FlexCT3 = 0x40,
 
-        MIVSpareCT = 0x80
+        MIVSpareCT = 0x80,
+
+        /// <summary>
+        /// Tinwhisker 50 A clamp or 25 to 2500 A flex; it has no gain of its own.
+        /// </summary>
+        Tinwhisker50A_Flex25to2500A = 0x03
     }
 }

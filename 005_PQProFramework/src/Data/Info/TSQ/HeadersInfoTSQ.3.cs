@@ -1,12 +1,5 @@
 using System;
-using PQProFramework.Data.Compressor.TSQ;
-using PQProFramework.Data.HeaderStructs.Graph;
-using PQProFramework.Data.HeaderStructs.RMS;
-using PQProFramework.Data.HeaderStructs.Setup;
 using PQProFramework.Data.HeaderStructs.TSQ;
-using PQProFramework.Data.HeaderStructs.TSQ.Evaluation;
-using PQProFramework.Data.HeaderStructs.TSQ.Rebuild;
-using PQProFramework.Utility;
 
 
 namespace PQProFramework.Data.Info.TSQ {

@@ -1,8 +1,5 @@
 #define FLEXIBLE_PRZ_ENABLED
-using PQProFramework.Core;
 using PQProFramework.Data.HeaderStructs.TSQ;
-using WaveFileLibrary;
-using PQProFramework.Data.Config;
 using Microsoft.VisualBasic;
 using PQProFramework.Data.HeaderStructs;
 

@@ -1,5 +1,4 @@
 using PQProFramework.Data.HeaderStructs.TSQ;
-using PQProFramework.IO.Formats;
 
 namespace PQProFramework.Data.Info.TSQ
 {

@@ -2,7 +2,6 @@ using System;
 using PQProFramework.Communication.Responses.TSQ;
 using PQProFramework.Data.HeaderStructs;
 using PQProFramework.Data.HeaderStructs.TSQ;
-using PQProFramework.Driver;
 using PQProFramework.Helpers;
 using ConnectionType = PQProFramework.Data.Info.ConnectionType;
 using WrapFlag = PQProFramework.Data.HeaderStructs.TSQ.WrapFlag;
@@ -258,14 +257,14 @@ namespace PQProFramework.Data.Info.TSQ
 
             
 
-            NumberOfRecords = HeaderStruct.H1.NumRecords;
+            NumberOfRecords = (int)HeaderStruct.H1.NumRecords;
             NumSamplesPerCycle = HeaderStruct.H1.NumSamplesPerCycle;
 
             concatenated = HeaderStruct.H1.ConcatenatedFilesFlag;
             // A flag value of 0x55 counts as not concatenated.
             if (concatenated == 0x55) concatenated = 0;
 
-            numWrapped = HeaderStruct.H1.NumRecordsStoredBeforeWrapping;
+            numWrapped = (int)HeaderStruct.H1.NumRecordsStoredBeforeWrapping;
 
             // When the file is both concatenated and wrapped, the two counts swap: NumberOfRecords
             // takes the wrap count and numWrapped keeps the header's record count.
