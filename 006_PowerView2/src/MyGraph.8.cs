@@ -1,5 +1,4 @@
 using Gigasoft.ProEssentials;
-using Gigasoft.ProEssentials.DataObjects;
 using Gigasoft.ProEssentials.Enums;
 using Gigasoft.ProEssentials.EventArg;
 using PowerView2.Annotation;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Gigasoft.ProEssentials;
 using Gigasoft.ProEssentials.Enums;
 using Gigasoft.ProEssentials.EventArg;
-using Gigasoft.ProEssentials.Pesgo;
 using PowerView2.Configurations;
 using PowerView2.Controls;
 using PowerView2.Copiers;

@@ -15,7 +15,6 @@ using Gigasoft.ProEssentials.Enums;
 using Gigasoft.ProEssentials.EventArg;
 using Gigasoft.ProEssentials.Structs;
 using CFFLibrary;
-using Gigasoft.ProEssentials.Structs.Annotations;
 using PowerView2.EventRecords;
 using PQDLibrary.Configuration;
 using PowerView2.Properties;

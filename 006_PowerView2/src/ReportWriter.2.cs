@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.ServiceProcess;
 using Gigasoft.ProEssentials;
 using Gigasoft.ProEssentials.Enums;
-using Gigasoft.ProEssentials.Procs;
 using Microsoft.Win32;
 using MakerLibrary;
 using PdfSharp;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Gigasoft.ProEssentials;
 using PowerView2;
 using System.IO;
-using Gigasoft.ProEssentials.Classes;
 using System.Threading;
 using PowerView2.Tables;
 

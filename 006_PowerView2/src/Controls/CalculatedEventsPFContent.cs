@@ -12,7 +12,6 @@ using PowerView2.Helpers;
 using System.ComponentModel;
 using PowerView2.Settings.CalculatedEventsTabSettings;
 using PQD_Library;
-using Gigasoft.ProEssentials.Styles;
 using CFF_Library;
 
 namespace PowerView2.Controls

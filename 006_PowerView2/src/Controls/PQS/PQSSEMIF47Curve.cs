@@ -69,8 +69,8 @@ namespace PowerView2.Controls.PQS
             PeFont.LineAnnotationTextSize = 100;
             // Sag durations span five decades, so the time axis is logarithmic; a value of zero or
             // below cannot be placed on it.
-            PeGrid.Configure.XAxisScaleControl = ScaleControl.Log;
-            PeGrid.Configure.YAxisScaleControl = ScaleControl.Linear;
+            PeGrid.Configure.XAxisScaleControl = Gigasoft.ProEssentials.Enums.ScaleControl.Log;
+            PeGrid.Configure.YAxisScaleControl = Gigasoft.ProEssentials.Enums.ScaleControl.Linear;
             PeGrid.Configure.ManualScaleControlX = ManualScaleControl.MinMax;
             PeGrid.Configure.ManualScaleControlY = ManualScaleControl.MinMax;
             PeGrid.Configure.ManualMinX = 1e-2D;

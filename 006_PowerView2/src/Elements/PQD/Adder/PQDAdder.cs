@@ -17,7 +17,6 @@ using System;
 using System.Linq;
 using D = PowerView2.Forms._2._2.Result.PQD.Launch.Dialog;
 using A = PowerView2.Elements.PQD.Adder;
-using GigaSoft.ProEssentials.Enums;
 
 namespace PowerView2.Elements.PQD.Adder {
     /// <summary>

@@ -6,7 +6,6 @@ using PowerView2.Framework;
 using PQProFramework.Data.Info;
 using PowerView2.Files.IEC.Sources;
 using PQProFramework.Helpers;
-using GigasoftProEssentials.Enums;
 using PowerView2.Files.IEC.Helpers;
 using PowerView2.Forms.IEC;
 using PowerView2.Extensions;

@@ -1,0 +1,433 @@
+// A plain stand-in for the Gigasoft ProEssentials chart controls (Pesgo, Pepso, Pe3do and the Api
+// the program calls). It is not the vendor's renderer: a chart keeps what the program gives it,
+// draws its data series as plain lines in the control's area and hands that drawing out as a bitmap.
+
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Gigasoft.ProEssentials.Enums;
+using Gigasoft.ProEssentials.EventArg;
+using Gigasoft.ProEssentials.Structs;
+
+namespace Gigasoft.ProEssentials
+{
+    /// <summary>
+    /// What the three charts share: their settings, the mapping between graph values and pixels, and
+    /// the drawing of the data series.
+    /// </summary>
+    public abstract class PeChart : Control
+    {
+        /// <summary>Pixels between the control's edge and the plot area.</summary>
+        private const int PlotMargin = 30;
+
+        protected PeChart()
+        {
+            PeColor = new ColorItems(() => PeData.Points);
+            PeAnnotation = new AnnotationItems(this);
+            PeFunction = new FunctionItems(this);
+            PeSpecial = new SpecialItems(this);
+            DoubleBuffered = true;
+        }
+
+        public DataItems PeData { get; } = new DataItems();
+        public StringItems PeString { get; } = new StringItems();
+        public GridItems PeGrid { get; } = new GridItems();
+        public ColorItems PeColor { get; private set; }
+        public FontItems PeFont { get; } = new FontItems();
+        public LegendItems PeLegend { get; } = new LegendItems();
+        public AnnotationItems PeAnnotation { get; private set; }
+        public UserInterfaceItems PeUserInterface { get; } = new UserInterfaceItems();
+        public ConfigureItems PeConfigure { get; } = new ConfigureItems();
+        public FunctionItems PeFunction { get; private set; }
+        public SpecialItems PeSpecial { get; private set; }
+
+        /// <summary>The plotting settings, whatever the type of the chart's plotting method.</summary>
+        internal abstract PlotItems Plot { get; }
+
+        /// <summary>The area the data series are drawn in.</summary>
+        internal Rectangle PlotArea
+        {
+            get
+            {
+                return new Rectangle(PlotMargin, PlotMargin, Math.Max(1, Width - 2 * PlotMargin), Math.Max(1, Height - 2 * PlotMargin));
+            }
+        }
+
+        /// <summary>Returns the chart as it is drawn on screen.</summary>
+        public Bitmap GetBitmap()
+        {
+            Bitmap bitmap = new Bitmap(Math.Max(1, Width), Math.Max(1, Height));
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                Draw(graphics);
+            }
+            return bitmap;
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Draw(e.Graphics);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            PeUserInterface.Cursor.LastMouseMove = e.Location;
+            base.OnMouseMove(e);
+        }
+
+        /// <summary>Fills the desk and the plot area and draws each shown subset as a line through its points.</summary>
+        private void Draw(Graphics graphics)
+        {
+            graphics.Clear(Or(PeColor.Desk, BackColor));
+            Rectangle area = PlotArea;
+            using (Brush background = new SolidBrush(Or(PeColor.GraphBackground, Color.White)))
+            {
+                graphics.FillRectangle(background, area);
+            }
+            graphics.DrawRectangle(Pens.Gray, area);
+            graphics.SetClip(area);
+            Scale[] scales = { GetScale(false), GetScale(true) };
+            List<PointF> line = new List<PointF>();
+            for (int subset = 0; subset < PeData.Subsets; subset++)
+            {
+                if (PeData.SubsetsToShow.Length() > subset && PeData.SubsetsToShow[subset] == 0)
+                {
+                    continue;
+                }
+                Scale scale = scales[IsOnRightAxis(subset) ? 1 : 0];
+                using (Pen pen = new Pen(Or(PeColor.SubsetColors[subset], Or(Plot.SubsetColors[subset], ForeColor))))
+                {
+                    for (int point = 0; point < PeData.Points; point++)
+                    {
+                        double x = ValueX(subset, point);
+                        double y = ValueY(subset, point);
+                        if (IsNull(x, PeData.NullDataValueX) || IsNull(y, PeData.NullDataValue))
+                        {
+                            DrawLine(graphics, pen, line);
+                        }
+                        else
+                        {
+                            line.Add(scale.ToPixel(x, y));
+                        }
+                    }
+                    DrawLine(graphics, pen, line);
+                }
+            }
+            graphics.ResetClip();
+        }
+
+        private static void DrawLine(Graphics graphics, Pen pen, List<PointF> line)
+        {
+            if (line.Count > 1)
+            {
+                graphics.DrawLines(pen, line.ToArray());
+            }
+            line.Clear();
+        }
+
+        private static Color Or(Color color, Color otherwise)
+        {
+            return color.IsEmpty ? otherwise : color;
+        }
+
+        /// <summary>A value equal to a null data value that the program set, or no value at all.</summary>
+        private static bool IsNull(double value, double nullValue)
+        {
+            return double.IsNaN(value) || (value == nullValue && nullValue != 0);
+        }
+
+        private bool IsOnRightAxis(int subset)
+        {
+            return Plot.RYAxisComparisonSubsets > 0 && subset >= PeData.Subsets - Plot.RYAxisComparisonSubsets;
+        }
+
+        /// <summary>The X value of a point, from Xii or else X (one row of X values may serve every subset); else the point's number.</summary>
+        private double ValueX(int subset, int point)
+        {
+            return Value(PeData.Xii.Length() > 0 ? PeData.Xii : (IPeValues)PeData.X, subset, point, point);
+        }
+
+        private double ValueY(int subset, int point)
+        {
+            return Value(PeData.Yii.Length() > 0 ? PeData.Yii : (IPeValues)PeData.Y, subset, point, double.NaN);
+        }
+
+        private double Value(IPeValues values, int subset, int point, double none)
+        {
+            int index = subset * PeData.Points + point;
+            if (values.Length() == 0)
+            {
+                return none;
+            }
+            return values.ValueAt(index < values.Length() ? index : point);
+        }
+
+        /// <summary>
+        /// The shown range of each axis: the zoomed range while zoomed, else the manual range that is set,
+        /// else the range of the data.
+        /// </summary>
+        private Scale GetScale(bool rightAxis)
+        {
+            double dataMinX = double.MaxValue, dataMaxX = double.MinValue, dataMinY = double.MaxValue, dataMaxY = double.MinValue;
+            for (int subset = 0; subset < PeData.Subsets; subset++)
+            {
+                for (int point = 0; point < PeData.Points; point++)
+                {
+                    double x = ValueX(subset, point);
+                    double y = ValueY(subset, point);
+                    if (!IsNull(x, PeData.NullDataValueX))
+                    {
+                        dataMinX = Math.Min(dataMinX, x);
+                        dataMaxX = Math.Max(dataMaxX, x);
+                    }
+                    if (IsOnRightAxis(subset) == rightAxis && !IsNull(y, PeData.NullDataValue))
+                    {
+                        dataMinY = Math.Min(dataMinY, y);
+                        dataMaxY = Math.Max(dataMaxY, y);
+                    }
+                }
+            }
+            ConfigureGridItems configure = PeGrid.Configure;
+            ZoomItems zoom = PeGrid.Zoom;
+            Scale scale = new Scale { Area = PlotArea };
+            Range(zoom.Mode, zoom.MinX, zoom.MaxX, configure.ManualScaleControlX, configure.ManualMinX, configure.ManualMaxX, dataMinX, dataMaxX, out scale.MinX, out scale.MaxX);
+            if (rightAxis)
+            {
+                Range(zoom.Mode, zoom.MinRY, zoom.MaxRY, configure.ManualScaleControlRY, configure.ManualMinRY, configure.ManualMaxRY, dataMinY, dataMaxY, out scale.MinY, out scale.MaxY);
+            }
+            else
+            {
+                Range(zoom.Mode, zoom.MinY, zoom.MaxY, configure.ManualScaleControlY, configure.ManualMinY, configure.ManualMaxY, dataMinY, dataMaxY, out scale.MinY, out scale.MaxY);
+            }
+            return scale;
+        }
+
+        private static void Range(bool zoomed, double zoomMin, double zoomMax, ManualScaleControl manual, double manualMin, double manualMax,
+                                  double dataMin, double dataMax, out double min, out double max)
+        {
+            if (dataMin > dataMax)
+            {
+                dataMin = 0;
+                dataMax = 1;
+            }
+            min = zoomed ? zoomMin : manual == ManualScaleControl.Min || manual == ManualScaleControl.MinMax ? manualMin : dataMin;
+            max = zoomed ? zoomMax : manual == ManualScaleControl.Max || manual == ManualScaleControl.MinMax ? manualMax : dataMax;
+            if (max <= min)
+            {
+                max = min + 1;
+            }
+        }
+
+        /// <summary>Converts between a pixel and a graph value, for Y on the left or the right axis.</summary>
+        internal void Convert(bool rightAxis, bool graphToPixel, ref int pixelX, ref int pixelY, ref double x, ref double y)
+        {
+            Scale scale = GetScale(rightAxis);
+            if (graphToPixel)
+            {
+                PointF pixel = scale.ToPixel(x, y);
+                pixelX = (int)Math.Round(pixel.X);
+                pixelY = (int)Math.Round(pixel.Y);
+            }
+            else
+            {
+                x = scale.MinX + (pixelX - scale.Area.Left) / (double)scale.Area.Width * (scale.MaxX - scale.MinX);
+                y = scale.MinY + (scale.Area.Bottom - pixelY) / (double)scale.Area.Height * (scale.MaxY - scale.MinY);
+            }
+        }
+
+        /// <summary>The ranges of the axes shown in the plot area.</summary>
+        private class Scale
+        {
+            public Rectangle Area;
+            public double MinX, MaxX, MinY, MaxY;
+
+            public PointF ToPixel(double x, double y)
+            {
+                return new PointF((float)(Area.Left + (x - MinX) / (MaxX - MinX) * Area.Width),
+                                  (float)(Area.Bottom - (y - MinY) / (MaxY - MinY) * Area.Height));
+            }
+        }
+    }
+
+    /// <summary>The scientific graph: X/Y line, bar and point charts.</summary>
+    public class Pesgo : PeChart
+    {
+        public delegate void GraphAnnotHotSpotEventHandler(object sender, GraphAnnotHotSpotEventArgs e);
+        public delegate void CustomGridNumberEventHandler(object sender, CustomGridNumberEventArgs e);
+        public delegate void GridNumberEventHandler(object sender, GridNumberEventArgs e);
+        public delegate void ZoomInEventHandler(object sender, EventArgs e);
+        public delegate void ZoomOutEventHandler(object sender, EventArgs e);
+
+        public event GraphAnnotHotSpotEventHandler PeGraphAnnotHotSpot;
+        public event CustomGridNumberEventHandler PeCustomGridNumber;
+        public event GridNumberEventHandler PeGridNumber;
+        public event ZoomInEventHandler PeZoomIn;
+        public event ZoomOutEventHandler PeZoomOut;
+
+        public PlotItems<SGraphPlottingMethod> PePlot { get; } = new PlotItems<SGraphPlottingMethod>();
+
+        internal override PlotItems Plot
+        {
+            get { return PePlot; }
+        }
+    }
+
+    /// <summary>The polar graph (phasor diagrams).</summary>
+    public class Pepso : PeChart
+    {
+        public PlotItems<PSGraphPlottingMethod> PePlot { get; } = new PlotItems<PSGraphPlottingMethod>();
+
+        internal override PlotItems Plot
+        {
+            get { return PePlot; }
+        }
+    }
+
+    /// <summary>The 3D graph (harmonics over time).</summary>
+    public class Pe3do : PeChart
+    {
+        public PlotItems<ThreeDGraphPlottingMethod> PePlot { get; } = new PlotItems<ThreeDGraphPlottingMethod>();
+
+        internal override PlotItems Plot
+        {
+            get { return PePlot; }
+        }
+    }
+
+    public class FunctionItems
+    {
+        private readonly PeChart m_Chart;
+
+        internal FunctionItems(PeChart chart)
+        {
+            m_Chart = chart;
+        }
+
+        /// <summary>Takes up the settings made since the last call: the chart is drawn anew.</summary>
+        public void Reinitialize()
+        {
+            m_Chart.Invalidate();
+        }
+
+        public void ReinitializeResetImage()
+        {
+            m_Chart.Invalidate();
+        }
+
+        public void UndoZoom()
+        {
+            m_Chart.PeGrid.Zoom.Mode = false;
+            m_Chart.Invalidate();
+        }
+
+        /// <summary>Looks for a hot spot at a pixel; this stand-in has none.</summary>
+        public void GetHotSpot(int x, int y)
+        {
+        }
+
+        public HotSpotData GetHotSpotData()
+        {
+            return new HotSpotData { Type = HotSpotType.None };
+        }
+
+        /// <summary>
+        /// Converts the pixel (x, y) to the graph values (graphX, graphY), or back when graphToPixel is set;
+        /// rightAxis takes Y on the right axis. The axis number and topAxis are not used.
+        /// </summary>
+        public void ConvPixelToGraph(ref int axis, ref int x, ref int y, ref double graphX, ref double graphY,
+                                     bool rightAxis = false, bool topAxis = false, bool graphToPixel = false)
+        {
+            m_Chart.Convert(rightAxis, graphToPixel, ref x, ref y, ref graphX, ref graphY);
+        }
+    }
+
+    public class SpecialItems
+    {
+        internal SpecialItems(PeChart chart)
+        {
+            HObject = chart;
+        }
+
+        /// <summary>The chart that Api calls set data in.</summary>
+        public PeChart HObject { get; private set; }
+    }
+
+    /// <summary>Property numbers for Api calls.</summary>
+    public static class DllProperties
+    {
+        public const int YData = 2140;
+        public const int XDataII = 3013;
+    }
+
+    public enum idSelect
+    {
+        PEP_faXData = 2135,
+        PEP_faYData = 2140
+    }
+
+    /// <summary>Sets a chart's data from arrays: X (2135), Y (2140), X as doubles (3013), Y as doubles (3014), Z as doubles (4048).</summary>
+    public static class Api
+    {
+        /// <summary>Replaces the data of the property with the first count values.</summary>
+        public static int PEvsetW(PeChart hObject, int property, Array data, int count)
+        {
+            return PEvset(hObject, property, 0, count, data, true);
+        }
+
+        /// <summary>Sets count values of the property's data from the index start on; nullValue is not used.</summary>
+        public static int PEvsetEx<T>(PeChart hObject, int property, int start, int count, Array data, ref T nullValue)
+        {
+            return PEvset(hObject, property, start, count, data, false);
+        }
+
+        private static int PEvset(PeChart chart, int property, int start, int count, Array data, bool replace)
+        {
+            DataItems items = chart.PeData;
+            IPeValues values = property == 2135 ? items.X : property == 2140 ? items.Y : property == 3013 ? items.Xii
+                             : property == 3014 ? items.Yii : property == 4048 ? (IPeValues)items.Zii : null;
+            if (values == null)
+            {
+                return 0;
+            }
+            if (replace)
+            {
+                values.Clear();
+            }
+            values.SetRange(start, data, count);
+            chart.Invalidate();
+            return 1;
+        }
+    }
+}
+
+namespace Gigasoft.ProEssentials.Structs
+{
+    public struct HotSpotData
+    {
+        public int Data1;
+        public HotSpotType Type;
+    }
+}
+
+namespace Gigasoft.ProEssentials.EventArg
+{
+    public class CustomGridNumberEventArgs : EventArgs
+    {
+        /// <summary>The axis, one of CustomGridNumberType.</summary>
+        public int AxisType { get; set; }
+        public double NumberValue { get; set; }
+        public string NumberString { get; set; }
+    }
+
+    public class GridNumberEventArgs : EventArgs
+    {
+        public GridNumberType GridType { get; set; }
+    }
+
+    public class GraphAnnotHotSpotEventArgs : EventArgs
+    {
+        public int AnnotationIndex { get; set; }
+    }
+}
