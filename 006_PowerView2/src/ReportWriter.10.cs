@@ -10,7 +10,7 @@ using PowerView2.Files;
 using PowerView2.Files.IEC;
 using PowerView2.Interfaces;
 using Color = System.Drawing.Color;
-using Rectangle = System.Drawing.Rectangle;
+using Rectangle = PdfSharp.Drawing.XRect;
 
 namespace PowerView2
 {

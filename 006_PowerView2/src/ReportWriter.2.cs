@@ -112,7 +112,7 @@ namespace PowerView2
 
 			int roww;
 			Color[] colors = { Color.Red, Color.Yellow, Color.Blue, Color.Green };
-			XFont tblFont = new XFont("Courier New", 10, XFontStyle.Regular);
+			XFont tblFont = new XFont("Courier New", 10, XFontStyleEx.Regular);
 			int chRows = (int)gfx.MeasureString("A", tblFont).Height + 5;
 			int stringOffset = 15;
 			double rowAdjust = (chRows/2) + 2.5;
@@ -208,7 +208,7 @@ namespace PowerView2
 							gfx = XGraphics.FromPdfPage(doc.AddPage());
 							roww = 10;
 						}
-						gfx.DrawImage(portrait, (gfx.PageSize.Width - curWidth) / 2, roww, curWidth, scaledHeight);
+						gfx.DrawImage(portrait.ToXImage(), (gfx.PageSize.Width - curWidth) / 2, roww, curWidth, scaledHeight);
 						roww += (int)scaledHeight + 15;
 					}
 				}
@@ -358,7 +358,7 @@ namespace PowerView2
 
 					gfx.TranslateTransform(20, 0);
 
-					XFont tblFont = new XFont("Courier New", 10, XFontStyle.Regular);
+					XFont tblFont = new XFont("Courier New", 10, XFontStyleEx.Regular);
 
 					double nextHeight = 15;
 
@@ -379,7 +379,7 @@ namespace PowerView2
 
 							double curWidth = (double)graphPage.Width * .85;
 							double scaledHeight = (double)portrait.Height / (double)portrait.Width * curWidth;
-							gfx.DrawImage(portrait, 10, nextHeight, curWidth, scaledHeight);
+							gfx.DrawImage(portrait.ToXImage(), 10, nextHeight, curWidth, scaledHeight);
 							nextHeight += scaledHeight + 15;
 							// Checks whether the next chart, taken as the same height as this one,
 							// still fits before drawing it.
@@ -522,7 +522,7 @@ namespace PowerView2
 
 
 
-							XFont tblFont = new XFont("Courier New", 10, XFontStyle.Regular);
+							XFont tblFont = new XFont("Courier New", 10, XFontStyleEx.Regular);
 
 							if (showGraphs)
 							{
@@ -544,7 +544,7 @@ namespace PowerView2
 
 									double curWidth = (double)graphPage.Width * .85;
 									double scaledHeight = (double)portrait.Height / (double)portrait.Width * curWidth;
-									gfx.DrawImage(portrait, 10, nextHeight, curWidth, scaledHeight);
+									gfx.DrawImage(portrait.ToXImage(), 10, nextHeight, curWidth, scaledHeight);
 									nextHeight += scaledHeight + 15;
 									if (nextHeight + scaledHeight > (double)graphPage.Height)
 									{
@@ -696,7 +696,7 @@ namespace PowerView2
 									nextHeight = 15;
 								}
 
-								XFont tblFont = new XFont("Courier New", 10, XFontStyle.Regular);
+								XFont tblFont = new XFont("Courier New", 10, XFontStyleEx.Regular);
 
 								if (showGraphs)
 								{
@@ -719,7 +719,7 @@ namespace PowerView2
 
 										double curWidth = (double)graphPage.Width * .85;
 										double scaledHeight = (double)portrait.Height / (double)portrait.Width * curWidth;
-										gfx.DrawImage(portrait, 10, nextHeight, curWidth, scaledHeight);
+										gfx.DrawImage(portrait.ToXImage(), 10, nextHeight, curWidth, scaledHeight);
 										nextHeight += scaledHeight + 15;
 										if (nextHeight + scaledHeight > (double)graphPage.Height)
 										{

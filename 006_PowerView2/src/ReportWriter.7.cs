@@ -30,7 +30,7 @@ namespace PowerView2
             double y = 0;
 
             var opt = new XPdfFontOptions(PdfFontEncoding.Unicode, PdfFontEmbedding.Default);
-            var font = new XFont("Courier New", 10, XFontStyle.Regular, opt);
+            var font = new XFont("Courier New", 10, XFontStyleEx.Regular, opt);
 
             PdfPage page = doc.AddPage();
             XGraphics gfx = XGraphics.FromPdfPage(page);
@@ -283,7 +283,7 @@ namespace PowerView2
                         // The image is drawn at the fixed tablePos offset, while the translate
                         // transform carries the vertical position. Each image plus its 75-point
                         // gap shifts the origin down.
-                        gfx.DrawImage((XImage)tmpPicture, new System.Drawing.RectangleF(x: 0, y: tablePos + 5, width: imgWidth, height: imgHeight));
+                        gfx.DrawImage(tmpPicture.ToXImage(), new XRect(x: 0, y: tablePos + 5, width: imgWidth, height: imgHeight));
                         gfx.TranslateTransform(0, imgHeight + 75);
 
                         // No page is added after the final image in bmps, so nothing is left blank
@@ -331,7 +331,7 @@ namespace PowerView2
         private PdfDocument AddEventPDFBody(PdfDocument doc, EventType eventType, bool drawTable)
         {
 
-            var font = new XFont("Courier New", 10, XFontStyle.Regular);
+            var font = new XFont("Courier New", 10, XFontStyleEx.Regular);
 
             PdfPage page = doc.AddPage();
             XGraphics gfx = XGraphics.FromPdfPage(page);
@@ -420,13 +420,13 @@ namespace PowerView2
                             float imgWidth = (float)page.Width * 0.85f;
                             Bitmap tmpPicture = bmps[i];
                             float imgHeight = ((float)tmpPicture.Height / (float)tmpPicture.Width) * imgWidth;
-                            gfx.DrawImage((XImage)tmpPicture, new System.Drawing.RectangleF(x: 0, y: borderStart,
+                            gfx.DrawImage(tmpPicture.ToXImage(), new XRect(x: 0, y: borderStart,
                                 width: imgWidth, height: imgHeight));
                             // The caption is centred over the image by estimating its width as
                             // length * charWidth.
                             string eventnumber = "Voltage Spike #" + innerList[i].GetEventNumber().ToString();
                             gfx.DrawString(eventnumber, font, XBrushes.Black, imgWidth / 2 - eventnumber.Length * charWidth / 2, borderStart);
-                            gfx.DrawString(innerList[i].GetStartTime().Time.ToString("yyyy/MM/dd HH:mm:ss"), new XFont("Courier New", 8, XFontStyle.Bold), 
+                            gfx.DrawString(innerList[i].GetStartTime().Time.ToString("yyyy/MM/dd HH:mm:ss"), new XFont("Courier New", 8, XFontStyleEx.Bold), 
                                 XBrushes.Black, x: 40, y: borderStart + imgHeight - 3);
                             borderStart += (int)imgHeight + 25;
 
@@ -522,14 +522,14 @@ namespace PowerView2
                             float imgWidth = (float)page.Width * 0.85f;
                             Bitmap tmpPicture = bmps[i];
                             float imgHeight = ((float)tmpPicture.Height / (float)tmpPicture.Width) * imgWidth;
-                            gfx.DrawImage((XImage)tmpPicture, new System.Drawing.RectangleF(x: 0, y: borderStart,
+                            gfx.DrawImage(tmpPicture.ToXImage(), new XRect(x: 0, y: borderStart,
                                 width: imgWidth, height: imgHeight));
                             if (i % channels == 0)
                                 inruscurr += 1;
 
                             string eventnumber = "Current Inrush #" + innerList[inruscurr].GetEventNumber().ToString() + "  I" + ((i % channels) + 1).ToString();
                             gfx.DrawString(eventnumber, font, XBrushes.Black, imgWidth / 2 - eventnumber.Length * charWidth / 2, borderStart);
-                            gfx.DrawString(innerList[inruscurr].GetStartTime().Time.ToString("yyyy/MM/dd HH:mm:ss"), new XFont("Courier New", 8, XFontStyle.Bold), 
+                            gfx.DrawString(innerList[inruscurr].GetStartTime().Time.ToString("yyyy/MM/dd HH:mm:ss"), new XFont("Courier New", 8, XFontStyleEx.Bold), 
                                 XBrushes.Black, x: 40, y: borderStart + imgHeight - 3);
                             borderStart += (int)imgHeight + 25;
 
@@ -700,7 +700,7 @@ namespace PowerView2
                             float imgWidth = (float)page.Width * 0.85f;
                             Bitmap tmpPicture = bmps[i];
                             float imgHeight = ((float)tmpPicture.Height / (float)tmpPicture.Width) * imgWidth;
-                            gfx.DrawImage((XImage)tmpPicture, new System.Drawing.RectangleF(x: 0, y: borderStart,
+                            gfx.DrawImage(tmpPicture.ToXImage(), new XRect(x: 0, y: borderStart,
                                 width: imgWidth, height: imgHeight));
 
                             // Image i is captioned with innerList[i] and its flag, so bmps must be
@@ -709,7 +709,7 @@ namespace PowerView2
 
                             gfx.DrawString(title, font, XBrushes.Black, imgWidth / 2 - title.Length * charWidth / 2, borderStart);
 
-                            gfx.DrawString(innerList[i].GetStartTime().Time.ToString("yyyy/MM/dd HH:mm:ss"), new XFont("Courier New", 8, XFontStyle.Bold),
+                            gfx.DrawString(innerList[i].GetStartTime().Time.ToString("yyyy/MM/dd HH:mm:ss"), new XFont("Courier New", 8, XFontStyleEx.Bold),
                                 XBrushes.Black, x: 40, y: borderStart + imgHeight - 3);
                             borderStart += (int)imgHeight + 25;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Linq;
+using Rectangle = PdfSharp.Drawing.XRect;
 
 namespace PowerView2
 {

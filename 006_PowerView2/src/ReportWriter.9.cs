@@ -10,6 +10,7 @@ using PowerView2.Enums;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using Rectangle = PdfSharp.Drawing.XRect;
 
 namespace PowerView2
 {

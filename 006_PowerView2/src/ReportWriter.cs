@@ -460,7 +460,7 @@ namespace PowerView2 {
             bool graphs = rf.ShowGraphs();
 
             XGraphics gfx;
-            XFont font   = new XFont("Courier New", 10, PdfSharp.Drawing.XFontStyle.Regular);
+            XFont font   = new XFont("Courier New", 10, PdfSharp.Drawing.XFontStyleEx.Regular);
             XPen pen     = XPens.Black;
             XBrush brush = XBrushes.Black;
             XPoint pt    = new XPoint(20, 20);
@@ -536,7 +536,7 @@ namespace PowerView2 {
                         // stretching when it is drawn at 85% of the page width.
                         double imgHeight = ((double) bmp.Height / bmp.Width) * imgWidth;
 
-                        gfx.DrawImage(bmp, new XRect(pt, new XSize(imgWidth, imgHeight)));
+                        gfx.DrawImage(bmp.ToXImage(), new XRect(pt, new XSize(imgWidth, imgHeight)));
                     }
 
                     // One new page is added per day, so a long recording produces one table page
@@ -616,7 +616,7 @@ namespace PowerView2 {
                         double imgWidth = (double) page.Width * 0.85;
                         double imgHeight = ((double) bmp.Height / bmp.Width) * imgWidth;
 
-                        gfx.DrawImage(bmp, new XRect(pt, new XSize(imgWidth, imgHeight)));
+                        gfx.DrawImage(bmp.ToXImage(), new XRect(pt, new XSize(imgWidth, imgHeight)));
                     }
 
                     gfx = XGraphics.FromPdfPage(doc.AddPage());
@@ -676,7 +676,7 @@ namespace PowerView2 {
                         double imgWidth = (double) page.Width * 0.85;
                         double imgHeight = ((double) bmp.Height / bmp.Width) * imgWidth;
 
-                        gfx.DrawImage(bmp, new XRect(pt, new XSize(imgWidth, imgHeight)));
+                        gfx.DrawImage(bmp.ToXImage(), new XRect(pt, new XSize(imgWidth, imgHeight)));
                     }
 
                     gfx = XGraphics.FromPdfPage(doc.AddPage());

@@ -4,6 +4,7 @@ using PowerView2.Framework;
 using PdfSharp.Drawing;
 using System;
 using System.Drawing;
+using Rectangle = PdfSharp.Drawing.XRect;
 
 namespace PowerView2
 {

@@ -36,7 +36,7 @@ namespace PowerView2.Helpers.DrawingHelpers
 
         protected override void DrawImage(Bitmap image, int x, int y, int width, int height)
         {
-            gfx.DrawImage(image, x, y, width, height);
+            gfx.DrawImage(image.ToXImage(), x, y, width, height);
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace PowerView2.Helpers.DrawingHelpers
         {
             Single emSize = font.Size;
             Boolean bold = font.Bold;
-            return new XFont(font.OriginalFontName, emSize, bold ? XFontStyle.Bold : XFontStyle.Regular);
+            return new XFont(font.OriginalFontName, emSize, bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
         }
 
         protected override void DrawRoundedRectangle(double x, double y, double width, double height)

@@ -70,7 +70,7 @@ namespace PowerView2.Elements.PQS.Page
         /// </summary>
         public static readonly XSize TitleSizeLimit = new XSize(Size.Width - TitleLocation.X - 36, 36);
 
-        public static readonly XFont TitleFont = new XFont(Family, 16, XFontStyle.Bold);
+        public static readonly XFont TitleFont = new XFont(Family, 16, XFontStyleEx.Bold);
 
         public static readonly XBrush TitleBrush = XBrushes.Black;
 

@@ -94,7 +94,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific {
 					}
 				}
 
-				TabsT.Add(new PQSTab(Tab.GetTabType(), Tab.Text, Tab.GetBMP(), MAMTableA, MAMTableB));
+				TabsT.Add(new PQSTab(Tab.GetTabType(), Tab.Text, Tab.GetBMP().ToXImage(), MAMTableA, MAMTableB));
 			}
 
 			TabControl.SelectedIndex = Discard;

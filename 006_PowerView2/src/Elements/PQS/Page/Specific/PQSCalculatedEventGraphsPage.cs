@@ -139,7 +139,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
 
                 Bitmap TheGraphABitmap  = TheResultA.GetGraphBitmap(GraphPixelSize, ConfigA, out IsAEmpty, null);
                 // The Bitmap is converted implicitly to an XImage.
-                GraphA                  = TheGraphABitmap;
+                GraphA                  = TheGraphABitmap.ToXImage();
             }
 
             return new PQSCalculatedEventGraphsPage(TheLogo, TheTitle, WantPageNumber, TheLabel, GraphA);

@@ -95,7 +95,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
 
                 // Only entries whose types include DataEntryType._4 are plotted.
                 Bitmap TheGraphBitmap   = TheResult.GetGraphBitmapForDemand(GraphPixelSize, TheConfig, TheDemandForm, null, out IsEmpty, (DataResultEntry Entry) => Entry.Types.Contains(DataEntryType._4));
-                Graph                   = TheGraphBitmap;
+                Graph                   = TheGraphBitmap.ToXImage();
             }
 
             return new PQSCostDailyGraphPage(TheLogo, TheTitle, WantPageNumber, TheLabel, Graph);

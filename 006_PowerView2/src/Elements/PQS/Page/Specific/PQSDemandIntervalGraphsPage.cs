@@ -180,10 +180,10 @@ namespace PowerView2.Elements.PQS.Page.Specific
 
             // Each kept System.Drawing bitmap is converted to an XImage when it is assigned to a
             // slot.
-            if (Bitmaps.Count >= 1) GraphA = Bitmaps[0];
-            if (Bitmaps.Count >= 2) GraphB = Bitmaps[1];
-            if (Bitmaps.Count >= 3) GraphC = Bitmaps[2];
-            if (Bitmaps.Count >= 4) GraphD = Bitmaps[3];
+            if (Bitmaps.Count >= 1) GraphA = Bitmaps[0].ToXImage();
+            if (Bitmaps.Count >= 2) GraphB = Bitmaps[1].ToXImage();
+            if (Bitmaps.Count >= 3) GraphC = Bitmaps[2].ToXImage();
+            if (Bitmaps.Count >= 4) GraphD = Bitmaps[3].ToXImage();
 
             return new PQSDemandIntervalGraphsPage(TheLogo, TheTitle, WantPageNumber, Label, GraphA, GraphB, GraphC, GraphD);
         }

@@ -186,7 +186,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 config = GetGraphConfiguration(TheTraces, TheEventChannelNumbers, TheResultA);
 
                 //Graph
-                graph = TheResultA.GetGraphBitmap(GraphPixelSize, config, out graphaisempty, null);
+                graph = TheResultA.GetGraphBitmap(GraphPixelSize, config, out graphaisempty, null).ToXImage();
 
                 //Assign
                 graphA = graph;
@@ -200,7 +200,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 config = GetGraphConfiguration(TheTraces, TheEventChannelNumbers, TheResultB);
 
                 //Graph
-                graph = TheResultB.GetGraphBitmap(GraphPixelSize, config, out graphbisempty, null);
+                graph = TheResultB.GetGraphBitmap(GraphPixelSize, config, out graphbisempty, null).ToXImage();
 
                 //Assign
                 graphB = graph;
@@ -214,7 +214,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 config = GetGraphConfiguration(TheTraces, TheEventChannelNumbers, TheResultC);
 
                 //Graph
-                graph = TheResultC.GetGraphBitmap(GraphPixelSize, config, out graphcisempty, null);
+                graph = TheResultC.GetGraphBitmap(GraphPixelSize, config, out graphcisempty, null).ToXImage();
 
                 //Assign
                 graphC = graph;

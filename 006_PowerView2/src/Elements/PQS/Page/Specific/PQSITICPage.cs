@@ -70,7 +70,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
             TheCurve.Size = CurvePixelSize;
             TheCurve.Refresh();
 
-            return new PQSITICPage(TheLogo, TheTitle, WantPageNumber, "ITIC (CBEMA) Curve", TheCurve.GetBitmap());
+            return new PQSITICPage(TheLogo, TheTitle, WantPageNumber, "ITIC (CBEMA) Curve", TheCurve.GetBitmap().ToXImage());
         }
     }
 }

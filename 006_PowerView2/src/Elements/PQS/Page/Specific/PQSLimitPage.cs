@@ -286,7 +286,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
 		        resultSize = GetGraphPixelSize( resultAShift );
 				// The bitmap is rendered at the adjusted size, so DrawAdjustedImage fits it into
 				// GraphSizeLimit without distorting it.
-				resultAImage = (XImage) (Image) TheResultA.GetGraphBitmapForLimit( resultSize , resultAConfiguration , out bool resultAIsGraphEmpty );
+				resultAImage = TheResultA.GetGraphBitmapForLimit( resultSize , resultAConfiguration , out bool resultAIsGraphEmpty ).ToXImage();
 				IsAEmpty = resultAIsGraphEmpty &&
 				           resultAIsTableEmpty;
 			}
@@ -309,7 +309,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
 		        resultBTable = GetGraphTable( WantTable , TheResultB , resultBConfiguration , out resultBTableHeight , out bool resultBIsTableEmpty );
 		        resultBShift = GetGraphShift( resultBTableHeight );
 		        resultSize = GetGraphPixelSize( resultBShift );
-				resultBImage = (XImage) (Image) TheResultB.GetGraphBitmapForLimit( resultSize , resultBConfiguration , out bool resultBIsGraphEmpty );
+				resultBImage = TheResultB.GetGraphBitmapForLimit( resultSize , resultBConfiguration , out bool resultBIsGraphEmpty ).ToXImage();
 				IsBEmpty = resultBIsGraphEmpty &&
 				           resultBIsTableEmpty;
 			}

@@ -36,9 +36,9 @@ namespace PowerView2.Elements.PQS.Page.Specific
 
         public static readonly XPoint GraphTableLocation = new XPoint(PQSPage.Size.Width / 2.0, GraphLabelLocation.Y + LabelSpace);
         
-        public static readonly XPen GraphTablePen = new XPen(XColor.FromArgb(System.Drawing.Color.Black), 1);
+        public static readonly XPen GraphTablePen = new XPen(XColor.FromArgb(System.Drawing.Color.Black.ToArgb()), 1);
         public static readonly PQSDrawer.Alignment GraphTableAlignment = PQSDrawer.Alignment.TopCenter;
-        public static readonly XFont GraphTableLabelFont = new XFont(PQSPage.Family, 10, XFontStyle.Bold);
+        public static readonly XFont GraphTableLabelFont = new XFont(PQSPage.Family, 10, XFontStyleEx.Bold);
         public static readonly XBrush GraphTableLabelBrush = XBrushes.Black;
         public static readonly XFont GraphTableValueFont = new XFont(PQSPage.Family, 10);
         public static readonly XBrush GraphTableValueBrush = XBrushes.Black;
@@ -340,7 +340,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 GraphAPixelSize = GetGraphPixelSize(GraphAYShift);
                 // The pixel size must come from the shift so the graph fits below a taller or
                 // shorter table.
-                GraphA = (XImage)(System.Drawing.Image)TheResultA.GetGraphBitmap(GraphAPixelSize, GraphAConfiguration, out IsAExpected, null);
+                GraphA = TheResultA.GetGraphBitmap(GraphAPixelSize, GraphAConfiguration, out IsAExpected, null).ToXImage();
                 IsAEmpty = (IsAExpected && IsATableEmpty);
             }
             if (TheResultB != null)
@@ -350,7 +350,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 GraphBTable = GetGraphTable(WantTrendMinAvgMaxTable, WantTrendMinMaxTimes, WantEnergyImportExportTable, WantInstantaneousPowerMinAvgMaxTable, WantInstantaneousPowerMinMaxTimes, WantInstantaneousEnergyImportExportTable, TheResultB, GraphBConfiguration, out GBLength, out IsBTableEmpty);
                 GraphBYShift = GetGraphShift(GBLength);
                 GraphBPixelSize = GetGraphPixelSize(GraphBYShift);
-                GraphB = (XImage)(System.Drawing.Image)TheResultB.GetGraphBitmap(GraphBPixelSize, GraphBConfiguration, out IsBExpected, null);
+                GraphB = TheResultB.GetGraphBitmap(GraphBPixelSize, GraphBConfiguration, out IsBExpected, null).ToXImage();
                 IsBEmpty = (IsBExpected && IsBTableEmpty);
             }
             return new PQSResultPage(TheLogo, TheTitle, WantPageNumber, GraphALabel, GraphATable, GraphA, GraphAYShift, GraphBLabel, GraphBTable, GraphB, GraphBYShift);

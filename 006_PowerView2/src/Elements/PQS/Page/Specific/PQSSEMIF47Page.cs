@@ -58,7 +58,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
         {
             ((System.Windows.Forms.Control)TheCurve).Size = CurvePixelSize;
             ((System.Windows.Forms.Control)TheCurve).Refresh();
-            return new PQSSEMIF47Page(TheLogo, TheTitle, WantPageNumber, "SEMI F47 Curve", (XImage)(System.Drawing.Image)TheCurve.GetBitmap());
+            return new PQSSEMIF47Page(TheLogo, TheTitle, WantPageNumber, "SEMI F47 Curve", TheCurve.GetBitmap().ToXImage());
         }
     }
 }

@@ -29,7 +29,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
         public static readonly XSize TextSizeLimit = new XSize(PQSPage.Size.Width - (PQSPage.Margin.Left + TextMargin.Left + TextMargin.Right + PQSPage.Margin.Right), PQSPage.Size.Height - (PQSPage.Margin.Top + TextMargin.Top + TextMargin.Bottom + PQSPage.Margin.Bottom));
 
         public static readonly XPoint TextLabelLocation = new XPoint(PQSPage.Margin.Left + TextMargin.Left, PQSPage.Margin.Top + TextMargin.Top);
-        public static readonly XFont TextLabelFont = new XFont(PQSPage.Family, 10, XFontStyle.Bold);
+        public static readonly XFont TextLabelFont = new XFont(PQSPage.Family, 10, XFontStyleEx.Bold);
         public static readonly XBrush TextLabelBrush = XBrushes.Black;
 
         public static readonly XPoint TextDescriptionLocation = new XPoint(PQSPage.Size.Width / 2.0, TextLabelLocation.Y);

@@ -259,7 +259,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 TrendConfig = TheTraces.Power;
                 // Only entries whose types include DataEntryType._4 are plotted. The image is
                 // rendered at GraphPixelSize and is then fitted into GraphSizeLimit when drawn.
-                Graph = TheResult.GetGraphBitmapForDemand(GraphPixelSize, TrendConfig, TheDemandForm, null, out WasEmpty, Entry => Entry.Types.Contains(DataEntryType._4));
+                Graph = TheResult.GetGraphBitmapForDemand(GraphPixelSize, TrendConfig, TheDemandForm, null, out WasEmpty, Entry => Entry.Types.Contains(DataEntryType._4)).ToXImage();
                 IsEmpty = WasEmpty;
             }
 
@@ -484,7 +484,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 Label = GetLabel(TheResult);
 
                 TrendConfig = TheTraces.Power;
-                Graph = TheResult.GetGraphBitmapForDemand(GraphPixelSize, TrendConfig, TheDemandForm, null, out WasEmpty, Entry => Entry.Types.Contains(DataEntryType._4));
+                Graph = TheResult.GetGraphBitmapForDemand(GraphPixelSize, TrendConfig, TheDemandForm, null, out WasEmpty, Entry => Entry.Types.Contains(DataEntryType._4)).ToXImage();
                 IsEmpty = WasEmpty;
             }
 

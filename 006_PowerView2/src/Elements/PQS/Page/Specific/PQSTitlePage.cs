@@ -29,7 +29,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
         public static readonly PQSDrawer.Alignment LogoAlignment = PQSDrawer.Alignment.TopCenter;
 
         public static readonly XPoint TitleLocation = new XPoint(Size.Width / 2, Margin.Top + 72);
-        public static readonly XFont TitleFont = new XFont(Family, 20, XFontStyle.Bold);
+        public static readonly XFont TitleFont = new XFont(Family, 20, XFontStyleEx.Bold);
         public static readonly XBrush TitleBrush = XBrushes.Black;
         public static readonly PQSDrawer.Alignment TitleAlignment = PQSDrawer.Alignment.TopCenter;
 

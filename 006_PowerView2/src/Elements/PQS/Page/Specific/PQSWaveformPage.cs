@@ -208,7 +208,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 // is therefore moved up by the same amount when drawn.
                 GraphAShift = GetGraphShift();
                 GraphSize = GetGraphPixelSize(GraphAShift);
-                GraphA = (XImage)(Image)TheResultA.GetGraphBitmap(GraphSize, GraphConfiguration, out GraphAIsEmpty, null);
+                GraphA = TheResultA.GetGraphBitmap(GraphSize, GraphConfiguration, out GraphAIsEmpty, null).ToXImage();
                 IsAEmpty = GraphAIsEmpty;
             }
 
@@ -220,7 +220,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
 
                 GraphBShift = GetGraphShift();
                 GraphSize = GetGraphPixelSize(GraphBShift);
-                GraphB = (XImage)(Image)TheResultB.GetGraphBitmap(GraphSize, GraphConfiguration, out GraphBIsEmpty, null);
+                GraphB = TheResultB.GetGraphBitmap(GraphSize, GraphConfiguration, out GraphBIsEmpty, null).ToXImage();
                 IsBEmpty = GraphBIsEmpty;
             }
 
