@@ -23,6 +23,7 @@ namespace PowerView2
             // Must come before anything that writes to the alternate data directory.
             CreateDirectories();
             Arguments = new CLArguments(args);
+            if (Environment.OSVersion.Platform == PlatformID.Unix) PdfSharp.Fonts.GlobalFontSettings.FontResolver = new PowerView2.Helpers.PdfFontResolver();
             System.Diagnostics.Process.GetCurrentProcess().PriorityClass = System.Diagnostics.ProcessPriorityClass.AboveNormal;
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
