@@ -88,7 +88,7 @@ namespace Gigasoft.ProEssentials
             }
             graphics.DrawRectangle(Pens.Gray, area);
             graphics.SetClip(area);
-            Scale[] scales = { GetScale(false), GetScale(true) };
+            AxisScale[] scales = { GetScale(false), GetScale(true) };
             List<PointF> line = new List<PointF>();
             for (int subset = 0; subset < PeData.Subsets; subset++)
             {
@@ -96,7 +96,7 @@ namespace Gigasoft.ProEssentials
                 {
                     continue;
                 }
-                Scale scale = scales[IsOnRightAxis(subset) ? 1 : 0];
+                AxisScale scale = scales[IsOnRightAxis(subset) ? 1 : 0];
                 using (Pen pen = new Pen(Or(PeColor.SubsetColors[subset], Or(Plot.SubsetColors[subset], ForeColor))))
                 {
                     for (int point = 0; point < PeData.Points; point++)
@@ -168,7 +168,7 @@ namespace Gigasoft.ProEssentials
         /// The shown range of each axis: the zoomed range while zoomed, else the manual range that is set,
         /// else the range of the data.
         /// </summary>
-        private Scale GetScale(bool rightAxis)
+        private AxisScale GetScale(bool rightAxis)
         {
             double dataMinX = double.MaxValue, dataMaxX = double.MinValue, dataMinY = double.MaxValue, dataMaxY = double.MinValue;
             for (int subset = 0; subset < PeData.Subsets; subset++)
@@ -191,7 +191,7 @@ namespace Gigasoft.ProEssentials
             }
             ConfigureGridItems configure = PeGrid.Configure;
             ZoomItems zoom = PeGrid.Zoom;
-            Scale scale = new Scale { Area = PlotArea };
+            AxisScale scale = new AxisScale { Area = PlotArea };
             Range(zoom.Mode, zoom.MinX, zoom.MaxX, configure.ManualScaleControlX, configure.ManualMinX, configure.ManualMaxX, dataMinX, dataMaxX, out scale.MinX, out scale.MaxX);
             if (rightAxis)
             {
@@ -221,9 +221,9 @@ namespace Gigasoft.ProEssentials
         }
 
         /// <summary>Converts between a pixel and a graph value, for Y on the left or the right axis.</summary>
-        internal void Convert(bool rightAxis, bool graphToPixel, ref int pixelX, ref int pixelY, ref double x, ref double y)
+        internal void ConvertPoint(bool rightAxis, bool graphToPixel, ref int pixelX, ref int pixelY, ref double x, ref double y)
         {
-            Scale scale = GetScale(rightAxis);
+            AxisScale scale = GetScale(rightAxis);
             if (graphToPixel)
             {
                 PointF pixel = scale.ToPixel(x, y);
@@ -238,7 +238,7 @@ namespace Gigasoft.ProEssentials
         }
 
         /// <summary>The ranges of the axes shown in the plot area.</summary>
-        private class Scale
+        private class AxisScale
         {
             public Rectangle Area;
             public double MinX, MaxX, MinY, MaxY;
@@ -339,7 +339,7 @@ namespace Gigasoft.ProEssentials
         public void ConvPixelToGraph(ref int axis, ref int x, ref int y, ref double graphX, ref double graphY,
                                      bool rightAxis = false, bool topAxis = false, bool graphToPixel = false)
         {
-            m_Chart.Convert(rightAxis, graphToPixel, ref x, ref y, ref graphX, ref graphY);
+            m_Chart.ConvertPoint(rightAxis, graphToPixel, ref x, ref y, ref graphX, ref graphY);
         }
     }
 
