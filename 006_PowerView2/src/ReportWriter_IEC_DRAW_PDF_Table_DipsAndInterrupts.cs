@@ -5,6 +5,7 @@ using AppContext = PowerView2.Framework.AppContext;
 using PdfSharp.Drawing;
 using System;
 using System.Drawing;
+using Rectangle = PdfSharp.Drawing.XRect;
 
 namespace PowerView2
 {
