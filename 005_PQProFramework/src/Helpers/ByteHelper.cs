@@ -34,5 +34,18 @@ namespace PQProFramework.Helpers
         {
             return (byte)(TheValue & 0xFF);
         }
+
+        /// <summary>
+        /// An EPsd keeps each waveform sample in the upper 15 bits of its 16-bit word; this
+        /// shifts the samples down in place, keeping their sign (the TSS scales are doubled to
+        /// match).
+        /// </summary>
+        public static void RemoveTSSInt16Shift(short[] TheSamples)
+        {
+            for (int Index = 0; Index < TheSamples.Length; Index++)
+            {
+                TheSamples[Index] = (short)(TheSamples[Index] >> 1);
+            }
+        }
     }
 }

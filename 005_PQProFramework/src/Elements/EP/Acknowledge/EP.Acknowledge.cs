@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using PQProFramework.Elements.EP.Transmitter.Calculator;
 using PQProFramework.Elements.EP.Transmitter.Helper;
 using PQProFramework.Elements.EP.Transmitter.Packet;
 using PQProFramework.Helpers;

@@ -1,11 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using PQProFramework.Data.Ctrl0_to_PC.Time;
 using PQProFramework.Data.HeaderStructs.TSS;
 using PQProFramework.Data.Info.TSS;
 using PQProFramework.Data.RMSRecordStructs.TSS;
-using PQProFramework.Data.WfmRecordStructs.TSS;
 using PQProFramework.Elements.EP.Transmitter.Command;
 using PQProFramework.Elements.EP.Transmitter.Command.Specific;
 using PQProFramework.Elements.EP.Transmitter.Helper;

@@ -1,4 +1,5 @@
 using PQProFramework.Elements.EP.Transmitter.Point;
+using PQProFramework.Helpers;
 using System;
 using System.Runtime.InteropServices;
 using System.Text;

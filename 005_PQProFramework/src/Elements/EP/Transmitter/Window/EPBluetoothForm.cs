@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using PQProFramework.Data;
 using PQProFramework.Elements.EP.Transmitter.Window.Helper;
-using PQProFramework.Elements.Instrument.InstrumentClasses;
 using PQProFramework.Properties;
 using PQProFramework.Wireless;
 
