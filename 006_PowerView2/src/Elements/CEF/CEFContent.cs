@@ -1,8 +1,6 @@
 using PowerView2.Extensions;
 using PowerView2.Properties;
 using PQProFramework.Data;
-using PQProFramework.Data.FileType.Recorder;
-using PQProFramework.Data.FileType.Recorder.Info;
 using PQProFramework.Data.Info;
 using System;
 using System.Collections.Generic;

@@ -2,11 +2,8 @@ using PowerView2.Constants;
 using PowerView2.Elements.CFF.Details;
 using PowerView2.Extensions;
 using PowerView2.Framework;
-using PQProFramework.Data.FileType.Recorder;
-using PQProFramework.Data.FileType.Recorder.Info;
 using System;
 using CFF_Library.Elements.CFF;
-using CFF_Library.Extensions.Time;
 using System.IO;
 
 namespace PowerView2.Elements.CFF

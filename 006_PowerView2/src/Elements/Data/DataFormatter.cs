@@ -7,12 +7,10 @@ using PowerView2.Files.FileHelpers.Aggregator;
 using PowerView2.Helpers;
 using PowerView2.Extensions;
 using PQProFramework;
-using PQProFramework.Maths;
 using PQProFramework.Data;
 using PQProFramework.Extensions;
 
 using DataResult = PowerView2.Elements.Data.Result.DataResult;
-using PQProFramework.Data.Boundary;
 using PowerView2.Elements.Data.Result;
 using PowerView2.Elements.Data.Threshold;
 using PowerView2.Elements.Data.Enumerations;

@@ -5,7 +5,7 @@ using System.Drawing;
 
 using PowerView2.Constants;
 using PowerView2.Controls;
-using PowerView2.Controls.HarmonicsSelector;
+using static PowerView2.Controls.HarmonicsSelector;
 using PowerView2.Elements.CSV.Column;
 using PowerView2.Elements.CSV.Details;
 using PowerView2.Elements.CSV.Producer;

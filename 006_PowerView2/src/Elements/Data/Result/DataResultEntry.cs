@@ -3,7 +3,6 @@ using System.Linq;
 using System.Diagnostics;
 using System.Collections.Generic;
 using PowerView2.Elements.Pair;
-using PowerView2.Elements.PF;
 using PowerView2.Configurations;
 using PowerView2.Elements.Data.Table;
 using PowerView2.Elements.Data.Limit;

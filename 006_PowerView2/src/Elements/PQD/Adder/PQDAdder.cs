@@ -2,20 +2,12 @@ using PowerView2.Elements.Data;
 using PowerView2.Elements.Data.Enumerations;
 using PowerView2.Elements.Data.Result;
 using PowerView2.Elements.PQD.Details;
-using PowerView2.Elements.PQD.Entry;
-using PowerView2.Elements.PQD.Enumerations;
-using PowerView2.Forms._2._2.Result.Launch;
-using PowerView2.Tools.Exception;
 using PQD_Library.Elements.PQD;
 using PQD_Library.Elements.PQD.Definition.Specific;
 using PQD_Library.Elements.PQD.Record;
 using PQD_Library.Elements.PQD.Record.Specific;
-using PQD_Library.Tools.Formatting;
-using PQDIF;
-using PQProFramework.Enumerations;
 using System;
 using System.Linq;
-using D = PowerView2.Forms._2._2.Result.PQD.Launch.Dialog;
 using A = PowerView2.Elements.PQD.Adder;
 
 namespace PowerView2.Elements.PQD.Adder {

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Constants;
 using Gigasoft.ProEssentials.Enums;
 using PowerView2.Constants;
 using PowerView2.Configurations;

@@ -1,5 +1,4 @@
 using System;
-using Constants;
 
 namespace PowerView2.Elements.PQS.Selection
 {

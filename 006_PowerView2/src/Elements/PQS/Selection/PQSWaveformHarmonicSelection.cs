@@ -1,5 +1,4 @@
 using System;
-using Constants;
 using Gigasoft.ProEssentials.Enums;
 using PowerView2.Constants;
 

@@ -7,11 +7,9 @@ using PowerView2.Elements.Data.Enumerations;
 using PowerView2.Elements.Data.Limit;
 using PowerView2.Elements.Data.Table;
 using PowerView2.Elements.PQS.Drawer;
-using PowerView2.Elements.PF;
 
 using PdfSharp.Drawing;
 
-using PQProFramework.Any.Utilities;
 using PQProFramework.Extensions;
 using PQProFramework.Helpers;
 

@@ -1,6 +1,5 @@
 using PowerView2.Elements.Data;
 using PowerView2.Elements.Data.Table;
-using PowerView2.Elements.PF;
 
 using PQProFramework.Extensions;
 using PQProFramework.Helpers;

@@ -5,10 +5,8 @@ using PowerView2.Elements.CSV.Column;
 using PowerView2.Elements.CSV.Column.Specific;
 using PowerView2.Elements.CSV.Details;
 using PowerView2.Elements.CSV.Region;
-using PowerView2.Elements.CSV.Region.Component;
 using PowerView2.Elements.Data.Enumerations;
 using PowerView2.Elements.Data.Result;
-using PowerView2.PQDIF.QualifiedP3K3.ChannelStatistics.UUIDS;
 using PowerView2.Records.EventRecords;
 using PowerView2.Tabs;
 

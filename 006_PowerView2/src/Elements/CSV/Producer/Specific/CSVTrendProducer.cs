@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PowerView2.Constants;
-using PowerView2.Constants.File.Element.Result;
-using PowerView2.Constants.File.Element.Tab.Query;
 using PowerView2.Elements.CSV.Column;
 using PowerView2.Elements.CSV.Column.Specific;
 using PowerView2.Elements.CSV.Details;
 using PowerView2.Elements.CSV.Region;
 using PowerView2.Elements.Data.Enumerations;
 using PowerView2.Elements.Data.Result;
-using PowerView2.Elements.File;
 
 namespace PowerView2.Elements.CSV.Producer.Specific
 {

@@ -1,16 +1,9 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using PowerView2.Elements.Data.Flags;
 using PowerView2.Elements.Data.Result;
-using PowerView2.Elements.Data.Serializing.Data;
-using PowerView2.Elements.Data.Serializing.Parameter;
 using PowerView2.Elements.CSV.Details;
-using PowerView2.Elements.CSV.Details.Specific;
 using PowerView2.Elements.CSV.Region;
-using PowerView2.Elements.CSV.Region.Specific;
-using PowerView2.Elements.CSV.Header;
-using PowerView2.Elements.CSV.Header.Specific;
 using PowerView2.Elements.CSV.Column;
 using PowerView2.Elements.CSV.Column.Specific;
 using PowerView2.Constants;

@@ -11,7 +11,6 @@ using PQD_Library.Elements.PQD;
 using PQD_Library.Elements.PQD.Definition.Specific;
 using PQD_Library.Elements.PQD.Record;
 using PQD_Library.Elements.PQD.Record.Specific;
-using PQProFramework.Common.Settings.PQPro.FileTransfer;
 using PQProFramework.Data.Info.TSQ;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using PowerView2.Elements.PQD.Details.Detailed;
 using PowerView2.Helpers;
 using PowerView2.Records.EventRecords;
 using PowerView2.Tabs;
-using PowerView2.Tools;
 using PQD_Library.Elements.PQD;
 using PQD_Library.Elements.PQD.Definition.Specific;
 using PQD_Library.Elements.PQD.Record;

@@ -2,7 +2,6 @@ using PowerView2.Elements;
 using PowerView2.Elements.Data;
 using PowerView2.Elements.Data.Result;
 using PowerView2.Elements.PQD.Data;
-using PowerView2.Elements.PQD.Data.Information;
 using PowerView2.Elements.PQD.Descriptor;
 using PowerView2.Elements.PQD.Details.Detailed;
 using PowerView2.EventRecords;
@@ -14,14 +13,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using static PQD_Library.Elements.PQD.PQDCreator;
-using static PQD_Library.Elements.PQD.PQDSQLController;
 using static PQD_Library.Elements.PQD.Record.Specific.PQDDataSource;
 using static PQD_Library.Elements.PQD.Record.Specific.PQDMonitorSettings;
 using static PQD_Library.Elements.PQD.Record.PQDRecord;
 using static PowerView2.Elements.PQD.Descriptor.PQDSeriesDescriptor;
 using static PowerView2.Elements.PQD.Data.PQDData;
 using static PowerView2.Helpers.EventTypeHelper;
-using Code = PowerView2.Elements.QuantityUUID;
+using Code = PowerView2.QuantityUUID;
 
 namespace PowerView2.Elements.PQD.Adder.Specific
 {

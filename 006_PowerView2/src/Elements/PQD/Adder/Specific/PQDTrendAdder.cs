@@ -11,7 +11,6 @@ using PQD_Library.Elements.PQD;
 using PQD_Library.Elements.PQD.Record;
 using PQD_Library.Elements.PQD.Record.Specific;
 using PQProFramework.Helpers;
-using ZEDGRAF.Specific.RMS;
 using PowerView2.Elements.PQD.Data;
 using PQD_Library.Elements.PQD.Definition.Specific;
 using PowerView2.Elements.Data.Enumerations;

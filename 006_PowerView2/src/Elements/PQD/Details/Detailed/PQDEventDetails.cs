@@ -1,5 +1,3 @@
-using PowerView2.Status;
-using PowerView2.Status.Enumerations;
 using PowerView2.Tabs;
 
 namespace PowerView2.Elements.PQD.Details.Detailed

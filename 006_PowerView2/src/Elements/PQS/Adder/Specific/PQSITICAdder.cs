@@ -11,7 +11,6 @@ using PowerView2.Elements.PQS.Detector;
 using PowerView2.Elements.PQS.Page;
 using PowerView2.Elements.PQS.Page.Specific;
 using PowerView2.EventRecords;
-using PowerView2.Files.FileBases;
 using PowerView2.Files.FileHelpers;
 using PowerView2.Records.EventRecords.SagSwell;
 using PowerView2.Records.EventRecords.Spike;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PdfSharp.Drawing;
-using PowerView2.Adder;
 using PowerView2.Constants;
 using PowerView2.Elements.Data.Result;
 using PowerView2.Elements.PQS.Details.Detailed;

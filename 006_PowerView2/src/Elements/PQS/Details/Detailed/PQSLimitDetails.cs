@@ -1,7 +1,6 @@
 using System;
 
 using PowerView2.Constants;
-using PowerView2.Elements.PQS.Interface;
 using PowerView2.Elements.PQS.Type;
 using PowerView2.Interfaces;
 

@@ -6,7 +6,6 @@ using PowerView2.Elements.Data.Enumerations;
 using PowerView2.Elements.Data.Result;
 using PowerView2.Elements.PQS.Drawer;
 using PowerView2.Elements.PQS.Traces;
-using QuantitiesUUID;
 
 namespace PowerView2.Elements.PQS.Page.Specific
 {

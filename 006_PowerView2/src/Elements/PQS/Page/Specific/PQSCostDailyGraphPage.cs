@@ -1,14 +1,11 @@
 using System;
 using System.Drawing;
-using Constants;
 using PdfSharp.Drawing;
 using PowerView2.Configurations;
-using PowerView2.Elements.Data.Delegates;
 using PowerView2.Elements.Data.Enumerations;
 using PowerView2.Elements.Data.Result;
 using PowerView2.Elements.PQS.Drawer;
 using PowerView2.Elements.PQS.Traces;
-using QuantitiesUUID;
 
 namespace PowerView2.Elements.PQS.Page.Specific
 {

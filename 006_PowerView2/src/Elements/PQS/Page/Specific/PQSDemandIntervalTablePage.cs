@@ -4,36 +4,14 @@ using System.Linq;
 using System.Drawing;
 using PdfSharp.Drawing;
 using PQProFramework.Helpers;
-using PQProFramework.PQInformation.Base;
-using PQProFramework.PQInformation.Element;
-using PQProFramework.PQInformation;
-using PQProFramework.PQInformation.Other;
 using System.Linq.Expressions;
 using PowerView2.Elements.PQS.Traces;
 using PowerView2.Elements.Data.Enumerations;
-using PowerView2.Elements.Data.Messwert;
-using PowerView2.Elements.Data.Messwert.Norm;
-using PowerView2.Elements.Data.Event;
-using PowerView2.Elements.Data.Source;
 using PowerView2.Elements.PQS.Table;
 using PowerView2.Elements.Data.Result;
-using PowerView2.Elements.Data.UserInput.Filter;
-using PowerView2.Elements.Text;
 using PowerView2.Elements.PQS.Drawer;
-using PowerView2.Elements.Data.Entry;
-using PowerView2.Elements.Data.Snippet;
 using PowerView2.Configurations;
 using PowerView2.Elements.Pair;
-using PowerView2.Elements.Enumerations;
-using PowerView2.Elements.Data.EN50160;
-using PowerView2.Elements.Data.IEC61000_2_2;
-using PowerView2.Elements.Data.Probe;
-using PowerView2.Elements.Data.HarmonicGroupType;
-using PowerView2.Elements.Data.Ripple;
-using PowerView2.Elements.Data.Range;
-using PowerView2.Elements.Data.Mark;
-using PowerView2.Elements.PQS.Page.General;
-using PowerView2.Elements.PQS.Report;
 
 namespace PowerView2.Elements.PQS.Page.Specific
 {

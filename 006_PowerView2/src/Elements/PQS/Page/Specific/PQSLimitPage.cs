@@ -4,15 +4,9 @@ using System.Windows.Forms;
 using Gigasoft.ProEssentials.Enums;
 using Gigasoft.ProEssentials;
 using PdfSharp.Drawing;
-using MathSharp;
-using PowerView2.Elements.Process;
-using PowerView2.Elements.Statistics;
 using PowerView2.Configurations;
-using AdvancedDataGridView;
-using PowerView2.Elements.Grid.View;
 using PowerView2.Elements.Data.Result;
 using PowerView2.Elements.PQS.Table;
-using PowerView2.Elements.PQS.Graph;
 using PowerView2.Elements.PQS.Traces;
 using PowerView2.Elements.PQS.Drawer;
 

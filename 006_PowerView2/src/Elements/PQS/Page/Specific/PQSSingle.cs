@@ -7,7 +7,6 @@ using PowerView2.Elements.PQS.Drawer;
 using PowerView2.Elements.PQS.Table;
 using PowerView2.Elements.PQS.Traces;
 using PQProFramework.Helpers;
-using PQProFramework.Types;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
