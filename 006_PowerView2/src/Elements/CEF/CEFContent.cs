@@ -173,15 +173,15 @@ namespace PowerView2.Elements.CEF
                 String type = commands[1];
 
                 if (type == "1P2W")
-                    connectionType = ConnectionType.CT_1P2W;
+                    connectionType = ConnectionType._1P2W;
                 else if (type == "1P3W")
-                    connectionType = ConnectionType.CT_1P3W;
+                    connectionType = ConnectionType._1P3W;
                 else if (type == "2.5E")
-                    connectionType = ConnectionType.CT_25E;
+                    connectionType = ConnectionType._25E;
                 else if (type == "3P3W")
-                    connectionType = ConnectionType.CT_3P3W;
+                    connectionType = ConnectionType._3P3W;
                 else if (type == "3P4W")
-                    connectionType = ConnectionType.CT_3P4W;
+                    connectionType = ConnectionType._3P4W;
                 else
                     throw new NotSupportedException(String.Format("The specified connection type '{0}' is not supported.", type));
 

@@ -603,9 +603,9 @@ namespace PowerView2.Elements.Data
                             }
                             break;
                         }
-                        case QUANTITY.RIPPLE:
-                        // Ripple and unbalance always get a fixed -1 to 1 axis, whatever the data.
-                        case QUANTITY.VUNBALANCE:
+                        case QUANTITY.POWER_FACTOR:
+                        // Power factors always get a fixed -1 to 1 axis, whatever the data.
+                        case QUANTITY.PF_CH4:
                         {
                             TheMinimumY = -1;
                             TheMaximumY = 1;

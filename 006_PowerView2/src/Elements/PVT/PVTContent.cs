@@ -127,7 +127,7 @@ namespace PowerView2.Elements.PVT
         {
             string TheText = TheConnectionType.ToString().TrimStart('_');
 
-            if (TheConnectionType == ConnectionType._2_5E)
+            if (TheConnectionType == ConnectionType._25E)
             {
                 TheText = "2.5E";
             }

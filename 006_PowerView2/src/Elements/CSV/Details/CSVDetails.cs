@@ -100,7 +100,7 @@ namespace PowerView2.Elements.CSV.Details
             if (Codes.Length <= 2)
             {
                 // Check if all are harmonics
-                IsOnlyHarmonics = Codes.All(Code => Code.TabType == TabType.CUSTOM && Code.Qualifier == QUALIFIER.HARMONICS);
+                IsOnlyHarmonics = Codes.All(Code => Code.TabType == TabType.TREND && Code.Qualifier == QUALIFIER.HARMONICS);
 
                 // Validate the result
                 if (IsOnlyHarmonics == true)
@@ -227,7 +227,7 @@ namespace PowerView2.Elements.CSV.Details
             HarmonicsSelector.State State = null;
 
             // Check the tab and sub-tab
-            if (TheCode.TabType != TabType.CUSTOM)
+            if (TheCode.TabType != TabType.TREND)
                 throw new ArgumentException("The tab type is incorrect.");
             if (TheCode.Qualifier != QUALIFIER.HARMONICS)
                 throw new ArgumentException("The qualifier is incorrect.");

@@ -207,8 +207,8 @@ namespace PowerView2.Elements.Data.Result
             // Find the graph to draw.
             switch (Code.Quantity)
             {
-                case QUANTITY.PF_DEGREES:
-                case QUANTITY.PF_RADIANS:
+                case QUANTITY.POWER_FACTOR:
+                case QUANTITY.PF_CH4:
                     // For phase shift the band is symmetric around zero: a limit minimum of 0.9
                     // gives a top of 0.1 and a bottom of -0.1, and the limit maximum is not used.
                     TheTop = 1.0 - Limit.Minimum;
@@ -472,7 +472,7 @@ namespace PowerView2.Elements.Data.Result
                     // Find the type.
                     switch (Code.TabType)
                     {
-                        case TabType.UNKNOWN:
+                        case TabType.TREND:
                         case TabType.CALCULATED_EVENTS:
                             // Check for power factor.
                             if (Code.Quantity == QUANTITY.POWER_FACTOR || Code.Quantity == QUANTITY.PF_CH4)
@@ -487,7 +487,7 @@ namespace PowerView2.Elements.Data.Result
                     // Find the type.
                     switch (Code.TabType)
                     {
-                        case TabType.UNKNOWN:
+                        case TabType.TREND:
                             // Check if this number is a day, and is a whole number.
                             if (e.NumberValue % 1 == 0)
                             {
@@ -561,8 +561,8 @@ namespace PowerView2.Elements.Data.Result
                 // Determine if this is phase shift.
                 switch (Code.Quantity)
                 {
-                    case QUANTITY.PF_DEGREES:
-                    case QUANTITY.PF_RADIANS:
+                    case QUANTITY.POWER_FACTOR:
+                    case QUANTITY.PF_CH4:
                         // Find the scale.
                         MinY = TheGraph.PeGrid.Configure.ManualMinY;
                         MaxY = TheGraph.PeGrid.Configure.ManualMaxY;
@@ -606,8 +606,8 @@ namespace PowerView2.Elements.Data.Result
             // Get the axis label
             switch (Code.Quantity)
             {
-                case QUANTITY.PF_DEGREES:
-                case QUANTITY.PF_RADIANS:
+                case QUANTITY.POWER_FACTOR:
+                case QUANTITY.PF_CH4:
                     // Find the scale.
                     MinY = TheGraph.PeGrid.Configure.ManualMinY;
                     MaxY = TheGraph.PeGrid.Configure.ManualMaxY;
@@ -694,7 +694,7 @@ namespace PowerView2.Elements.Data.Result
         public bool HasMAMTable()
         {
             // The min/avg/max table is for non-energy trend columns and waveform power columns.
-            return (Code.TabType == TabType.UNKNOWN && Code.Qualifier != QUALIFIER.ENERGY) ||
+            return (Code.TabType == TabType.TREND && Code.Qualifier != QUALIFIER.ENERGY) ||
                 (Code.TabType == TabType.WAVEFORM && Code.Qualifier == QUALIFIER.POWER);
         }
 
@@ -705,7 +705,7 @@ namespace PowerView2.Elements.Data.Result
         public bool HasIENTable()
         {
             // The import/export/net table is for energy columns, in trend or waveform form.
-            return (Code.TabType == TabType.UNKNOWN && Code.Qualifier == QUALIFIER.ENERGY) ||
+            return (Code.TabType == TabType.TREND && Code.Qualifier == QUALIFIER.ENERGY) ||
                 (Code.TabType == TabType.WAVEFORM && Code.Qualifier == QUALIFIER.ENERGY);
         }
 
@@ -1404,7 +1404,7 @@ namespace PowerView2.Elements.Data.Result
                     // event columns keep plain numbers.
                     switch (Code.TabType)
                     {
-                        case TabType.UNKNOWN:
+                        case TabType.TREND:
                             Graph.PeData.DateTimeMode = true;
                             Graph.PeData.DateTimeMilliSeconds = true;
                             break;
@@ -1607,7 +1607,7 @@ namespace PowerView2.Elements.Data.Result
                     }
                     switch (Code.TabType)
                     {
-                        case TabType.UNKNOWN:
+                        case TabType.TREND:
                             Graph.PeData.DateTimeMode = true;
                             Graph.PeData.DateTimeMilliSeconds = true;
                             break;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Diagnostics;
 using System.Collections.Generic;
 using PowerView2.Elements.Pair;
+using PowerView2.Elements.PF;
 using PowerView2.Configurations;
 using PowerView2.Elements.Data.Table;
 using PowerView2.Elements.Data.Limit;
@@ -43,7 +44,7 @@ namespace PowerView2.Elements.Data.Result
 
         private bool IsTrendHarmonics()
         {
-            return Code.TabType == MeasurementTab.TREND && Code.Qualifier == QUALIFIER.HARMONICS;
+            return Code.TabType == TabType.TREND && Code.Qualifier == QUALIFIER.HARMONICS;
         }
 
         private float[] GetFilteredYData()
@@ -71,7 +72,7 @@ namespace PowerView2.Elements.Data.Result
             switch (Code.Quantity)
             {
                 case QUANTITY.POWER_FACTOR:
-                case QUANTITY.DISPLACEMENT_FACTOR:
+                case QUANTITY.PF_CH4:
                     // Power factor values are compared after mapping through PFHandler.GetValue;
                     // the unfiltered series is mapped as well so the winning index points into
                     // XData and YData.
@@ -110,7 +111,7 @@ namespace PowerView2.Elements.Data.Result
             switch (Code.Quantity)
             {
                 case QUANTITY.POWER_FACTOR:
-                case QUANTITY.DISPLACEMENT_FACTOR:
+                case QUANTITY.PF_CH4:
                     float[] FilteredPFYData = YData.Select(PFHandler.GetValue).ToArray();
                     float[] FilteredPhasePFYData = FilteredData.Select(PFHandler.GetValue).ToArray();
                     Index = Array.IndexOf(FilteredPFYData, FilteredPhasePFYData.Max());
@@ -155,7 +156,7 @@ namespace PowerView2.Elements.Data.Result
             switch (Code.Quantity)
             {
                 case QUANTITY.POWER_FACTOR:
-                case QUANTITY.DISPLACEMENT_FACTOR:
+                case QUANTITY.PF_CH4:
                     // Power factor samples are mapped before being compared with the limit, so
                     // limits are in mapped units.
                     FilteredPhaseData = FilteredData.Select(PFHandler.GetValue).ToArray();
@@ -179,7 +180,7 @@ namespace PowerView2.Elements.Data.Result
             switch (Code.Quantity)
             {
                 case QUANTITY.POWER_FACTOR:
-                case QUANTITY.DISPLACEMENT_FACTOR:
+                case QUANTITY.PF_CH4:
                     FilteredPhaseData = FilteredData.Select(PFHandler.GetValue).ToArray();
                     break;
 
@@ -199,7 +200,7 @@ namespace PowerView2.Elements.Data.Result
             switch (Code.Quantity)
             {
                 case QUANTITY.POWER_FACTOR:
-                case QUANTITY.DISPLACEMENT_FACTOR:
+                case QUANTITY.PF_CH4:
                     FilteredPhaseData = FilteredData.Select(PFHandler.GetValue).ToArray();
                     break;
 

@@ -57,7 +57,7 @@ namespace PowerView2.Elements.PQD.Adder {
         protected int[] GetVPhases() {
             int[] phases = new int[] { 1, 2, 3, 4 };
 
-            if (File.HeadersInfoBase.ConnectionType == PQProFramework.Data.Info.ConnectionType.Delta) {
+            if (File.HeadersInfoBase.ConnectionType == PQProFramework.Data.Info.ConnectionType._3P3W) {
                 phases = new int[] { 5, 6, 7, 22 };
             }
 

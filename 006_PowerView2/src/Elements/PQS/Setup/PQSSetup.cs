@@ -810,13 +810,13 @@ namespace PowerView2.Elements.PQS.Setup
                 GPSMode gpsMode = rmsRecord.GetGPSMode();
 
                 string gpsStr = "Not Installed";
-                // Installed1 and Installed2 both show as not active. Only Installed3 counts as
+                // A GPS or DGPS fix shows as not active. Only a PPS fix counts as
                 // active. Any other mode shows "Not Installed".
-                if (gpsMode == GPSMode.Installed1 || gpsMode == GPSMode.Installed2)
+                if (gpsMode == GPSMode.GPSFix || gpsMode == GPSMode.DGPSFix)
                 {
                     gpsStr = "Installed - Not Active";
                 }
-                else if (gpsMode == GPSMode.Installed3)
+                else if (gpsMode == GPSMode.PPSFix)
                 {
                     gpsStr = "Installed - Active";
                 }

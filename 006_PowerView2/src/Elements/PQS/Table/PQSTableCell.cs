@@ -1,5 +1,6 @@
 using PowerView2.Elements.Data;
 using PowerView2.Elements.Data.Table;
+using PowerView2.Elements.PF;
 
 using PQProFramework.Extensions;
 using PQProFramework.Helpers;
@@ -77,9 +78,9 @@ namespace PowerView2.Elements.PQS.Table {
             string Unit;
             switch (Code.Quantity) {
 
-                case QUANTITY.VOLTAGE:
-                case QUANTITY.ANGLE:
-                    // Voltage and angle are rounded to the display precision before PFHandler
+                case QUANTITY.POWER_FACTOR:
+                case QUANTITY.PF_CH4:
+                    // Power factors are rounded to the display precision before PFHandler
                     // chooses the value and unit, so both are derived from the same rounded
                     // number.
                     float RoundedYValue = (float)System.Math.Round(TheEntry.YValue, Point);

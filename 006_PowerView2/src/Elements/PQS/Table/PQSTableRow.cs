@@ -356,12 +356,12 @@ namespace PowerView2.Elements.PQS.Table
                 string unit = entryAbove.ResultEntry.Unit;
 
                 string text;
-                // Magnitude and percent-of-magnitude quantities leave the unit off; every other
+                // Power factors leave the unit off; every other
                 // quantity appends it after a space, giving for a limit of 253 with unit "V" the
                 // text "% Above 253 V".
                 switch (entryAbove.Code.Quantity) {
-                    case QUANTITY.MAGNITUDE:
-                    case QUANTITY.PERCENTOFMAGNITUDE:
+                    case QUANTITY.POWER_FACTOR:
+                    case QUANTITY.PF_CH4:
                         text = aboveSymbol + limitMax;
                         break;
                     default:
@@ -380,8 +380,8 @@ namespace PowerView2.Elements.PQS.Table
                 // Same unit rule as the Above header, but built from the limit's Minimum, so a
                 // limit of 207 with unit "V" gives "% Below 207 V".
                 switch (entityBelow.Code.Quantity) {
-                    case QUANTITY.MAGNITUDE:
-                    case QUANTITY.PERCENTOFMAGNITUDE:
+                    case QUANTITY.POWER_FACTOR:
+                    case QUANTITY.PF_CH4:
                         text = belowSymbol + limitMin;
                         break;
                     default:

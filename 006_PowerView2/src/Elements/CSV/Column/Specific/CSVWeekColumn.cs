@@ -43,7 +43,7 @@ namespace PowerView2.Elements.CSV.Column.Specific
             {
                 System.DateTime aDT = TimeHelper.FromDaysOffset(aXData).RoundToTicks(this.MultipleInTicks);
                 // Overwrites aStart and aEnd with the week bounds around this time.
-                aDT.ObtainWeekends(ref aStart, ref aEnd);
+                aDT.ObtainWeekends(out aStart, out aEnd);
 
                 // Dates use a fixed year/month/day pattern; the slash is the culture's date
                 // separator, so output can differ by locale.

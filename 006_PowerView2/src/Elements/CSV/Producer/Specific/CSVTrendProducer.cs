@@ -1144,7 +1144,7 @@ namespace PowerView2.Elements.CSV.Producer.Specific
             List<CSVColumn> columns = new List<CSVColumn>();
 
             // Only trend results are accepted here; other tab types have their own producers.
-            if (code.TabType != TAB_TYPE.TREND)
+            if (code.TabType != TabType.TREND)
             {
                 string message = "The tab type is incorrect.";
                 throw new ArgumentException(message);
@@ -1168,10 +1168,10 @@ namespace PowerView2.Elements.CSV.Producer.Specific
                 }
                 switch (code.Qualifier)
                 {
-                    // Interval and timed trends have no record column. Their second qualifier
+                    // Demand and cost trends have no record column. Their second qualifier
                     // picks date+time, date only, or week.
-                    case QUALIFIER.INTERVAL:
-                    case QUALIFIER.TIMED_TREND:
+                    case QUALIFIER.DEMAND:
+                    case QUALIFIER.COST:
                         switch (code.SecondQualifier)
                         {
                             case SECOND_QUALIFIER.INTERVAL:

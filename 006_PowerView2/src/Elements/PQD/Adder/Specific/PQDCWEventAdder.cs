@@ -45,7 +45,7 @@ namespace PowerView2.Elements.PQD.Adder.Specific
         {
             { EventType.Spike, TabTypeToName[TabType.CW_VOLTAGE_SPIKE] },
             { EventType.Inrush, TabTypeToName[TabType.CW_CURRENT_INRUSH] },
-            { EventType.UnderOver, TabTypeToName[TabType.CW_VOLTAGE_UO] }
+            { EventType.SagSwell, TabTypeToName[TabType.CW_VOLTAGE_UO] }
         };
         
         /// <summary>
@@ -532,7 +532,7 @@ namespace PowerView2.Elements.PQD.Adder.Specific
                 
                 Events[EventType.Spike] =   GetEventCodes(TabType.CW_VOLTAGE_SPIKE, TheCWEvent);
                 Events[EventType.Inrush] =  GetEventCodes(TabType.CW_CURRENT_INRUSH, TheCWEvent);
-                Events[EventType.UnderOver] = GetEventCodes(TabType.CW_VOLTAGE_UO, TheCWEvent);
+                Events[EventType.SagSwell] = GetEventCodes(TabType.CW_VOLTAGE_UO, TheCWEvent);
 
                 foreach (var Event in Events)
                 {

@@ -251,13 +251,13 @@ namespace PowerView2.Elements.PQD.Adder.Specific {
                     // index is channel minus one, so an entry with no channel type makes this
                     // lookup go out of range.
                     phase = vPhases[index];
-                    qm = QuantityMeasurementCodes.VOLTAGE;
+                    qm = PQDIF_Tags.ID_QM_VOLTAGE;
 
                     break;
                 case QUANTITY.THDI:
                     name = string.Format("CH{0} THDI", channel);
                     phase = iPhases[index];
-                    qm = QuantityMeasurementCodes.CURRENT;
+                    qm = PQDIF_Tags.ID_QM_CURRENT;
 
                     break;
                 case QUANTITY.WATTS:
@@ -266,7 +266,7 @@ namespace PowerView2.Elements.PQD.Adder.Specific {
                         name = "Total Watts";
                     }
                     phase = vaPhases[index];
-                    qm = QuantityMeasurementCodes.POWER;
+                    qm = PQDIF_Tags.ID_QM_POWER;
 
                     break;
                 case QUANTITY.VA:
@@ -275,7 +275,7 @@ namespace PowerView2.Elements.PQD.Adder.Specific {
                         name = "Total VA";
                     }
                     phase = vaPhases[index];
-                    qm = QuantityMeasurementCodes.POWER;
+                    qm = PQDIF_Tags.ID_QM_POWER;
 
                     break;
                 case QUANTITY.VAR:
@@ -284,7 +284,7 @@ namespace PowerView2.Elements.PQD.Adder.Specific {
                         name = "Total VAR";
                     }
                     phase = vaPhases[index];
-                    qm = QuantityMeasurementCodes.POWER;
+                    qm = PQDIF_Tags.ID_QM_POWER;
 
                     break;
                 case QUANTITY.POWER_FACTOR:
@@ -293,31 +293,31 @@ namespace PowerView2.Elements.PQD.Adder.Specific {
                         name = "Total PF";
                     }
                     phase = vaPhases[index];
-                    qm = QuantityMeasurementCodes.POWER;
+                    qm = PQDIF_Tags.ID_QM_POWER;
 
                     break;
                 case QUANTITY.WATTS_CH4:
                     name = "CH4 Watts";
                     phase = 4;
-                    qm = QuantityMeasurementCodes.POWER;
+                    qm = PQDIF_Tags.ID_QM_POWER;
 
                     break;
                 case QUANTITY.VA_CH4:
                     name = "CH4 VA";
                     phase = 4;
-                    qm = QuantityMeasurementCodes.POWER;
+                    qm = PQDIF_Tags.ID_QM_POWER;
 
                     break;
                 case QUANTITY.VAR_CH4:
                     name = "CH4 VAR";
                     phase = 4;
-                    qm = QuantityMeasurementCodes.POWER;
+                    qm = PQDIF_Tags.ID_QM_POWER;
 
                     break;
                 case QUANTITY.PF_CH4:
                     name = "CH4 PF";
                     phase = 4;
-                    qm = QuantityMeasurementCodes.POWER;
+                    qm = PQDIF_Tags.ID_QM_POWER;
 
                     break;
                 case QUANTITY.UNBAL_V:
@@ -325,12 +325,12 @@ namespace PowerView2.Elements.PQD.Adder.Specific {
                     // Unbalance is a single value across all phases, so it gets phase 0 rather
                     // than a per-channel phase.
                     phase = 0;
-                    qm = QuantityMeasurementCodes.VOLTAGE;
+                    qm = PQDIF_Tags.ID_QM_VOLTAGE;
                     break;
                 case QUANTITY.UNBAL_I:
                     name = "Current Unbalance";
                     phase = 0;
-                    qm = QuantityMeasurementCodes.CURRENT;
+                    qm = PQDIF_Tags.ID_QM_CURRENT;
 
                     break;
                 default:

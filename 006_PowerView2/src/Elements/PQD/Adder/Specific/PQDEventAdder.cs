@@ -3,11 +3,13 @@ using PowerView2.Elements.Data;
 using PowerView2.Elements.Data.Result;
 using PowerView2.Elements.PQD.Data;
 using PowerView2.Elements.PQD.Descriptor;
+using PowerView2.Elements.PQD.Details;
 using PowerView2.Elements.PQD.Details.Detailed;
 using PowerView2.EventRecords;
 using PQD_Library.Elements.PQD;
 using PQD_Library.Elements.PQD.Definition.Specific;
 using PQD_Library.Elements.PQD.Record;
+using PQD_Library.Elements.PQD.Record.Specific;
 using PQProFramework.Data.Info.TSQ;
 using System;
 using System.Collections.Generic;
@@ -392,9 +394,9 @@ namespace PowerView2.Elements.PQD.Adder.Specific
                 // Collect codes
                 Dictionary<EventType, Code[]> Codes = new Dictionary<EventType, Code[]>();
 
-                Codes[EventType.VOLTAGE_SPIKE] = GetEventCodes(TabType.VOLTAGE_SPIKE, Event);
-                Codes[EventType.CURRENT_INRUSH] = GetEventCodes(TabType.CURRENT_INRUSH, Event);
-                Codes[EventType.VOLTAGE_UO] = GetEventCodes(TabType.VOLTAGE_UO, Event);
+                Codes[EventType.Spike] = GetEventCodes(TabType.VOLTAGE_SPIKE, Event);
+                Codes[EventType.Inrush] = GetEventCodes(TabType.CURRENT_INRUSH, Event);
+                Codes[EventType.SagSwell] = GetEventCodes(TabType.VOLTAGE_UO, Event);
 
                 // Descriptor collection
                 Dictionary<EventType, List<PQDDescriptor>> Descriptors = new Dictionary<EventType, List<PQDDescriptor>>();
@@ -487,9 +489,9 @@ namespace PowerView2.Elements.PQD.Adder.Specific
         /// KeyNotFoundException at type initialization.
         /// </summary>
         private static Dictionary<EventType, string> EventTypeToName = new Dictionary<EventType, string>() {
-            { EventType.VOLTAGE_SPIKE, TabTypeToName[TabType.VOLTAGE_SPIKE] },
-            { EventType.CURRENT_INRUSH, TabTypeToName[TabType.CURRENT_INRUSH] },
-            { EventType.VOLTAGE_UO, TabTypeToName[TabType.VOLTAGE_UO] }
+            { EventType.Spike, TabTypeToName[TabType.VOLTAGE_SPIKE] },
+            { EventType.Inrush, TabTypeToName[TabType.CURRENT_INRUSH] },
+            { EventType.SagSwell, TabTypeToName[TabType.VOLTAGE_UO] }
         };
     }
 }

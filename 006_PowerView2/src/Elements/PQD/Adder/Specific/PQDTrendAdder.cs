@@ -427,7 +427,7 @@ namespace PowerView2.Elements.PQD.Adder.Specific
             // Only RMS tab codes are supported; any other tab type throws.
             switch (TheCode.TabType)
             {
-                case TabType.RmsTab:
+                case TabType.TREND:
                     // Harmonic codes reaching here must be unbalance sequences; any other harmonic
                     // code throws instead of returning data.
                     if (TheCode.Qualifier == QUALIFIER.HARMONICS)
@@ -584,7 +584,7 @@ namespace PowerView2.Elements.PQD.Adder.Specific
                     // offsets restart at each chunk.
                     DateTime lvTime = File.GetRecordTime(lvStartRecord).Time;
 
-                    PQDObservation lvObservation = TheCreator.AddObservation(TheRecord, "RMS Data", lvTime, lvTime, 2, lvTime);
+                    PQDObservation lvObservation = TheCreator.AddObservation(TheRecord, "RMS Data", lvTime, lvTime, 2, lvTime, new PQDChannelDefinition[0]);
 
                     // The record passed in by reference is replaced with each new observation, so
                     // the next chunk's observation and the caller after return see the latest

@@ -19,6 +19,7 @@ using PowerView2.Tabs.CWEvents;
 using PQProFramework;
 using PQProFramework.Data;
 using PQProFramework.Data.Info;
+using TSQ = PQProFramework.Data.Info.TSQ;
 
 namespace PowerView2.Elements.PQS.Adder.Specific
 {

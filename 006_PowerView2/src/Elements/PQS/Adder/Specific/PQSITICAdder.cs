@@ -18,6 +18,7 @@ using PowerView2.Settings;
 using PowerView2.Tabs.CWEvents;
 using PQProFramework.Data;
 using PQProFramework.Data.Info;
+using TSQ = PQProFramework.Data.Info.TSQ;
 
 namespace PowerView2.Elements.PQS.Adder.Specific
 {

@@ -34,7 +34,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific
 
             // Fourth-channel power values exist only for voltage files with at least four voltage
             // channels; otherwise null is returned and no extra code is added.
-            if (FType == FileType.VOLTAGE && NumVChan >= 4)
+            if (FType == FileType.PQPro && NumVChan >= 4)
             {
                 if (Id == "WATT" || Id == "VA" || Id == "VAR" || Id == "PF")
                 {
@@ -115,7 +115,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific
 
             switch (TheCode.TabType)
             {
-                case TabType.RMS:
+                case TabType.TREND:
                     {
                         int Index = Layout.Records.Start;
                         int Amount = Layout.Records.Amount;

@@ -150,7 +150,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific
 
             QuantityUUID CH4Code = null;
 
-            if (FileType == FileType.SET && NumVChan >= 4)
+            if (FileType == FileType.PQPro && NumVChan >= 4)
             {
                 if (Identifier == "WATT" || Identifier == "VA" || Identifier == "VAR" || Identifier == "PF")
                 {
@@ -200,7 +200,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific
                 {
                     Result = Code;
 
-                    if (FileType == FileType.SET && NumVChan >= 4)
+                    if (FileType == FileType.PQPro && NumVChan >= 4)
                         TheEnergyCH4Code = QuantityUUID.FromShortForm(TabType.TREND, EnergySFToEnergyCH4SF[EnergySF]);
                 }
             }
@@ -251,7 +251,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific
 
                         // Channel 4 instantaneous power needs both a fourth voltage and a fourth
                         // current channel.
-                        if (CH4Selected && FileType == FileType.SET && NumVChan >= 4 && NumIChan >= 4)
+                        if (CH4Selected && FileType == FileType.PQPro && NumVChan >= 4 && NumIChan >= 4)
                             Result.Add(QuantityUUID.FromShortForm(TabType.WAVEFORM,
                                 InstantaneousSFToInstantaneousCH4SF[InstantaneousSF]));
                     }

@@ -161,7 +161,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific
             {
                 if (!TheFile.IsContinuous())
                 {
-                    EventRecords = from EventRecord in TheTSQFile.GetEventRecords(EventType.SAG_INTERRUPT).Cast<SagSwellEvent>()
+                    EventRecords = from EventRecord in TheTSQFile.GetEventRecords(EventType.SagSwell).Cast<SagSwellEvent>()
                                    where EventRecord.sagFlag.Contains(Resources.SagWord)
                                    select EventRecord;
 

@@ -4,6 +4,7 @@ using System.Linq;
 using PdfSharp.Drawing;
 using PowerView2.Constants;
 using PowerView2.Elements.Data.Result;
+using PowerView2.Elements.PQS.Details;
 using PowerView2.Elements.PQS.Details.Detailed;
 using PowerView2.Elements.PQS.Page;
 using PowerView2.Elements.PQS.Page.Specific;

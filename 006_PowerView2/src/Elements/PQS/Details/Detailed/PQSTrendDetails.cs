@@ -1,6 +1,7 @@
 using System;
 
 using PowerView2.Constants;
+using PowerView2.Elements.PQS.Interface;
 using PowerView2.Elements.PQS.Selection;
 using PowerView2.Elements.PQS.Type;
 using PowerView2.Interfaces;

@@ -79,7 +79,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 if (LTable != null || RTable != null)
                 {
                     // Other tab types keep the graph centred even when tables are present.
-                    if (Type == TabType.Trend)
+                    if (Type == TabType.TREND)
                     {
                         GraphLocation = PQSCustomPage.TrendGraphLocation;
                         GraphAlignment = PQSCustomPage.TrendGraphAlignment;

@@ -181,14 +181,14 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 {
                     // A bitmap is kept only when its out flag is false. The kept ones are packed
                     // in order, so slot A holds the first kept graph, not necessarily type _1.
-                    Bitmap = (XImage)TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph1Exist,
-                                           Entry => Entry.Types.Contains(DataEntryType._1)); if (!Graph1Exist) Images.Add(Bitmap);
-                    Bitmap = (XImage)TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph2Exist,
-                                           Entry => Entry.Types.Contains(DataEntryType._2)); if (!Graph2Exist) Images.Add(Bitmap);
-                    Bitmap = (XImage)TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph3Exist,
-                                           Entry => Entry.Types.Contains(DataEntryType._3)); if (!Graph3Exist) Images.Add(Bitmap);
-                    Bitmap = (XImage)TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph4Exist,
-                                           Entry => Entry.Types.Contains(DataEntryType._4)); if (!Graph4Exist) Images.Add(Bitmap);
+                    Bitmap = TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph1Exist,
+                                           Entry => Entry.Types.Contains(DataEntryType._1)).ToXImage(); if (!Graph1Exist) Images.Add(Bitmap);
+                    Bitmap = TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph2Exist,
+                                           Entry => Entry.Types.Contains(DataEntryType._2)).ToXImage(); if (!Graph2Exist) Images.Add(Bitmap);
+                    Bitmap = TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph3Exist,
+                                           Entry => Entry.Types.Contains(DataEntryType._3)).ToXImage(); if (!Graph3Exist) Images.Add(Bitmap);
+                    Bitmap = TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph4Exist,
+                                           Entry => Entry.Types.Contains(DataEntryType._4)).ToXImage(); if (!Graph4Exist) Images.Add(Bitmap);
                 }
 
                 IsEmpty = TableEmpty && Graph1Exist && Graph2Exist && Graph3Exist && Graph4Exist;

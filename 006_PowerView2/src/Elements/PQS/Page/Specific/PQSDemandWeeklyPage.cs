@@ -202,7 +202,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 //Get as table
                 if (WantTable)
                 {
-                    List<PQSTableRow> rows = TheResult.GetMAMTableForDemand(config, TheWeeklyRange);
+                    PowerView2.Elements.Data.Table.DataTable rows = TheResult.GetMAMTableForDemand(config, TheWeeklyRange);
                     table = PQSTable.CreateMAMTable(rows, TheResult.WaveformTime, true, window);
                     // A table is always built when requested, even if empty; emptiness is only
                     // reported through IsEmpty.
@@ -213,7 +213,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 if (WantGraph)
                 {
                     //GraphA
-                    graph = TheResult.GetGraphBitmapForDemand(GraphPixelSize, config, TheDemandForm, TheWeeklyRange, out graphaisempty, (entry) => entry.Types.Contains(DataEntryType._1));
+                    graph = TheResult.GetGraphBitmapForDemand(GraphPixelSize, config, TheDemandForm, TheWeeklyRange, out graphaisempty, (entry) => entry.Types.Contains(DataEntryType._1)).ToXImage();
                     // Graphs that came back empty are dropped so the remaining ones move up into
                     // the first free slots rather than leaving gaps.
                     if (!graphaisempty)
@@ -221,19 +221,19 @@ namespace PowerView2.Elements.PQS.Page.Specific
                         graphs.Add(graph);
                     }
 
-                    graph = TheResult.GetGraphBitmapForDemand(GraphPixelSize, config, TheDemandForm, TheWeeklyRange, out graphbisempty, (entry) => entry.Types.Contains(DataEntryType._2));
+                    graph = TheResult.GetGraphBitmapForDemand(GraphPixelSize, config, TheDemandForm, TheWeeklyRange, out graphbisempty, (entry) => entry.Types.Contains(DataEntryType._2)).ToXImage();
                     if (!graphbisempty)
                     {
                         graphs.Add(graph);
                     }
 
-                    graph = TheResult.GetGraphBitmapForDemand(GraphPixelSize, config, TheDemandForm, TheWeeklyRange, out graphcisempty, (entry) => entry.Types.Contains(DataEntryType._3));
+                    graph = TheResult.GetGraphBitmapForDemand(GraphPixelSize, config, TheDemandForm, TheWeeklyRange, out graphcisempty, (entry) => entry.Types.Contains(DataEntryType._3)).ToXImage();
                     if (!graphcisempty)
                     {
                         graphs.Add(graph);
                     }
 
-                    graph = TheResult.GetGraphBitmapForDemand(GraphPixelSize, config, TheDemandForm, TheWeeklyRange, out graphdisempty, (entry) => entry.Types.Contains(DataEntryType._4));
+                    graph = TheResult.GetGraphBitmapForDemand(GraphPixelSize, config, TheDemandForm, TheWeeklyRange, out graphdisempty, (entry) => entry.Types.Contains(DataEntryType._4)).ToXImage();
                     if (!graphdisempty)
                     {
                         graphs.Add(graph);

@@ -180,7 +180,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
             QuantityUUID Code = TheResult.Code;
 
             bool IsTrend = (Code.TabType == TabType.TREND);
-            bool IsSequence = FileHelpers.UnbalanceHelper.IsUnbalanceSequence(Code);
+            bool IsSequence = Files.FileHelpers.UnbalanceHelper.IsUnbalanceSequence(Code);
 
             return IsTrend && IsSequence && (Code.Quantity == TheQuantityA || Code.Quantity == TheQuantityB);
         }
@@ -191,7 +191,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
             bool IsTrend = (Code.TabType == TabType.TREND);
             // Unbalance-sequence codes are excluded so a sequence harmonic result is matched by
             // IsTrendSequences and not here.
-            bool IsHarmonics = (Code.Qualifier == QUALIFIER.HARMONICS && !FileHelpers.UnbalanceHelper.IsUnbalanceSequence(Code));
+            bool IsHarmonics = (Code.Qualifier == QUALIFIER.HARMONICS && !Files.FileHelpers.UnbalanceHelper.IsUnbalanceSequence(Code));
 
             return IsTrend && IsHarmonics && (Code.Quantity == TheQuantity);
         }
