@@ -7,12 +7,10 @@ using PowerView2.Files.FileHelpers.Aggregator;
 using PowerView2.Helpers;
 using PowerView2.Extensions;
 using PQProFramework;
-using PQProFramework.Maths;
 using PQProFramework.Data;
 using PQProFramework.Extensions;
 
 using DataResult = PowerView2.Elements.Data.Result.DataResult;
-using PQProFramework.Data.Boundary;
 using PowerView2.Elements.Data.Result;
 using PowerView2.Elements.Data.Threshold;
 using PowerView2.Elements.Data.Enumerations;
@@ -605,9 +603,9 @@ namespace PowerView2.Elements.Data
                             }
                             break;
                         }
-                        case QUANTITY.RIPPLE:
-                        // Ripple and unbalance always get a fixed -1 to 1 axis, whatever the data.
-                        case QUANTITY.VUNBALANCE:
+                        case QUANTITY.POWER_FACTOR:
+                        // Power factors always get a fixed -1 to 1 axis, whatever the data.
+                        case QUANTITY.PF_CH4:
                         {
                             TheMinimumY = -1;
                             TheMaximumY = 1;

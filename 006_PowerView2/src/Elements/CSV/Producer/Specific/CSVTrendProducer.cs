@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PowerView2.Constants;
-using PowerView2.Constants.File.Element.Result;
-using PowerView2.Constants.File.Element.Tab.Query;
 using PowerView2.Elements.CSV.Column;
 using PowerView2.Elements.CSV.Column.Specific;
 using PowerView2.Elements.CSV.Details;
 using PowerView2.Elements.CSV.Region;
 using PowerView2.Elements.Data.Enumerations;
 using PowerView2.Elements.Data.Result;
-using PowerView2.Elements.File;
 
 namespace PowerView2.Elements.CSV.Producer.Specific
 {
@@ -1147,7 +1144,7 @@ namespace PowerView2.Elements.CSV.Producer.Specific
             List<CSVColumn> columns = new List<CSVColumn>();
 
             // Only trend results are accepted here; other tab types have their own producers.
-            if (code.TabType != TAB_TYPE.TREND)
+            if (code.TabType != TabType.TREND)
             {
                 string message = "The tab type is incorrect.";
                 throw new ArgumentException(message);
@@ -1171,10 +1168,10 @@ namespace PowerView2.Elements.CSV.Producer.Specific
                 }
                 switch (code.Qualifier)
                 {
-                    // Interval and timed trends have no record column. Their second qualifier
+                    // Demand and cost trends have no record column. Their second qualifier
                     // picks date+time, date only, or week.
-                    case QUALIFIER.INTERVAL:
-                    case QUALIFIER.TIMED_TREND:
+                    case QUALIFIER.DEMAND:
+                    case QUALIFIER.COST:
                         switch (code.SecondQualifier)
                         {
                             case SECOND_QUALIFIER.INTERVAL:

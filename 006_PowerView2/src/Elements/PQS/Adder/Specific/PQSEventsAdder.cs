@@ -13,14 +13,13 @@ using PowerView2.Elements.PQS.Page.Specific;
 using PowerView2.Elements.PQS.Selection;
 using PowerView2.Elements.PQS.Table;
 using PowerView2.EventRecords;
-using PowerView2.Files.FileBases;
 using PowerView2.Helpers;
 using PowerView2.Records.EventRecords;
 using PowerView2.Tabs.CWEvents;
-using PowerView2.Tabs.EventTabs;
 using PQProFramework;
 using PQProFramework.Data;
 using PQProFramework.Data.Info;
+using TSQ = PQProFramework.Data.Info.TSQ;
 
 namespace PowerView2.Elements.PQS.Adder.Specific
 {

@@ -11,7 +11,6 @@ using PowerView2.Elements.PQS.Detector;
 using PowerView2.Elements.PQS.Page;
 using PowerView2.Elements.PQS.Page.Specific;
 using PowerView2.EventRecords;
-using PowerView2.Files.FileBases;
 using PowerView2.Files.FileHelpers;
 using PowerView2.Records.EventRecords.SagSwell;
 using PowerView2.Records.EventRecords.Spike;
@@ -19,6 +18,7 @@ using PowerView2.Settings;
 using PowerView2.Tabs.CWEvents;
 using PQProFramework.Data;
 using PQProFramework.Data.Info;
+using TSQ = PQProFramework.Data.Info.TSQ;
 
 namespace PowerView2.Elements.PQS.Adder.Specific
 {

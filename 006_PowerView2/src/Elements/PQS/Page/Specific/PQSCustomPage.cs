@@ -2,36 +2,14 @@ using System;
 using System.Drawing;
 using PdfSharp.Drawing;
 using PQProFramework.Helpers;
-using PQProFramework.PQInformation.Base;
-using PQProFramework.PQInformation.Element;
-using PQProFramework.PQInformation;
-using PQProFramework.PQInformation.Other;
 using System.Linq.Expressions;
 using PowerView2.Elements.PQS.Traces;
 using PowerView2.Elements.Data.Enumerations;
-using PowerView2.Elements.Data.Messwert;
-using PowerView2.Elements.Data.Messwert.Norm;
-using PowerView2.Elements.Data.Event;
-using PowerView2.Elements.Data.Source;
 using PowerView2.Elements.PQS.Table;
 using PowerView2.Elements.Data.Result;
-using PowerView2.Elements.Data.UserInput.Filter;
-using PowerView2.Elements.Text;
 using PowerView2.Elements.PQS.Drawer;
-using PowerView2.Elements.Data.Entry;
-using PowerView2.Elements.Data.Snippet;
 using PowerView2.Configurations;
 using PowerView2.Elements.Pair;
-using PowerView2.Elements.Enumerations;
-using PowerView2.Elements.Data.EN50160;
-using PowerView2.Elements.Data.IEC61000_2_2;
-using PowerView2.Elements.Data.Probe;
-using PowerView2.Elements.Data.HarmonicGroupType;
-using PowerView2.Elements.Data.Ripple;
-using PowerView2.Elements.Data.Range;
-using PowerView2.Elements.Data.Mark;
-using PowerView2.Elements.PQS.Page.General;
-using PowerView2.Elements.PQS.Report;
 using PowerView2.Elements.PQS.Tab;
 
 namespace PowerView2.Elements.PQS.Page.Specific
@@ -101,7 +79,7 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 if (LTable != null || RTable != null)
                 {
                     // Other tab types keep the graph centred even when tables are present.
-                    if (Type == TabType.Trend)
+                    if (Type == TabType.TREND)
                     {
                         GraphLocation = PQSCustomPage.TrendGraphLocation;
                         GraphAlignment = PQSCustomPage.TrendGraphAlignment;

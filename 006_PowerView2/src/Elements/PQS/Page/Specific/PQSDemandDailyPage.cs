@@ -4,36 +4,14 @@ using System.Linq;
 using System.Drawing;
 using PdfSharp.Drawing;
 using PQProFramework.Helpers;
-using PQProFramework.PQInformation.Base;
-using PQProFramework.PQInformation.Element;
-using PQProFramework.PQInformation;
-using PQProFramework.PQInformation.Other;
 using System.Linq.Expressions;
 using PowerView2.Elements.PQS.Traces;
 using PowerView2.Elements.Data.Enumerations;
-using PowerView2.Elements.Data.Messwert;
-using PowerView2.Elements.Data.Messwert.Norm;
-using PowerView2.Elements.Data.Event;
-using PowerView2.Elements.Data.Source;
 using PowerView2.Elements.PQS.Table;
 using PowerView2.Elements.Data.Result;
-using PowerView2.Elements.Data.UserInput.Filter;
-using PowerView2.Elements.Text;
 using PowerView2.Elements.PQS.Drawer;
-using PowerView2.Elements.Data.Entry;
-using PowerView2.Elements.Data.Snippet;
 using PowerView2.Configurations;
 using PowerView2.Elements.Pair;
-using PowerView2.Elements.Enumerations;
-using PowerView2.Elements.Data.EN50160;
-using PowerView2.Elements.Data.IEC61000_2_2;
-using PowerView2.Elements.Data.Probe;
-using PowerView2.Elements.Data.HarmonicGroupType;
-using PowerView2.Elements.Data.Ripple;
-using PowerView2.Elements.Data.Range;
-using PowerView2.Elements.Data.Mark;
-using PowerView2.Elements.PQS.Page.General;
-using PowerView2.Elements.PQS.Report;
 
 namespace PowerView2.Elements.PQS.Page.Specific
 {
@@ -203,14 +181,14 @@ namespace PowerView2.Elements.PQS.Page.Specific
                 {
                     // A bitmap is kept only when its out flag is false. The kept ones are packed
                     // in order, so slot A holds the first kept graph, not necessarily type _1.
-                    Bitmap = (XImage)TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph1Exist,
-                                           Entry => Entry.Types.Contains(DataEntryType._1)); if (!Graph1Exist) Images.Add(Bitmap);
-                    Bitmap = (XImage)TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph2Exist,
-                                           Entry => Entry.Types.Contains(DataEntryType._2)); if (!Graph2Exist) Images.Add(Bitmap);
-                    Bitmap = (XImage)TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph3Exist,
-                                           Entry => Entry.Types.Contains(DataEntryType._3)); if (!Graph3Exist) Images.Add(Bitmap);
-                    Bitmap = (XImage)TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph4Exist,
-                                           Entry => Entry.Types.Contains(DataEntryType._4)); if (!Graph4Exist) Images.Add(Bitmap);
+                    Bitmap = TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph1Exist,
+                                           Entry => Entry.Types.Contains(DataEntryType._1)).ToXImage(); if (!Graph1Exist) Images.Add(Bitmap);
+                    Bitmap = TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph2Exist,
+                                           Entry => Entry.Types.Contains(DataEntryType._2)).ToXImage(); if (!Graph2Exist) Images.Add(Bitmap);
+                    Bitmap = TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph3Exist,
+                                           Entry => Entry.Types.Contains(DataEntryType._3)).ToXImage(); if (!Graph3Exist) Images.Add(Bitmap);
+                    Bitmap = TheResult.GetGraphBitmapForDemand(GraphPixelSize, Trend, TheDemandForm, TheDailyRange, out Graph4Exist,
+                                           Entry => Entry.Types.Contains(DataEntryType._4)).ToXImage(); if (!Graph4Exist) Images.Add(Bitmap);
                 }
 
                 IsEmpty = TableEmpty && Graph1Exist && Graph2Exist && Graph3Exist && Graph4Exist;
