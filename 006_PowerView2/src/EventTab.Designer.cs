@@ -15,6 +15,7 @@ using PowerView2.Files.FileHelpers;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Forms;
+using PowerView2.Controls.CWEvents;
 using PowerView2.Constants;
 using PowerView2.Settings;
 using PowerView2.Utilities;

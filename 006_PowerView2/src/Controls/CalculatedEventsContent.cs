@@ -11,7 +11,7 @@ using PowerView2.Calculators;
 using PowerView2.Events.Arguments;
 using PowerView2.Events.Handlers;
 using PowerView2.Records.EventRecords;
-using PowerView2.Settings.CalculatedEventsTabSettings;
+using static PowerView2.Settings.CalculatedEventsTabSettings;
 
 namespace PowerView2.Controls
 {

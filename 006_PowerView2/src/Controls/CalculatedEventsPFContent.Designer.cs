@@ -55,8 +55,8 @@ namespace PowerView2.Controls
             this.SetupGroupBox = new System.Windows.Forms.GroupBox();
             this.LeadThresholdLabel = new System.Windows.Forms.Label();
             this.LagThresholdLabel = new System.Windows.Forms.Label();
-            this.LagThresholdNumberTextBox = new PowerView2.Controls.NumberTextBox();
-            this.LeadThresholdNumberTextBox = new PowerView2.Controls.NumberTextBox();
+            this.LagThresholdNumberTextBox = new PowerView2.NumberTextBox();
+            this.LeadThresholdNumberTextBox = new PowerView2.NumberTextBox();
             this.UpdateTimer = new System.Windows.Forms.Timer(this.components);
             this.MainDataGridView = new System.Windows.Forms.DataGridView();
             this.NumberColumn = new System.Windows.Forms.DataGridViewButtonColumn();

@@ -10,7 +10,7 @@ using PQProFramework.Data.Info;
 using PQProFramework.Extensions;
 using PowerView2.Helpers;
 using System.ComponentModel;
-using PowerView2.Settings.CalculatedEventsTabSettings;
+using static PowerView2.Settings.CalculatedEventsTabSettings;
 using PQD_Library;
 using CFF_Library;
 
@@ -430,7 +430,7 @@ namespace PowerView2.Controls
             ConnectionType Connection = TheFile.HeadersInfoBase.ConnectionType;
             int NumVChan = TheFile.GetNumVChan();
             int NumIChan = TheFile.GetNumIChan();
-            int NumViableChan = (Connection == ConnectionType.Single ? 1 : Math.Min(NumIChan + 1, CalculatedEventsPFContent.ChannelLimit));
+            int NumViableChan = (Connection == ConnectionType._1P2W ? 1 : Math.Min(NumIChan + 1, CalculatedEventsPFContent.ChannelLimit));
             bool[] Enables = new bool[CalculatedEventsPFContent.ChannelLimit];
 
             for (int i = 0; i < Enables.Length; i++)

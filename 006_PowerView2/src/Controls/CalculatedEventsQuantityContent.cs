@@ -504,9 +504,9 @@ namespace PowerView2.Controls
             ConnectionType ct = TheFile.HeadersInfoBase.ConnectionType;
             int x = TheFile.GetNumVChan();
             int y = TheFile.GetNumIChan();
-            // N1 wiring leaves CH1 to CH3 off. Otherwise the count is one more than the current
+            // Single-phase two-wire (1P2W) wiring leaves CH1 to CH3 off. Otherwise the count is one more than the current
             // channels, capped at four, so 3 current channels gives 4 and enables CH1 to CH3.
-            int chans = ((ct == ConnectionType.N1) ? 1 : Math.Min(y + 1, ChannelLimit));
+            int chans = ((ct == ConnectionType._1P2W) ? 1 : Math.Min(y + 1, ChannelLimit));
             bool[] enables = new bool[ChannelLimit];
 
             for (int i = 0; i < enables.Length; i++)
@@ -536,7 +536,7 @@ namespace PowerView2.Controls
             ConnectionType ct = TheFile.HeadersInfoBase.ConnectionType;
             int x = TheFile.GetNumVChan();
             int y = TheFile.GetNumIChan();
-            int chans = ((ct == ConnectionType.N1) ? 1 : Math.Min(y + 1, ChannelLimit));
+            int chans = ((ct == ConnectionType._1P2W) ? 1 : Math.Min(y + 1, ChannelLimit));
             bool[] enables = new bool[ChannelLimit];
 
             for (int i = 0; i < enables.Length; i++)
@@ -564,7 +564,7 @@ namespace PowerView2.Controls
             ConnectionType ct = TheFile.HeadersInfoBase.ConnectionType;
             int x = TheFile.GetNumVChan();
             int y = TheFile.GetNumIChan();
-            int chans = ((ct == ConnectionType.N1) ? 1 : Math.Min(y + 1, ChannelLimit));
+            int chans = ((ct == ConnectionType._1P2W) ? 1 : Math.Min(y + 1, ChannelLimit));
             bool[] enables = new bool[ChannelLimit];
 
             for (int i = 0; i < enables.Length; i++)

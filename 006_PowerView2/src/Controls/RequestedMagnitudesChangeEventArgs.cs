@@ -7,8 +7,7 @@ namespace PowerView2.Controls
     /// </summary>
     public class RequestedMagnitudesChangeEventArgs : EventArgs {
         /// <summary>
-        /// This argument type is never constructed by the graph above, which raises its magnitude
-        /// event with no data of its own.
+        /// The graph raises its magnitude event with its current unit and channel-4 flag.
         /// </summary>
         private string _Unit;
         private bool _Channel4;

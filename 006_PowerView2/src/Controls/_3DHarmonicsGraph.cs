@@ -579,6 +579,13 @@ namespace PowerView2.Controls {
                 OnRequestedMagnitudesChange();
             }
         }
+        protected void OnRequestedMagnitudesChange()
+        {
+            if (RequestedMagnitudesChange != null)
+            {
+                RequestedMagnitudesChange(this, new RequestedMagnitudesChangeEventArgs(CurrentUnit, CurrentChannel4));
+            }
+        }
         protected void OnRequestedChannelsChange()
         {
             if (RequestedChannelsChange != null)

@@ -205,9 +205,9 @@ namespace PowerView2.Controls.CWEvents
 
         protected void UpdateTimeTrackers()
         {
-            // Relative false gives absolute times rather than offsets from the start of the data.
-            CurrentStartTime = TimeRangeForm.GetStart(Relative: false);
-            CurrentEndTime = TimeRangeForm.GetEnd(Relative: false);
+            // False gives absolute times rather than offsets from the start of the data.
+            CurrentStartTime = TimeRangeForm.GetStart(false);
+            CurrentEndTime = TimeRangeForm.GetEnd(false);
             CurrentStartRecord = TimeRangeForm.GetStartRecord();
             CurrentNumberOfRecords = TimeRangeForm.GetNumRecord();
 

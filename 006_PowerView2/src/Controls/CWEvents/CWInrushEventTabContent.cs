@@ -482,7 +482,7 @@ namespace PowerView2.Controls.CWEvents
 				ThresholdsUnits = new String[]{NominalHolder.Unit, I4NominalHolder.Unit};
 			}
 
-			SupplyLimits(EventType.Undefined, Thresholds, ThresholdsUnits);
+			SupplyLimits(EventType.Inrush, Thresholds, ThresholdsUnits);
 		}
 
 		#endregion

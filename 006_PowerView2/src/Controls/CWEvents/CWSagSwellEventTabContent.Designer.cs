@@ -39,12 +39,12 @@ namespace PowerView2.Controls.CWEvents
             this.V4UnderThresholdLabel = new System.Windows.Forms.Label();
             this.V4OverThresholdLabel = new System.Windows.Forms.Label();
             this.NominalLabel = new System.Windows.Forms.Label();
-            this.NominalNumberTextBox = new PowerView2.Controls.NumberTextBox();
+            this.NominalNumberTextBox = new PowerView2.NumberTextBox();
             this.NominalUnitLabel = new System.Windows.Forms.Label();
-            this.UnderThresholdPercentNumberTextBox = new PowerView2.Controls.NumberTextBox();
-            this.OverThresholdPercentNumberTextBox = new PowerView2.Controls.NumberTextBox();
-            this.V4UnderThresholdPercentNumberTextBox = new PowerView2.Controls.NumberTextBox();
-            this.V4OverThresholdPercentNumberTextBox = new PowerView2.Controls.NumberTextBox();
+            this.UnderThresholdPercentNumberTextBox = new PowerView2.NumberTextBox();
+            this.OverThresholdPercentNumberTextBox = new PowerView2.NumberTextBox();
+            this.V4UnderThresholdPercentNumberTextBox = new PowerView2.NumberTextBox();
+            this.V4OverThresholdPercentNumberTextBox = new PowerView2.NumberTextBox();
             this.UnderThresholdPercentUnitLabel = new System.Windows.Forms.Label();
             this.OverThresholdPercentUnitLabel = new System.Windows.Forms.Label();
             this.V4UnderThresholdPercentUnitLabel = new System.Windows.Forms.Label();
@@ -54,7 +54,7 @@ namespace PowerView2.Controls.CWEvents
             this.V4UnderThresholdValueLabel = new System.Windows.Forms.Label();
             this.V4OverThresholdValueLabel = new System.Windows.Forms.Label();
             this.V4NominalLabel = new System.Windows.Forms.Label();
-            this.V4NominalNumberTextBox = new PowerView2.Controls.NumberTextBox();
+            this.V4NominalNumberTextBox = new PowerView2.NumberTextBox();
             this.V4NominalUnitLabel = new System.Windows.Forms.Label();
             this.RMSCyclesLabel = new System.Windows.Forms.Label();
             this.RMSCyclesComboBox = new System.Windows.Forms.ComboBox();

@@ -1,6 +1,5 @@
 using PowerView2.Events.Arguments;
 using PowerView2.Events.Handlers;
-using PowerView2.Features;
 using PowerView2.Framework;
 using PowerView2.Records.EventRecords;
 using PowerView2.Records.EventRecords.SagSwell;

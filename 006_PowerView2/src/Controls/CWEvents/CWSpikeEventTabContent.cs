@@ -202,7 +202,7 @@ namespace PowerView2.Controls.CWEvents
 				Thresholds = new double[] { GetThreshold(), GetV4Threshold() };
 				ThresholdsUnits = new string[] { NominalUnitLabel.Text, V4NominalUnitLabel.Text };
 			}
-			SupplyLimits(EventType.CWSpike, Thresholds, ThresholdsUnits);
+			SupplyLimits(EventType.Spike, Thresholds, ThresholdsUnits);
 		}
         public override void SupplyEvents(CWEventRecord[] TheEvents, bool HasGPSTimeStamps)
         {

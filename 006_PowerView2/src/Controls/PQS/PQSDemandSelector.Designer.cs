@@ -1,5 +1,4 @@
 using PowerView2.Elements.PQS.Type;
-using PowerView2.Elements.Shared;
 
 namespace PowerView2.Controls.PQS
 {

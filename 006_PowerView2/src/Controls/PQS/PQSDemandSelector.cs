@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using PowerView2.Elements.PQS.Type;
-using PowerView2.Elements.PQS.Type.Demand;
 using PowerView2.Elements.PQS.Details.Detailed;
 using PowerView2.Helpers;
 using PowerView2.Properties;

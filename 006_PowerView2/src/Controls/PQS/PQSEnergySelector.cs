@@ -132,7 +132,7 @@ namespace PowerView2.Controls.PQS
         public void SetFile(FileBase TheFile)
         {
             HashSet<QUANTITY> ValidList;
-            RMSTab Map;
+            PowerView2.Framework.MeasurementComboIndexMap Map;
             QUANTITY[] Items;
             
             Map = RMSTab.GetMap(TheFile);

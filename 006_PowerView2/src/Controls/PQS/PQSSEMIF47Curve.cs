@@ -21,6 +21,7 @@ namespace PowerView2.Controls.PQS
 
         // Fields
         private int EventAmount;
+        private System.ComponentModel.IContainer components;
 
         #endregion
 

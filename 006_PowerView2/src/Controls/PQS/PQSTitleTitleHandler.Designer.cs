@@ -1,4 +1,3 @@
-using PowerView2.Elements.Shared;
 using PowerView2.Controls.TextBoxes;
 
 namespace PowerView2.Controls.PQS

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using PowerView2.Constants;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
-using PQDIF.QuantityLibrary;
 
 namespace PowerView2.Controls.Report
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using PowerView2.Controls.Report;
-using PQDIF.Source;
-using PQDIF.Segment;
 using PowerView2.Forms;
 using PowerView2.Constants;
 using PowerView2.Framework;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using PowerView2.Configurations;
-using PowerView2.Preferences;
 
 namespace PowerView2.Controls.Selectors
 {
@@ -186,8 +185,8 @@ namespace PowerView2.Controls.Selectors
 
             switch (code.Quantity)
             {
-                case QUANTITY.PF:
-                case QUANTITY.DPF:
+                case QUANTITY.POWER_FACTOR:
+                case QUANTITY.PF_CH4:
                     TheElement.Minimum = 0d;
                     TheElement.Maximum = 1d;
                     break;

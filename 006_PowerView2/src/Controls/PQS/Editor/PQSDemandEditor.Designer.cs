@@ -35,7 +35,7 @@ namespace PowerView2.Controls.PQS.Editor
             this.AutoZoomedCheckBox = new System.Windows.Forms.CheckBox();
             this.I4ComboBox = new System.Windows.Forms.ComboBox();
             this.I4Label = new System.Windows.Forms.Label();
-            this.MainPQSDemandSelector = new PowerView2.Controls.PQS.Editor.PQSDemandSelector();
+            this.MainPQSDemandSelector = new PowerView2.Controls.PQS.PQSDemandSelector();
             this.MainPanel.SuspendLayout();
             this.ConfigurationGroupBox.SuspendLayout();
             this.SuspendLayout();
@@ -145,7 +145,7 @@ namespace PowerView2.Controls.PQS.Editor
 
         private System.Windows.Forms.Panel MainPanel;
         private System.Windows.Forms.GroupBox ConfigurationGroupBox;
-        private PowerView2.Controls.PQS.Editor.PQSDemandSelector MainPQSDemandSelector;
+        private PowerView2.Controls.PQS.PQSDemandSelector MainPQSDemandSelector;
         private System.Windows.Forms.CheckBox GraphCheckBox;
         private System.Windows.Forms.CheckBox TableCheckBox;
         private System.Windows.Forms.CheckBox AutoZoomedCheckBox;

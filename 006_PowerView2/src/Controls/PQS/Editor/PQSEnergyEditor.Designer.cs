@@ -30,7 +30,7 @@ namespace PowerView2.Controls.PQS.Editor
     {
             this.MainPanel = new System.Windows.Forms.Panel();
             this.ConfigurationGroupBox = new System.Windows.Forms.GroupBox();
-            this.MainPQSEnergySelector = new PowerView2.Controls.PQS.Editor.PQSEnergySelector();
+            this.MainPQSEnergySelector = new PowerView2.Controls.PQS.PQSEnergySelector();
             this.ImportExportTableCheckBox = new System.Windows.Forms.CheckBox();
             this.MainPanel.SuspendLayout();
             this.ConfigurationGroupBox.SuspendLayout();
@@ -98,7 +98,7 @@ namespace PowerView2.Controls.PQS.Editor
 
         private System.Windows.Forms.Panel MainPanel;
         private System.Windows.Forms.GroupBox ConfigurationGroupBox;
-        private PowerView2.Controls.PQS.Editor.PQSEnergySelector MainPQSEnergySelector;
+        private PowerView2.Controls.PQS.PQSEnergySelector MainPQSEnergySelector;
         private System.Windows.Forms.CheckBox ImportExportTableCheckBox;
     }
 }

@@ -33,7 +33,7 @@ namespace PowerView2.Controls.PQS.Editor
     {
             this.MainPanel = new System.Windows.Forms.Panel();
             this.ConfigurationGroupBox = new System.Windows.Forms.GroupBox();
-            this.MainPQSEventSelector = new PowerView2.Controls.PQS.Editor.PQSEventSelector();
+            this.MainPQSEventSelector = new PowerView2.Controls.PQS.PQSEventSelector();
             this.MainPanel.SuspendLayout();
             this.ConfigurationGroupBox.SuspendLayout();
             this.SuspendLayout();
@@ -93,6 +93,6 @@ namespace PowerView2.Controls.PQS.Editor
 
         private System.Windows.Forms.Panel MainPanel;
         private System.Windows.Forms.GroupBox ConfigurationGroupBox;
-        private PowerView2.Controls.PQS.Editor.PQSEventSelector MainPQSEventSelector;
+        private PowerView2.Controls.PQS.PQSEventSelector MainPQSEventSelector;
     }
 }

@@ -34,10 +34,10 @@ namespace PowerView2.Controls.PQS.Editor
             this.ImportExportTableCheckBox = new System.Windows.Forms.CheckBox();
             this.MinMaxTimesCheckBox = new System.Windows.Forms.CheckBox();
             this.MinAvgMaxTableCheckBox = new System.Windows.Forms.CheckBox();
-            this.MainPQSCWSamplesSelector = new PowerView2.Controls.PQS.Editor.PQSCWSamplesSelector();
+            this.MainPQSCWSamplesSelector = new PowerView2.Controls.PQS.PQSCWSamplesSelector();
             this.EnergyCheckBox = new System.Windows.Forms.CheckBox();
             this.PowerCheckBox = new System.Windows.Forms.CheckBox();
-            this.MainPQSNCWSamplesSelector = new PowerView2.Controls.PQS.Editor.PQSNCWSamplesSelector();
+            this.MainPQSNCWSamplesSelector = new PowerView2.Controls.PQS.PQSNCWSamplesSelector();
             this.MainPanel.SuspendLayout();
             this.ConfigurationGroupBox.SuspendLayout();
             this.SuspendLayout();
@@ -182,8 +182,8 @@ namespace PowerView2.Controls.PQS.Editor
 
         private System.Windows.Forms.Panel MainPanel;
         private System.Windows.Forms.GroupBox ConfigurationGroupBox;
-        private PowerView2.Controls.PQS.Editor.PQSNCWSamplesSelector MainPQSNCWSamplesSelector;
-        private PowerView2.Controls.PQS.Editor.PQSCWSamplesSelector MainPQSCWSamplesSelector;
+        private PowerView2.Controls.PQS.PQSNCWSamplesSelector MainPQSNCWSamplesSelector;
+        private PowerView2.Controls.PQS.PQSCWSamplesSelector MainPQSCWSamplesSelector;
         private System.Windows.Forms.ComboBox I4ComboBox;
         private System.Windows.Forms.Label I4Label;
         private System.Windows.Forms.CheckBox ImportExportTableCheckBox;

@@ -174,7 +174,7 @@ namespace PowerView2.Controls.PQS.Editor
             this.AutoZoomedCheckBox = new System.Windows.Forms.CheckBox();
             this.I4ComboBox = new System.Windows.Forms.ComboBox();
             this.I4Label = new System.Windows.Forms.Label();
-            this.MainPQSLimitSelector = new PowerView2.Controls.PQS.Editor.PQSLimitSelector();
+            this.MainPQSLimitSelector = new PowerView2.Controls.PQS.PQSLimitSelector();
             this.GraphCheckBox = new System.Windows.Forms.CheckBox();
             this.MainPanel.SuspendLayout();
             this.ConfigurationGroupBox.SuspendLayout();

@@ -145,8 +145,8 @@ namespace PowerView2.Controls.PQS.Editor
             this.LocationPanel = new System.Windows.Forms.Panel();
             this.SecondRadioButton = new System.Windows.Forms.RadioButton();
             this.LastRadioButton = new System.Windows.Forms.RadioButton();
-            this.MainPQSSetupNotesHandler = new PowerView2.Controls.PQS.Editor.PQSSetupNotesHandler();
-            this.MainPQSSetupSelector = new PowerView2.Controls.PQS.Editor.PQSSetupSelector();
+            this.MainPQSSetupNotesHandler = new PowerView2.Controls.PQS.PQSSetupNotesHandler();
+            this.MainPQSSetupSelector = new PowerView2.Controls.PQS.PQSSetupSelector();
             this.MainPanel.SuspendLayout();
             this.ConfigurationGroupBox.SuspendLayout();
             this.LocationPanel.SuspendLayout();

@@ -130,12 +130,12 @@ namespace PowerView2.Controls.PQS.Editor
             this.LocationLabel = new System.Windows.Forms.Label();
             this.NotesLabel = new System.Windows.Forms.Label();
             this.TitleLabel = new System.Windows.Forms.Label();
-            this.DatePQSTitleSinglelineHandler = new PowerView2.Controls.PQS.Editor.PQSTitleSinglelineHandler();
-            this.PreparedByPQSTitleMultilineHandler = new PowerView2.Controls.PQS.Editor.PQSTitleMultilineHandler();
-            this.PreparedForPQSTitleMultilineHandler = new PowerView2.Controls.PQS.Editor.PQSTitleMultilineHandler();
-            this.LocationPQSTitleMultilineHandler = new PowerView2.Controls.PQS.Editor.PQSTitleMultilineHandler();
-            this.NotesPQSTitleMultilineHandler = new PowerView2.Controls.PQS.Editor.PQSTitleMultilineHandler();
-            this.MainPQSTitleTitleHandler = new PowerView2.Controls.PQS.Editor.PQSTitleTitleHandler();
+            this.DatePQSTitleSinglelineHandler = new PowerView2.Controls.PQS.PQSTitleSinglelineHandler();
+            this.PreparedByPQSTitleMultilineHandler = new PowerView2.Controls.PQS.PQSTitleMultilineHandler();
+            this.PreparedForPQSTitleMultilineHandler = new PowerView2.Controls.PQS.PQSTitleMultilineHandler();
+            this.LocationPQSTitleMultilineHandler = new PowerView2.Controls.PQS.PQSTitleMultilineHandler();
+            this.NotesPQSTitleMultilineHandler = new PowerView2.Controls.PQS.PQSTitleMultilineHandler();
+            this.MainPQSTitleTitleHandler = new PowerView2.Controls.PQS.PQSTitleTitleHandler();
             this.MainPanel.SuspendLayout();
             this.ConfigurationGroupBox.SuspendLayout();
             this.SuspendLayout();

@@ -230,7 +230,7 @@ namespace PowerView2.Controls.PQS.Editor
             this.HarmonicsButton = new System.Windows.Forms.Button();
             this.MinAvgMaxTableCheckBox = new System.Windows.Forms.CheckBox();
             this.AutoZoomedCheckBox = new System.Windows.Forms.CheckBox();
-            this.MainPQSTrendSelector = new PowerView2.Controls.PQS.Editor.PQSTrendSelector();
+            this.MainPQSTrendSelector = new PowerView2.Controls.PQS.PQSTrendSelector();
             this.MainPanel.SuspendLayout();
             this.ConfigurationGroupBox.SuspendLayout();
             this.SuspendLayout();

@@ -24,7 +24,7 @@ namespace PowerView2.Controls.PQS.Editor
             this.CyclesLabel = new System.Windows.Forms.Label();
             this.RecordsLabel = new System.Windows.Forms.Label();
             this.RecordsExampleLabel = new System.Windows.Forms.Label();
-            this.MainPQSWaveformHarmonicsSelector = new PowerView2.Controls.PQS.Editor.PQSWaveformHarmonicsSelector();
+            this.MainPQSWaveformHarmonicsSelector = new PowerView2.Controls.PQS.PQSWaveformHarmonicsSelector();
             this.RecordsInt32sTextBox = new PowerView2.Controls.TextBoxes.Int32sTextBox();
             this.MainPanel.SuspendLayout();
             this.ConfigurationGroupBox.SuspendLayout();

@@ -1,6 +1,4 @@
-using PowerView2.Controls.Extensions;
 using PowerView2.Controls.TextBoxes;
-using PowerView2.Controls.Views;
 using PowerView2.Elements.PQS.Details;
 using PowerView2.Elements.PQS.Details.Detailed;
 using PowerView2.Files;

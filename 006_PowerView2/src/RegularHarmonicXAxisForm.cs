@@ -4,10 +4,12 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
+using PowerView2.EventRecords;
+using PowerView2.Interfaces;
 
 namespace PowerView2
 {
-    public partial class HarmonicXAxisForm : Form
+    public partial class RegularHarmonicXAxisForm : Form, IHarmonicXAxisForm
     {
 
         /// <summary>
@@ -21,7 +23,7 @@ namespace PowerView2
         /// the same formulas give a harmonic step or a step in Hz.
         /// </summary>
         int freq;
-        public HarmonicXAxisForm()
+        public RegularHarmonicXAxisForm()
         {
             InitializeComponent();
 
@@ -40,12 +42,12 @@ namespace PowerView2
 
         /// <summary>
         /// harm picks a harmonic-number axis or a frequency axis in Hz. In continuous mode the
-        /// cycle window may span records; otherwise it must stay inside one record.
+        /// cycle window may span records; otherwise it must stay inside one record. The start
+        /// record, the multiple rule and the event record are not used by trend harmonics.
         /// </summary>
-        public HarmonicXAxisForm(double begin, double finish, bool harm, double waves, bool continuous, int numRecords, int samples, double frequency)
+        public void SetInitial(double begin, double finish, bool harm, double waves, bool continuous, int startRecord, int numRecords, int samples, double frequency, bool numWaveMustBeMultiple, EventRecord eventRecord)
         {
             System.Resources.ResourceManager res = PowerView2.English.ResourceManager;
-            InitializeComponent();
 
             numWaves = waves;
             cont = continuous;
@@ -201,6 +203,30 @@ namespace PowerView2
 
             // This recomputes resolution so it matches the cycle count just set.
             numWave_Leave(numWave, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Trend harmonics have no interharmonics, so wantInterharmonics is not used.
+        /// </summary>
+        public void SetWaves(double begin, int numWaves, bool wantInterharmonics)
+        {
+            SetWaves(begin, numWaves);
+        }
+
+        public void HideStartWave()
+        {
+            label4.Visible = false;
+            startWave.Visible = false;
+        }
+
+        public bool Interharmonics()
+        {
+            return false;
+        }
+
+        public DialogResult ShowForm()
+        {
+            return ShowDialog();
         }
 
         public double GetStartWave()

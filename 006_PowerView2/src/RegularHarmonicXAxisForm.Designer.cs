@@ -1,6 +1,6 @@
 namespace PowerView2
 {
-    partial class HarmonicXAxisForm
+    partial class RegularHarmonicXAxisForm
     {
         /// <summary>
         /// Required designer variable.
@@ -213,7 +213,7 @@ namespace PowerView2
             this.start.TabIndex = 1;
             this.start.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
-            // HarmonicXAxisForm
+            // RegularHarmonicXAxisForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -236,7 +236,7 @@ namespace PowerView2
             this.Controls.Add(this.label2);
             this.Controls.Add(this.label7);
             this.Controls.Add(this.label1);
-            this.Name = "HarmonicXAxisForm";
+            this.Name = "RegularHarmonicXAxisForm";
             this.Text = "Set X Axis";
             this.ResumeLayout(false);
             this.PerformLayout();
