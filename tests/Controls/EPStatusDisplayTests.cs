@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text;
+using PowerView2.Controls.EP;
+using PQProFramework.Elements.EP.Transmitter;
+using PQProFramework.Elements.EP.Transmitter.Calculator;
+using PQProFramework.Elements.EP.Transmitter.Link;
+using PQProFramework.Elements.EP.Transmitter.Point;
+using Xunit;
+
+namespace Tests.Controls
+{
+    public class EPStatusDisplayTests
+    {
+        /// <summary>
+        /// Notes the code of each command written and answers it with the 18-byte acknowledge of
+        /// a modify command.
+        /// </summary>
+        private class AcknowledgingLink : EPLink
+        {
+            public readonly List<string> Codes = new List<string>();
+            private readonly Queue<byte> Pending = new Queue<byte>();
+
+            public override int Write(byte[] TheData, int TheOffset, int TheCount)
+            {
+                string code = Encoding.ASCII.GetString(TheData, TheOffset, 4);
+                byte[] ack = new byte[18];
+                Codes.Add(code);
+                Encoding.ASCII.GetBytes(code + "ACK").CopyTo(ack, 0);
+                ushort sum = EPChecksumCalculator.Calculate(ack, 0, 16);
+                ack[16] = (byte)sum;
+                ack[17] = (byte)(sum >> 8);
+                foreach (byte b in ack) Pending.Enqueue(b);
+                return TheCount;
+            }
+
+            public override int Read(byte[] TheData, int TheOffset, int TheCount)
+            {
+                int n = 0;
+                while (n < TheCount && Pending.Count > 0) TheData[TheOffset + n++] = Pending.Dequeue();
+                return n;
+            }
+        }
+
+        private static object Field(object TheObject, string TheName)
+        {
+            return TheObject.GetType().GetField(TheName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(TheObject);
+        }
+
+        private static void Raise(EPStatusDisplay TheDisplay, string TheRaiser, EventArgs TheArguments)
+        {
+            typeof(EPStatusDisplay).GetMethod(TheRaiser, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(TheDisplay, new object[] { TheArguments });
+        }
+
+        [Fact]
+        public void StatusButtonsSendTheirCommandsToTheTransmitter()
+        {
+            AcknowledgingLink link = new AcknowledgingLink();
+
+            using (EPDeviceDisplay device = new EPDeviceDisplay())
+            {
+                // As Connect does, with the test's link in place of the Bluetooth one.
+                typeof(EPDeviceDisplay).GetField("Transmitter", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .SetValue(device, new EPTransmitter(new EPPoint(link)));
+                EPStatusDisplay status = (EPStatusDisplay)Field(device, "MainEPStatusDisplay");
+
+                // What the start/stop, format (once the warning is answered Yes) and clock buttons raise.
+                Raise(status, "OnToggleRecordingClick", new EPStatusDisplay.ToggleRecordingEventArgs(true));
+                Raise(status, "OnFormatCardClick", EventArgs.Empty);
+                Raise(status, "OnUpdateEPSDTimeClick", EventArgs.Empty);
+            }
+
+            Assert.Equal(new[] { "CMRF", "CMSF", "CMTM" }, link.Codes);
+        }
+    }
+}
