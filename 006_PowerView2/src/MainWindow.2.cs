@@ -9,30 +9,19 @@ using System.ServiceProcess;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Files;
-using PowerView2.Graph_Controls;
 using PowerView2.Tabs;
 using PowerView2.Tabs.CWEvents;
 using PQProFramework;
 using PQProFramework.Data.Info;
-using PQProFramework.Data.Option;
-using PQProFramework.Resources;
 using PQProFramework.Extensions;
-using PQProFramework.CustomControls;
 using PQProFramework.Helpers;
 
-using PowerView2.Elements.Icons;
-using PowerView2.Elements.Grid;
 
-using GlobArgs;
 
-using PQD.Graph_Controls;
 
 using Gigasoft.ProEssentials;
 
-using CFF.Graph_Controls;
 
-using PQProFramework.ModelEventArgs;
-using PQProFramework.ControllerEventArgs;
 using PowerView2.FileHelpers;
 using PowerView2.Settings;
 using PowerView2.Elements.CFF;
@@ -42,8 +31,6 @@ using PowerView2.Exceptions;
 using PowerView2.States.Organizers;
 using PowerView2.States.Graph_Controls;
 using PowerView2.Extensions;
-using PQProFramework.Data.Option.TSQ;
-using PQProFramework.CustomControls.PrimaryVoltageControl;
 
 namespace PowerView2
 {

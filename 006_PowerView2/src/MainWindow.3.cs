@@ -24,24 +24,16 @@ using PowerView2.Tabs.CWEvents;
 using PowerView2.Tabs.INET;
 using PowerView2.Properties;
 using PowerView2.Settings;
-using PowerView2.Tabs.COMTRADE;
 
 using PQProFramework.Bluetooth;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSQ;
 using PQProFramework.Elements;
-using PQProFramework.Elements.EP.Common;
 using PQProFramework.Elements.EP.Transmitter;
 using PQProFramework.Elements.EP.Transmitter.Window;
 using PQProFramework.Extensions;
-using PQProFramework.Files.TSX;
-using PQProFramework.Forms.EP.Transmitter;
 using PQProFramework.Forms.WiFi;
-using PQProFramework.Graph;
 using PQProFramework.Helpers;
-using PQProFramework.Native.HPTimer;
-using PQProFramework.Network;
-using PQProFramework.Network.PacketTypes;
 
 namespace PowerView2 {
     public partial class MainWindow : Form, ITranslatable {
@@ -351,7 +343,7 @@ namespace PowerView2 {
         /// spins until it is false. It is cleared in the task's completion callback, or directly
         /// when no path was chosen.
         /// </summary>
-        private void SaveSegment(int startRecord, int numRecord, double start, double end, double interval, bool manXScale, bool becomeNewFile, bool wantIECOnly) {
+        private void SaveSegment(int startRecord, int numRecord, double start, double end, double interval, bool manXScale, bool becomeNewFile, bool wantIECOnly = false) {
             FileBase File = AppContext.File;
             bool cancel = false;
             FileType type = File.GetFileType();

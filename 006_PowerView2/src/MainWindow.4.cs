@@ -3,25 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using PowerView2.Tabs;
-using PQProFramework.Data.Bluetooth;
 using PowerView2.Tabs.CWEvents;
-using PowerView2.Forms.EPsd;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSQ;
 using PQProFramework.Bluetooth;
 using System.IO;
 using System.Drawing;
-using PQDLibrary;
-using GO;
-using PowerView2.Files.Calculated.Events;
 using PowerView2.Files.IEC.Sources;
 using PowerView2.Forms.IEC;
-using PowerView2.EventsUI;
 using PowerView2.Helpers;
-using PowerView2.Tools;
-using PowerView2.Helpers.FormHelpers;
-using PowerView2.Files.Trend;
-using PowerView2.Tools.Sample;
 using PowerView2.Elements;
 using PowerView2.Elements.CSV;
 using PowerView2.Elements.PQD;
@@ -220,7 +210,7 @@ namespace PowerView2
         {
             this.graphTab.TabPages.Remove(InterestedTabPage);
         }
-        public void Renew<T>() where T : PowerView2.Tabs.MyTab
+        public void Renew<T>() where T : MyTab
         {
             foreach (MyTab tab in myTabs)
             {

@@ -130,7 +130,7 @@ namespace PowerView2
 							{
 								if (rmsTab != null)
 								{
-									var trendTab = CreateTrendTab(preventUpdating: true);
+									var trendTab = CreateTrendTab(selectAfterCreate: false);
 									trendTab.SetTemplate(rmsTab);
 								}
 
@@ -139,22 +139,22 @@ namespace PowerView2
 								// WaveTabSettings cast does not also produce a plain waveform tab.
 								if (waveTab != null && eventTab == null && cwEventTab == null && calcEventsTab == null && File.HasWaveData())
 								{
-									var waveformTab = CreateWaveTab(preventUpdating: true);
+									var waveformTab = CreateWaveTab(selectAfterCreate: false);
 									waveformTab.SetTemplate(waveTab);
 								}
 
 								if (eventTab != null && File.HasEvents(eventTab.EventType))
-									CreateEventTab(eventTab.EventType, preventUpdating: true);
+									CreateEventTab(eventTab.EventType, selectAfterCreate: false);
 
 								if (cwEventTab != null && File.HasWaveData() && File.IsContinuous())
-									CreateCWEventTab(cwEventTab.Type, preventUpdating: true);
+									CreateCWEventTab(cwEventTab.Type, selectAfterCreate: false);
 
 								if (calcEventsTab != null)
-									CreateCalculatedEventsTab(preventUpdating: true);
+									CreateCalculatedEventsTab(selectAfterCreate: false);
 
 								if (vectorTab != null && File.HasWaveData())
 								{
-									var vectorTab_New = CreateVectorTab(preventUpdating: true);
+									var vectorTab_New = CreateVectorTab(selectAfterCreate: false);
 									vectorTab_New.SetTemplate(vectorTab);
 								}
 							}
@@ -163,7 +163,7 @@ namespace PowerView2
 							// whether the PQDIF form enables IEC export.
 							if (iec61000Tab != null && File.HasWaveData() && File.IsContinuous())
 							{
-								CreateIEC61000Tab(waitBeforeDone: false);
+								CreateIEC61000Tab();
 							}
 						}
 						graphTab.TabPages.Add(newTabPage);
@@ -374,7 +374,7 @@ namespace PowerView2
 				{
 					// The task result is copied into data in the first callback; the second
 					// callback then plots it and restores the tab's previous state.
-					data = graphAnyData.Result;
+					data = graphAnyData.GraphAnyData(dialog, UpdateProgress);
 				}, () =>
 				{
 					rms.AddToSideN1(data, "Name", "", true);
@@ -661,7 +661,7 @@ namespace PowerView2
 
 		private void IEC61000430SetupToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			ShowIECSettings(enabled: false);
+			ShowIECSettings();
 		}
 
 		private void preferencesToolStripMenuItem_Click(object sender, EventArgs e)

@@ -2,15 +2,11 @@ using Gigasoft.ProEssentials;
 using Maker.Forms;
 using PowerView2.Elements.CEF;
 using PowerView2.Files.FileHelpers;
-using PowerView2.Files.FrameworkFileHelpers;
 using PowerView2.Forms.IEC;
 using PowerView2.Interfaces;
 using PowerView2.Tabs;
 using PowerView2.Tabs.Bluetooth;
 using PowerView2.Tabs.CWEvents;
-using PQD_Files;
-using PQProFramework.Analysis.MIV;
-using PQProFramework.Cals;
 using PQProFramework.Communication;
 using PQProFramework.Data;
 using PQProFramework.Data.Info;
@@ -28,30 +24,16 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Net.NetworkInformation;
-using PQProFramework.Export;
-using PQProFramework.Data.Files;
-using PQProFramework.Data.Interfaces;
-using PQProFramework.UART;
 using System.Collections.Concurrent;
 using System.ComponentModel;
 using PowerView2.Tabs.INET;
 using System.Timers;
 using System.Net.Sockets;
-using GeoCoordinateWatcher = System.Device.Location.GeoCoordinateWatcher;
-using GeoPosition = System.Device.Location.GeoPosition;
 using PowerView2.Trackers;
 using PowerView2.Elements.PQS;
 using PowerView2.Forms.PQS;
-using PowerView2.Files.FrameworkHandlers.MsgQueueHandlers;
-using PowerView2.Files.FrameworkHandlers.ConnectionTypeHandlers;
 using PowerView2.Properties;
-using PowerView2.Files.FrameworkHandlers.ConnectionTypeHandlers.RemoteEPOverUARTHandlerNS;
-using Duplexer;
-using PowerView2.Files.FrameworkHandlers.DeviceHandlersNS.SubscribedFileHandlersNS;
 using PowerView2.Helpers;
-using PowerView2.Files.FrameworkHandlers.DeviceHandlersNS.PQDIFHandlerNS;
-using PowerView2.Files.FrameworkFileHelpers.TariffHelpers;
-using DTLibPortable;
 
 namespace PowerView2
 {
@@ -93,7 +75,7 @@ namespace PowerView2
                             int RTCIndex;
 
 
-                            if ((options & PQProFramework.Data.Option.BT) > 0)
+                            if ((options & PQProFramework.Data.Option.Bluetooth) > 0)
                             {
                                 optionsArray.Add("BT");
                             }
@@ -105,7 +87,7 @@ namespace PowerView2
                             {
                                 optionsArray.Add("MIV");
                             }
-                            if ((options & PQProFramework.Data.Option.XCW) > 0)
+                            if ((options & PQProFramework.Data.Option.CW) > 0)
                             {
                                 optionsArray.Add("XCW");
                             }
@@ -119,39 +101,39 @@ namespace PowerView2
                             }
                             // Every Spare bit that is set adds its own "SPARE" entry. This lets a
                             // spare bit take up a cell in the layout even though it has no name.
-                            if ((options & PQProFramework.Data.Option.Spare8) > 0)
+                            if ((options & PQProFramework.Data.Option.SpareH) > 0)
                             {
                                 optionsArray.Add("SPARE");
                             }
-                            if ((options & PQProFramework.Data.Option.Spare7) > 0)
+                            if ((options & PQProFramework.Data.Option.SpareI) > 0)
                             {
                                 optionsArray.Add("SPARE");
                             }
-                            if ((options & PQProFramework.Data.Option.Spare6) > 0)
+                            if ((options & PQProFramework.Data.Option.SpareJ) > 0)
                             {
                                 optionsArray.Add("SPARE");
                             }
-                            if ((options & PQProFramework.Data.Option.Spare5) > 0)
+                            if ((options & PQProFramework.Data.Option.SpareK) > 0)
                             {
                                 optionsArray.Add("SPARE");
                             }
-                            if ((options & PQProFramework.Data.Option.Spare4) > 0)
+                            if ((options & PQProFramework.Data.Option.SpareL) > 0)
                             {
                                 optionsArray.Add("SPARE");
                             }
-                            if ((options & PQProFramework.Data.Option.Spare3) > 0)
+                            if ((options & PQProFramework.Data.Option.SpareM) > 0)
                             {
                                 optionsArray.Add("SPARE");
                             }
-                            if ((options & PQProFramework.Data.Option.Spare2) > 0)
+                            if ((options & PQProFramework.Data.Option.SpareN) > 0)
                             {
                                 optionsArray.Add("SPARE");
                             }
-                            if ((options & PQProFramework.Data.Option.Spare1) > 0)
+                            if ((options & PQProFramework.Data.Option.SpareO) > 0)
                             {
                                 optionsArray.Add("SPARE");
                             }
-                            if ((options & PQProFramework.Data.Option.Spare0) > 0)
+                            if ((options & PQProFramework.Data.Option.SpareP) > 0)
                             {
                                 optionsArray.Add("SPARE");
                             }
@@ -368,7 +350,7 @@ namespace PowerView2
                 }// if (file != null)
              
             
-            else if (PowerView2.Framework.AppContext.File != null && PowerView2.Framework.AppContext.File.GetFileType() == FileType.EP3)
+            else if (PowerView2.Framework.AppContext.File != null && PowerView2.Framework.AppContext.File.GetFileType() == FileType.EP600i)
             {
                 MessageBox.Show(string.Format("Calibration factor export is under construction for the {0}", "EP600i"));
             }

@@ -10,10 +10,8 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using PowerView2;
-using PowerView2.Dialogs;
 using PowerView2.Elements.CSV;
 using PowerView2.Elements.CSV.Details;
-using PowerView2.EventCalculators;
 using PowerView2.EventRecords;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
@@ -23,8 +21,6 @@ using PowerView2.Properties;
 using PowerView2.Settings;
 using PowerView2.Tabs;
 using PowerView2.Tabs.Bluetooth;
-using PowerView2.Translating;
-using PQProFramework.Data.Events;
 
 namespace PowerView2
 {
@@ -88,10 +84,10 @@ namespace PowerView2
 				// Live connection options are offered when no file is open, or when the open file
 				// is of the matching Bluetooth type and carries communications data.
 				this.ProgramNewTabForm.SetBluetoothLocalConnectionRadioButtonEnabled(fileToBeUsed == null ||
-					(fileToBeUsed.GetFileType() == PQProFramework.Data.Info.FileType.BT && fileToBeUsed.HasCommunications()));
+					(fileToBeUsed.GetFileType() == PQProFramework.Data.Info.FileType.TSQ && fileToBeUsed.HasCommunications()));
 
 				this.ProgramNewTabForm.SetEPSDBluetoothLocalConnectionRadioButtonEnabled(fileToBeUsed == null ||
-					(fileToBeUsed.GetFileType() == PQProFramework.Data.Info.FileType.BTF_EPSD && fileToBeUsed.HasCommunications()));
+					(fileToBeUsed.GetFileType() == PQProFramework.Data.Info.FileType.EPSD && fileToBeUsed.HasCommunications()));
 
 				if (this.ProgramNewTabForm.ShowDialog() == DialogResult.OK)
 				{
@@ -109,12 +105,12 @@ namespace PowerView2
 					case TabType.CURRENT_INRUSH:
 					case TabType.VOLTAGE_SPIKE:
 					case TabType.VOLTAGE_UO:
-						CreateEventTab(tType.TabTypeToEventType(), true);
+						CreateEventTab(EventTypeHelper.TabTypeToEventType(tType), true);
 						break;
 					case TabType.CW_CURRENT_INRUSH:
 					case TabType.CW_VOLTAGE_SPIKE:
 					case TabType.CW_VOLTAGE_UO:
-						CreateCWEventTab(tType.TabTypeToEventType(), true);
+						CreateCWEventTab(EventTypeHelper.TabTypeToEventType(tType), true);
 						break;
 					case TabType.VECTOR:
 						CreateVectorTab(true);
@@ -315,10 +311,7 @@ namespace PowerView2
 					details.CWSagSwell = CWSagSwellSettings;
 					details.Calculated = calculatedEventsTab;
 					//Run the task
-					RunCancellableTask(generator, () => //run on complete
-					{
-					}, () => //cancel
-					{ }, true);
+					RunCancellableTask(generator, () => generator.Write(save.FileName, details, UpdateProgress), () => { }, true);
 
 				}
 			}

@@ -2,25 +2,11 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
-using PowerView2.Configuration;
 using PowerView2.Elements;
-using PowerView2.Elements.ASCII;
 using PowerView2.Elements.CSV;
 using PowerView2.Elements.CSV.Details;
-using PowerView2.Elements.CSV.Properties;
-using PowerView2.Elements.Wfm;
-using PowerView2.Elements.Wfm.WfmInfo;
-using PowerView2.Elements.Wfm.WfmInfo.Points.IEEE_519;
-using PowerView2.Elements.Wfm.WfmInfo.Points.Metadata;
-using PowerView2.Elements.Wfm.WfmInfo.Points.Requests;
-using PowerView2.Elements.Wfm.WfmInfo.Points.Shared;
-using PowerView2.Elements.Wfm.WfmInfo.Points.Spike;
-using PowerView2.Elements.Wfm.WfmInfo.Points.Vector;
-using PowerView2.Elements.Wfm.WfmInfo.Points.Waveform;
 using PowerView2.Events;
-using PowerView2.FileHelpers.Contract;
 using PowerView2.Framework;
-using PowerView2.Interface_Items;
 using PowerView2.Interfaces;
 
 namespace PowerView2

@@ -8,43 +8,20 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Resources;
 using System.Threading;
-using Utilities;
 using MessageBox = System.Windows.Forms.MessageBox;
-using PQDWrapper;
-using TemplateFactoryNamespace;
-using PQPro2PQDIF;
-using PQDIF;
 using PQProFramework;
 using PQProFramework.Data;
 using PQProFramework.Forms;
 
-using PQProFramework.Forms.Templates;
 
 using PQProFramework.Forms.Wait;
 using PQProFramework.Forms.WiFi;
 using PQProFramework.Helpers;
-using PQProFramework.Language;
-using PQProFramework.Testing;
 
-using PowerView2.Devices.BT;
 
 using PowerView2.Files;
-using PowerView2.Files.ComTrade;
-using PowerView2.Files.Excel;
-using PowerView2.Files.IEEE1159;
-using PowerView2.Files.TSQ;
-using PowerView2.Files.TSS;
 
-using PowerView2.Files.TSE;
-using PowerView2.Files.TSE.Tranziant;
-using PowerView2.Files.TSE.Export;
 
-using PowerView2.Files.CSV;
-using PowerView2.Files.Excel.Reports;
-using PowerView2.Files.TSE;
-using PowerView2.Files.Excel;
-using PowerView2.Files.Excel.Reports;
-using PowerView2.Files.TSS;
 
 using PowerView2.Forms;
 using PowerView2.Framework;
@@ -58,36 +35,23 @@ using PowerView2.Forms.IEC;
 
 using PowerView2.Forms.UDF;
 
-using PowerView2.Framework.Locates;
 using PowerView2.Files;
-using PowerView2.Files.IEC61000_4_30;
 
-using PowerView2.Files.Excel.Summary;
 using PowerView2.Settings;
 
-using PowerView2.Settings.CSV;
 using PowerView2.Tabs;
 
 using PowerView2.Tabs.CWEvents;
-using PowerView2.Tabs.Wifi;
 
 
 
 using Maker.Forms;
-using BitmapLib;
 using System.Xml.Serialization;
-using CommunicationInterface;
 using System.ServiceProcess;
 
-using PowerView2.Forms.IEEE1159;
 
-using PowerView2.Framework.Locates;
-using PowerView2.Tabs.HarmConfigTabs;
 using PowerView2.Tabs.Bluetooth;
-using PQPro.Configurations;
-using PQPro.CofeeMessenger.ReportLib;
 using CFF_Library;
-using PQPro.PQD.Implementations;
 
 
 namespace PowerView2

@@ -16,6 +16,12 @@ namespace PQProFramework.Data.Info
         TSE = EP600i,
         TSS = EPSD,
         FILE_TSQ = PQPro,
-        SPDIV8SPQA = PQPro
+        SPDIV8SPQA = PQPro,
+
+        // Types of other instruments, named by the main window's licence check; no file that
+        // this program reads reports them.
+        Pqube = 100,
+        Pqube_2,
+        EnvidasDLMC
     }
 }

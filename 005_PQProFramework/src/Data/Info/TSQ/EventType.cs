@@ -7,6 +7,11 @@ namespace PQProFramework.Data.Info.TSQ
     {
         Inrush, 
         Spike,
-        SagSwell
+        SagSwell,
+
+        // Other names of the same kinds.
+        Rush = Inrush,
+        Impulse = Spike,
+        Sag = SagSwell
     }
 }
