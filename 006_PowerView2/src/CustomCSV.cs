@@ -10,7 +10,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Gigasoft.ProEssentials.Enums;
 using Maker;
-using Maker.FileImport;
 
 using PowerView2.Constants;
 using PowerView2.Helpers;

@@ -9,7 +9,6 @@ using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Helpers;
 using PowerView2.Files.FileHelpers;
 using PowerView2.Properties;
-using PowerView2.PQConsts;
 using PQProFramework.Helpers;
 
 #endregion

@@ -1,5 +1,4 @@
 using PowerView2.Constants;
-using PowerView2.Records.DataRecords;
 using PowerView2.Events.Arguments;
 using PowerView2.Records.EventRecords;
 using System;

@@ -6,7 +6,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using MyGraph;
+using static PowerView2.MyGraph;
 using PQProFramework.Data.Info.TSQ;
 using PowerView2.EventRecords;
 using PowerView2.Files;
@@ -17,7 +17,6 @@ using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Forms;
 using PowerView2.Constants;
 using PowerView2.Settings;
-using PowerView2.Utilities;
 using PowerView2.States.Organizers;
 
 namespace PowerView2

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
-using MyGraph;
 using PQProFramework.Data.Info.TSQ;
 using PowerView2.EventRecords;
 using PowerView2.Files;
@@ -11,7 +10,6 @@ using PowerView2.Framework;
 using PowerView2.Forms;
 using PowerView2.Constants;
 using PowerView2.Settings;
-using PowerView2.Utilities;
 using PowerView2.States.Organizers;
 
 namespace PowerView2

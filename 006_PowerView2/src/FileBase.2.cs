@@ -5,11 +5,9 @@ namespace PowerView2
     using Framework;
     using PQProFramework;
     using PQProFramework.Data.Info;
-    using PQProFramework.Diagnostic;
     using PQProFramework.Extensions;
     using PQProFramework.Helpers;
     using PQProFramework.Mathematics;
-    using PQProFramework.Threading;
     using RMSRecords;
     using System;
     using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using CSUTIL;
 using PowerView2.Constants;
 using PQD_Library;
 using PowerView2.Files.FileHelpers;
@@ -11,17 +10,13 @@ using PowerView2.Files.FileHelpers.Aggregator;
 using PowerView2.Framework;
 using PowerView2.Extensions;
 using PowerView2.RMSRecords;
-using PQProFramework.Vectors;
 using PQProFramework.Data.Info;
-using PQProFramework.DigitalMeasurement;
 using PQProFramework.Extensions;
 using PQProFramework.Helpers;
 using PQProFramework.Mathematics;
 using MathHelper = PQProFramework.Helpers.MathHelper;
 using PowerView2.Helpers;
 using PowerView2.FileHelpers;
-using PowerView2.GraphDataRequest;
-using PowerView2.VectorHelpers;
 
 namespace PowerView2
 {

@@ -1,19 +1,8 @@
 using System.IO.MemoryMappedFiles;
 using System.Windows.Forms;
 using PowerView2.Framework;
-using PQProFramework.Config;
 using PQProFramework.Data;
-using PQProFramework.Data.Chart;
 using PQProFramework.Data.Info;
-using PQProFramework.Data.Meter;
-using PQProFramework.Data.Table;
-using PQProFramework.Data.Wave;
-using PQProFramework.FileFormats.IP_A_Swell;
-using PQProFramework.FileFormats.Mimix;
-using PQProFramework.FileFormats.PQDIF;
-using PQProFramework.Services;
-using PQProFramework.Services.Devices;
-using PQProFramework.Utils;
 
 namespace PowerView2
 {

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using PowerView2.Framework;
 using PowerView2.Helpers;
-using PowerView2.PiiExceptions;
 using PowerView2.RMSRecords;
 using PowerView2.Settings;
 using PQProFramework.Data.Info;

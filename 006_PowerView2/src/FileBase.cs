@@ -7,37 +7,25 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DaySpring.PacketGenerator;
 using PowerView2.Constants;
 using PowerView2.Delegates;
-using PowerView2.Elements.Harmonics;
 using PowerView2.Elements.IEC;
 using PowerView2.Exceptions;
 using PowerView2.Files;
 using PowerView2.Files.FileHelpers;
 using PowerView2.Files.IEC;
-using PowerView2.Files.IEC.EventCaptureStrategies;
-using PowerView2.Files.IEC.Exceptions;
-using PowerView2.Files.IEC.Interfaces;
-using PowerView2.Files.IEC.WaveformQueryStrategies;
-using PowerView2.Files.IEC.WaveformQueryStrategies.LazyLoading;
-using PowerView2.Files.IEC.WaveformQueryStrategies.LazyLoading.Plugins;
 using PowerView2.Framework;
-using PowerView2.PQD_Events.TXT;
 using PowerView2.Records.EventRecords.Inrush;
 using PowerView2.Records.EventRecords.SagSwell;
 using PowerView2.Records.EventRecords.Spike;
-using PowerView2.Records.RMS;
 using PowerView2.RMSRecords;
 using PowerView2.Storages;
-using PowerView2.Storages.Interfaces;
 using PQProFramework;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSQ;
 using PQProFramework.Elements.UDF;
 using PQProFramework.Extensions;
 using PQProFramework.Helpers;
-using WaveformLoadCalculator.Library.IEC;
 
 #endregion
 

@@ -1,10 +1,8 @@
 #region NameSpaces
 
-using PQD;
 using PowerView2.Delegates;
 using PowerView2.EventRecords;
 using PowerView2.Files.FileHelpers;
-using PowerView2.Records.DataRecords;
 using PowerView2.Settings;
 using System;
 using System.Collections.Generic;

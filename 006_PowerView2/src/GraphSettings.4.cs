@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Gigasoft.ProEssentials;
 using Gigasoft.ProEssentials.Enums;
 using PowerView2.Constants;
-using PowerView2.Controls.HarmonicsSelector;
+using static PowerView2.Controls.HarmonicsSelector;
 using PowerView2.Files.FileHelpers;
 using PowerView2.Settings;
 using PowerView2.Styles;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Data.PQDIF;
 using PowerView2.Helpers;
 
 namespace PowerView2

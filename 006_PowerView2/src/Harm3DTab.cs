@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using PowerView2.Controls;
 using PowerView2.Forms;
 using PowerView2.Framework;
-using PowerView2.Framework.Dialogs;
 using PowerView2.Settings;
 using PQProFramework.Extensions;
 using static System.Math;

@@ -8,13 +8,10 @@ using Gigasoft.ProEssentials.Enums;
 using System.Media;
 using PowerView2.Forms;
 using PowerView2.Files.FileHelpers;
-using PowerView2_Tools;
 using System.Collections;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Addons;
-using PowerView2.Files.PhasorGridItems;
-using PowerView2.Addons.Pdf;
 using PowerView2.Interfaces;
 using PowerView2.Organizers;
 

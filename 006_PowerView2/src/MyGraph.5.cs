@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Drawing;
 using System;
-using CFF.MathLibrary;
 using Gigasoft.ProEssentials;
 using Gigasoft.ProEssentials.Enums;
 using PowerView2.Styles;

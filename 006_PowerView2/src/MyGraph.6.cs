@@ -9,8 +9,6 @@ using Gigasoft;
 using Gigasoft.ProEssentials;
 using Gigasoft.ProEssentials.Enums;
 
-using DataProvider;
-using PQ;
 
 using PQProFramework;
 
@@ -18,21 +16,10 @@ using System.Collections.Generic;
 using System.Linq;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
-using PowerView2.Configuration;
 
-using PowerView2.Files.Organization.BulkReading;
 using PowerView2.Organizers;
-using PowerView2.Reporting;
 using PowerView2.Files;
-using PowerView2.Files.Readers;
-using PowerView2.Files.Utilities.Ranges;
-using PQDIF.Analysis;
-using PowerView2.Variables;
 using PowerView2.Interfaces;
-using PowerView2.Services;
-using GenericArguments;
-using Maker.EventArgs;
-using BrasalioDataAccess;   
 
 namespace PowerView2
 {

@@ -9,21 +9,11 @@ using PQProFramework.Helpers;
 
 using PowerView2.EventRecords;
 using PowerView2.Files.IEC;
-using PowerView2.Licensing;
-using PowerView2.Records.CalculatedEvent;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Records.EventRecords;
-using PowerView2.Records.Harmonic;
-using PowerView2.Records.Voltage;
 using PowerView2.Tabs;
-using PowerView2.Tabs.CalculatedEvents;
 using PowerView2.Tabs.CWEvents;
-using PowerView2.Tabs.Files;
-using PowerView2.Tabs.Harmonics;
-using PowerView2.Tabs.IEC_61000_4_30;
-using PowerView2.Tabs.NonContinuous;
-using PowerView2.ViewConfiguration;
 
 using Gigasoft.ProEssentials;
 using Gigasoft.ProEssentials.Enums;

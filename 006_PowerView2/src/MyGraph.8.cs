@@ -1,7 +1,6 @@
 using Gigasoft.ProEssentials;
 using Gigasoft.ProEssentials.Enums;
 using Gigasoft.ProEssentials.EventArg;
-using PowerView2.Annotation;
 using PowerView2.Configurations;
 using PowerView2.Constants;
 using PowerView2.Controls;
@@ -10,7 +9,6 @@ using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Organizers;
 using PowerView2.Settings;
-using PowerView2.Settings.Template;
 using PQProFramework.Extensions;
 using PQProFramework.Helpers;
 using System;

@@ -10,7 +10,6 @@ using PowerView2;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Files.IEC;
-using PowerView2.Components;
 using PowerView2.Organizers;
 using Gigasoft.ProEssentials.Enums;
 using PQProFramework;

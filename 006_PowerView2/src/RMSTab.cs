@@ -15,9 +15,7 @@ using Gigasoft.ProEssentials;
 using Gigasoft.ProEssentials.Enums;
 using Gigasoft.ProEssentials.EventArg;
 using Gigasoft.ProEssentials.Structs;
-using CFFLibrary;
 using PowerView2.EventRecords;
-using PQDLibrary.Configuration;
 using PowerView2.Properties;
 using PowerView2.Records.EventRecords;
 using PowerView2.Records.EventRecords.Inrush;
@@ -27,13 +25,9 @@ using PowerView2.Tabs.CWEvents;
 using PQProFramework.Data;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSQ;
-using PQProFramework.Data.DataStructs.Trigger;
 using PQProFramework.Extensions;
 using System.Collections;
-using static PowerView2.Cursors.DataCursors.BubbleTextDataCursor;
-using PowerView2.Generic_Functions;
 using PowerView2.Files.FileHelpers;
-using PowerView2.Files.Continuous;
 
 namespace PowerView2
 {

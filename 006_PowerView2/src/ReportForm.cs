@@ -15,7 +15,6 @@ using System.Linq;
 using PowerView2.Properties;
 using PowerView2.EventRecords;
 using DateTime = System.DateTime;
-using PowerView2.Controls.Num;
 using PQProFramework.Helpers;
 using PowerView2.Constants;
 using PowerView2.Controls;

@@ -9,29 +9,20 @@ using System.ServiceProcess;
 using Gigasoft.ProEssentials;
 using Gigasoft.ProEssentials.Enums;
 using Microsoft.Win32;
-using MakerLibrary;
 using PdfSharp;
 using PdfSharp.Pdf;
 using PdfSharp.Drawing;
 using PowerView2.Properties;
 using PowerView2.Interfaces;
 using PQD_Library;
-using BoringCode.RichTextBoxExtension;
-using PQDIF = PQDIFParser.PQDIF;
-using PowerView2.PowerQualityEvent;
-using PowerView2.ReportWriter;
 using Timer=System.Windows.Forms.Timer;
 
 using PQProFramework;
-using PQProFramework.Enums;
 using PQProFramework.Exceptions;
 using PQProFramework.Extensions;
 using PQProFramework.Data.Info;
-using PQProFramework.Data.File;
-using PQProFramework.Data.Locale;
 
 using PowerView2.Framework;
-using PowerView2.Framework.Exceptions;
 
 namespace PowerView2
 {

@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using Gigasoft.ProEssentials.Enums;
 using Gigasoft.ProEssentials;
-using dotMakerNs;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using PowerView2.Helpers;
@@ -14,8 +13,6 @@ using PowerView2.Helpers.DrawingHelpers;
 using PowerView2.Interfaces;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
-using PowerView2.UserControls;
-using PowerView2.Images;
 
 namespace PowerView2
 {

@@ -9,10 +9,8 @@ using System.Windows.Forms;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.EventRecords;
-using PQProFramework.Data.Info.PQD;
 using PQProFramework.Data.Info.TSQ;
 using System.Drawing;
-using PowerView2.Framework.Views;
 
 namespace PowerView2
 {

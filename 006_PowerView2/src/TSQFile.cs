@@ -12,8 +12,6 @@ using PQProFramework.Data.HeaderStructs.TSQ;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSQ;
 using PQProFramework.Data.RMSRecordStructs.TSQ;
-using PQProFramework.Data.Stores;
-using PQProFramework.Elements.Settings;
 using PQProFramework.Helpers;
 
 using PowerView2.Constants;
@@ -30,7 +28,6 @@ using PowerView2.Files.FileHelpers.Processor;
 using PowerView2.Files.FileHelpers.Processor.Events.Specific;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
-using PowerView2.Tab_Pages;
 using PowerView2.Events.Arguments;
 using PowerView2.Helpers;
 using PowerView2.Properties;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Gigasoft.ProEssentials.Enums;
 using PowerView2.Settings;
-using PowerView2.Notes;
 using PQD_Library;
 using PQProFramework.Data.Info;
 using PowerView2.Styles;

@@ -5,7 +5,6 @@ namespace PowerView2
     using System.Linq;
     using System.Windows.Forms;
     using Gigasoft.ProEssentials.Enums;
-    using PQD_Library.Attachments.CommTrace;
     using PowerView2.Controls;
     using PowerView2.Framework;
     using AppContext = PowerView2.Framework.AppContext;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
-using PQProFramework.Interfaces;
 using PowerView2.Constants;
 using System.Drawing;
 using System.Timers;

@@ -5,7 +5,7 @@ using PQProFramework;
 using PQProFramework.Wireless;
 using PowerView2.Controls.EP;
 using PowerView2.Framework;
-using PowerView2.Forms.EP.EPDownloadForm;
+using static PowerView2.Forms.EP.EPDownloadForm;
 
 namespace PowerView2.Tabs.Bluetooth
 {

@@ -7,7 +7,6 @@ using System.Threading;
 using PQProFramework;
 using PQProFramework.Bluetooth;
 using PQProFramework.Communication;
-using PQProFramework.Communication.Broadcast;
 using PQProFramework.Communication.Commands.Base;
 using PQProFramework.Communication.Commands.Special;
 using PQProFramework.Communication.Internet;
@@ -16,16 +15,10 @@ using PQProFramework.Communication.Responses.Common;
 using PQProFramework.Communication.Responses.Special;
 using PQProFramework.Delegate;
 using PQProFramework.Encryption;
-using PQProFramework.Event;
 using PQProFramework.EventArgument;
 using PQProFramework.Exceptions;
-using PQProFramework.File;
-using PQProFramework.Tool;
 
 using PowerView2.Framework;
-using PowerView2.Operation;
-using PowerView2.StringKeys;
-using PQProFramework.Custom;
 using System.Drawing;
 
 namespace PowerView2.Tabs.Bluetooth

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PowerView2.Collections;
 namespace PowerView2.Tabs.CWEvents
 {
     using System.Drawing;
@@ -10,18 +9,14 @@ namespace PowerView2.Tabs.CWEvents
     using PQProFramework.Data;
     using PQProFramework.Data.Info;
     using PQProFramework.Data.Info.TSQ;
-    using PQProMath;
     using PowerView2.Constants;
     using PowerView2.Controls.CWEvents;
     using PowerView2.Events.Arguments;
     using PowerView2.Framework;
     using PowerView2.Helpers;
-    using PowerView2.Map;
-    using PowerView2.Messaging;
     using PowerView2.Records.EventRecords;
     using PowerView2.Settings;
     using PowerView2.States.Organizers;
-    using PowerView2.Structures;
     using PowerView2.Properties;
 
     public abstract class CWEventTab : MyTab

@@ -6,8 +6,6 @@ using PowerView2.Events.Arguments;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Records.EventRecords.SagSwell;
-using AP = PowerView2.Forms.APEvents;
-using PowerView2.Forms.CWEvents;
 using PQProFramework.Extensions;
 
 namespace PowerView2.Tabs.CWEvents
