@@ -856,7 +856,7 @@ namespace PowerView2 {
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem saveAsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem openToolStripMenuItem;
-        private PQD_Library.MPK_Calendar monthCalendar1;
+        private MPK_Calendar monthCalendar1;
         private System.Windows.Forms.Label fileLabel;
         private System.Windows.Forms.Label label5;
 
@@ -884,7 +884,7 @@ namespace PowerView2 {
             this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.fileLabel = new System.Windows.Forms.Label();
             this.label5 = new System.Windows.Forms.Label();
-            this.monthCalendar1 = new PQD_Library.MPK_Calendar();
+            this.monthCalendar1 = new MPK_Calendar();
             this.weekend6 = new PowerView2.tariffCosting();
             this.weekday6 = new PowerView2.tariffCosting();
             this.weekend4 = new PowerView2.tariffCosting();

@@ -1817,6 +1817,10 @@ namespace PowerView2
             }
         }
 
+        protected override void HertzCheckChanged()
+        {
+        }
+
         public override string GetBMPLMessage()
         {
             var date = DateTime.MinValue;

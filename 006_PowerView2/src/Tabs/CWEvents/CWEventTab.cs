@@ -656,6 +656,14 @@ namespace PowerView2.Tabs.CWEvents
         {
             TableButton.Enabled = IsPlaying == false;
         }
+
+        protected override void HarmonicsModifierChanged()
+        {
+        }
+
+        protected override void HertzCheckChanged()
+        {
+        }
         #endregion
 
         #region MyTab Overrides - Public
