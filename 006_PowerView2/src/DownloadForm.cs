@@ -546,7 +546,7 @@ namespace PowerView2
 			// counts.
 			HeaderStruct.H1.DataFileStartTime.SetDate(DownloadedFirstRecordTime, true);
 
-			HeaderStruct.H1.CompressedFileFlag = CompressedFileFlag.FileEventsForwardOnly8;
+			HeaderStruct.H1.CompressedFileFlag = CompressedFileFlag.Compressed;
 			// Version parts are narrowed to byte/ushort, so values over 255 (or 65535 for the
 			// build) wrap.
 			HeaderStruct.H1.SoftwareRevisionCompressedFile_Major = (byte)Version.Major;
@@ -562,8 +562,8 @@ namespace PowerView2
 			HeaderStruct.H2.NumSpikeEvents.SetValue(DownloadEventSpikeViewForm.EventRecordsDownloaded);
 			HeaderStruct.H2.NumSagEvents.SetValue(DownloadEventVoltageViewForm.EventRecordsDownloaded);
 
-			HeaderStruct.H2.HasUDFContent = UDFFlag.NoUDFContent;
-			HeaderStruct.H2.IECType = IECFlag.NoIEC;
+			HeaderStruct.H2.HasUDFContent = UDFFlag.False;
+			HeaderStruct.H2.IECType = IECFlag.None;
 
 			Writer.Write(HeaderStruct.GetInFileBytes(DownloadedFileHeader.UsingOLDHeader));
 		}

@@ -1704,7 +1704,7 @@ namespace PowerView2
                 {
                     map.AddMeasurement(CODE_SHORT_FORM.VLL);
                 }
-                if (ConnectionType != PQProFramework.Data.Info.ConnectionType.Wye)
+                if (ConnectionType != PQProFramework.Data.Info.ConnectionType._3P4W)
                 {
                     if (numVChan > 0 && numIChan > 0)
                     {

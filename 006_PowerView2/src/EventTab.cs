@@ -121,7 +121,7 @@ namespace PowerView2
             RMSButton.Text = "RMS";
 
             // Dips get no RMS toggle, so there is no RMS annotation state to stash for them.
-            if (GetEventType() != EventType.Dip)
+            if (GetEventType() != EventType.SagSwell)
             {
                 RMSButton.Visible = true;
                 rmsBubbles[m_ActiveRecordNum] = GetBubbles();

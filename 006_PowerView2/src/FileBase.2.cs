@@ -674,7 +674,7 @@ namespace PowerView2
                     {
                         // V1 is read for every channel as the phase reference, even when the
                         // channel itself is V1.
-                        V1Data = Record.ReadWaveVoltage(Channel.V1, vScale, false);
+                        V1Data = Record.ReadWaveVoltage(Channel.Ch1, vScale, false);
                         if (channelInfo.Type == ChannelType.V)
                         {
                             data = Record.ReadWaveVoltage(channelInfo.Channel, vScale, false);

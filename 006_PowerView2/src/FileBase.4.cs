@@ -140,21 +140,21 @@ namespace PowerView2
                             var voltageScale = vScale;
                             // The destination offset is rcnt cycles converted to samples, so the
                             // samples from consecutive records join into one unbroken waveform.
-                            Array.Copy(rmsRecord.ReadWaveVoltage(Channel.V1, voltageScale, false), firstCycleOnFirstWave,
+                            Array.Copy(rmsRecord.ReadWaveVoltage(Channel.Ch1, voltageScale, false), firstCycleOnFirstWave,
                                        shortchannel1data, (int)Math.Round(rcnt * HeadersInfoBase.NumSamplesPerCycle), (int)(wavesInThisRecord * HeadersInfoBase.NumSamplesPerCycle));
                             if (HeadersInfoBase.numVChan > 1)
                             {
-                                Array.Copy(rmsRecord.ReadWaveVoltage(Channel.V2, voltageScale, false), firstCycleOnFirstWave,
+                                Array.Copy(rmsRecord.ReadWaveVoltage(Channel.Ch2, voltageScale, false), firstCycleOnFirstWave,
                                            shortchannel2data, (int)Math.Round(rcnt * HeadersInfoBase.NumSamplesPerCycle), (int)(wavesInThisRecord * HeadersInfoBase.NumSamplesPerCycle));
                                 if (HeadersInfoBase.numVChan > 2)
                                 {
-                                    Array.Copy(rmsRecord.ReadWaveVoltage(Channel.V3, voltageScale, false), firstCycleOnFirstWave,
+                                    Array.Copy(rmsRecord.ReadWaveVoltage(Channel.Ch3, voltageScale, false), firstCycleOnFirstWave,
                                                shortchannel3data, (int)Math.Round(rcnt * HeadersInfoBase.NumSamplesPerCycle), (int)(wavesInThisRecord * HeadersInfoBase.NumSamplesPerCycle));
                                     if (HeadersInfoBase.numVChan > 3)
                                     {
                                         // Channel 4 has its own voltage scale, which differs from
                                         // the V1–V3 scale.
-                                        Array.Copy(rmsRecord.ReadWaveVoltage(Channel.V4, v4Scale, false),
+                                        Array.Copy(rmsRecord.ReadWaveVoltage(Channel.Ch4, v4Scale, false),
                                                    firstCycleOnFirstWave,
                                                    shortchannel4data, (int)Math.Round(rcnt * HeadersInfoBase.NumSamplesPerCycle), (int)(wavesInThisRecord * HeadersInfoBase.NumSamplesPerCycle));
                                     }
@@ -236,23 +236,23 @@ namespace PowerView2
                             if (((float)firstCycleOnFirstWave / (float)HeadersInfoBase.NumSamplesPerCycle) + wavesInThisRecord > HeadersInfoBase.NumWaveForms)
                                 wavesInThisRecord = HeadersInfoBase.NumWaveForms - ((float)firstCycleOnFirstWave / (float)HeadersInfoBase.NumSamplesPerCycle);
                             wavesFoundSoFar -= wavesInThisRecord;
-                            Array.Copy(rmsRecord.ReadWaveCurrent(Channel.V1, iScale, false, I4Mode.Default), firstCycleOnFirstWave,
+                            Array.Copy(rmsRecord.ReadWaveCurrent(Channel.Ch1, iScale, false, I4Mode.Default), firstCycleOnFirstWave,
                                 shortchannel1data, (int)Math.Round(rcnt * HeadersInfoBase.NumSamplesPerCycle), (int)Math.Round(wavesInThisRecord * HeadersInfoBase.NumSamplesPerCycle));
-                            Array.Copy(rmsRecord.ReadWaveVoltage(Channel.V1, vScale, false), firstCycleOnFirstWave,
+                            Array.Copy(rmsRecord.ReadWaveVoltage(Channel.Ch1, vScale, false), firstCycleOnFirstWave,
                                        shortchannel5data, (int)Math.Round(rcnt * HeadersInfoBase.NumSamplesPerCycle), (int)(wavesInThisRecord * HeadersInfoBase.NumSamplesPerCycle));
                             if (HeadersInfoBase.numIChan > 1)
                             {
-                                Array.Copy(rmsRecord.ReadWaveCurrent(Channel.V2, iScale, false, I4Mode.Default), firstCycleOnFirstWave,
+                                Array.Copy(rmsRecord.ReadWaveCurrent(Channel.Ch2, iScale, false, I4Mode.Default), firstCycleOnFirstWave,
                                     shortchannel2data, (int)Math.Round(rcnt * HeadersInfoBase.NumSamplesPerCycle), (int)Math.Round(wavesInThisRecord * HeadersInfoBase.NumSamplesPerCycle));
                                 if (HeadersInfoBase.numIChan > 2)
                                 {
-                                    Array.Copy(rmsRecord.ReadWaveCurrent(Channel.V3, iScale, false, I4Mode.Default), firstCycleOnFirstWave,
+                                    Array.Copy(rmsRecord.ReadWaveCurrent(Channel.Ch3, iScale, false, I4Mode.Default), firstCycleOnFirstWave,
                                         shortchannel3data, (int)Math.Round(rcnt * HeadersInfoBase.NumSamplesPerCycle), (int)Math.Round(wavesInThisRecord * HeadersInfoBase.NumSamplesPerCycle));
                                     if (HeadersInfoBase.numIChan > 3)
                                     {
                                         // Only channel 4 uses the requested I4 mode and its own
                                         // scale. Channels 1–3 always read in the default mode.
-                                        Array.Copy(rmsRecord.ReadWaveCurrent(Channel.V4, i4Scale, false, args.I4Mode),
+                                        Array.Copy(rmsRecord.ReadWaveCurrent(Channel.Ch4, i4Scale, false, args.I4Mode),
                                             firstCycleOnFirstWave,
                                                    shortchannel4data, (int)Math.Round(rcnt * HeadersInfoBase.NumSamplesPerCycle), (int)Math.Round(wavesInThisRecord * HeadersInfoBase.NumSamplesPerCycle));
                                     }
@@ -303,7 +303,7 @@ namespace PowerView2
                         int numChannels;
                         // For these connection types only one line-to-line pair is processed.
                         // Otherwise all three pairs, V1-V2, V2-V3 and V3-V1, are built.
-                        if (HeadersInfoBase.ConnectionType == ConnectionType.SplitPhase || HeadersInfoBase.ConnectionType == ConnectionType.ThreePhaseDelta3V || HeadersInfoBase.ConnectionType == ConnectionType.ThreePhasePseudoDelta4V)
+                        if (HeadersInfoBase.ConnectionType == ConnectionType._1P3W || HeadersInfoBase.ConnectionType == ConnectionType._3P3W || HeadersInfoBase.ConnectionType == ConnectionType._25E)
                         {
                             numChannels = 1;
                         }
@@ -336,13 +336,13 @@ namespace PowerView2
                                 wavesInThisRecord = HeadersInfoBase.NumWaveForms - ((float)firstCycleOnFirstWave / (float)HeadersInfoBase.NumSamplesPerCycle);
                             wavesFoundSoFar -= wavesInThisRecord;
                             var voltageScale = vScale;
-                            Array.Copy(rmsRecord.ReadWaveLLVoltage(Channel.V1, Channel.V2, voltageScale, false), firstCycleOnFirstWave,
+                            Array.Copy(rmsRecord.ReadWaveLLVoltage(Channel.Ch1, Channel.Ch2, voltageScale, false), firstCycleOnFirstWave,
                                 shortchannel1data, (int)Math.Round(rcnt * HeadersInfoBase.NumSamplesPerCycle), (int)(wavesInThisRecord * HeadersInfoBase.NumSamplesPerCycle));
                             if (numChannels > 1)
                             {
-                                Array.Copy(rmsRecord.ReadWaveLLVoltage(Channel.V2, Channel.V3, voltageScale, false), firstCycleOnFirstWave,
+                                Array.Copy(rmsRecord.ReadWaveLLVoltage(Channel.Ch2, Channel.Ch3, voltageScale, false), firstCycleOnFirstWave,
                                     shortchannel2data, (int)Math.Round(rcnt * HeadersInfoBase.NumSamplesPerCycle), (int)(wavesInThisRecord * HeadersInfoBase.NumSamplesPerCycle));
-                                Array.Copy(rmsRecord.ReadWaveLLVoltage(Channel.V3, Channel.V1, voltageScale, false), firstCycleOnFirstWave,
+                                Array.Copy(rmsRecord.ReadWaveLLVoltage(Channel.Ch3, Channel.Ch1, voltageScale, false), firstCycleOnFirstWave,
                                     shortchannel3data, (int)Math.Round(rcnt * HeadersInfoBase.NumSamplesPerCycle), (int)(wavesInThisRecord * HeadersInfoBase.NumSamplesPerCycle));
                             }
                             rcnt += wavesInThisRecord;
@@ -452,16 +452,16 @@ namespace PowerView2
                                     case QUANTITY.VZERO:
                                     case QUANTITY.VPOSITIVE:
                                     case QUANTITY.VNEGATIVE:
-                                        CH1Data = rmsRecord.ReadWaveVoltage(Channel.V1, vScale, false);
-                                        CH2Data = rmsRecord.ReadWaveVoltage(Channel.V2, vScale, false);
-                                        CH3Data = rmsRecord.ReadWaveVoltage(Channel.V3, vScale, false);
+                                        CH1Data = rmsRecord.ReadWaveVoltage(Channel.Ch1, vScale, false);
+                                        CH2Data = rmsRecord.ReadWaveVoltage(Channel.Ch2, vScale, false);
+                                        CH3Data = rmsRecord.ReadWaveVoltage(Channel.Ch3, vScale, false);
                                         break;
                                     case QUANTITY.IZERO:
                                     case QUANTITY.IPOSITIVE:
                                     case QUANTITY.INEGATIVE:
-                                        CH1Data = rmsRecord.ReadWaveCurrent(Channel.V1, iScale, false, I4Mode.Default);
-                                        CH2Data = rmsRecord.ReadWaveCurrent(Channel.V2, iScale, false, I4Mode.Default);
-                                        CH3Data = rmsRecord.ReadWaveCurrent(Channel.V3, iScale, false, I4Mode.Default);
+                                        CH1Data = rmsRecord.ReadWaveCurrent(Channel.Ch1, iScale, false, I4Mode.Default);
+                                        CH2Data = rmsRecord.ReadWaveCurrent(Channel.Ch2, iScale, false, I4Mode.Default);
+                                        CH3Data = rmsRecord.ReadWaveCurrent(Channel.Ch3, iScale, false, I4Mode.Default);
                                         break;
                                     default:
                                         throw new NotSupportedException($"The quantity '{args.Code.Quantity}' is not supported.");
@@ -638,7 +638,7 @@ namespace PowerView2
                                     // The V1 waveform is read with the channel's scale. It serves
                                     // only as the phase reference, where scale has no effect on
                                     // the angle.
-                                    Data = rec.ReadWaveVoltage(Channel.V1, scale, false);
+                                    Data = rec.ReadWaveVoltage(Channel.Ch1, scale, false);
                                     Array.Copy(Data, 0, voltData, index, SamplesPerRecord);
                                     SamplesRemaining -= SamplesPerRecord;
                                     index += SamplesPerRecord;
@@ -819,7 +819,7 @@ namespace PowerView2
                                 orderArray[i] = (int)(args.Harmonics[i] * waveScaleRatio);
                                 channelArray[i] = (Channel)(args.HarmChannel - 1);
                                 scaleArray[i] = voltageScale;
-                                if (channelArray[i] == Channel.V4)
+                                if (channelArray[i] == Channel.Ch4)
                                 {
                                     scaleArray[i] = voltageScale4;
                                 }
@@ -832,7 +832,7 @@ namespace PowerView2
                                 orderArray[i] = (int)(args.Harmonics[0] * waveScaleRatio);
                                 channelArray[i] = (Channel)i;
                                 scaleArray[i] = voltageScale;
-                                if (channelArray[i] == Channel.V4)
+                                if (channelArray[i] == Channel.Ch4)
                                 {
                                     scaleArray[i] = voltageScale4;
                                 }
@@ -887,7 +887,7 @@ namespace PowerView2
                                                 throw new NotSupportedException($"Quantity '{args.Code.Quantity}' is not supported.");
                                         }
 
-                                        float[] voltages = rmsRecord.ReadWaveVoltage(Channel.V1, scale, false);
+                                        float[] voltages = rmsRecord.ReadWaveVoltage(Channel.Ch1, scale, false);
 
                                         for (int j = 0; j < chunkWaves; j++)
                                         {
@@ -1404,7 +1404,7 @@ namespace PowerView2
                             // Power outputs one series per current channel plus one extra, up to
                             // 4. Dual single-phase gives a single series.
                             int numChanVA = Math.Min(HeadersInfoBase.numIChan + 1, 4);
-                            if (HeadersInfoBase.ConnectionType == ConnectionType.DualSinglePhase)
+                            if (HeadersInfoBase.ConnectionType == ConnectionType._1P3W)
                             {
                                 numChanVA = 1;
                             }
@@ -1430,7 +1430,7 @@ namespace PowerView2
                             break;
                         case QUANTITY.VAR:
                             numChanVA = Math.Min(HeadersInfoBase.numIChan + 1, 4);
-                            if (HeadersInfoBase.ConnectionType == ConnectionType.DualSinglePhase)
+                            if (HeadersInfoBase.ConnectionType == ConnectionType._1P3W)
                             {
                                 numChanVA = 1;
                             }
@@ -1478,7 +1478,7 @@ namespace PowerView2
                         case QUANTITY.POWER_FACTOR:
                             var apowScale = pfScale;
                             int numChanPF = Math.Min(HeadersInfoBase.numIChan + 1, 4);
-                            if (HeadersInfoBase.ConnectionType == ConnectionType.DualSinglePhase)
+                            if (HeadersInfoBase.ConnectionType == ConnectionType._1P3W)
                             {
                                 numChanPF = 1;
                             }
@@ -1591,7 +1591,7 @@ namespace PowerView2
                                         float VADatum;
                                         float AHDatum;
 
-                                        if (HeadersInfoBase.ConnectionType != ConnectionType.SinglePhase)
+                                        if (HeadersInfoBase.ConnectionType != ConnectionType._1P2W)
                                         {
                                             // The middle value of each channel's triple is used.
                                             VADatum = VAData[3 * i + 1];
@@ -1631,7 +1631,7 @@ namespace PowerView2
                             }
                             else
                             {
-                                if (HeadersInfoBase.ConnectionType != ConnectionType.DualSinglePhase)
+                                if (HeadersInfoBase.ConnectionType != ConnectionType._1P3W)
                                 {
                                     numChanVA = Math.Min(HeadersInfoBase.numIChan + 1, 4);
                                 }
@@ -2069,7 +2069,7 @@ namespace PowerView2
                             break;
                         case QUANTITY.LL_VOLTAGE:
                             int numChannels;
-                            if (HeadersInfoBase.ConnectionType == ConnectionType.SplitPhase || HeadersInfoBase.ConnectionType == ConnectionType.ThreePhaseDelta3V || HeadersInfoBase.ConnectionType == ConnectionType.ThreePhasePseudoDelta4V)
+                            if (HeadersInfoBase.ConnectionType == ConnectionType._1P3W || HeadersInfoBase.ConnectionType == ConnectionType._3P3W || HeadersInfoBase.ConnectionType == ConnectionType._25E)
                             {
                                 YData = new float[args.NumRecord * 3];
                                 numChannels = 1;
@@ -2086,8 +2086,8 @@ namespace PowerView2
                                 {
                                     return false;
                                 }
-                                Channel v1 = Channel.V1;
-                                Channel v2 = Channel.V2;
+                                Channel v1 = Channel.Ch1;
+                                Channel v2 = Channel.Ch2;
                                 for (int channel = 0; channel < numChannels * 3; channel += 3)
                                 {
                                     if (HeadersInfoBase.FileType == FileType.PQDIF)
@@ -2151,8 +2151,8 @@ namespace PowerView2
 
                                     // This steps the channel pair through V1-V2, V2-V3 and V3-V1.
                                     v1++;
-                                    if (v1 == Channel.V3)
-                                        v2 = Channel.V1;
+                                    if (v1 == Channel.Ch3)
+                                        v2 = Channel.Ch1;
                                     else
                                         v2++;
                                 }
@@ -2180,13 +2180,13 @@ namespace PowerView2
                                 if (IsContinuous() && HasGPSTimeStamps)
                                 {
                                     var channelInfoToUse = new ChannelInfo[numChannelsToAverage];
-                                    channelInfoToUse[0] = new ChannelInfo(ChannelType.V, Channel.V1);
+                                    channelInfoToUse[0] = new ChannelInfo(ChannelType.V, Channel.Ch1);
                                     if (numChannelsToAverage > 1)
                                     {
-                                        channelInfoToUse[1] = new ChannelInfo(ChannelType.V, Channel.V2);
+                                        channelInfoToUse[1] = new ChannelInfo(ChannelType.V, Channel.Ch2);
                                         if (numChannelsToAverage > 2)
                                         {
-                                            channelInfoToUse[2] = new ChannelInfo(ChannelType.V, Channel.V3);
+                                            channelInfoToUse[2] = new ChannelInfo(ChannelType.V, Channel.Ch3);
                                         }
                                     }
 
@@ -2243,13 +2243,13 @@ namespace PowerView2
                                 if (IsContinuous() && HasGPSTimeStamps)
                                 {
                                     var channelInfoToUse = new ChannelInfo[numChannelsToAverageCurrent];
-                                    channelInfoToUse[0] = new ChannelInfo(ChannelType.I, Channel.V1);
+                                    channelInfoToUse[0] = new ChannelInfo(ChannelType.I, Channel.Ch1);
                                     if (numChannelsToAverageCurrent > 1)
                                     {
-                                        channelInfoToUse[1] = new ChannelInfo(ChannelType.I, Channel.V2);
+                                        channelInfoToUse[1] = new ChannelInfo(ChannelType.I, Channel.Ch2);
                                         if (numChannelsToAverageCurrent > 2)
                                         {
-                                            channelInfoToUse[2] = new ChannelInfo(ChannelType.I, Channel.V3);
+                                            channelInfoToUse[2] = new ChannelInfo(ChannelType.I, Channel.Ch3);
                                         }
                                     }
 
@@ -3195,7 +3195,7 @@ namespace PowerView2
                         {
                             numChan = HeadersInfoBase.numIChan;
                         }
-                        else if (HeadersInfoBase.ConnectionType == ConnectionType.DualSinglePhase)
+                        else if (HeadersInfoBase.ConnectionType == ConnectionType._1P3W)
                         {
                             numChan = 1;
                         }

@@ -21,7 +21,7 @@ namespace PowerView2
 		/// <param name="unit">The unit.</param>
 		public void UpdateReportTable (QuantityUUID code, float[] YData, int startRecord, int numRecords, string unit)
 		{
-			if (code.TabType == TabType.CYCLE || code.TabType == TabType.IEC_61000) {
+			if (code.TabType == TabType.TREND || code.TabType == TabType.IEC_61000) {
 				//if code isnt of type energy add it to the whole of report table directly
 				if (code.Qualifier != QUALIFIER.ENERGY && code.Qualifier != QUALIFIER.TRANSIENTSUMMARY) {
 					CODE_SHORT_FORM codeShortForm = QuantityUUID.GetCodeShortForm (code);
@@ -60,7 +60,7 @@ namespace PowerView2
 									if (numChans < 4) {
 										numChans++;
 									}
-									if (HeadersInfoBase.ConnectionType == PQProFramework.Data.Info.ConnectionType.DELTA) {
+									if (HeadersInfoBase.ConnectionType == PQProFramework.Data.Info.ConnectionType._3P3W) {
 										numChans = 1;
 									}
 									// Marks that the last channel slot is labelled Total rather
@@ -72,9 +72,9 @@ namespace PowerView2
 					} else if (codeShortForm == CODE_SHORT_FORM.Ch4) {
 						numChans = 1;
 					} else if (codeShortForm == CODE_SHORT_FORM.VLL) {
-						if (HeadersInfoBase.ConnectionType == PQProFramework.Data.Info.ConnectionType.WYE
-							|| HeadersInfoBase.ConnectionType == PQProFramework.Data.Info.ConnectionType.SINGLE
-							|| HeadersInfoBase.ConnectionType == PQProFramework.Data.Info.ConnectionType.SPLITPHASE) {
+						if (HeadersInfoBase.ConnectionType == PQProFramework.Data.Info.ConnectionType._3P4W
+							|| HeadersInfoBase.ConnectionType == PQProFramework.Data.Info.ConnectionType._1P2W
+							|| HeadersInfoBase.ConnectionType == PQProFramework.Data.Info.ConnectionType._1P3W) {
 							numChans = 1;
 						} else {
 							numChans = 3;
@@ -519,7 +519,7 @@ namespace PowerView2
 
 			if (mode == SECOND_QUALIFIER.PERCENT_RMS)
 				calcMode = MathHelper.HarmonicsValue.PERCENT_V1;
-			else if (mode == SECOND_QUALIFIER.PERCENT_FUND)
+			else if (mode == SECOND_QUALIFIER.PERCENT_FUN)
 				calcMode = MathHelper.HarmonicsValue.PERCENT_FUNDAMENTAL;
 
 			if (minHarm == 0)
@@ -541,7 +541,7 @@ namespace PowerView2
 					float value = 0;
 					value = CalculateDCHarmonic(waveData[i]);
 
-					if (mode == SECOND_QUALIFIER.PERCENT_FUND)
+					if (mode == SECOND_QUALIFIER.PERCENT_FUN)
 						value = value / divisor[i] * 100f;
 					else if (mode == SECOND_QUALIFIER.PERCENT_RMS)
 						value = value / RMSs[i] * 100;

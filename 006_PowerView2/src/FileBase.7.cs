@@ -497,7 +497,7 @@ namespace PowerView2
             object[] args;
             if (methodName == "ReadRPower" || methodName == "ReadAPower")
             {
-                if (this.HeadersInfoBase.ConnectionType != ConnectionType.Single)
+                if (this.HeadersInfoBase.ConnectionType != ConnectionType._1P2W)
                     args = new object[] {multiplier, Math.Min(this.HeadersInfoBase.numIChan + 1, 4)};
                 else
                 {
@@ -891,7 +891,7 @@ namespace PowerView2
             object[] args;
             if (methodName == "ReadRPower" || methodName == "ReadAPower")
             {
-                if(this.HeadersInfoBase.ConnectionType != ConnectionType.Single)
+                if(this.HeadersInfoBase.ConnectionType != ConnectionType._1P2W)
                     args = new object[] { multiplier, Math.Min(this.HeadersInfoBase.numIChan + 1, 4) };
                 else
                 {
@@ -1299,7 +1299,7 @@ namespace PowerView2
         /// <returns></returns>
         public bool IsIECOnly()
         {
-            return this.HeadersInfoBase.IECType == IECFlag.SingleCycleOnly;
+            return this.HeadersInfoBase.IECType == IECFlag.IECOnly;
         }
 
         /*** START: RecordReading ***/

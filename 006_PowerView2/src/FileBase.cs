@@ -814,7 +814,7 @@ namespace PowerView2
         {
             if (referenceFrequency == 0)
             {
-                if (GetFileType() == PQProFramework.Data.Info.FileType.TSQ_TYPE)
+                if (GetFileType() == PQProFramework.Data.Info.FileType.TSQ)
                 {
                     // For TSQ files the header value is used rather than the measured frequency.
                     referenceFrequency = ((TSQFile)this).HeadersInfo.GetFrequency();

@@ -423,7 +423,7 @@ namespace PowerView2
                 // matches what is written below.
                 HeadersInfo.HeaderStruct.H1.NumRecords = (uint)(TotalOverlappedRecords + TotalNumberOfRecords);
                 HeadersInfo.HeaderStruct.H1.NoWaveFormDataFlag = Convert.ToByte(!m_IncludeWave);
-                HeadersInfo.HeaderStruct.H1.CompressedFileFlag = PQProFramework.Data.HeaderStructs.TSQ.CompressedFileFlag.OK;
+                HeadersInfo.HeaderStruct.H1.CompressedFileFlag = PQProFramework.Data.HeaderStructs.TSQ.CompressedFileFlag.Compressed;
                 HeadersInfo.HeaderStruct.H1.NumRecordsStoredBeforeWrapping = 0;
 
                 if (m_IncludeWave == false)
@@ -439,9 +439,9 @@ namespace PowerView2
                     HeadersInfo.HeaderStruct.H2.NumRushEvents.SetValue(TotalNumberOfInrushEvents);
                 }
 
-                HeadersInfo.HeaderStruct.H2.HasUDFContent = PQProFramework.Data.HeaderStructs.TSQ.UDFFlag.NO;
+                HeadersInfo.HeaderStruct.H2.HasUDFContent = PQProFramework.Data.HeaderStructs.TSQ.UDFFlag.False;
 
-                HeadersInfo.HeaderStruct.H2.IECType = PQProFramework.Data.HeaderStructs.TSQ.IECFlag.No;
+                HeadersInfo.HeaderStruct.H2.IECType = PQProFramework.Data.HeaderStructs.TSQ.IECFlag.None;
 
                 Version Version = Assembly.GetExecutingAssembly().GetName().Version;
                 HeadersInfo.HeaderStruct.H1.SoftwareRevisionCompressedFile_Major = (byte)Version.Major;
@@ -525,7 +525,7 @@ namespace PowerView2
                             // Despite its name, this is the count of events to copy, not an end
                             // index.
                             int endIndex = TSQFileInformation.NumberOfInrushEvents - startIndex;
-                            var RushInfo = file.GetEventData(PQProFramework.Data.Info.TSQ.EventType.Rush, startIndex, endIndex, SpikeEventRecord);
+                            var RushInfo = file.GetEventData(PQProFramework.Data.Info.TSQ.EventType.Inrush, startIndex, endIndex, SpikeEventRecord);
                             bw.Write(RushInfo);
                             SpikeEventRecord += endIndex;
 

@@ -36,7 +36,7 @@ namespace PowerView2
 
                     int leftControl = channels, rightControl = channelsR;
 
-                    if (mode == TabType.TRENDS || mode == TabType.IEC_61000)
+                    if (mode == TabType.TREND || mode == TabType.IEC_61000)
                     {
                         if (!demandOne)
                         {
@@ -240,7 +240,7 @@ namespace PowerView2
                 DateTime dateTime = TimeHelper.FromDaysOffset(PeData.Xii[0, 0]);
                 for (int f = 0; f < PeData.Subsets; ++f)
                     ys[f] = PeData.Y[f, 0];
-                if (mode == TabType.TRENDS || mode == TabType.IEC_61000)
+                if (mode == TabType.TREND || mode == TabType.IEC_61000)
                 {
                     box.SetValues(leftSide, rightSide, 1, WaveformStartRecord, ys, gs.minMaxAvg, minmax, channels, minmaxR, channelsR, leftUnit, leftUnit4, rightUnit, rightUnit4, new RecordTime(false, dateTime),
                     prec.GetPrec(leftUnit), prec.GetPrec4(leftUnit4), prec.GetPrec(rightUnit), prec.GetPrec4(rightUnit4), AppContext.File.HeadersInfoBase.Summary, indy4L, indy4R);
@@ -580,7 +580,7 @@ namespace PowerView2
                 var endOfTimeSpan = selectedEvent.TriggerTime.AddSecondsHighResolution(this.PeGrid.Configure.ManualMaxX * maximumSpan).ToDaysOffset();
                 this.xaxis.SetTimeSpan(startOfTimeSpan, endOfTimeSpan);
             }
-            else if (mode != TabType.TRENDS && mode != TabType.IEC_61000 && !harmMode && (leftSide.SecondQualifier == SECOND_QUALIFIER.WAVE || leftSide.TabType == TabType.WAVEFORM))
+            else if (mode != TabType.TREND && mode != TabType.IEC_61000 && !harmMode && (leftSide.SecondQualifier == SECOND_QUALIFIER.WAVE || leftSide.TabType == TabType.WAVEFORM))
             {
                 if (mode == TabType.WAVEFORM)
                 {
@@ -609,7 +609,7 @@ namespace PowerView2
             }
             else
             {
-                if (mode != TabType.TRENDS && mode != TabType.IEC_61000)
+                if (mode != TabType.TREND && mode != TabType.IEC_61000)
                 {
                     double[] distances = new double[PeData.Points];
                     for (int i = 0; i < distances.Length; ++i)

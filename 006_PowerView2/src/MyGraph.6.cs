@@ -70,7 +70,7 @@ namespace PowerView2
             {
                 ResetHarmXAxis();
             }
-            if (mode == TabType.HARMONIC)
+            if (mode == TabType.WAVEFORM)
             {
                 // Only harmonic tabs report the zoomed X range to listeners.
                 xAxisChanged(this, new XAxisChangedArgs(PeGrid.Zoom.MinX, PeGrid.Zoom.MaxX));
@@ -785,7 +785,7 @@ namespace PowerView2
                 lAxis.SetToManual(leftSide);
                 // Waveform and harmonic scales are stored per quantity only; other tabs add the
                 // mode to the key so each tab keeps its own scale.
-                if (mode != TabType.WAVEFORM && mode != TabType.HARMONIC)
+                if (mode != TabType.WAVEFORM && mode != TabType.WAVEFORM)
                 {
                     name = leftSide.ToString() + mode.ToString();
                 }
@@ -799,7 +799,7 @@ namespace PowerView2
             if (PeGrid.Configure.ManualMinRY != rAxis.AxisMin() || PeGrid.Configure.ManualMaxRY != rAxis.AxisMax())
             {
                 rAxis.SetToManual(rightSide);
-                if (mode != TabType.WAVEFORM && mode != TabType.HARMONIC)
+                if (mode != TabType.WAVEFORM && mode != TabType.WAVEFORM)
                 {
                     name = rightSide.ToString() + mode.ToString();
                 }

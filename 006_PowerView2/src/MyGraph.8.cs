@@ -109,7 +109,7 @@ namespace PowerView2
 			int firstSubset = 0;
 			// With harmonics only on the right, the left channel subsets are skipped. Both
 			// counters start at `channels`, so every label here counts as right-side.
-			if (mode != TabType.NORMAL && rightSide.Qualifier == QUALIFIER.HARMONICS && leftSide.Qualifier != QUALIFIER.HARMONICS)
+			if (mode != TabType.TREND && rightSide.Qualifier == QUALIFIER.HARMONICS && leftSide.Qualifier != QUALIFIER.HARMONICS)
 			{
 				channelIndex = channels;
 				firstSubset = channels;
@@ -454,7 +454,7 @@ namespace PowerView2
 			}
 			SetFonts(gs.databoxFont, gs.graphFont, dataBoxFontColor, base.PeColor.Text);
 			lastModified = DateTime.Now;
-			if (harmChange != null && (mode == TabType.NORMAL || mode == TabType.IEC_61000))
+			if (harmChange != null && (mode == TabType.TREND || mode == TabType.IEC_61000))
 			{
 				HarmonicsChangeArgs hc = new HarmonicsChangeArgs(gs.harmsL, gs.harmsR, gs.leftHarmChannel, gs.rightHarmChannel, gs.interharmonics, gs.interharmonicsR, gs.resolution, gs.resolutionR, gs.period, gs.periodR);
 				harmChange(this, hc);
@@ -507,7 +507,7 @@ namespace PowerView2
 			{
 				if (dataBox.RecordNumber - 1 >= min && dataBox.RecordNumber - 1 <= max)
 				{
-					if (mode != TabType.NORMAL && (leftSide.Qualifier == QUALIFIER.HARMONICS ^ rightSide.Qualifier == QUALIFIER.HARMONICS))
+					if (mode != TabType.TREND && (leftSide.Qualifier == QUALIFIER.HARMONICS ^ rightSide.Qualifier == QUALIFIER.HARMONICS))
 					{
 						// When exactly one side shows harmonics, a record spans two points on the
 						// x axis, so the record number is doubled.
@@ -527,13 +527,13 @@ namespace PowerView2
 			List<DataBoxInfo> list = new List<DataBoxInfo>();
 			foreach (DataBox dataBox in dataBoxes)
 			{
-				if (mode != TabType.NORMAL && (leftSide.Qualifier == QUALIFIER.HARMONICS ^ rightSide.Qualifier == QUALIFIER.HARMONICS))
+				if (mode != TabType.TREND && (leftSide.Qualifier == QUALIFIER.HARMONICS ^ rightSide.Qualifier == QUALIFIER.HARMONICS))
 				{
 					// When dcHarm is false, one extra point is subtracted, matching the offset
 					// that SetDataBoxes adds back when it computes currHarm.
 					list.Add(new DataBoxInfo(dataBox.RecordNumber * 2 - Convert.ToInt16(!dcHarm), dataBox.YLocPercent));
 				}
-				else if (mode != TabType.NORMAL && leftSide.Qualifier == QUALIFIER.HARMONICS && rightSide.Qualifier == QUALIFIER.HARMONICS)
+				else if (mode != TabType.TREND && leftSide.Qualifier == QUALIFIER.HARMONICS && rightSide.Qualifier == QUALIFIER.HARMONICS)
 				{
 					list.Add(new DataBoxInfo(dataBox.RecordNumber - Convert.ToInt16(!dcHarm), dataBox.YLocPercent));
 				}

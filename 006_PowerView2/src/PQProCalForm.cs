@@ -356,30 +356,30 @@ namespace PowerView2
             freq.Text = m_HeadersInfo.GetFrequency() + " Hz";
             freqCal.Text = m_HeadersInfo.GetFrequencyCal().ToString();
 
-            v1Gain.Text = m_HeadersInfo.GetVoltageGain(PQProFramework.Data.Info.Channel.Ch0).ToString();
-            v2Gain.Text = m_HeadersInfo.GetVoltageGain(PQProFramework.Data.Info.Channel.Ch1).ToString();
-            v3Gain.Text = m_HeadersInfo.GetVoltageGain(PQProFramework.Data.Info.Channel.Ch2).ToString();
-            v4Gain.Text = m_HeadersInfo.GetVoltageGain(PQProFramework.Data.Info.Channel.Ch3).ToString();
+            v1Gain.Text = m_HeadersInfo.GetVoltageGain(PQProFramework.Data.Info.Channel.Ch1).ToString();
+            v2Gain.Text = m_HeadersInfo.GetVoltageGain(PQProFramework.Data.Info.Channel.Ch2).ToString();
+            v3Gain.Text = m_HeadersInfo.GetVoltageGain(PQProFramework.Data.Info.Channel.Ch3).ToString();
+            v4Gain.Text = m_HeadersInfo.GetVoltageGain(PQProFramework.Data.Info.Channel.Ch4).ToString();
 
-            i1Gain.Text = m_HeadersInfo.GetCTGain(PQProFramework.Data.Info.Channel.Ch0).ToString();
-            i2Gain.Text = m_HeadersInfo.GetCTGain(PQProFramework.Data.Info.Channel.Ch1).ToString();
-            i3Gain.Text = m_HeadersInfo.GetCTGain(PQProFramework.Data.Info.Channel.Ch2).ToString();
-            i4Gain.Text = m_HeadersInfo.GetCTGain(PQProFramework.Data.Info.Channel.Ch3).ToString();
+            i1Gain.Text = m_HeadersInfo.GetCTGain(PQProFramework.Data.Info.Channel.Ch1).ToString();
+            i2Gain.Text = m_HeadersInfo.GetCTGain(PQProFramework.Data.Info.Channel.Ch2).ToString();
+            i3Gain.Text = m_HeadersInfo.GetCTGain(PQProFramework.Data.Info.Channel.Ch3).ToString();
+            i4Gain.Text = m_HeadersInfo.GetCTGain(PQProFramework.Data.Info.Channel.Ch4).ToString();
 
             iAngleGain.Text = m_HeadersInfo.GetCTCoarseShift().ToString();
             iAngleGain.BackColor = OriginalColour;
 
             freqGain.BackColor = OriginalColour;
 
-            v1Off.Text = m_HeadersInfo.GetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch0).ToString();
-            v2Off.Text = m_HeadersInfo.GetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch1).ToString();
-            v3Off.Text = m_HeadersInfo.GetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch2).ToString();
-            v4Off.Text = m_HeadersInfo.GetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch3).ToString();
+            v1Off.Text = m_HeadersInfo.GetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch1).ToString();
+            v2Off.Text = m_HeadersInfo.GetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch2).ToString();
+            v3Off.Text = m_HeadersInfo.GetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch3).ToString();
+            v4Off.Text = m_HeadersInfo.GetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch4).ToString();
 
-            i1Off.Text = m_HeadersInfo.GetCTOffset(PQProFramework.Data.Info.Channel.Ch0).ToString();
-            i2Off.Text = m_HeadersInfo.GetCTOffset(PQProFramework.Data.Info.Channel.Ch0).ToString();
-            i3Off.Text = m_HeadersInfo.GetCTOffset(PQProFramework.Data.Info.Channel.Ch0).ToString();
-            i4Off.Text = m_HeadersInfo.GetCTOffset(PQProFramework.Data.Info.Channel.Ch0).ToString();
+            i1Off.Text = m_HeadersInfo.GetCTOffset(PQProFramework.Data.Info.Channel.Ch1).ToString();
+            i2Off.Text = m_HeadersInfo.GetCTOffset(PQProFramework.Data.Info.Channel.Ch2).ToString();
+            i3Off.Text = m_HeadersInfo.GetCTOffset(PQProFramework.Data.Info.Channel.Ch3).ToString();
+            i4Off.Text = m_HeadersInfo.GetCTOffset(PQProFramework.Data.Info.Channel.Ch4).ToString();
 
             v1.Checked = false;
             v2.Checked = false;
@@ -421,23 +421,23 @@ namespace PowerView2
         {
             // Values are cast to short, so entries outside -32768..32767 wrap around instead of
             // failing.
-            m_HeadersInfo.SetVoltageGain(PQProFramework.Data.Info.Channel.Ch0, (short)v1Gain.getInt());
-            m_HeadersInfo.SetVoltageGain(PQProFramework.Data.Info.Channel.Ch1, (short)v2Gain.getInt());
-            m_HeadersInfo.SetVoltageGain(PQProFramework.Data.Info.Channel.Ch2, (short)v3Gain.getInt());
-            m_HeadersInfo.SetVoltageGain(PQProFramework.Data.Info.Channel.Ch3, (short)v4Gain.getInt());
-            m_HeadersInfo.SetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch0, (short)v1Off.getInt());
-            m_HeadersInfo.SetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch1, (short)v2Off.getInt());
-            m_HeadersInfo.SetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch2, (short)v3Off.getInt());
-            m_HeadersInfo.SetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch3, (short)v4Off.getInt());
+            m_HeadersInfo.SetVoltageGain(PQProFramework.Data.Info.Channel.Ch1, (short)v1Gain.getInt());
+            m_HeadersInfo.SetVoltageGain(PQProFramework.Data.Info.Channel.Ch2, (short)v2Gain.getInt());
+            m_HeadersInfo.SetVoltageGain(PQProFramework.Data.Info.Channel.Ch3, (short)v3Gain.getInt());
+            m_HeadersInfo.SetVoltageGain(PQProFramework.Data.Info.Channel.Ch4, (short)v4Gain.getInt());
+            m_HeadersInfo.SetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch1, (short)v1Off.getInt());
+            m_HeadersInfo.SetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch2, (short)v2Off.getInt());
+            m_HeadersInfo.SetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch3, (short)v3Off.getInt());
+            m_HeadersInfo.SetVoltageDCOffset(PQProFramework.Data.Info.Channel.Ch4, (short)v4Off.getInt());
 
-            m_HeadersInfo.SetCTGain(PQProFramework.Data.Info.Channel.Ch0, (short)i1Gain.getInt());
-            m_HeadersInfo.SetCTGain(PQProFramework.Data.Info.Channel.Ch1, (short)i2Gain.getInt());
-            m_HeadersInfo.SetCTGain(PQProFramework.Data.Info.Channel.Ch2, (short)i3Gain.getInt());
-            m_HeadersInfo.SetCTGain(PQProFramework.Data.Info.Channel.Ch3, (short)i4Gain.getInt());
-            m_HeadersInfo.SetCTOffset(PQProFramework.Data.Info.Channel.Ch0, (short)i1Off.getInt());
-            m_HeadersInfo.SetCTOffset(PQProFramework.Data.Info.Channel.Ch1, (short)i2Off.getInt());
-            m_HeadersInfo.SetCTOffset(PQProFramework.Data.Info.Channel.Ch2, (short)i3Off.getInt());
-            m_HeadersInfo.SetCTOffset(PQProFramework.Data.Info.Channel.Ch3, (short)i4Off.getInt());
+            m_HeadersInfo.SetCTGain(PQProFramework.Data.Info.Channel.Ch1, (short)i1Gain.getInt());
+            m_HeadersInfo.SetCTGain(PQProFramework.Data.Info.Channel.Ch2, (short)i2Gain.getInt());
+            m_HeadersInfo.SetCTGain(PQProFramework.Data.Info.Channel.Ch3, (short)i3Gain.getInt());
+            m_HeadersInfo.SetCTGain(PQProFramework.Data.Info.Channel.Ch4, (short)i4Gain.getInt());
+            m_HeadersInfo.SetCTOffset(PQProFramework.Data.Info.Channel.Ch1, (short)i1Off.getInt());
+            m_HeadersInfo.SetCTOffset(PQProFramework.Data.Info.Channel.Ch2, (short)i2Off.getInt());
+            m_HeadersInfo.SetCTOffset(PQProFramework.Data.Info.Channel.Ch3, (short)i3Off.getInt());
+            m_HeadersInfo.SetCTOffset(PQProFramework.Data.Info.Channel.Ch4, (short)i4Off.getInt());
             // Listeners push the changed header to the device; this throws if nobody has
             // subscribed.
             UpdateNow(this, EventArgs.Empty);
@@ -565,43 +565,43 @@ namespace PowerView2
 
         private void v1_CheckedChanged(object sender, EventArgs e)
         {
-          HandleVoltageChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch0, v1, v1Cal, v1Read, v1DC, v1Gain, v1Off, vScale);
+          HandleVoltageChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch1, v1, v1Cal, v1Read, v1DC, v1Gain, v1Off, vScale);
         }
 
         private void v2_CheckedChanged(object sender, EventArgs e)
         {
-            HandleVoltageChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch1, v2, v2Cal, v2Read, v2DC, v2Gain, v2Off, vScale);
+            HandleVoltageChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch2, v2, v2Cal, v2Read, v2DC, v2Gain, v2Off, vScale);
         }
 
         private void v3_CheckedChanged(object sender, EventArgs e)
         {
-            HandleVoltageChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch2, v3, v3Cal, v3Read, v3DC, v3Gain, v3Off, vScale);
+            HandleVoltageChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch3, v3, v3Cal, v3Read, v3DC, v3Gain, v3Off, vScale);
         }
 
         private void v4_CheckedChanged(object sender, EventArgs e)
         {
-            HandleVoltageChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch3, v4, v4Cal, v4Read, v4DC, v4Gain, v4Off, v4Scale);
+            HandleVoltageChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch4, v4, v4Cal, v4Read, v4DC, v4Gain, v4Off, v4Scale);
         }
 
         private void i1_CheckedChanged(object sender, EventArgs e)
         {
             // Channels 1 to 3 share a single CT rating; channel 4 has its own.
-            HandleCurrentChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch0, i1, i1Cal, i1Read, i1DC, i1Gain, i1Off, m_HeadersInfo.GetCTRating());
+            HandleCurrentChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch1, i1, i1Cal, i1Read, i1DC, i1Gain, i1Off, m_HeadersInfo.GetCTRating());
         }
 
         private void i2_CheckedChanged(object sender, EventArgs e)
         {
-            HandleCurrentChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch1, i2, i2Cal, i2Read, i2DC, i2Gain, i2Off, m_HeadersInfo.GetCTRating());
+            HandleCurrentChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch2, i2, i2Cal, i2Read, i2DC, i2Gain, i2Off, m_HeadersInfo.GetCTRating());
         }
 
         private void i3_CheckedChanged(object sender, EventArgs e)
         {
-            HandleCurrentChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch2, i3, i3Cal, i3Read, i3DC, i3Gain, i3Off, m_HeadersInfo.GetCTRating());
+            HandleCurrentChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch3, i3, i3Cal, i3Read, i3DC, i3Gain, i3Off, m_HeadersInfo.GetCTRating());
         }
 
         private void i4_CheckedChanged(object sender, EventArgs e)
         {
-            HandleCurrentChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch3, i4, i4Cal, i4Read, i4DC, i4Gain, i4Off, m_HeadersInfo.GetCT4Rating());
+            HandleCurrentChannelCheckedChanged(sender, PQProFramework.Data.Info.Channel.Ch4, i4, i4Cal, i4Read, i4DC, i4Gain, i4Off, m_HeadersInfo.GetCT4Rating());
         }
 
         private int CalculateNewGain(int OldGain, double NewValue, double OldValue)

@@ -69,5 +69,23 @@ namespace PowerView2
         IEC_FLICKER_PST,
         IEC_FLICKER_PLT,
         IEC_FLAGS,
+        // Named only by case labels of the RMS readers and the trend tab; no quantity list offers them.
+        VOLTAGE_MIN,
+        VOLTAGE_AVG,
+        VOLTAGE_MAX,
+        VOLTAGE_N,
+        CURRENT_MIN,
+        CURRENT_AVG,
+        CURRENT_MAX,
+        CYC,
+        IEC_PF,
+        IEC_VANGLE,
+        IEC_VANGLE1,
+        IEC_VANGLE2,
+        IEC_VANGLE3,
+        IEC_VANGLE4,
+        IEC_WATT,
+        IEC_WATT1,
+        IEC_WATT2,
     }
 }

@@ -1497,7 +1497,7 @@ namespace PowerView2
 
                     if (TheSpikeEvent != null)
                     {
-                        TheType = PQProFramework.Data.Info.TSQ.EventType.SPIKE;
+                        TheType = PQProFramework.Data.Info.TSQ.EventType.Spike;
                         // The second character of the flag is read as the channel digit; the
                         // colour lookup below needs it to be between 1 and 4.
                         ChannelIndex = Convert.ToInt32(TheSpikeEvent.Flag[1].ToString());
@@ -1505,13 +1505,13 @@ namespace PowerView2
                     }
                     else if (TheInrushEvent != null)
                     {
-                        TheType = PQProFramework.Data.Info.TSQ.EventType.FAULT;
+                        TheType = PQProFramework.Data.Info.TSQ.EventType.Inrush;
                         ChannelIndex = Convert.ToInt32(TheInrushEvent.Flag[1].ToString());
                         Letter = "C";
                     }
                     else if (TheSagSwellEvent != null)
                     {
-                        TheType = PQProFramework.Data.Info.TSQ.EventType.SAGSWELL;
+                        TheType = PQProFramework.Data.Info.TSQ.EventType.SagSwell;
                         ChannelIndex = Convert.ToInt32(TheSagSwellEvent.Flag[1].ToString());
                         if (TheSagSwellEvent.Flag.Contains(Resources.Swell))
                         {
@@ -1585,9 +1585,9 @@ namespace PowerView2
 
                 var EventTypes = new[]
                 {
-                    new { Events = (AppContext.File as TSQFile).SpikeEventInfo, Type = EventType.SPIKE, Letter = "S" },
-                    new { Events = (AppContext.File as TSQFile).RushEventInfo, Type = EventType.FAULT, Letter = "C" },
-                    new { Events = (AppContext.File as TSQFile).SagSwellEventInfo, Type = EventType.SAGSWELL, Letter = "" }
+                    new { Events = (AppContext.File as TSQFile).SpikeEventInfo, Type = EventType.Spike, Letter = "S" },
+                    new { Events = (AppContext.File as TSQFile).RushEventInfo, Type = EventType.Inrush, Letter = "C" },
+                    new { Events = (AppContext.File as TSQFile).SagSwellEventInfo, Type = EventType.SagSwell, Letter = "" }
                 };
 
                 int index = 0;
@@ -1605,7 +1605,7 @@ namespace PowerView2
                         // Marker times are clamped into the inner 98% of the recording.
                         pesgo1.PeAnnotation.Graph.X[index] = Math.Min(Math.Max(eventInfo.StartTime.Time.ToDaysOffset(), min), max);
                         pesgo1.PeAnnotation.Graph.Y[index] = pesgo1.PeGrid.Configure.ManualMaxY * 0.98;
-                        if (type.Type != EventType.SAGSWELL)
+                        if (type.Type != EventType.SagSwell)
                         {
                             pesgo1.PeAnnotation.Graph.Text[index] = type.Letter;
                         }
@@ -1865,7 +1865,7 @@ namespace PowerView2
             bool HasWaveData = TheFile.HasWaveData();
             bool HasGPSTimeStamps = TheFile.HasGPSTimeStamps;
             bool Continuous = TheFile.IsContinuous();
-            bool HasVTransientSummaryDetection = TheFile.HeadersInfoBase.SummaryType == PQProFramework.Data.HeaderStructs.TSQ.SummaryFlag.TransientSummary;
+            bool HasVTransientSummaryDetection = TheFile.HeadersInfoBase.SummaryType == PQProFramework.Data.HeaderStructs.TSQ.SummaryFlag.RMSAndTransient;
 
             MeasurementComboIndexMap TheResult = new MeasurementComboIndexMap(TabType.TREND);
             TheResult.AddMeasurement(CODE_SHORT_FORM.VAC);
@@ -1947,9 +1947,9 @@ namespace PowerView2
                 TheResult.AddMeasurement(CODE_SHORT_FORM.PF4);
             }
 
-            if (Continuous || TheConnectionType == ConnectionType.DELTA4LL
-                || TheConnectionType == ConnectionType.WYE3BLN || TheConnectionType == ConnectionType.WYE4BLN
-                || TheConnectionType == ConnectionType.DELTA4)
+            if (Continuous || TheConnectionType == ConnectionType._3P3W
+                || TheConnectionType == ConnectionType._25E || TheConnectionType == ConnectionType._3P4W
+                || TheConnectionType == ConnectionType._3P3W)
             {
                 if (numVChan >= 3)
                 {

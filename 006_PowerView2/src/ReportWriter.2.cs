@@ -207,7 +207,7 @@ namespace PowerView2
 			{
 				numberDatchnls = file.GetNumVChan();
 			}
-			if (file.HeadersInfoBase.ConnectionType == ConnectionType.DELTA)
+			if (file.HeadersInfoBase.ConnectionType == ConnectionType._3P3W)
 			{
 				// A delta connection reports a single data channel, and channel names are not
 				// filled in for it further down.
@@ -226,11 +226,11 @@ namespace PowerView2
 					allChan = false;
 			}
 
-			if (allChan && result.Code.Quantity != QUANTITY.EMPTY && result.Code.Quantity != QUANTITY.CURRENT) /*If all 4 channels are plotted, then plot the total*/
+			if (allChan && result.Code.Quantity != QUANTITY.NONE && result.Code.Quantity != QUANTITY.CURRENT) /*If all 4 channels are plotted, then plot the total*/
 			{
 				#region Add Total Chns to channelnames for Volts, and IQT V1-V3 calc
 
-				if (file.HeadersInfoBase.ConnectionType != ConnectionType.DELTA)
+				if (file.HeadersInfoBase.ConnectionType != ConnectionType._3P3W)
 				{
 					// The Total is placed as data channel index numberDatchnls, capped at 3, and
 					// counted as an extra active channel capped at 4.
@@ -256,7 +256,7 @@ namespace PowerView2
 
 			int chanindex = 0;
 			#region Add channel names
-			if (file.HeadersInfoBase.ConnectionType != ConnectionType.DELTA) //Added to NOT show channel names on Delta...
+			if (file.HeadersInfoBase.ConnectionType != ConnectionType._3P3W) //Added to NOT show channel names on Delta...
 			{
 				for (int i = 0; i < dataChanNames.Length; i++)
 				{

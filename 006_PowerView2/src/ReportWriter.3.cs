@@ -325,7 +325,7 @@ namespace PowerView2
                     }
 
                 }
-                else if (result.Code.TabType == TabType.TRENDING && result.Code.Qualifier == QUALIFIER.HARMONICS)
+                else if (result.Code.TabType == TabType.TREND && result.Code.Qualifier == QUALIFIER.HARMONICS)
                 {
                     bmps.Add(DrawTrendHarmonicsPESGO(result, file.GetRecordTime(result.RecordNum).Time,
                             file.GetRecordTime(result.RecordNum + result.NumRecords - 1).Time));

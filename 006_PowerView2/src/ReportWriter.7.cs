@@ -144,7 +144,7 @@ namespace PowerView2
                 }
 
                 else
-                    if (drawTable && curr.TabType == TabType.PQ_TREND && curr.Qualifier == QUALIFIER.HARMONICS)
+                    if (drawTable && curr.TabType == TabType.TREND && curr.Qualifier == QUALIFIER.HARMONICS)
                     {
                         DrawTrendHarmonicsTable(curr, vals, font, gfx, 0, false, null);
                         change = (dY) * (lines.Length) + 1;
@@ -251,7 +251,7 @@ namespace PowerView2
                     // 1. The IEC views listed below use 3. bmps must hold at least that many from
                     // last onward, or the index throws.
                     int lineNum = lines.Length;
-                    if (curr.TabType == TabType.PQ_TREND)
+                    if (curr.TabType == TabType.TREND)
                     {
                         if (curr.Qualifier == QUALIFIER.HARMONICS)
                             lineNum = 1;
@@ -350,7 +350,7 @@ namespace PowerView2
             // is 9.5, which lines the text up inside a dY-high row.
             double text_offset = (borderStart / 2 + 2.5);
            
-            if (eventType == EventType.VOLTAGE_SPIKE)
+            if (eventType == EventType.Spike)
             {
                 gfx.DrawRectangle(XPens.Black, x, borderStart, col3 + col2 + col1, dY);
                 gfx.DrawString("Number", font, XBrushes.Black, x + charWidth * 2, borderStart + text_offset);
@@ -443,7 +443,7 @@ namespace PowerView2
 
 
             }
-            else if (eventType == EventType.CURRENT_INRUSH)
+            else if (eventType == EventType.Inrush)
             {
                 gfx.DrawRectangle(XPens.Black, x, borderStart, col1 + col2 + col4 + col5, dY);
                 gfx.DrawString("Number", font, XBrushes.Black, x + charWidth * 2, borderStart + text_offset);
@@ -462,7 +462,7 @@ namespace PowerView2
                 String format = this.file.GetPrecisionTable().GetPrec("A");
                 // Relative magnitude is the amount over the first inrush limit. A 55 A event with
                 // a 40 A limit shows 15 A.
-                double relLimit = (file as TSQFile).GetEventLimits(EventType.CURRENT_INRUSH)[0];
+                double relLimit = (file as TSQFile).GetEventLimits(EventType.Inrush)[0];
 
                 foreach (InrushEvent e in innerList) {
                     gfx.DrawRectangle(XPens.Black, x, borderStart, col1 + col2 + col4 + col5, dY);
@@ -573,7 +573,7 @@ namespace PowerView2
                 List<SagSwellEvent> innerList = (file as TSQFile).GetSagSwellEvents();
                 
                 String format = this.file.GetPrecisionTable().GetPrec("V");
-                double[] relLimits = (file as TSQFile).GetEventLimits(EventType.VOLTAGE_SAG_SWELL);
+                double[] relLimits = (file as TSQFile).GetEventLimits(EventType.SagSwell);
 
                 string[] sagSwellFlagString = new string[innerList.Count];
                 int displayPos = 0;

@@ -198,7 +198,7 @@ namespace PowerView2 {
                         // On four-wire wiring the channel 4 power quantities are dropped before
                         // any request is made; the index is stepped back after each removal so
                         // that neighbouring entries are not skipped.
-                        if (file.HeadersInfoBase.ConnectionType == ConnectionType.Wiring4Wire) {
+                        if (file.HeadersInfoBase.ConnectionType == ConnectionType._3P4W) {
                             for (int i = 0; i < subs.Count; i++) {
                                 if (subs[i].Quantity == QUANTITY.WATTS_CH4 || subs[i].Quantity == QUANTITY.VA_CH4 || subs[i].Quantity == QUANTITY.VAR_CH4) {
                                     subs.RemoveAt(i);
@@ -300,7 +300,7 @@ namespace PowerView2 {
                     if (rf.GetNumRecord() != file.GetNumRecord()) {
                         file.ClearReportTable();
                     }
-                    if (file.HeadersInfoBase.ConnectionType == ConnectionType.Wiring4Wire) {
+                    if (file.HeadersInfoBase.ConnectionType == ConnectionType._3P4W) {
                         for (int i = 0; i < subs.Count; i++) {
                             if (subs[i].Quantity == QUANTITY.WATTS_CH4 || subs[i].Quantity == QUANTITY.VA_CH4 || subs[i].Quantity == QUANTITY.VAR_CH4) {
                                 subs.RemoveAt(i);

@@ -185,9 +185,9 @@ namespace PowerView2
                 rtn[i] = -999;
             }
 
-            var aVoltages = ReadWaveVoltage(Channel.A, vScale, true);
-            var bVoltages = ReadWaveVoltage(Channel.B, vScale, true);
-            var cVoltages = ReadWaveVoltage(Channel.C, vScale, true);
+            var aVoltages = ReadWaveVoltage(Channel.Ch1, vScale, true);
+            var bVoltages = ReadWaveVoltage(Channel.Ch2, vScale, true);
+            var cVoltages = ReadWaveVoltage(Channel.Ch3, vScale, true);
 
             var abVolatages = new float[aVoltages.Length];
             var bcVolatages = new float[aVoltages.Length];

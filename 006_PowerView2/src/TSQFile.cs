@@ -371,11 +371,11 @@ namespace PowerView2
                {
                   if (_UseGPSTimestampsAnswer == DialogResult.Yes)
                   {
-                     firstRecord.m_DataStruct.GPSMode = GPSMode.Reliable;
+                     firstRecord.m_DataStruct.GPSMode = GPSMode.GPSFix;
                   }
                   else
                   {
-                     firstRecord.m_DataStruct.GPSMode = GPSMode.None;
+                     firstRecord.m_DataStruct.GPSMode = GPSMode.Invalid;
                   }
 
                   WriteData(RMSRecordAddresses[0], EndianConverter.StructToBytes<RMSRecordStructTSQ>(firstRecord.m_DataStruct));
@@ -886,7 +886,7 @@ namespace PowerView2
 
       public int GetNumEventSamples(EventType type)
       {
-         if (type == EventType.TRANSIENT)
+         if (type == EventType.Spike)
          {
             return HeadersInfo.HeaderStruct.H2.SpikeSamplesPerCycle;
          }
@@ -902,7 +902,7 @@ namespace PowerView2
       /// </summary>
       private float[] GetEventHarmonics(EventType eventType, int recordNumber, QUANTITY quantity, int numWaves, double minHarm, double maxHarm, double startCycle, bool wantInterharmonics, bool showDC, SECOND_QUALIFIER secondQualifier)
       {
-         int numSamplesPerCycle = (eventType == EventType.TRANSIENT) ? HeadersInfo.HeaderStruct.H2.SpikeSamplesPerCycle : HeadersInfo.NumSamplesPerCycle;
+         int numSamplesPerCycle = (eventType == EventType.Spike) ? HeadersInfo.HeaderStruct.H2.SpikeSamplesPerCycle : HeadersInfo.NumSamplesPerCycle;
          int aggregatedSamplesPerCycle = numSamplesPerCycle * numWaves;
          List<float[]> waves = new List<float[]>();
 
@@ -915,13 +915,13 @@ namespace PowerView2
 
          switch (eventType)
          {
-            case EventType.TRANSIENT:
+            case EventType.Spike:
                record = GetSpikeEvent(recordNumber);
                break;
-            case EventType.SAGSWELL:
+            case EventType.SagSwell:
                record = GetSagSwellEvent(recordNumber);
                break;
-            case EventType.INRUSH:
+            case EventType.Inrush:
                record = GetInrushEvent(recordNumber);
                break;
          }
@@ -947,7 +947,7 @@ namespace PowerView2
          var avgs = GetAVGRMSs(quantity, GetRMSRecord(recordNumber, false), I4Mode.Default); //rms record
          
          // The voltage reference is read with whatever scale was last used in the loop.
-         float[] tempVolt = record.ReadWaveVoltage(Channel.V1, scale, false);
+         float[] tempVolt = record.ReadWaveVoltage(Channel.Ch1, scale, false);
 
          float[] tempVoltRef = new float[aggregatedSamplesPerCycle];
          Array.Copy(tempVolt, (int)Math.Round(startCycle * numSamplesPerCycle), tempVoltRef, 0, aggregatedSamplesPerCycle);
@@ -969,7 +969,7 @@ namespace PowerView2
       {
          int MAX_NUM_CHANS = 4;
 
-         Channel[] TheChannels = new Channel[] { Channel.V1, Channel.V2, Channel.V3, Channel.V4 };
+         Channel[] TheChannels = new Channel[] { Channel.Ch1, Channel.Ch2, Channel.Ch3, Channel.Ch4 };
          int NumVChan = GetNumVChan(),
              NumIChan = GetNumIChan();
          float[] TheVScales = { vScale, vScale, vScale, v4Scale };
@@ -1330,16 +1330,16 @@ namespace PowerView2
 
             ReportProgress(Steps, TotalSteps, string.Format(MessageFormat, RecordCount, Arguments.NumRecord, CurrentEvent), Progress);
 
-            TheVoltageData[0] = Record.ReadWaveVoltage(Channel.V1, vScale, true);
+            TheVoltageData[0] = Record.ReadWaveVoltage(Channel.Ch1, vScale, true);
             if (GetNumVChan() > 1)
             {
-               TheVoltageData[1] = Record.ReadWaveVoltage(Channel.V2, vScale, true);
+               TheVoltageData[1] = Record.ReadWaveVoltage(Channel.Ch2, vScale, true);
                if (GetNumVChan() > 2)
                {
-                  TheVoltageData[2] = Record.ReadWaveVoltage(Channel.V3, vScale, true);
+                  TheVoltageData[2] = Record.ReadWaveVoltage(Channel.Ch3, vScale, true);
                   if (GetNumVChan() > 3)
                   {
-                     TheVoltageData[3] = Record.ReadWaveVoltage(Channel.V4, v4Scale, true);
+                     TheVoltageData[3] = Record.ReadWaveVoltage(Channel.Ch4, v4Scale, true);
                   }
                }
             }
@@ -1588,11 +1588,11 @@ namespace PowerView2
       {
          bool Result;
 
-         Result = TheEventType == EventType.TRANSIENT
+         Result = TheEventType == EventType.Spike
             ? NumSpikeEvents() > 0
-            : TheEventType == EventType.INRUSH
+            : TheEventType == EventType.Inrush
                ? NumRushEvents() > 0
-               : TheEventType == EventType.SAGSWELL
+               : TheEventType == EventType.SagSwell
                   ? NumSagSwellEvents() > 0
                   : throw new NotSupportedException(string.Format("The event type '{0}' is not supported.", TheEventType));
 
@@ -1632,7 +1632,7 @@ namespace PowerView2
          lock (br)
          {
             j = 1;
-            if (Type == EventType.INRUSH)
+            if (Type == EventType.Inrush)
             {
                br.BaseStream.Seek(HeadersInfo.RushEventStartLocation + StartEvent * HeadersInfo.RushEventRecordLength, SeekOrigin.Begin);
                eventData = br.ReadBytes(NumberOfEvents * HeadersInfo.RushEventRecordLength);
@@ -1646,7 +1646,7 @@ namespace PowerView2
                   NewStartEventNumber++;
                }
             }
-            else if (Type == EventType.SAGSWELL)
+            else if (Type == EventType.SagSwell)
             {
                br.BaseStream.Seek(HeadersInfo.SagSwellEventStartLocation + StartEvent * HeadersInfo.SagSwellEventRecordLength, SeekOrigin.Begin);
                eventData = br.ReadBytes(NumberOfEvents * HeadersInfo.SagSwellEventRecordLength);
@@ -1682,11 +1682,11 @@ namespace PowerView2
       {
          switch(type)
          {
-            case EventType.INRUSH:
+            case EventType.Inrush:
                return GetRushEventDescription(eventIndex);
-            case EventType.SAGSWELL:
+            case EventType.SagSwell:
                return GetSagEventDescription(eventIndex);
-            case EventType.TRANSIENT:
+            case EventType.Spike:
                return GetSpikeEventDescription(eventIndex);
             default:
                return "Invalid event index";
@@ -1813,11 +1813,11 @@ namespace PowerView2
       {
          EventRecord[] Result;
 
-         Result = TheType == EventType.TRANSIENT
+         Result = TheType == EventType.Spike
             ? GetSpikeEvents().ToArray()
-            : TheType == EventType.INRUSH
+            : TheType == EventType.Inrush
                   ? GetInrushEvents().ToArray()
-                  : TheType == EventType.SAGSWELL
+                  : TheType == EventType.SagSwell
                         ? GetSagSwellEvents().ToArray()
                         : throw new NotSupportedException(string.Format("Event type '{0}' is not supported.", TheType));
 
@@ -1828,11 +1828,11 @@ namespace PowerView2
       {
          switch (type)
          {
-            case EventType.TRANSIENT:
+            case EventType.Spike:
                return HeadersInfo.HeaderStruct.H2.NumHalfCyclesPerVSpike * HeadersInfo.HeaderStruct.H2.SpikeSamplesPerCycle / 2;
-            case EventType.SAGSWELL:
+            case EventType.SagSwell:
                return Math.Max((int)HeadersInfo.HeaderStruct.H2.NumCyclesPerVSagSwell * HeadersInfo.NumSamplesPerCycle, (int)HeadersInfo.HeaderStruct.H2.NumHalfCyclesPerVUORMS);
-            case EventType.INRUSH:
+            case EventType.Inrush:
                return Math.Max((int)HeadersInfo.HeaderStruct.H2.NumCyclesPerIRush * HeadersInfo.NumSamplesPerCycle, (int)HeadersInfo.HeaderStruct.H2.NumHalfCyclesPerIRushRMS);
             default:
                throw new Exception("Invalid event type");
@@ -1843,11 +1843,11 @@ namespace PowerView2
       {
          switch (type)
          {
-            case EventType.TRANSIENT:
+            case EventType.Spike:
                return HeadersInfo.HeaderStruct.H2.NumHalfCyclesPerVSpike;
-            case EventType.SAGSWELL:
+            case EventType.SagSwell:
                return (int)HeadersInfo.HeaderStruct.H2.NumCyclesPerVSagSwell;
-            case EventType.INRUSH:
+            case EventType.Inrush:
                return (int)HeadersInfo.HeaderStruct.H2.NumCyclesPerIRush;
             default:
                throw new Exception("Invalid event type");
@@ -1858,9 +1858,9 @@ namespace PowerView2
       {
          switch (type)
          {
-            case EventType.INRUSH:
+            case EventType.Inrush:
                return (int)HeadersInfo.HeaderStruct.H2.NumHalfCyclesPerIRushRMS;
-            case EventType.SAGSWELL:
+            case EventType.SagSwell:
                return (int)HeadersInfo.HeaderStruct.H2.NumHalfCyclesPerVUORMS;
             default:
                throw new Exception("Invalid event type for RMS");
@@ -1932,15 +1932,15 @@ namespace PowerView2
 
       public double[] GetUnscaledEventLimits(EventType type)
       {
-         if (type == EventType.INRUSH)
+         if (type == EventType.Inrush)
          {
             return new double[] { HeadersInfo.inrush1, HeadersInfo.inrush4 };
          }
-         else if (type == EventType.TRANSIENT)
+         else if (type == EventType.Spike)
          {
             return new double[] { HeadersInfo.transVolt1, HeadersInfo.transVolt4 };  //set to 200V V1-V3 and 1.414V V4 by default for the transient location.
          }
-         else if (type == EventType.SAGSWELL)
+         else if (type == EventType.SagSwell)
          {
             return new double[] { HeadersInfo.v1Over, HeadersInfo.v2Over, HeadersInfo.v3Over, HeadersInfo.v4Over,
                                   HeadersInfo.v1Under, HeadersInfo.v2Under, HeadersInfo.v3Under, HeadersInfo.v4Under };
@@ -1960,17 +1960,17 @@ namespace PowerView2
          var ext_factor = (double)this.GetExtFactors()[0] / (double)this.GetExtFactors()[1]; //v ext scale factor
          var ext_ifactor = (double)this.GetExtFactors()[2] / (double)this.GetExtFactors()[3]; //I ext scale factor
 
-         if (type == EventType.INRUSH)
+         if (type == EventType.Inrush)
          {
             return new double[] { HeadersInfo.inrush1 * ifactor * ext_ifactor,
                HeadersInfo.inrush4 * ifactor4 };
          }
-         else if (type == EventType.TRANSIENT)
+         else if (type == EventType.Spike)
          {
             return new double[] { HeadersInfo.transVolt1 * factor * ext_factor,
                                   HeadersInfo.transVolt4 * factor4 };  //set to 200V V1-V3 and 1.414V V4 by default for the transient location.
          }
-         else if (type == EventType.SAGSWELL)
+         else if (type == EventType.SagSwell)
          {
             return new double[] { HeadersInfo.v1Over * factor * ext_factor, HeadersInfo.v2Over * factor * ext_factor, HeadersInfo.v3Over * factor * ext_factor, 
                                   HeadersInfo.v4Over * factor4,
@@ -2471,11 +2471,11 @@ namespace PowerView2
       {
          switch (type)
          {
-            case EventType.TRANSIENT:
+            case EventType.Spike:
                return GetSpikeEvent(eventNumber);
-            case EventType.SAGSWELL:
+            case EventType.SagSwell:
                return GetSagSwellEvent(eventNumber);
-            case EventType.INRUSH:
+            case EventType.Inrush:
                return GetInrushEvent(eventNumber);
             default:
                throw new Exception("Invalid event type");
@@ -2567,13 +2567,13 @@ namespace PowerView2
       {
          switch (type)
          {
-            case EventType.TRANSIENT:
+            case EventType.Spike:
                SeekToSpikeEvent(eventNumber);
                break;
-            case EventType.SAGSWELL:
+            case EventType.SagSwell:
                SeekToSagSwellEvent(eventNumber);
                break;
-            case EventType.INRUSH:
+            case EventType.Inrush:
                SeekToRushEvent(eventNumber);
                break;
          }

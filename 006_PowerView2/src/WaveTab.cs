@@ -1655,7 +1655,7 @@ namespace PowerView2 {
             // Instantaneous power is not offered for delta connections unless the file is
             // continuous. Four-channel power needs at least four voltage and four current
             // channels.
-            if (IsContinuous || TheConnection != ConnectionType.DELTA)
+            if (IsContinuous || TheConnection != ConnectionType._3P3W)
             {
                 if (VoltageChannels > 0 && CurrentChannels > 0) TheMap.AddMeasurement(CODE_SHORT_FORM.INSTPOWER);
                 if (VoltageChannels >= 4 && CurrentChannels >= 4) TheMap.AddMeasurement(CODE_SHORT_FORM.INSTPOWER4);

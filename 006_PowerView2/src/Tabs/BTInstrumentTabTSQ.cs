@@ -70,7 +70,7 @@ namespace PowerView2.Tabs {
             m_StatusScreen.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             Controls.Add(m_StatusScreen);
             this.SizeChanged += new System.EventHandler(BTInstrumentTab_SizeChanged);
-            SetRequiredOption(Option.DOWNLOADING);
+            SetRequiredOption(Option.Bluetooth);
             // Returning true tells the download form the request was started. The event header
             // lists are reset here because a file may have no events of a kind, in which case its
             // header request is never sent and the empty list is reported.

@@ -37,7 +37,7 @@ namespace PowerView2.Tabs
 
         public override PQProFramework.Data.Info.TSQ.EventType GetEventType()
         {
-            return PQProFramework.Data.Info.TSQ.EventType.EVENT_INRUSH;
+            return PQProFramework.Data.Info.TSQ.EventType.Inrush;
         }
 
         public override TabType GetTabType()

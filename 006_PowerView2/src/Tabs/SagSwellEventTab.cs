@@ -21,7 +21,7 @@ namespace PowerView2.Tabs
         {
             var file = (TSQFile) AppContext.File;
             var sags = file.GetSagSwellEvents();
-            int numCycleSag = file.GetNumEventCycles(EventType.EVENT_RMS);
+            int numCycleSag = file.GetNumEventCycles(EventType.SagSwell);
             SetEvents(sags, numCycleSag, file.HasGPSTimeStamps);
         }
 
@@ -37,7 +37,7 @@ namespace PowerView2.Tabs
 
         public override EventType GetEventType()
         {
-            return EventType.EVENT_RMS;
+            return EventType.SagSwell;
         }
 
         public override TabType GetTabType()

@@ -16,6 +16,16 @@ namespace PQProFramework.Data.Info
         TSE = EP600i,
         TSS = EPSD,
         FILE_TSQ = PQPro,
-        SPDIV8SPQA = PQPro
+        SPDIV8SPQA = PQPro,
+
+        // Types of other recorders that the readers and the report form name; no file reports them.
+        RMSIEC = EPSD + 1,
+        RMSIEC4,
+        PQD,
+        PQDIF,
+        MIN,
+        P3R,
+        MWV,
+        SOURCE_TRANSIA
     }
 }

@@ -132,7 +132,7 @@ namespace PowerView2.Tabs.CWEvents
 
         public override PQProFramework.Data.Info.TSQ.EventType GetEventType()
         {
-            return PQProFramework.Data.Info.TSQ.EventType.INRUSH;
+            return PQProFramework.Data.Info.TSQ.EventType.Inrush;
         }
 
         /// <summary>

@@ -120,7 +120,7 @@ namespace PowerView2.Tabs.CWEvents
 
         public override PQProFramework.Data.Info.TSQ.EventType GetEventType()
         {
-            return PQProFramework.Data.Info.TSQ.EventType.SAG_SWELL;
+            return PQProFramework.Data.Info.TSQ.EventType.SagSwell;
         }
 
         public override TabType GetTabType()

@@ -120,7 +120,7 @@ namespace PowerView2.Tabs.CWEvents
 
         public override PQProFramework.Data.Info.TSQ.EventType GetEventType()
         {
-            return PQProFramework.Data.Info.TSQ.EventType.SPIKE;
+            return PQProFramework.Data.Info.TSQ.EventType.Spike;
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace PowerView2.Tabs.INET
 
 		private void Initialize()
 		{
-			SetRequiredOption(Option.WIRELESS);
+			SetRequiredOption(Option.WiFi);
 		}
 
 		public override TabType GetTabType()
