@@ -95,7 +95,7 @@ namespace PowerView2
 
             // PostInit must run before the combo indexes are set below, so the record and channel
             // counts are known when a selection triggers a load.
-            PostInit(AppContext.File.GetNumRecord(), AppContext.File.GetNumVChan(), AppContext.File.GetNumIChan());
+            PostInit(AppContext.File.GetNumRecord(), AppContext.File.GetNumVChan(), AppContext.File.GetNumIChan(), 1);
 
             MeasurementComboIndexMap regular_map = GetReducedMap(AppContext.File);
             MeasurementComboIndexMap map = GetMap(AppContext.File, out MapType usedMapType);

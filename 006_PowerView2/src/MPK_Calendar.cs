@@ -35,6 +35,15 @@ namespace PowerView2
             set { SetDate(value.Date); }
         }
 
+        /// <summary>
+        /// The weekends and holidays drawn in bold; null clears them.
+        /// </summary>
+        public new DateTime[] BoldedDates
+        {
+            get { return base.BoldedDates; }
+            set { base.BoldedDates = value ?? new DateTime[0]; }
+        }
+
         public BorderStyle BorderStyle { get; set; }
         public bool AbbreviateWeekDayHeader { get; set; }
         public Color ActiveMonthColor { get; set; }

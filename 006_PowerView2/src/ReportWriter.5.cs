@@ -20,8 +20,8 @@ namespace PowerView2
         /// ydata holds three equal runs (min, avg, max) back to back, so its length must be a
         /// multiple of three. -999 is the null marker for both ydata and the annotation limits.
         /// </summary>
-        private Bitmap DrawPESGO(QuantityUUID code, float[] ydata, bool cost, string subName, bool minmax, string unit, DateTime start, DateTime end, Color lineColor, float annoteMin,
-                                                                                                                                                                           float annoteMax) {
+        private Bitmap DrawPESGO(QuantityUUID code, float[] ydata, bool cost, string subName, bool minmax, string unit, DateTime start, DateTime end, Color lineColor, float annoteMin = -999f,
+                                                                                                                                                                           float annoteMax = -999f) {
             bool allAreNullData = ydata.All(Value => Value == -999f);
 
             pesgo1.PeGrid.Option.ShowYAxis = ShowAxis.All;

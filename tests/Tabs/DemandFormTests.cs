@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Linq;
+using PowerView2;
+using Xunit;
+
+namespace Tests.Tabs
+{
+    public class DemandFormTests
+    {
+        /// <summary>
+        /// A saved tariff set as DemandForm.SaveAsMemoryStream writes it: 60-minute interval, weekdays
+        /// 00:00-07:00 at 0.100 and 07:00-23:59 at 0.200, weekends 00:00-23:59 at 0.050, no holidays.
+        /// </summary>
+        private static MemoryStream Tariffs()
+        {
+            MemoryStream Stream = new MemoryStream();
+            BinaryWriter Output = new BinaryWriter(Stream);
+            Output.Write((short)6);
+            Output.Write((short)0);
+            Output.Write((short)2);
+            Output.Write("00:00"); Output.Write("07:00"); Output.Write(0); Output.Write(0.1f);
+            Output.Write("07:00"); Output.Write("23:59"); Output.Write(0); Output.Write(0.2f);
+            Output.Write((short)1);
+            Output.Write("00:00"); Output.Write("23:59"); Output.Write(0); Output.Write(0.05f);
+            Output.Write((short)0);
+            Stream.Position = 0;
+            return Stream;
+        }
+
+        [Fact]
+        public void SplitsAWeekdayLoadProfileIntoItsTariffPeriods()
+        {
+            using (DemandForm Form = new DemandForm())
+            {
+                Form.ReadMemoryStream(Tariffs());
+                // Monday 1 January 2024: 24 hourly demands of 1 kWh, 2 kWh from 07:00.
+                DateTime Start = new DateTime(2024, 1, 1);
+                float[] Totals = Enumerable.Range(0, 24).Select(Hour => Hour < 7 ? 1f : 2f).ToArray();
+
+                Assert.Equal(60, Form.getInterval());
+                Assert.Equal(0, Form.WhatCostingPeriod(Start.AddHours(6.5)));
+                Assert.Equal(1, Form.WhatCostingPeriod(Start.AddHours(7)));
+                Assert.Equal(6, Form.WhatCostingPeriod(new DateTime(2024, 1, 6, 12, 0, 0)));
+                Assert.Equal(0.05f, Form.GetCost(new DateTime(2024, 1, 7, 8, 0, 0)));
+
+                CostTableRow[] Rows = Form.getCostingTableRows(Totals, Start, Start.AddDays(1), "0.00", false);
+                CostTableRow Night = Rows.Single(Row => Row.costingPeriod == 0);
+                CostTableRow Day = Rows.Single(Row => Row.costingPeriod == 1);
+                Assert.Equal(7f, Night.kilowattHours);
+                Assert.Equal(0.7f, Night.eCost, 4);
+                Assert.Equal(34f, Day.kilowattHours);
+                Assert.Equal(6.8f, Day.eCost, 4);
+                Assert.Equal(7f / 41f, Night.percent, 4);
+                Assert.Equal(0f, Rows.Single(Row => Row.costingPeriod == 6).kilowattHours);
+            }
+        }
+    }
+}
