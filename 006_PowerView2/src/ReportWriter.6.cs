@@ -469,7 +469,7 @@ namespace PowerView2
         /// </summary>
         private PdfDocument MakePDFTitle(string customGraph, IReport rf, string ReportTypeTitle, params string[] AdditionalSubtitles)
         {
-            FileTypes fileType = file.GetFileType();
+            PQProFramework.Data.Info.FileType fileType = file.GetFileType();
             PdfDocument document = new PdfDocument();
             document.Info.Title = "Created by PVII";
 

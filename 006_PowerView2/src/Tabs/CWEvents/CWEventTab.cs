@@ -415,7 +415,7 @@ namespace PowerView2.Tabs.CWEvents
         {
             double[] Thresholds;
             string[] ThresholdsUnits;
-            TSQ.HeadersInfoTSQ HeadersInfo;
+            HeadersInfoTSQ HeadersInfo;
             int SamplesPerCycle;
             int SamplesPerRecord;
             CWEventRecord[] Events;
@@ -833,7 +833,7 @@ namespace PowerView2.Tabs.CWEvents
         {
             int VChannelCount;
             int IChannelCount;
-            CONNECTION TheConnectionType;
+            ConnectionType TheConnectionType;
             MeasurementComboIndexMap ComboIndexMap;
 
             VChannelCount = TheFile.GetNumVChan();
