@@ -6,7 +6,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using MyGraph;
+using static PowerView2.MyGraph;
 using PQProFramework.Data.Info.TSQ;
 using PowerView2.EventRecords;
 using PowerView2.Files;
@@ -18,7 +18,6 @@ using PowerView2.Forms;
 using PowerView2.Controls.CWEvents;
 using PowerView2.Constants;
 using PowerView2.Settings;
-using PowerView2.Utilities;
 using PowerView2.States.Organizers;
 
 namespace PowerView2
@@ -1706,7 +1705,7 @@ namespace PowerView2
                 {
                     map.AddMeasurement(CODE_SHORT_FORM.VLL);
                 }
-                if (ConnectionType != PQProFramework.Data.Info.ConnectionType.Wye)
+                if (ConnectionType != PQProFramework.Data.Info.ConnectionType._3P4W)
                 {
                     if (numVChan > 0 && numIChan > 0)
                     {

@@ -5,11 +5,9 @@ namespace PowerView2
     using Framework;
     using PQProFramework;
     using PQProFramework.Data.Info;
-    using PQProFramework.Diagnostic;
     using PQProFramework.Extensions;
     using PQProFramework.Helpers;
     using PQProFramework.Mathematics;
-    using PQProFramework.Threading;
     using RMSRecords;
     using System;
     using System.Collections.Generic;
@@ -676,7 +674,7 @@ namespace PowerView2
                     {
                         // V1 is read for every channel as the phase reference, even when the
                         // channel itself is V1.
-                        V1Data = Record.ReadWaveVoltage(Channel.V1, vScale, false);
+                        V1Data = Record.ReadWaveVoltage(Channel.Ch1, vScale, false);
                         if (channelInfo.Type == ChannelType.V)
                         {
                             data = Record.ReadWaveVoltage(channelInfo.Channel, vScale, false);

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using PowerView2.Framework;
 using PowerView2.Helpers;
-using PowerView2.PiiExceptions;
 using PowerView2.RMSRecords;
 using PowerView2.Settings;
 using PQProFramework.Data.Info;
@@ -498,7 +497,7 @@ namespace PowerView2
             object[] args;
             if (methodName == "ReadRPower" || methodName == "ReadAPower")
             {
-                if (this.HeadersInfoBase.ConnectionType != ConnectionType.Single)
+                if (this.HeadersInfoBase.ConnectionType != ConnectionType._1P2W)
                     args = new object[] {multiplier, Math.Min(this.HeadersInfoBase.numIChan + 1, 4)};
                 else
                 {
@@ -892,7 +891,7 @@ namespace PowerView2
             object[] args;
             if (methodName == "ReadRPower" || methodName == "ReadAPower")
             {
-                if(this.HeadersInfoBase.ConnectionType != ConnectionType.Single)
+                if(this.HeadersInfoBase.ConnectionType != ConnectionType._1P2W)
                     args = new object[] { multiplier, Math.Min(this.HeadersInfoBase.numIChan + 1, 4) };
                 else
                 {
@@ -1300,7 +1299,7 @@ namespace PowerView2
         /// <returns></returns>
         public bool IsIECOnly()
         {
-            return this.HeadersInfoBase.IECType == IECFlag.SingleCycleOnly;
+            return this.HeadersInfoBase.IECType == IECFlag.IECOnly;
         }
 
         /*** START: RecordReading ***/

@@ -1,7 +1,5 @@
-using AvrControlsLibrary.Controls;
 using Gigasoft.ProEssentials.Enums;
 using PowerView2.Controls;
-using PowerView2.Controls.CustomControls;
 using PowerView2.Extensions;
 using PowerView2.Files;
 using PowerView2.Files.FileHelpers;
@@ -12,11 +10,7 @@ using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Helpers;
 using PowerView2.Properties;
 using PowerView2.Settings;
-using PQ_Classes;
-using PQProFramework.Data.Files.TSM;
 using PQProFramework.Data.Info.TSQ;
-using PQProFramework.Data.Recordings.Annotations;
-using PQProFramework.Data.Recordings.Bpis;
 using PQProFramework.Helpers;
 using System;
 using System.Collections.Generic;
@@ -101,7 +95,7 @@ namespace PowerView2
 
             // PostInit must run before the combo indexes are set below, so the record and channel
             // counts are known when a selection triggers a load.
-            PostInit(AppContext.File.GetNumRecord(), AppContext.File.GetNumVChan(), AppContext.File.GetNumIChan());
+            PostInit(AppContext.File.GetNumRecord(), AppContext.File.GetNumVChan(), AppContext.File.GetNumIChan(), 1);
 
             MeasurementComboIndexMap regular_map = GetReducedMap(AppContext.File);
             MeasurementComboIndexMap map = GetMap(AppContext.File, out MapType usedMapType);

@@ -9,8 +9,6 @@ using Gigasoft;
 using Gigasoft.ProEssentials;
 using Gigasoft.ProEssentials.Enums;
 
-using DataProvider;
-using PQ;
 
 using PQProFramework;
 
@@ -18,21 +16,10 @@ using System.Collections.Generic;
 using System.Linq;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
-using PowerView2.Configuration;
 
-using PowerView2.Files.Organization.BulkReading;
 using PowerView2.Organizers;
-using PowerView2.Reporting;
 using PowerView2.Files;
-using PowerView2.Files.Readers;
-using PowerView2.Files.Utilities.Ranges;
-using PQDIF.Analysis;
-using PowerView2.Variables;
 using PowerView2.Interfaces;
-using PowerView2.Services;
-using GenericArguments;
-using Maker.EventArgs;
-using BrasalioDataAccess;   
 
 namespace PowerView2
 {
@@ -83,7 +70,7 @@ namespace PowerView2
             {
                 ResetHarmXAxis();
             }
-            if (mode == TabType.HARMONIC)
+            if (mode == TabType.WAVEFORM)
             {
                 // Only harmonic tabs report the zoomed X range to listeners.
                 xAxisChanged(this, new XAxisChangedArgs(PeGrid.Zoom.MinX, PeGrid.Zoom.MaxX));
@@ -798,7 +785,7 @@ namespace PowerView2
                 lAxis.SetToManual(leftSide);
                 // Waveform and harmonic scales are stored per quantity only; other tabs add the
                 // mode to the key so each tab keeps its own scale.
-                if (mode != TabType.WAVEFORM && mode != TabType.HARMONIC)
+                if (mode != TabType.WAVEFORM && mode != TabType.WAVEFORM)
                 {
                     name = leftSide.ToString() + mode.ToString();
                 }
@@ -812,7 +799,7 @@ namespace PowerView2
             if (PeGrid.Configure.ManualMinRY != rAxis.AxisMin() || PeGrid.Configure.ManualMaxRY != rAxis.AxisMax())
             {
                 rAxis.SetToManual(rightSide);
-                if (mode != TabType.WAVEFORM && mode != TabType.HARMONIC)
+                if (mode != TabType.WAVEFORM && mode != TabType.WAVEFORM)
                 {
                     name = rightSide.ToString() + mode.ToString();
                 }

@@ -15,9 +15,7 @@ using Gigasoft.ProEssentials;
 using Gigasoft.ProEssentials.Enums;
 using Gigasoft.ProEssentials.EventArg;
 using Gigasoft.ProEssentials.Structs;
-using CFFLibrary;
 using PowerView2.EventRecords;
-using PQDLibrary.Configuration;
 using PowerView2.Properties;
 using PowerView2.Records.EventRecords;
 using PowerView2.Records.EventRecords.Inrush;
@@ -27,13 +25,9 @@ using PowerView2.Tabs.CWEvents;
 using PQProFramework.Data;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSQ;
-using PQProFramework.Data.DataStructs.Trigger;
 using PQProFramework.Extensions;
 using System.Collections;
-using static PowerView2.Cursors.DataCursors.BubbleTextDataCursor;
-using PowerView2.Generic_Functions;
 using PowerView2.Files.FileHelpers;
-using PowerView2.Files.Continuous;
 
 namespace PowerView2
 {
@@ -1503,7 +1497,7 @@ namespace PowerView2
 
                     if (TheSpikeEvent != null)
                     {
-                        TheType = PQProFramework.Data.Info.TSQ.EventType.SPIKE;
+                        TheType = PQProFramework.Data.Info.TSQ.EventType.Spike;
                         // The second character of the flag is read as the channel digit; the
                         // colour lookup below needs it to be between 1 and 4.
                         ChannelIndex = Convert.ToInt32(TheSpikeEvent.Flag[1].ToString());
@@ -1511,13 +1505,13 @@ namespace PowerView2
                     }
                     else if (TheInrushEvent != null)
                     {
-                        TheType = PQProFramework.Data.Info.TSQ.EventType.FAULT;
+                        TheType = PQProFramework.Data.Info.TSQ.EventType.Inrush;
                         ChannelIndex = Convert.ToInt32(TheInrushEvent.Flag[1].ToString());
                         Letter = "C";
                     }
                     else if (TheSagSwellEvent != null)
                     {
-                        TheType = PQProFramework.Data.Info.TSQ.EventType.SAGSWELL;
+                        TheType = PQProFramework.Data.Info.TSQ.EventType.SagSwell;
                         ChannelIndex = Convert.ToInt32(TheSagSwellEvent.Flag[1].ToString());
                         if (TheSagSwellEvent.Flag.Contains(Resources.Swell))
                         {
@@ -1591,9 +1585,9 @@ namespace PowerView2
 
                 var EventTypes = new[]
                 {
-                    new { Events = (AppContext.File as TSQFile).SpikeEventInfo, Type = EventType.SPIKE, Letter = "S" },
-                    new { Events = (AppContext.File as TSQFile).RushEventInfo, Type = EventType.FAULT, Letter = "C" },
-                    new { Events = (AppContext.File as TSQFile).SagSwellEventInfo, Type = EventType.SAGSWELL, Letter = "" }
+                    new { Events = (AppContext.File as TSQFile).SpikeEventInfo, Type = EventType.Spike, Letter = "S" },
+                    new { Events = (AppContext.File as TSQFile).RushEventInfo, Type = EventType.Inrush, Letter = "C" },
+                    new { Events = (AppContext.File as TSQFile).SagSwellEventInfo, Type = EventType.SagSwell, Letter = "" }
                 };
 
                 int index = 0;
@@ -1611,7 +1605,7 @@ namespace PowerView2
                         // Marker times are clamped into the inner 98% of the recording.
                         pesgo1.PeAnnotation.Graph.X[index] = Math.Min(Math.Max(eventInfo.StartTime.Time.ToDaysOffset(), min), max);
                         pesgo1.PeAnnotation.Graph.Y[index] = pesgo1.PeGrid.Configure.ManualMaxY * 0.98;
-                        if (type.Type != EventType.SAGSWELL)
+                        if (type.Type != EventType.SagSwell)
                         {
                             pesgo1.PeAnnotation.Graph.Text[index] = type.Letter;
                         }
@@ -1823,6 +1817,10 @@ namespace PowerView2
             }
         }
 
+        protected override void HertzCheckChanged()
+        {
+        }
+
         public override string GetBMPLMessage()
         {
             var date = DateTime.MinValue;
@@ -1867,7 +1865,7 @@ namespace PowerView2
             bool HasWaveData = TheFile.HasWaveData();
             bool HasGPSTimeStamps = TheFile.HasGPSTimeStamps;
             bool Continuous = TheFile.IsContinuous();
-            bool HasVTransientSummaryDetection = TheFile.HeadersInfoBase.SummaryType == PQProFramework.Data.HeaderStructs.TSQ.SummaryFlag.TransientSummary;
+            bool HasVTransientSummaryDetection = TheFile.HeadersInfoBase.SummaryType == PQProFramework.Data.HeaderStructs.TSQ.SummaryFlag.RMSAndTransient;
 
             MeasurementComboIndexMap TheResult = new MeasurementComboIndexMap(TabType.TREND);
             TheResult.AddMeasurement(CODE_SHORT_FORM.VAC);
@@ -1949,9 +1947,9 @@ namespace PowerView2
                 TheResult.AddMeasurement(CODE_SHORT_FORM.PF4);
             }
 
-            if (Continuous || TheConnectionType == ConnectionType.DELTA4LL
-                || TheConnectionType == ConnectionType.WYE3BLN || TheConnectionType == ConnectionType.WYE4BLN
-                || TheConnectionType == ConnectionType.DELTA4)
+            if (Continuous || TheConnectionType == ConnectionType._3P3W
+                || TheConnectionType == ConnectionType._25E || TheConnectionType == ConnectionType._3P4W
+                || TheConnectionType == ConnectionType._3P3W)
             {
                 if (numVChan >= 3)
                 {

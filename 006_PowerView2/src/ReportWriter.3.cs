@@ -6,12 +6,9 @@ using PowerView2.Files.IEC;
 using PowerView2.Forms;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
-using PowerView2.HistoricalData.IEC_61000_415;
 using PowerView2.Interfaces;
-using PowerView2.PolyPhaseData;
 using PQProFramework;
 using PQProFramework.Extensions;
-using PQProFramework.Extensions.ArrayExtension;
 using PQProFramework.Helpers;
 using System;
 using System.Collections;
@@ -328,7 +325,7 @@ namespace PowerView2
                     }
 
                 }
-                else if (result.Code.TabType == TabType.TRENDING && result.Code.Qualifier == QUALIFIER.HARMONICS)
+                else if (result.Code.TabType == TabType.TREND && result.Code.Qualifier == QUALIFIER.HARMONICS)
                 {
                     bmps.Add(DrawTrendHarmonicsPESGO(result, file.GetRecordTime(result.RecordNum).Time,
                             file.GetRecordTime(result.RecordNum + result.NumRecords - 1).Time));

@@ -7,14 +7,11 @@ using System.Linq;
 using System.Windows.Forms;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
-using PQProFramework.Data.Abstracts;
 using PQProFramework.Data.Info;
-using PQProFramework.Data.Units;
 using PQProFramework.Extensions;
 using PowerView2.Constants;
 using PowerView2.Controls;
-using PowerView2.Controls.Chart;
-using PowerView2.Controls.HarmonicsSelector;
+using static PowerView2.Controls.HarmonicsSelector;
 using PowerView2.Files.IEC;
 using PowerView2.Forms;
 using PowerView2.Forms.IEC;
@@ -201,7 +198,7 @@ namespace PowerView2 {
                         // On four-wire wiring the channel 4 power quantities are dropped before
                         // any request is made; the index is stepped back after each removal so
                         // that neighbouring entries are not skipped.
-                        if (file.HeadersInfoBase.ConnectionType == ConnectionType.Wiring4Wire) {
+                        if (file.HeadersInfoBase.ConnectionType == ConnectionType._3P4W) {
                             for (int i = 0; i < subs.Count; i++) {
                                 if (subs[i].Quantity == QUANTITY.WATTS_CH4 || subs[i].Quantity == QUANTITY.VA_CH4 || subs[i].Quantity == QUANTITY.VAR_CH4) {
                                     subs.RemoveAt(i);
@@ -303,7 +300,7 @@ namespace PowerView2 {
                     if (rf.GetNumRecord() != file.GetNumRecord()) {
                         file.ClearReportTable();
                     }
-                    if (file.HeadersInfoBase.ConnectionType == ConnectionType.Wiring4Wire) {
+                    if (file.HeadersInfoBase.ConnectionType == ConnectionType._3P4W) {
                         for (int i = 0; i < subs.Count; i++) {
                             if (subs[i].Quantity == QUANTITY.WATTS_CH4 || subs[i].Quantity == QUANTITY.VA_CH4 || subs[i].Quantity == QUANTITY.VAR_CH4) {
                                 subs.RemoveAt(i);

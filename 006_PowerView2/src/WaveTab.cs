@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
-using PQProFramework.Interfaces;
 using PowerView2.Constants;
 using System.Drawing;
 using System.Timers;
@@ -1656,7 +1655,7 @@ namespace PowerView2 {
             // Instantaneous power is not offered for delta connections unless the file is
             // continuous. Four-channel power needs at least four voltage and four current
             // channels.
-            if (IsContinuous || TheConnection != ConnectionType.DELTA)
+            if (IsContinuous || TheConnection != ConnectionType._3P3W)
             {
                 if (VoltageChannels > 0 && CurrentChannels > 0) TheMap.AddMeasurement(CODE_SHORT_FORM.INSTPOWER);
                 if (VoltageChannels >= 4 && CurrentChannels >= 4) TheMap.AddMeasurement(CODE_SHORT_FORM.INSTPOWER4);

@@ -18,6 +18,16 @@ namespace PQProFramework.Data.Info
         FILE_TSQ = PQPro,
         SPDIV8SPQA = PQPro,
 
+        // Types of other recorders that the readers and the report form name; no file reports them.
+        RMSIEC = EPSD + 1,
+        RMSIEC4,
+        PQD,
+        PQDIF,
+        MIN,
+        P3R,
+        MWV,
+        SOURCE_TRANSIA,
+
         // Types of other instruments, named by the main window's licence check; no file that
         // this program reads reports them.
         Pqube = 100,

@@ -6,7 +6,6 @@ using PowerView2.Events.Arguments;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Records.EventRecords.Inrush;
-using PowerView2.Forms.CWEvents;
 using PQProFramework.Extensions;
 
 namespace PowerView2.Tabs.CWEvents
@@ -133,7 +132,7 @@ namespace PowerView2.Tabs.CWEvents
 
         public override PQProFramework.Data.Info.TSQ.EventType GetEventType()
         {
-            return PQProFramework.Data.Info.TSQ.EventType.INRUSH;
+            return PQProFramework.Data.Info.TSQ.EventType.Inrush;
         }
 
         /// <summary>

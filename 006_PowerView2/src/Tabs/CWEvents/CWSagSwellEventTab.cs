@@ -6,8 +6,6 @@ using PowerView2.Events.Arguments;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Records.EventRecords.SagSwell;
-using AP = PowerView2.Forms.APEvents;
-using PowerView2.Forms.CWEvents;
 using PQProFramework.Extensions;
 
 namespace PowerView2.Tabs.CWEvents
@@ -122,7 +120,7 @@ namespace PowerView2.Tabs.CWEvents
 
         public override PQProFramework.Data.Info.TSQ.EventType GetEventType()
         {
-            return PQProFramework.Data.Info.TSQ.EventType.SAG_SWELL;
+            return PQProFramework.Data.Info.TSQ.EventType.SagSwell;
         }
 
         public override TabType GetTabType()

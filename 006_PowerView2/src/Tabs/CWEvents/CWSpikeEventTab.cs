@@ -5,7 +5,6 @@ using PowerView2.Events.Arguments;
 using PowerView2.Framework;
 using AppContext = PowerView2.Framework.AppContext;
 using PowerView2.Records.EventRecords.Spike;
-using PowerView2.Forms.CWEvents;
 using PQProFramework.Extensions;
 
 namespace PowerView2.Tabs.CWEvents
@@ -121,7 +120,7 @@ namespace PowerView2.Tabs.CWEvents
 
         public override PQProFramework.Data.Info.TSQ.EventType GetEventType()
         {
-            return PQProFramework.Data.Info.TSQ.EventType.SPIKE;
+            return PQProFramework.Data.Info.TSQ.EventType.Spike;
         }
 
         /// <summary>
