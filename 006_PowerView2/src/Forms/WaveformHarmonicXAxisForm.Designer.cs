@@ -571,26 +571,26 @@ namespace PowerView2.Forms
         private void InitializeComponent()
         {
             this.ConfigurationGroupBox = new System.Windows.Forms.GroupBox();
-            this.FrequencyResolutionNumberTextBox = new PowerView2.Forms.NumberTextBox();
+            this.FrequencyResolutionNumberTextBox = new PowerView2.NumberTextBox();
             this.FrequencyResolutionLabel = new System.Windows.Forms.Label();
-            this.HarmonicResolutionNumberTextBox = new PowerView2.Forms.NumberTextBox();
+            this.HarmonicResolutionNumberTextBox = new PowerView2.NumberTextBox();
             this.HarmonicResolutionLabel = new System.Windows.Forms.Label();
-            this.CyclesAvailableNumberTextBox = new PowerView2.Forms.NumberTextBox();
+            this.CyclesAvailableNumberTextBox = new PowerView2.NumberTextBox();
             this.CyclesAvailableLabel = new System.Windows.Forms.Label();
             this.MaximumFrequencyButton = new System.Windows.Forms.Button();
             this.MinimumFrequencyButton = new System.Windows.Forms.Button();
-            this.FinishFrequencyNumberTextBox = new PowerView2.Forms.NumberTextBox();
-            this.StartFrequencyNumberTextBox = new PowerView2.Forms.NumberTextBox();
+            this.FinishFrequencyNumberTextBox = new PowerView2.NumberTextBox();
+            this.StartFrequencyNumberTextBox = new PowerView2.NumberTextBox();
             this.FrequencyLabel = new System.Windows.Forms.Label();
-            this.CyclesNumberTextBox = new PowerView2.Forms.NumberTextBox();
+            this.CyclesNumberTextBox = new PowerView2.NumberTextBox();
             this.CyclesLabel = new System.Windows.Forms.Label();
-            this.StartRecordNumberTextBox = new PowerView2.Forms.NumberTextBox();
-            this.StartRecordSampleNumberTextBox = new PowerView2.Forms.NumberTextBox();
+            this.StartRecordNumberTextBox = new PowerView2.NumberTextBox();
+            this.StartRecordSampleNumberTextBox = new PowerView2.NumberTextBox();
             this.TotalToLabel = new System.Windows.Forms.Label();
             this.MaximumHarmonicButton = new System.Windows.Forms.Button();
             this.MinimumHarmonicButton = new System.Windows.Forms.Button();
-            this.FinishHarmonicNumberTextBox = new PowerView2.Forms.NumberTextBox();
-            this.StartHarmonicNumberTextBox = new PowerView2.Forms.NumberTextBox();
+            this.FinishHarmonicNumberTextBox = new PowerView2.NumberTextBox();
+            this.StartHarmonicNumberTextBox = new PowerView2.NumberTextBox();
             this.SelectedToLabel = new System.Windows.Forms.Label();
             this.TotalLabel = new System.Windows.Forms.Label();
             this.HarmonicNumberLabel = new System.Windows.Forms.Label();

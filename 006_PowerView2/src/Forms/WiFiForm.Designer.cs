@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using PQProFramework.Data.WiFi;
-using PQProFramework.UI;
 
 namespace PowerView2.Forms
 {

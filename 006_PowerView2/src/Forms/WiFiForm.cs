@@ -4,7 +4,6 @@ using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using PowerView2.Events.Handlers;
 using PQProFramework.Data.WiFi;
-using PQProFramework.UI;
 using PQProFramework.Data.HeaderStructs.TSQ;
 
 namespace PowerView2.Forms

@@ -45,9 +45,9 @@ namespace PowerView2.Forms.Bluetooth
             this.TotalStartHarmonicButton = new System.Windows.Forms.Button();
             this.TotalHarmonicRangeLabel = new System.Windows.Forms.Label();
             this.SelectedHarmonicRangeToLabel = new System.Windows.Forms.Label();
-            this.FinishHarmonicNumberTextBox = new PowerView2.Forms.Bluetooth.NumberTextBox();
+            this.FinishHarmonicNumberTextBox = new PowerView2.NumberTextBox();
             this.SelectedHarmonicRangeLabel = new System.Windows.Forms.Label();
-            this.StartHarmonicNumberTextBox = new PowerView2.Forms.Bluetooth.NumberTextBox();
+            this.StartHarmonicNumberTextBox = new PowerView2.NumberTextBox();
             this.QuitButton = new System.Windows.Forms.Button();
             this.OKButton = new System.Windows.Forms.Button();
             this.HarmonicsGroupBox = new System.Windows.Forms.GroupBox();

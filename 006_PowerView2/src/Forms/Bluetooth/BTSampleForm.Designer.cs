@@ -45,9 +45,9 @@ namespace PowerView2.Forms.Bluetooth
             this.TotalStartSampleButton = new System.Windows.Forms.Button();
             this.TotalSampleRangeLabel = new System.Windows.Forms.Label();
             this.SelectedSampleRangeToLabel = new System.Windows.Forms.Label();
-            this.FinishSampleNumberTextBox = new PowerView2.Forms.Bluetooth.NumberTextBox();
+            this.FinishSampleNumberTextBox = new PowerView2.NumberTextBox();
             this.SelectedSampleRangeLabel = new System.Windows.Forms.Label();
-            this.StartSampleNumberTextBox = new PowerView2.Forms.Bluetooth.NumberTextBox();
+            this.StartSampleNumberTextBox = new PowerView2.NumberTextBox();
             this.QuitButton = new System.Windows.Forms.Button();
             this.OKButton = new System.Windows.Forms.Button();
             this.SamplesGroupBox = new System.Windows.Forms.GroupBox();

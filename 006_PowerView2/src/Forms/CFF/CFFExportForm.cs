@@ -5,7 +5,6 @@ using PowerView2.Elements.CFF.Details;
 using PowerView2.Elements.CFF.Selection;
 using PowerView2.Constants;
 using PQProFramework.Data;
-using PQProFramework.Util;
 
 namespace PowerView2.Forms.CFF
 {

@@ -258,7 +258,7 @@ namespace PowerView2.Forms.IEC
 			// its buttons and labels are hidden, and SetDefault falls back to the whole survey.
 			if(screenBegin.Year != 1492)
 			{
-				DateTime start1 = screenBegin.ToDaysOffset();
+				double start1 = screenBegin.ToDaysOffset();
 				int screenStartIndex = Helpers.SearchHelper.SearchForNearest( TruncatedRecordTimes, screenBegin );
 				int screenEndIndex = Helpers.SearchHelper.SearchForNearest( TruncatedRecordTimes, screenFinish );
 				screenStart.Text = TruncateTime( TruncatedRecordTimes[screenStartIndex] ).ToString( format );

@@ -37,7 +37,7 @@ namespace PowerView2.Forms.IEC
         /// Must run before the dialog is shown, because Load restores from Selected and Selected is
         /// first set here. A side with zero channels is hidden but still keeps its state.
         /// </summary>
-        public void SetFile(Files.FileBase TheFile)
+        public void SetFile(FileBase TheFile)
         {
             VIECHarmonicsSelector.SetFile(TheFile, TheFile.GetNumVChan());
             IIECHarmonicsSelector.SetFile(TheFile, TheFile.GetNumIChan());

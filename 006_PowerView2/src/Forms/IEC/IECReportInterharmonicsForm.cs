@@ -37,7 +37,7 @@ namespace PowerView2.Forms.IEC
         /// Call this before showing the dialog, because Load restores from Selected and Selected is
         /// first set here. A side without channels is hidden but keeps its state.
         /// </summary>
-        public void SetFile(Files.FileBase TheFile)
+        public void SetFile(FileBase TheFile)
         {
             VIECInterharmonicsSelector.SetFile(TheFile, TheFile.GetNumVChan());
             IIECInterharmonicsSelector.SetFile(TheFile, TheFile.GetNumIChan());

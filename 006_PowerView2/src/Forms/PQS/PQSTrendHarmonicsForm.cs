@@ -24,7 +24,7 @@ namespace PowerView2.Forms.PQS {
             Harmonics = Value;
         }
 
-        public void SetFile(PowerView2.Elements.PQS.FileBase TheFile) {
+        public void SetFile(FileBase TheFile) {
             int vc = TheFile.GetNumVChan();
             int ic = TheFile.GetNumIChan();
             VPQSTrendHarmonicsSelector.Supply(TheFile,"voltage",vc,TheFile.GetVUsedDescriptor());

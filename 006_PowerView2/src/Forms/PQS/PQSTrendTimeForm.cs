@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 using PowerView2.Controls.PQS;
-using PowerView2.Elements.PQS.Details.Detailed.PQSTrendDetails;
+using static PowerView2.Elements.PQS.Details.Detailed.PQSTrendDetails;
 using PowerView2.Elements.PQS.Type;
 
 namespace PowerView2.Forms.PQS
