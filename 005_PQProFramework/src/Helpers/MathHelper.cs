@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using PQProFramework.Mathematics;
 
 namespace PQProFramework.Helpers
 {
@@ -8,6 +10,11 @@ namespace PQProFramework.Helpers
     public static class MathHelper
     {
         private const double DegreesPerRadian = 180.0 / Math.PI;
+
+        /// <summary>
+        /// Peak to RMS ratio of a sine.
+        /// </summary>
+        public const float ROOT2 = 1.41421356f;
 
         /// <summary>
         /// Arctangent in degrees, -90 to 90.
@@ -41,6 +48,30 @@ namespace PQProFramework.Helpers
         public static float Sin(float TheDegrees)
         {
             return (float)Math.Sin(TheDegrees / DegreesPerRadian);
+        }
+    
+        /// <summary>
+        /// DFT bin k over the first n samples, scaled to the peak amplitude of that component
+        /// (a sine of amplitude 1 in bin k gives magnitude 1).
+        /// </summary>
+        public static Complex CalcComponents(int k, int n, float[] TheSamples)
+        {
+            double Real = 0, Imaginary = 0;
+            for (int j = 0; j < n; j++)
+            {
+                double Phase = 2 * Math.PI * k * j / n;
+                Real += TheSamples[j] * Math.Cos(Phase);
+                Imaginary -= TheSamples[j] * Math.Sin(Phase);
+            }
+            return new Complex(2 * Real / n, 2 * Imaginary / n);
+        }
+
+        /// <summary>
+        /// CalcComponents for each channel's samples.
+        /// </summary>
+        public static List<Complex> CalcComponents(int k, int n, List<float[]> TheChannels)
+        {
+            return TheChannels.ConvertAll(Samples => CalcComponents(k, n, Samples));
         }
     }
 }
