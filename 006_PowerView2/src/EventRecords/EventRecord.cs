@@ -18,11 +18,11 @@ namespace PowerView2.EventRecords
         {
             switch (type)
             {
-                case EventType.eINRUSH:
+                case EventType.Inrush:
                     return CreateInrushEventRecord(data, headersInfo);
-                case EventType.eSAGSWELL:
+                case EventType.SagSwell:
                     return CreateSagSwellEventRecord(data, headersInfo);
-                case EventType.eSPIKE:
+                case EventType.Spike:
                     return CreateSpikeEventRecord(data, headersInfo);
                 default:
                     throw new Exception("Invalid event type");
@@ -195,7 +195,7 @@ namespace PowerView2.EventRecords
         {
             TSQFile file = (TSQFile)AppContext.File;
             // Spike events use half of the file's event cycle count for their waveform.
-            int divisor = GetEventType() == EventType.eSPIKE ? 2 : 1;
+            int divisor = GetEventType() == EventType.Spike ? 2 : 1;
             return file.GetNumEventCycles(GetEventType()) / divisor;
         }
 

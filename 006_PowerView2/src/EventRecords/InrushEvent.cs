@@ -39,7 +39,7 @@ namespace PowerView2.EventRecords
 
 		public override EventType GetEventType()
 		{
-			return EventType.RMSShape;
+			return EventType.Inrush;
 		}
 
 		public override double GetNumPreTriggerCycles()

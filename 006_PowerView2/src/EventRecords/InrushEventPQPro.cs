@@ -33,25 +33,25 @@ namespace PowerView2.EventRecords
 
             switch (m_EventStruct.InrushChannelFlag)
             {
-                case InrushChannelFlag.eI1:
+                case InrushChannelFlag.Ch1:
                     type = "I1 Inrush";
                     m_Channel = Channel.I1;
                     break;
-                case InrushChannelFlag.eI2:
+                case InrushChannelFlag.Ch2:
                     type = "I2 Inrush";
                     m_Channel = Channel.I2;
                     break;
-                case InrushChannelFlag.eI3:
+                case InrushChannelFlag.Ch3:
                     type = "I3 Inrush";
                     m_Channel = Channel.I3;
                     break;
-                case InrushChannelFlag.eI4:
+                case InrushChannelFlag.Ch4:
                     type = "I4 Inrush";
                     m_Channel = Channel.I4;
                     break;
                 // Two-channel and unknown flags leave type and m_Channel unset, so
                 // GetChannelNumbers then yields no channels.
-                case InrushChannelFlag.eI1I2:
+                case InrushChannelFlag.Ch1 | InrushChannelFlag.Ch2:
                 // do nothing
                 default:
                     break;

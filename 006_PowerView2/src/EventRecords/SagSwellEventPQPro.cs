@@ -62,42 +62,42 @@ namespace PowerView2.EventRecords
 			// so the limits picked below come from whatever channel was already set.
 			switch (m_EventStruct.VoltageEventFlag)
 			{
-				case VoltageEventFlag.V1Swell:
+				case VoltageEventFlag.V1Over:
 					sagFlag = "V1 " + swell;
 					over = true;
 					m_Channel = Channel.V1;
 					break;
-				case VoltageEventFlag.V1Sag:
+				case VoltageEventFlag.V1Under:
 					sagFlag = "V1 " + sag;
 					over = false;
 					m_Channel = Channel.V1;
 					break;
-				case VoltageEventFlag.V2Swell:
+				case VoltageEventFlag.V2Over:
 					sagFlag = "V2 " + swell;
 					over =true;
 					m_Channel = Channel.V2;
 					break;
-				case VoltageEventFlag.V2Sag:
+				case VoltageEventFlag.V2Under:
 					sagFlag = "V2 " + sag;
 					over = false;
 					m_Channel = Channel.V2;
 					break;
-				case VoltageEventFlag.V3Swell:
+				case VoltageEventFlag.V3Over:
 					sagFlag =  "V3 " + swell;
 					over = true;
 					m_Channel = Channel.V3;
 					break;
-				case VoltageEventFlag.V3Sag:
+				case VoltageEventFlag.V3Under:
 					sagFlag = "V3 " + sag;
 					over = false;
 					m_Channel = Channel.V3;
 					break;
-				case VoltageEventFlag.V4Swell:
+				case VoltageEventFlag.V4Over:
 					sagFlag =  "V4 " + swell;
 					over = true;
 					m_Channel = Channel.V4;
 					break;
-				case VoltageEventFlag.V4Sag:
+				case VoltageEventFlag.V4Under:
 					sagFlag = "V4 " + sag;
 					over = false;
 					m_Channel = Channel.V4;

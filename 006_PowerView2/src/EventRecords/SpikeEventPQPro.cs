@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using PowerView2.Properties;
-using PQProFramework.Calculations;
 using PQProFramework.Data;
 using PQProFramework.Data.EventRecordStructs;
 using PQProFramework.Data.Info;

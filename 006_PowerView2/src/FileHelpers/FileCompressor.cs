@@ -4,11 +4,9 @@ using System.Windows.Forms;
 
 using PQProFramework.Data;
 using PowerView2.Framework;
-using PQProFramework.Helpers.Configurations;
 using PowerView2.Elements.IEC;
 using PowerView2.Settings;
 using PowerView2.Files;
-using PQProFramework.Definitions.Enums;
 using PowerView2.RMSRecords;
 using PQProFramework.Data.HeaderStructs.TSQ;
 using PowerView2.EventRecords;
@@ -16,14 +14,9 @@ using PowerView2.Helpers;
 using PowerView2.Constants;
 using PQProFramework.Data.RMSRecordStructs.TSE;
 using PQProFramework.Helpers;
-using CFF.Enums;
 using System.Linq;
-using SQLiteQueries.Bulk;
-using CFF;
 using System.Reflection;
 using PQProFramework.Data.HeaderStructs.TSS;
-using PlatformFramework = PQProFramework.Helpers.Framework.PlatformFramework;
-using PowerView2.Helpers.FileCompressor;
 
 
 namespace PowerView2.FileHelpers
@@ -325,14 +318,14 @@ namespace PowerView2.FileHelpers
       // reported once per event read.
       m_ProgressSteps = (m_EndRecord - m_StartRecord) + file.HeadersInfo.NumRushEvents + file.HeadersInfo.NumSpikeEvents + file.HeadersInfo.NumSagSwellEvents;
       file.HeadersInfo.SetDataFileStartTime(dt);
-      file.HeadersInfo.HeaderStruct.H1.CompressedFileFlag = CompressedFileFlag.CompressedQ14; //This is should always be a Q14 data file that needs to be compressed.
+      file.HeadersInfo.HeaderStruct.H1.CompressedFileFlag = CompressedFileFlag.Compressed; //This is should always be a Q14 data file that needs to be compressed.
       file.HeadersInfo.HeaderStruct.H1.SoftwareRevisionCompressedFile_Major = (byte)version.Major;
       file.HeadersInfo.HeaderStruct.H1.SoftwareRevisionCompressedFile_Minor = (byte)version.Minor;
       file.HeadersInfo.HeaderStruct.H1.SoftwareRevisionCompressedFile_Build = (ushort)version.Build;
       // Part 1
       file.HeadersInfo.HeaderStruct.H1.NumRecords = (uint)(m_EndRecord - m_StartRecord);
       // Part 2
-      file.HeadersInfo.HeaderStruct.H2.IECType = IECFlag.NOTPRESENT;
+      file.HeadersInfo.HeaderStruct.H2.IECType = IECFlag.None;
 
       // In a wrapped, non-concatenated file the record count comes from the pre-wrap count rather
       // than the trimmed range. The wrap and concatenation markers are then cleared in the header
@@ -350,10 +343,10 @@ namespace PowerView2.FileHelpers
 
       if (m_NeedToWriteIECContent)
       {
-        file.HeadersInfo.HeaderStruct.H2.IECType = IECFlag.PRESENT; //only userConfiguration content
+        file.HeadersInfo.HeaderStruct.H2.IECType = IECFlag.IEC; //only userConfiguration content
         if (m_WantIECOnly)
         {
-          file.HeadersInfo.HeaderStruct.H2.IECType = IECFlag.USER_AND_DATAFILE; //file content
+          file.HeadersInfo.HeaderStruct.H2.IECType = IECFlag.IECOnly; //file content
         }
       }
 
@@ -635,7 +628,7 @@ namespace PowerView2.FileHelpers
       WriteHeaderData(file.HeadersInfo);
       // Only uncompressed four-wire wye files have their power values recalculated; all others are
       // copied byte for byte.
-      if ((!isCompressed && connType == ConnectionType.FourWireWye))
+      if ((!isCompressed && connType == PQProFramework.Data.Info.ConnectionType._3P4W))
       {
         WriteFixedRecords(file, onProgress);
       }

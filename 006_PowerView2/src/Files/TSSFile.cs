@@ -3,7 +3,6 @@ namespace PowerView2.Files
     using System;
     using System.IO;
     using PowerView2;
-    using PowerView2.Data;
     using PowerView2.Delegates;
     using PowerView2.Framework;
     using AppContext = PowerView2.Framework.AppContext;

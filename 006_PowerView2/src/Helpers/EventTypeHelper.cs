@@ -17,13 +17,13 @@ namespace PowerView2.Helpers
             {
                 case TabType.CURRENT_INRUSH:
                 case TabType.CW_CURRENT_INRUSH:
-                    return EventType.CURRENT_INRUSH;
+                    return EventType.Inrush;
                 case TabType.VOLTAGE_SPIKE:
                 case TabType.CW_VOLTAGE_SPIKE:
-                    return EventType.VOLTAGE_SPIKE;
+                    return EventType.Spike;
                 case TabType.VOLTAGE_UO:
                 case TabType.CW_VOLTAGE_UO:
-                    return EventType.VOLTAGE_UNDEROVER;
+                    return EventType.SagSwell;
                 // Any tab without an event kind is rejected with an exception rather than mapped
                 // to a default.
                 default:

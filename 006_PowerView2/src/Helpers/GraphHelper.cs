@@ -171,10 +171,10 @@ namespace PowerView2.Helpers
                     if (code.Qualifier == QUALIFIER.DC)
                         return Math.Min(numVChan, numIChan);
 
-                    // AC power on a connection other than spWye gets one group per current channel
+                    // AC power on a connection other than wye gets one group per current channel
                     // plus a total, capped at 4. For example, 3 current channels give 4, and 1
                     // current channel gives 2.
-                    if (connectionType != ConnectionType.spWye)
+                    if (connectionType != ConnectionType._3P4W)
                         return Math.Min(numIChan + 1, 4);
 
                     return 1;
@@ -196,18 +196,16 @@ namespace PowerView2.Helpers
                 case QUANTITY.POWER_FACTOR:
                 case QUANTITY.VAHOUR:
                 case QUANTITY.VARHOUR:
-                    if (connectionType != ConnectionType.spWye)
+                    if (connectionType != ConnectionType._3P4W)
                         return Math.Min(numIChan + 1, 4);
 
                     return 1;
                 case QUANTITY.LL_VOLTAGE:
-                    // Delta, square and series connections plot one line-to-line voltage. Every
+                    // Split-phase connections plot one line-to-line voltage (V12). Every
                     // other connection plots V12, V23 and V31.
                     switch (connectionType)
                     {
-                        case ConnectionType.spDelta:
-                        case ConnectionType.spSquare:
-                        case ConnectionType.spSeries:
+                        case ConnectionType._1P3W:
                             return 1;
 
                         default:

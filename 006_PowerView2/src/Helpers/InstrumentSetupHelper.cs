@@ -50,9 +50,9 @@ namespace PowerView2.Helpers
                 bm = new Bitmap(IMG_WIDTH, IMG_HEIGHT_TSS);
             }
             // Enum names start with an underscore because they begin with a digit; it is stripped
-            // for display, and _225 is shown as "2.5E".
+            // for display, and _25E is shown as "2.5E".
             string connectionType = file.HeadersInfoBase.ConnectionType.ToString().TrimStart('_');
-            if(file.HeadersInfoBase.ConnectionType == PQProFramework.Data.Info.ConnectionType._225)
+            if(file.HeadersInfoBase.ConnectionType == PQProFramework.Data.Info.ConnectionType._25E)
             {
                 connectionType="2.5E";
             }
@@ -257,11 +257,11 @@ namespace PowerView2.Helpers
 
                     //SVC
                     pdr.DrawSplitGridRow(" ", " ", stdFont, stdFont);
-                    double[] uLimits = (file as TSQFile).GetUnscaledEventLimits(EventType.VOLTAGE_SPIKE);
-                    double[] limits = (file as TSQFile).GetEventLimits(EventType.VOLTAGE_SPIKE);
+                    double[] uLimits = (file as TSQFile).GetUnscaledEventLimits(EventType.Spike);
+                    double[] limits = (file as TSQFile).GetEventLimits(EventType.Spike);
                     bool isOn = (file as TSQFile).HeadersInfo.spikeON;
                     pdr.DrawSplitGridRow(Properties.Resources.Spike + " " + Properties.Resources.Capture, isOn ? Properties.Resources.On : Properties.Resources.Off, stdFont, stdFont);
-                    pdr.DrawSplitGridRow(Properties.Resources.Wave, ((file as TSQFile).GetNumEventCycles(EventType.VOLTAGE_SPIKE) / 2) + " " + Properties.Resources.Cycles, stdFont, stdFont);
+                    pdr.DrawSplitGridRow(Properties.Resources.Wave, ((file as TSQFile).GetNumEventCycles(EventType.Spike) / 2) + " " + Properties.Resources.Cycles, stdFont, stdFont);
                     // Percent is the unscaled limit over the unscaled nominal, e.g. 138 / 120 *
                     // 100 gives "115.0%"; a zero nominal gives infinity or NaN rather than an
                     // exception.
@@ -270,24 +270,24 @@ namespace PowerView2.Helpers
 
                     //Inrush
                     pdr.DrawSplitGridRow(" ", " ", stdFont, stdFont);
-                    uLimits = (file as TSQFile).GetUnscaledEventLimits(EventType.CURRENT_INRUSH);
-                    limits = (file as TSQFile).GetEventLimits(EventType.CURRENT_INRUSH);
+                    uLimits = (file as TSQFile).GetUnscaledEventLimits(EventType.Inrush);
+                    limits = (file as TSQFile).GetEventLimits(EventType.Inrush);
                     isOn = (file as TSQFile).HeadersInfo.rushON;
                     pdr.DrawSplitGridRow(Properties.Resources.Inrush + " " + Properties.Resources.Capture, isOn ? Properties.Resources.On : Properties.Resources.Off, stdFont, stdFont);
-                    pdr.DrawSplitGridRow(Properties.Resources.Wave, (file as TSQFile).GetNumEventCycles(EventType.CURRENT_INRUSH) + " " + Properties.Resources.Cycles, stdFont, stdFont);
-                    pdr.DrawSplitGridRow(Properties.Resources.RMS, ((file as TSQFile).GetNumEventRMSSamples(EventType.CURRENT_INRUSH) / 2) + " " + Properties.Resources.Cycles, stdFont, stdFont);
+                    pdr.DrawSplitGridRow(Properties.Resources.Wave, (file as TSQFile).GetNumEventCycles(EventType.Inrush) + " " + Properties.Resources.Cycles, stdFont, stdFont);
+                    pdr.DrawSplitGridRow(Properties.Resources.RMS, ((file as TSQFile).GetNumEventRMSSamples(EventType.Inrush) / 2) + " " + Properties.Resources.Cycles, stdFont, stdFont);
                     pdr.DrawSplitGridRow(Properties.Resources.Phase + " "+Properties.Resources.TriggerLevel, (uLimits[0] / systemIPhase * 100).ToString(decimalStr) + "% " + limits[0].ToString(decimalStr) + "A", stdFont, stdFont);
                     pdr.DrawSplitGridRow(Properties.Resources.Channel4 + " " + Properties.Resources.TriggerLevel, (uLimits[1] / systemICh4 * 100).ToString(decimalStr) + "% " + limits[1].ToString(decimalStr) + "A", stdFont, stdFont);
 
                     
                     pdr.DrawSplitGridRow(" ", " ", stdFont, stdFont);
-                    uLimits = (file as TSQFile).GetUnscaledEventLimits(EventType.VOLTAGE_UNDEROVER);
-                    limits = (file as TSQFile).GetEventLimits(EventType.VOLTAGE_UNDEROVER);
+                    uLimits = (file as TSQFile).GetUnscaledEventLimits(EventType.SagSwell);
+                    limits = (file as TSQFile).GetEventLimits(EventType.SagSwell);
                     isOn = (file as TSQFile).HeadersInfo.sagON;
                     pdr.DrawSplitGridRow(Properties.Resources.VoltUO + " " + Properties.Resources.Capture, isOn ? Properties.Resources.On : Properties.Resources.Off, stdFont, stdFont);
                     pdr.DrawSplitGridRow(Properties.Resources.CaptureType, Properties.Resources.FixedWindow, stdFont, stdFont);
-                    pdr.DrawSplitGridRow(Properties.Resources.Wave, (file as TSQFile).GetNumEventCycles(EventType.VOLTAGE_UNDEROVER) + " " + Properties.Resources.Cycles, stdFont, stdFont);
-                    pdr.DrawSplitGridRow(Properties.Resources.RMS, ((file as TSQFile).GetNumEventRMSSamples(EventType.VOLTAGE_UNDEROVER) / 2) + " " + Properties.Resources.Cycles, stdFont, stdFont);
+                    pdr.DrawSplitGridRow(Properties.Resources.Wave, (file as TSQFile).GetNumEventCycles(EventType.SagSwell) + " " + Properties.Resources.Cycles, stdFont, stdFont);
+                    pdr.DrawSplitGridRow(Properties.Resources.RMS, ((file as TSQFile).GetNumEventRMSSamples(EventType.SagSwell) / 2) + " " + Properties.Resources.Cycles, stdFont, stdFont);
                     // Over limits are at indices 0 (phase) and 3 (channel 4) and under limits at 4
                     // and 7, so the limit array must hold at least eight entries.
                     pdr.DrawSplitGridRow(Properties.Resources.Phase + " Over " + Properties.Resources.TriggerLevel, (uLimits[0] / systemVPhase * 100).ToString(decimalStr) + "% " + limits[0].ToString(decimalStr) + "V", stdFont, stdFont);
@@ -303,11 +303,11 @@ namespace PowerView2.Helpers
                 string gpsStatus;
                 switch (rec.GetGPSMode())
                 {
-                    case GPSMode.INSTALLED_ACTIVE:
-                    case GPSMode.INSTALLED_ACTIVE2:
+                    case GPSMode.GPSFix:
+                    case GPSMode.DGPSFix:
                         gpsStatus = "Installed - Not Active";
                         break;
-                    case GPSMode.INSTALLED_INACTIVE:
+                    case GPSMode.PPSFix:
                         gpsStatus = "Installed - Active";
                         break;
                     default:

@@ -1,5 +1,4 @@
 using PQProFramework.Data.Info;
-using PQProFramework.Files;
 
 namespace PowerView2.RMSRecords
 {

@@ -2,7 +2,6 @@ using PQProFramework.Data;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSE;
 using PQProFramework.Data.RMSRecordStructs.TSE;
-using PQProFramework.Files;
 using PQProFramework.Helpers;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,15 +2,10 @@ using System;
 using System.Collections.Generic;
 using PowerView2.Elements;
 using PowerView2.Events.Arguments;
-using PowerView2.Placefiles;
 using PowerView2.Records.EventRecords;
 using PowerView2.States.Organizers;
 using PowerView2.Tabs;
-using PowerView2.Tabs.CalculatedEvents;
 using PowerView2.Tabs.CWEvents;
-using PowerView2.Tabs.IOEvents;
-using PowerView2.Tabs.OSCEvents;
-using PowerView2.Tabs.SingleParameter;
 using PQProFramework.Data.Info.TSQ;
 
 namespace PowerView2.Settings

@@ -1,4 +1,3 @@
-using PowerView2.Elements.Forms;
 using PowerView2.Storages;
 using System;
 using System.Collections.Generic;

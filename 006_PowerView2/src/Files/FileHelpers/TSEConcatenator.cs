@@ -1,13 +1,6 @@
-using PQProFramework.Data.Debug;
-using PQProFramework.Data.Debug.HeadersInfoDebug.HeadersInfoChilds;
 using PQProFramework.Data.HeaderStructs.TSE;
 using PQProFramework.Data.HeaderStructs.TSQ;
 using PQProFramework.Data.Info.TSE;
-using PQProFramework.FileReading;
-using PQProFramework.FileReading.TSEHelpers;
-using PQProFramework.FileReading.TSQHelpers;
-using PQProFramework.General;
-using PQProFramework.TSE.FileReading;
 using PowerView2.Delegates;
 using PowerView2.Framework;
 using PowerView2.Settings;
@@ -164,7 +157,7 @@ namespace PowerView2.Files.FileHelpers
             // effect only through that assignment.
             var NewStruct = TheHeader.HeaderStruct;
 
-            NewStruct.HasUDFContent = UDFFlag.TSE_WITH_UDF_FINAL;
+            NewStruct.HasUDFContent = UDFFlag.True;
             // This is the merged count including the blank records, not the first file's own
             // count.
             NewStruct.NumRecords = (uint)TheRecordCount;

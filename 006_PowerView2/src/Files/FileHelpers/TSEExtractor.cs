@@ -1,11 +1,6 @@
-using PQProFramework.Data.Debug;
 using PQProFramework.Data.HeaderStructs.TSE;
 using PQProFramework.Data.HeaderStructs.TSQ;
 using PQProFramework.Data.Info.TSE;
-using PQProFramework.FileReading;
-using PQProFramework.FileReading.TSEHelpers;
-using PQProFramework.FileReading.TSQHelpers;
-using PQProFramework.TSE.FileReading;
 using PowerView2.Delegates;
 using PowerView2.Framework;
 using PowerView2.Settings;
@@ -85,7 +80,7 @@ namespace PowerView2.Files.FileHelpers
             // time are left as in the source, because every record is copied.
             var NewStruct = TheHeader.HeaderStruct;
 
-            NewStruct.HasUDFContent = UDFFlag.TSE_WITH_UDF_FINAL;
+            NewStruct.HasUDFContent = UDFFlag.True;
 
             TheHeader.HeaderStruct = NewStruct;
         }

@@ -247,14 +247,14 @@ namespace PowerView2.Files.IEC
             FileHeaderStruct.H1.NumRecords = (uint)TheDataSource.GetRecordAmount();
             FileHeaderStruct.H1.NumRecordsStoredBeforeWrapping = 0;
             FileHeaderStruct.H1.ConcatenatedFilesFlag = 0;
-            FileHeaderStruct.H1.CompressedFileFlag = CompressedFileFlag.CompressedFile_ComplexAlgorithm_UserSettings_UserFlags;
+            FileHeaderStruct.H1.CompressedFileFlag = CompressedFileFlag.Compressed;
             // The version is stored narrowed to byte and ushort, so larger parts wrap around.
             FileHeaderStruct.H1.SoftwareRevisionCompressedFile_Major = (byte)Version.Major;
             FileHeaderStruct.H1.SoftwareRevisionCompressedFile_Minor = (byte)Version.Minor;
             FileHeaderStruct.H1.SoftwareRevisionCompressedFile_Build = (ushort)Version.Build;
-            FileHeaderStruct.H2.SummaryType = SummaryFlag.NoSummaryFile;
-            FileHeaderStruct.H2.HasUDFContent = UDFFlag.DoesNotHaveUDFContent;
-            FileHeaderStruct.H2.IECType = IECFlag.IONLY;
+            FileHeaderStruct.H2.SummaryType = SummaryFlag.None;
+            FileHeaderStruct.H2.HasUDFContent = UDFFlag.False;
+            FileHeaderStruct.H2.IECType = IECFlag.IECOnly;
             TheOutputWriter.Write(FileHeaderStruct.GetInFileBytes(TheFirstHeader.UsingOLDHeader));
         }
 

@@ -1,6 +1,5 @@
 using PQD_Library;
 using PQProFramework.Data;
-using PQProFramework.Data.Enums;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSS;
 using PQProFramework.Data.RMSRecordStructs;

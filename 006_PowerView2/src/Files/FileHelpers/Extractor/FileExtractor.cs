@@ -4,13 +4,9 @@ using System.Reflection;
 using System.Windows.Forms;
 
 using PQProFramework.Data;
-using PQProFramework.Data.Compressor;
-using PQProFramework.Data.Growers;
-using PQProFramework.Data.Tools;
 using PQProFramework.Data.HeaderStructs.TSQ;
 
 using PowerView2.Settings;
-using PowerView2.Util;
 using PowerView2.Delegates;
 using PowerView2.Framework;
 
@@ -130,7 +126,7 @@ namespace PowerView2.Files.FileHelpers.Extractor
             HeaderStruct.H1.NumRecordsStoredBeforeWrapping = 0;
             HeaderStruct.H1.NoWaveFormDataFlag = Convert.ToByte(!Waveforms);
             HeaderStruct.H1.ConcatenatedFilesFlag = 0;
-            HeaderStruct.H1.CompressedFileFlag = CompressedFileFlag.SoftwareRevision | CompressedFileFlag.UDF;
+            HeaderStruct.H1.CompressedFileFlag = CompressedFileFlag.Compressed;
             HeaderStruct.H1.SoftwareRevisionCompressedFile_Major = (byte)Version.Major;
             HeaderStruct.H1.SoftwareRevisionCompressedFile_Minor = (byte)Version.Minor;
             HeaderStruct.H1.SoftwareRevisionCompressedFile_Build = (ushort)Version.Build;
@@ -144,7 +140,7 @@ namespace PowerView2.Files.FileHelpers.Extractor
             }
 
             // Specify no IEC supplementary data:
-            HeaderStruct.H2.IECType = IECFlag.NoIEC;
+            HeaderStruct.H2.IECType = IECFlag.None;
 
             // Write the header:
             OutputWriter.Write(HeaderStruct.GetInFileBytes(HeadersInfo.UsingOLDHeader));
@@ -197,7 +193,7 @@ namespace PowerView2.Files.FileHelpers.Extractor
             // kept and at least one exists.
             if (Waveforms && RushEventAmount > 0)
             {
-                var RushEvents = InputFile.GetEventData(PQProFramework.Data.Info.TSQ.EventType.RMS, 0, RushEventAmount, 1);
+                var RushEvents = InputFile.GetEventData(PQProFramework.Data.Info.TSQ.EventType.Inrush, 0, RushEventAmount, 1);
                 OutputWriter.Write(RushEvents);
             }
             if (Waveforms && SpikeEventAmount > 0)
@@ -207,7 +203,7 @@ namespace PowerView2.Files.FileHelpers.Extractor
             }
             if (Waveforms && SagEventAmount > 0)
             {
-                var SagEvents = InputFile.GetEventData(PQProFramework.Data.Info.TSQ.EventType.Impulse, 0, SagEventAmount, 1);
+                var SagEvents = InputFile.GetEventData(PQProFramework.Data.Info.TSQ.EventType.SagSwell, 0, SagEventAmount, 1);
                 OutputWriter.Write(SagEvents);
             }
         }

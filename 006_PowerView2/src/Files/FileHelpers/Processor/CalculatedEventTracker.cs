@@ -72,7 +72,7 @@ namespace PowerView2.Files.FileHelpers.Processor
         /// <param name="ThePreTriggerCount">The portion of a trend's duration that was recorded before the trigger.</param>
         /// <param name="TheWindowWidth">The amount of record to include in the converted event.</param>
         /// <returns>The converted calculated event record.</returns>
-        public CalculatedEventRecord GetEventRecord(PowerView2.Files.FileBase TheFile, QUANTITY TheQuantity, int TheNumber, int TheEntriesPerChannel, int TheChannelAmount, int ThePreTriggerCount, int TheWindowWidth)
+        public CalculatedEventRecord GetEventRecord(FileBase TheFile, QUANTITY TheQuantity, int TheNumber, int TheEntriesPerChannel, int TheChannelAmount, int ThePreTriggerCount, int TheWindowWidth)
         {
             float Comparator;
             float WorstMagnitude;

@@ -1,5 +1,4 @@
 using PowerView2.Delegates;
-using PowerView2.Files.Helpers;
 using PowerView2.Framework;
 using PowerView2.RMSRecords;
 using PowerView2.Settings;
@@ -10,7 +9,6 @@ using PQProFramework.Data.Info.TSQ;
 using PQProFramework.Data.RMSRecordStructs.TSQ;
 using PQProFramework.Extensions;
 using PQProFramework.Helpers;
-using PQProFramework.PQConstants;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -199,9 +197,9 @@ namespace PowerView2.Files.FileHelpers.Summarizer
             TSQStruct.H1.SoftwareRevisionCompressedFile_Major = (Byte)SoftwareVersion.Major;
             TSQStruct.H1.SoftwareRevisionCompressedFile_Minor = (Byte)SoftwareVersion.Minor;
             TSQStruct.H1.SoftwareRevisionCompressedFile_Build = (UInt16)SoftwareVersion.Build;
-            TSQStruct.H2.SummaryType = (IncludeTransients ? SummaryFlag.ExtendedTransient : SummaryFlag.Legacy);
-            TSQStruct.H2.HasUDFContent = UDFFlag.NoUDFContent;
-            TSQStruct.H2.IECType = IECFlag.No;
+            TSQStruct.H2.SummaryType = (IncludeTransients ? SummaryFlag.RMSAndTransient : SummaryFlag.RMS);
+            TSQStruct.H2.HasUDFContent = UDFFlag.False;
+            TSQStruct.H2.IECType = IECFlag.None;
 
             OutputWriter.Write(TSQStruct.GetInFileBytes(Header.UsingOLDHeader));
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using PowerView2.Files.PQD;
 using PowerView2.Files.IEC.Sources;
 using PowerView2.Forms;
 using PowerView2.Files.IEC.Helpers;

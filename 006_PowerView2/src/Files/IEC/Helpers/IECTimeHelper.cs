@@ -1,8 +1,5 @@
-using PQProFramework.Consts;
 using PQProFramework.Data;
 using PQProFramework.Helpers;
-using PQProFramework.Integration;
-using PowerView2.Controls.StatusBar;
 using PowerView2.Files.IEC.Sources;
 using System;
 using System.Collections.Generic;

@@ -24,16 +24,16 @@ namespace PowerView2.Records.EventRecords.Inrush
             // and the magnitude methods throw on Contains.
             switch (TheFlag)
             {
-                case PQProFramework.Data.EventRecordStructs.InrushChannelFlag.I1_Inrush:
+                case PQProFramework.Data.EventRecordStructs.InrushChannelFlag.Ch1:
                     Flag = "I1 Inrush";
                     break;
-                case PQProFramework.Data.EventRecordStructs.InrushChannelFlag.I2_Inrush:
+                case PQProFramework.Data.EventRecordStructs.InrushChannelFlag.Ch2:
                     Flag = "I2 Inrush";
                     break;
-                case PQProFramework.Data.EventRecordStructs.InrushChannelFlag.I3_Inrush:
+                case PQProFramework.Data.EventRecordStructs.InrushChannelFlag.Ch3:
                     Flag = "I3 Inrush";
                     break;
-                case PQProFramework.Data.EventRecordStructs.InrushChannelFlag.I4_Inrush:
+                case PQProFramework.Data.EventRecordStructs.InrushChannelFlag.Ch4:
                     Flag = "I4 Inrush";
                     break;
             }
@@ -69,7 +69,7 @@ namespace PowerView2.Records.EventRecords.Inrush
 
         public override PQProFramework.Data.Info.TSQ.EventType GetEventType()
         {
-            return PQProFramework.Data.Info.TSQ.EventType.INRUSH;
+            return PQProFramework.Data.Info.TSQ.EventType.Inrush;
         }
 
         public override double GetNumPreTriggerCycles()

@@ -32,28 +32,28 @@ namespace PowerView2.Records.EventRecords.SagSwell
             Duration = TheDuration;
             switch (TheFlag)
             {
-                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V1_Swell:
+                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V1Over:
                     Flag = "V1 " + over;
                     break;
-                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V1_Sag:
+                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V1Under:
                     Flag = "V1 " + swell;
                     break;
-                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V2_Swell:
+                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V2Over:
                     Flag = "V2 " + over;
                     break;
-                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V2_Sag:
+                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V2Under:
                     Flag = "V2 " + swell;
                     break;
-                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V3_Swell:
+                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V3Over:
                     Flag = "V3 " + over;
                     break;
-                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V3_Sag:
+                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V3Under:
                     Flag = "V3 " + swell;
                     break;
-                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V4_Swell:
+                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V4Over:
                     Flag = "V4 " + over;
                     break;
-                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V4_Sag:
+                case PQProFramework.Data.EventRecordStructs.VoltageEventFlag.V4Under:
                     Flag = "V4 " + swell;
                     break;
             }
@@ -94,7 +94,7 @@ namespace PowerView2.Records.EventRecords.SagSwell
 
         public override PQProFramework.Data.Info.TSQ.EventType GetEventType()
         {
-            return PQProFramework.Data.Info.TSQ.EventType.SAG_SWELL;
+            return PQProFramework.Data.Info.TSQ.EventType.SagSwell;
         }
 
         public override double GetNumPreTriggerCycles()

@@ -62,7 +62,7 @@ namespace PowerView2.Records.EventRecords.Spike
 
         public override EventType GetEventType()
         {
-            return EventType.SPIKE;
+            return EventType.Spike;
         }
 
 

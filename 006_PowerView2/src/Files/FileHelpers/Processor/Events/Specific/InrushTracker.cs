@@ -5,7 +5,6 @@ using PQProFramework.Data;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.EventRecordStructs;
 
-using PowerView2.Files.Util.NRP;
 
 namespace PowerView2.Files.FileHelpers.Processor.Events.Specific
 {
@@ -21,10 +20,10 @@ namespace PowerView2.Files.FileHelpers.Processor.Events.Specific
         /// </summary>
         public static readonly Dictionary<int, InrushChannelFlag> OverFlags = new Dictionary<int, InrushChannelFlag>()
         {
-            { 1, InrushChannelFlag.OverSampleChannel1 },
-            { 2, InrushChannelFlag.OverSampleChannel2 },
-            { 3, InrushChannelFlag.OverSampleChannel3 },
-            { 4, InrushChannelFlag.OverSampleChannel4 }
+            { 1, InrushChannelFlag.Ch1 },
+            { 2, InrushChannelFlag.Ch2 },
+            { 3, InrushChannelFlag.Ch3 },
+            { 4, InrushChannelFlag.Ch4 }
         };
 
         #endregion

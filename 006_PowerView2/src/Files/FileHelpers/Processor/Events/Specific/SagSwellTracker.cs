@@ -6,7 +6,6 @@ using PQProFramework.Data;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.EventRecordStructs;
 
-using PowerView2.Files.Util.NRP;
 
 namespace PowerView2.Files.FileHelpers.Processor.Events.Specific
 {
@@ -43,10 +42,10 @@ namespace PowerView2.Files.FileHelpers.Processor.Events.Specific
         /// </summary>
         public static readonly Dictionary<int, VoltageEventFlag> UnderFlags = new Dictionary<int, VoltageEventFlag>()
         {
-            { 1, VoltageEventFlag.UnderSampleChannel1 },
-            { 2, VoltageEventFlag.UnderSampleChannel2 },
-            { 3, VoltageEventFlag.UnderSampleChannel3 },
-            { 4, VoltageEventFlag.UnderSampleChannel4 }
+            { 1, VoltageEventFlag.V1Under },
+            { 2, VoltageEventFlag.V2Under },
+            { 3, VoltageEventFlag.V3Under },
+            { 4, VoltageEventFlag.V4Under }
         };
 
         /// <summary>
@@ -54,10 +53,10 @@ namespace PowerView2.Files.FileHelpers.Processor.Events.Specific
         /// </summary>
         public static readonly Dictionary<int, VoltageEventFlag> OverFlags = new Dictionary<int, VoltageEventFlag>()
         {
-            { 1, VoltageEventFlag.OverSampleChannel1 },
-            { 2, VoltageEventFlag.OverSampleChannel2 },
-            { 3, VoltageEventFlag.OverSampleChannel3 },
-            { 4, VoltageEventFlag.OverSampleChannel4 }
+            { 1, VoltageEventFlag.V1Over },
+            { 2, VoltageEventFlag.V2Over },
+            { 3, VoltageEventFlag.V3Over },
+            { 4, VoltageEventFlag.V4Over }
         };
 
         #endregion
