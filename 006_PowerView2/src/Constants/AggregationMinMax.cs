@@ -21,9 +21,9 @@ namespace PowerView2.Constants
 
         public static Boolean IsAvailable(Boolean Interharmonics, AggregationPeriod Period, Boolean Allow = true)
         {
-            // This overload can never return true, because it only maps to Interharmonics or
-            // Regular and never to Aggregation.
-            return IsAvailable(Interharmonics ? HarmonicMode.Interharmonics : HarmonicMode.Regular, Period, Allow);
+            // This overload can never return true: interharmonics and regular harmonics both map to
+            // Normal, never to Aggregation.
+            return IsAvailable(HarmonicMode.Normal, Period, Allow);
         }
     }
 

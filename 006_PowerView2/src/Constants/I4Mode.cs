@@ -256,7 +256,7 @@ namespace PowerView2.Constants
 
                 /* ------------------------------------------ */
 
-                String Quantity = TheCode.Quantity;
+                QUANTITY Quantity = TheCode.Quantity;
                 ExpectedQuantity = !(UnbalanceHelper.IsUnbalanceSequence(TheCode)) &&
                                      (Quantity == QUANTITY.CURRENT || Quantity == QUANTITY.TIF || Quantity == QUANTITY.IT || Quantity == QUANTITY.TDD || Quantity == QUANTITY.INSTPOWER_CH4);
             }

@@ -61,6 +61,24 @@ namespace PowerView2.EventRecords
 			return flag;
 		}
 
+		/// <summary>
+		/// Spike records hold waveforms only, no RMS values.
+		/// </summary>
+		public override float[] ReadRMSVoltage(float vScale, float v4Scale)
+		{
+			throw new NotSupportedException("Spike events have no RMS values.");
+		}
+
+		public override float[] ReadRMSCurrent(float iScale, float i4Scale)
+		{
+			throw new NotSupportedException("Spike events have no RMS values.");
+		}
+
+		public override float[] ReadRMSLLVoltage(float vScale)
+		{
+			throw new NotSupportedException("Spike events have no RMS values.");
+		}
+
 		#endregion // Implementation of EventRecord abstract methods
 	}
 }

@@ -44,22 +44,22 @@ namespace PowerView2.EventRecords
 
 			// Several channel bits may be set at once; every one is added to flag, but m_Channel
 			// ends on the highest one set.
-			if ((m_EventStruct.SpikeFlag & FlagsSpike.V1) != 0)
+			if ((m_EventStruct.SpikeFlag & SpikeFlag.V1) != 0)
 			{
 				flag = "V1 ";
 				m_Channel = Channel.V1;
 			}
-			if ((m_EventStruct.SpikeFlag & FlagsSpike.V2) != 0)
+			if ((m_EventStruct.SpikeFlag & SpikeFlag.V2) != 0)
 			{
 				flag += "V2 ";
 				m_Channel = Channel.V2;
 			}
-			if ((m_EventStruct.SpikeFlag & FlagsSpike.V3) != 0)
+			if ((m_EventStruct.SpikeFlag & SpikeFlag.V3) != 0)
 			{
 				flag += "V3 ";
 				m_Channel = Channel.V3;
 			}
-			if ((m_EventStruct.SpikeFlag & FlagsSpike.V4) != 0)
+			if ((m_EventStruct.SpikeFlag & SpikeFlag.V4) != 0)
 			{
 				flag += "V4 ";
 				m_Channel = Channel.V4;

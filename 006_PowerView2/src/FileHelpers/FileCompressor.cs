@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using PQProFramework.Data;
+using PQProFramework.Data.Info;
 using PowerView2.Framework;
 using PowerView2.Elements.IEC;
 using PowerView2.Settings;
@@ -121,12 +122,12 @@ namespace PowerView2.FileHelpers
       {
         Record = m_StartRecord + Rec;
         WaveNumber = NumWavesPerRecord * Record;
-        var x = (RMSRecordEP600i)file.GetRMSRecord(Record, GetWaveformAsWell: true);
+        var x = (RMSRecordEP600i)file.GetRMSRecord(Record, needsWaveData: true);
         var rty = x.m_DataStruct;
         byte[] WaveformData = x.m_WaveFormDataBuffer;
 
         //-------------  VMAG AND VANG COMPACTING BEGIN -------------
-        hdr = file.GetWaveHarmonicsData(QuantityUUID.FromShortForm(TabType.WAVEFORM, CODE_SHORT_FORM.VH), WaveNumber, NumWavesPerRecord, 0, StartHarmAngle, true, true, I4Mode.Default);
+        hdr = file.GetWaveHarmonicsData(QuantityUUID.FromShortForm(TabType.WAVEFORM, CODE_SHORT_FORM.VH), WaveNumber, NumWavesPerRecord, 0, StartHarmAngle, true, true, I4Mode.Default, null);
         HarmonicAngleList = file.GetHarmAngles();
         for (int i = 0; i < VMag.Length; i++)
         {
@@ -163,7 +164,7 @@ namespace PowerView2.FileHelpers
         //-------------  VMAG AND VANG COMPACTING END -------------
 
         //-------------  IMAG AND IANG COMPACTING BEGIN -------------
-        hdr = file.GetWaveHarmonicsData(QuantityUUID.FromShortForm(TabType.WAVEFORM, CODE_SHORT_FORM.IH), WaveNumber, NumWavesPerRecord, 0, StartHarmAngle, true, true, I4Mode.Default);
+        hdr = file.GetWaveHarmonicsData(QuantityUUID.FromShortForm(TabType.WAVEFORM, CODE_SHORT_FORM.IH), WaveNumber, NumWavesPerRecord, 0, StartHarmAngle, true, true, I4Mode.Default, null);
         HarmonicAngleList = file.GetHarmAngles();
 
         for (int i = 0; i < IMag.Length; i++)
@@ -436,7 +437,7 @@ namespace PowerView2.FileHelpers
                 bw.Write(bytes, 0, bytes.Length);
                 NumWrittenRushes++;
               }
-              var sup = file.GetNearest512();
+              file.GetNearest512();
               ProgressHelper.ReportProgress(m_CurrentStep++, m_ProgressSteps, onProgress);
             }
           }
@@ -510,7 +511,7 @@ namespace PowerView2.FileHelpers
                 NumWrittenSpikes++;
               }
 
-              var sup = file.GetNearest512();
+              file.GetNearest512();
               ProgressHelper.ReportProgress(m_CurrentStep++, m_ProgressSteps, onProgress);
             }
           }
@@ -575,7 +576,7 @@ namespace PowerView2.FileHelpers
                 bw.Write(bytes, 0, bytes.Length);
                 NumWrittenSags++;
               }
-              var sup = file.GetNearest512();
+              file.GetNearest512();
               ProgressHelper.ReportProgress(m_CurrentStep++, m_ProgressSteps, onProgress);
             }
           }

@@ -130,7 +130,7 @@ namespace PowerView2.Helpers
                 case QUANTITY.VOLTAGE:
                     // A harmChannel of 5 or more means all channels at one harmonic, so the count
                     // follows numVChan.
-                    if (code.TabType == TabType.RMS && code.Qualifier == QUALIFIER.HARMONICS &&
+                    if (code.TabType == TabType.TREND && code.Qualifier == QUALIFIER.HARMONICS &&
                         harmChannel < 5)
                         return 4;
 
@@ -138,7 +138,7 @@ namespace PowerView2.Helpers
                 case QUANTITY.THDV:
                     return numVChan;
                 case QUANTITY.CURRENT:
-                    if (code.TabType == TabType.RMS &&
+                    if (code.TabType == TabType.TREND &&
                         code.Qualifier == QUALIFIER.HARMONICS && harmChannel < 5)
                         return 4;
 

@@ -64,7 +64,7 @@ namespace PowerView2.Helpers
                 pageDrawer.DrawSplitGridRow("Bluetooth", DetermineOptionInstalled(InstalledOptions, Option.Bluetooth), regFont, regFont);
                 pageDrawer.DrawSplitGridRow("GPS", DetermineOptionInstalled(InstalledOptions, Option.GPS), regFont, regFont);
                 pageDrawer.DrawSplitGridRow("MIV", DetermineOptionInstalled(InstalledOptions, Option.MIV), regFont, regFont);
-                pageDrawer.DrawSplitGridRow("Continuous Waveform", DetermineOptionInstalled(InstalledOptions, Option.CONTINUOUS_WAVEFORM), regFont, regFont);
+                pageDrawer.DrawSplitGridRow("Continuous Waveform", DetermineOptionInstalled(InstalledOptions, Option.CW), regFont, regFont);
 
                 // The image is cropped to the height actually drawn, out of the fixed 1000-pixel
                 // canvas.

@@ -150,7 +150,6 @@ namespace PowerView2.Organizers
             long value;
             switch (Graph.mode)
             {
-                case TabType.Flicker:
                 case TabType.IEC_61000:
                     // TimeSpan counts 100-nanosecond ticks, so 1000 * 10000 ticks make one second;
                     // in these modes the x-axis is in days, so the difference is also multiplied

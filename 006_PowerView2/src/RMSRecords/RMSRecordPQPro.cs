@@ -27,7 +27,7 @@ namespace PowerView2.RMSRecords
         /// Builds a placeholder record from generated TSQ bytes. It has no file or headers, so only
         /// members that do not touch m_File or m_HeadersInfo are usable on it.
         /// </summary>
-        private RMSRecordPQPro(int number) : base(number: number, headersInfo: null)
+        private RMSRecordPQPro(int number) : base(number: number, headersInfoBase: null)
         {
             byte[] rmsRecordBytes = DummyRecordHelper.GetTSQRecordBytes(512);
             m_DataStruct = EndianConverter.BytesToStruct<RMSRecordStructTSQ>(rmsRecordBytes, 0);
@@ -41,7 +41,7 @@ namespace PowerView2.RMSRecords
         /// The first 512 bytes of data are the fixed record struct, and everything after them is
         /// waveform sample data. Data shorter than 512 bytes makes the copy throw.
         /// </summary>
-        public RMSRecordPQPro(int number, byte[] data, TSQFile file) : base(number: number, headersInfo: file.HeadersInfo)
+        public RMSRecordPQPro(int number, byte[] data, TSQFile file) : base(number: number, headersInfoBase: file.HeadersInfo)
         {
             m_File = file;
             m_HeadersInfo = file.HeadersInfo;
@@ -63,23 +63,23 @@ namespace PowerView2.RMSRecords
             m_PowFlag[3] = 1;
             m_PowFlag[4] = 1;
 
-            if ((m_DataStruct.PowerFlag & 1) != 0)
+            if (((int)m_DataStruct.PowerFlag & 1) != 0)
             {
                 m_PowFlag[0] = -1;
             }
-            if ((m_DataStruct.PowerFlag & 2) != 0)
+            if (((int)m_DataStruct.PowerFlag & 2) != 0)
             {
                 m_PowFlag[1] = -1;
             }
-            if ((m_DataStruct.PowerFlag & 4) != 0)
+            if (((int)m_DataStruct.PowerFlag & 4) != 0)
             {
                 m_PowFlag[2] = -1;
             }
-            if ((m_DataStruct.PowerFlag & 8) != 0)
+            if (((int)m_DataStruct.PowerFlag & 8) != 0)
             {
                 m_PowFlag[3] = -1;
             }
-            if ((m_DataStruct.PowerFlag & 16) != 0)
+            if (((int)m_DataStruct.PowerFlag & 16) != 0)
             {
                 m_PowFlag[4] = -1;
             }
@@ -227,7 +227,7 @@ namespace PowerView2.RMSRecords
 
         public bool EnabledPhaseLockLoop()
         {
-            return (m_DataStruct.PLL & 0x80) != 0;
+            return ((int)m_DataStruct.PLL & 0x80) != 0;
         }
 
         public float ReadSamplingFrequency()

@@ -16,6 +16,9 @@ namespace PQProFramework.Data.Info
         TSE = EP600i,
         TSS = EPSD,
         FILE_TSQ = PQPro,
-        SPDIV8SPQA = PQPro
+        SPDIV8SPQA = PQPro,
+
+        // A type that 006 tells apart and that no file reports.
+        cqc9334tsq_V2_0 = 200
     }
 }

@@ -18,5 +18,25 @@ namespace PowerView2.Elements.Drawing
             X = TheX;
             Y = TheY;
         }
+
+        public static bool operator ==(PointD L, PointD R)
+        {
+            return L.X == R.X && L.Y == R.Y;
+        }
+
+        public static bool operator !=(PointD L, PointD R)
+        {
+            return !(L == R);
+        }
+
+        public override bool Equals(object TheObject)
+        {
+            return TheObject is PointD && this == (PointD)TheObject;
+        }
+
+        public override int GetHashCode()
+        {
+            return X.GetHashCode() ^ Y.GetHashCode();
+        }
     }
 }

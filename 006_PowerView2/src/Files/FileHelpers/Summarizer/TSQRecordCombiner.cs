@@ -50,8 +50,8 @@ namespace PowerView2.Files.FileHelpers.Summarizer
                 // returns has this R value.
                 ReturnImage.R = 82;
                 // The timestamp comes from the caller, not from the source records. It is rounded
-                // through RoundToTicks before it is stored.
-                ReturnImage.RecordTime.SetDate(TheTimestamp.RoundToTicks(), false);
+                // to the whole second through RoundToTicks before it is stored.
+                ReturnImage.RecordTime.SetDate(TheTimestamp.RoundToTicks(TimeSpan.TicksPerSecond), false);
                 ReturnImage.PeriodCountMax = Structs.Min(S => S.PeriodCountMax);
                 // Average returns a double. Math.Round with no mode argument rounds halves to
                 // even. For example, averages of 10.5 and 11.5 become 10 and 12. The average of
@@ -218,22 +218,22 @@ namespace PowerView2.Files.FileHelpers.Summarizer
                     // V4Transient stays at default while I4Transient is filled.
                     if (NumIChan >= 1)
                     {
-                        ReturnImage.I1Transient = (UInt32)SimpleTransientHelper.GetTransientSummary(TheRecords, Record => Record.ReadWaveCurrent(Channel.I1, 1, false));
+                        ReturnImage.I1Transient = (UInt32)SimpleTransientHelper.GetTransientSummary(TheRecords, Record => Record.ReadWaveCurrent(Channel.I1, 1, false, Constants.I4Mode.Default));
                     }
 
                     if (NumIChan >= 2)
                     {
-                        ReturnImage.I2Transient = (UInt32)SimpleTransientHelper.GetTransientSummary(TheRecords, Record => Record.ReadWaveCurrent(Channel.I2, 1, false));
+                        ReturnImage.I2Transient = (UInt32)SimpleTransientHelper.GetTransientSummary(TheRecords, Record => Record.ReadWaveCurrent(Channel.I2, 1, false, Constants.I4Mode.Default));
                     }
 
                     if (NumIChan >= 3)
                     {
-                        ReturnImage.I3Transient = (UInt32)SimpleTransientHelper.GetTransientSummary(TheRecords, Record => Record.ReadWaveCurrent(Channel.I3, 1, false));
+                        ReturnImage.I3Transient = (UInt32)SimpleTransientHelper.GetTransientSummary(TheRecords, Record => Record.ReadWaveCurrent(Channel.I3, 1, false, Constants.I4Mode.Default));
                     }
 
                     if (NumIChan >= 4)
                     {
-                        ReturnImage.I4Transient = (UInt32)SimpleTransientHelper.GetTransientSummary(TheRecords, Record => Record.ReadWaveCurrent(Channel.I4, 1, false));
+                        ReturnImage.I4Transient = (UInt32)SimpleTransientHelper.GetTransientSummary(TheRecords, Record => Record.ReadWaveCurrent(Channel.I4, 1, false, Constants.I4Mode.Default));
                     }
                 }
             }

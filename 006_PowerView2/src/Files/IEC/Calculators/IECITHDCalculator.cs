@@ -120,12 +120,12 @@ namespace PowerView2.Files.IEC.Calculators
             //get the actual thd for every single wave
             while (recordInd < totalNumRecords)
             {
-                TheRecord = TheDataSource.GetRecord(recordInd - 1, decodeWave: true);
+                TheRecord = TheDataSource.GetRecord(recordInd - 1, WantWaveforms: true);
                 List<float[]> TheWaves = new List<float[]>();
                 //go through all relevent waves in record
                 for (int channelInd = 0; channelInd < maxChannels; channelInd++)
                 {
-                    TheWaves.Add(TheRecord.ReadWaveCurrent(Ichans[channelInd].Channel, scale, ext: true, mode: I4Mode.Default));
+                    TheWaves.Add(TheRecord.ReadWaveCurrent(Ichans[channelInd].Channel, scale, factorRoot2: true, i4Mode: I4Mode.Default));
                     completeWaves[channelInd] = TheWaves[channelInd].ToArray();
                 }
 
@@ -181,12 +181,12 @@ namespace PowerView2.Files.IEC.Calculators
                     if (recordInd > previousEndTickIndex)
                     {
                         recordInd = previousEndTickIndex;
-                        TheRecord = TheDataSource.GetRecord(recordInd - 1, decodeWave: true);
+                        TheRecord = TheDataSource.GetRecord(recordInd - 1, WantWaveforms: true);
                         TheWaves = new List<float[]>();
                         //go through all relevent waves in record
                         for (int channelInd = 0; channelInd < maxChannels; channelInd++)
                         {
-                            TheWaves.Add(TheRecord.ReadWaveCurrent(Ichans[channelInd].Channel, scale, ext: true, mode: I4Mode.Default));
+                            TheWaves.Add(TheRecord.ReadWaveCurrent(Ichans[channelInd].Channel, scale, factorRoot2: true, i4Mode: I4Mode.Default));
                             completeWaves[channelInd] = TheWaves[channelInd].ToArray();
                             incompleteWaves[channelInd].Clear();
                         }

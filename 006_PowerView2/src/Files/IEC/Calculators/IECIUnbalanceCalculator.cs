@@ -169,11 +169,11 @@ namespace PowerView2.Files.IEC.Calculators
                 }
 
                 TheChannelData.Clear();
-                TheRecord = TheDataSource.GetRecord(recordInd - 1, decodeWave: true);
+                TheRecord = TheDataSource.GetRecord(recordInd - 1, WantWaveforms: true);
 
                 for (int addsamp = 0; addsamp < maxChannels; addsamp++)
                 {
-                    TheChannelData.Add(TheRecord.ReadDecimatedWaveCurrent(Ichans[addsamp].Channel, scale, ext: true, mode: I4Mode.Default, decimation: 64));
+                    TheChannelData.Add(TheRecord.ReadDecimatedWaveCurrent(Ichans[addsamp].Channel, scale, factorRoot2: true, i4Mode: I4Mode.Default, decimatedSamplesPerCycle: 64));
                 }
 
                 lastsamp = startsamp;

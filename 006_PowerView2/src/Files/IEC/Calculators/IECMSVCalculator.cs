@@ -114,7 +114,7 @@ namespace PowerView2.Files.IEC.Calculators
                 // is never processed.
                 for (int recordInd = startrecord; recordInd < totalNumRecords; recordInd++)
                 {
-                    TheWave = TheDataSource.GetRecord(recordInd - 1, decodeWave: true).ReadWaveVoltage(Vchan.Channel, scale, ext: true);
+                    TheWave = TheDataSource.GetRecord(recordInd - 1, WantWaveforms: true).ReadWaveVoltage(Vchan.Channel, scale, factorRoot2: true);
                     // Each record resets startsamp to 0. A carried window then resumes from the
                     // start of this record.
                     startsamp = 0;

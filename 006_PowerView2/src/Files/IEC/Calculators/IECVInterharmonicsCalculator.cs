@@ -421,7 +421,7 @@ namespace PowerView2.Files.IEC.Calculators
 
                 // Checked once per record. A cancelled run returns null and discards partial data.
                 if (pf.Cancelled) return null;
-                pf.ReportSpecific((double)localCounter / (double)numRecords, PowerView2.IECFunctions.ActionType.ComputingVInterharmonics);
+                pf.ReportSpecific((double)localCounter / (double)numRecords, IECFunctions.ActionType.ComputingVInterharmonics);
             }
             #endregion
             return data;

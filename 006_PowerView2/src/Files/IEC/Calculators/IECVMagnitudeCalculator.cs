@@ -268,7 +268,7 @@ namespace PowerView2.Files.IEC.Calculators
 			{
 				return null;
 			}
-			pf.ReportSpecific((double)RecordNum / (double)numRecords, PowerView2.IECFunctions.ActionType.ComputingVMagnitude);
+			pf.ReportSpecific((double)RecordNum / (double)numRecords, IECFunctions.ActionType.ComputingVMagnitude);
 		}
 		return data;
 		}

@@ -336,7 +336,7 @@ namespace PowerView2.Files.IEC.Calculators
                 }
 
                 if (pf.Cancelled) return null;
-                pf.ReportSpecific((double)localCounter / (double)numRecords, PowerView2.IECFunctions.ActionType.ComputingVTHD);
+                pf.ReportSpecific((double)localCounter / (double)numRecords, IECFunctions.ActionType.ComputingVTHD);
             }
             #endregion
 

@@ -72,7 +72,7 @@ public static class IECFlagsCalculator
 		coefficients = IECFilterHelper.get_Butterworth_Coef(samplesPerCycle);
 		while (recordNumber < recordAmount)
 		{
-			RMSRecord record = TheDataSource.GetRecord(recordNumber - 1, ExtractRawData: true);
+			RMSRecord record = TheDataSource.GetRecord(recordNumber - 1, WantWaveforms: true);
 			float[] src = record.ReadWaveVoltage(channelInfo.Channel, vScale, true);
 			ppsCounters[0] = record.getPPScounter();
 			ppsCounters[1] = record.getPPScounter_prev();
@@ -465,7 +465,7 @@ public static class IECFlagsCalculator
 			int startSample = (int)master_event_tracker[i * 8 + 1];
 			int endRecord = (int)master_event_tracker[i * 8 + 5];
 			int endSample = (int)master_event_tracker[i * 8 + 6];
-			RMSRecord record = TheDataSource.GetRecord(startRecord - 1, ExtractRawData: false);
+			RMSRecord record = TheDataSource.GetRecord(startRecord - 1, WantWaveforms: false);
 			DateTime time = TheDataSource.RecordTimes[startRecord - 1].Time;
 			ppsCounters[0] = record.getPPScounter();
 			ppsCounters[1] = record.getPPScounter_prev();
@@ -479,7 +479,7 @@ public static class IECFlagsCalculator
 				startSampleTicks = (long)(ppsCounters[0] - ppsCounters[1]) / (samplesPerCycle / 2 * cyclesPerRecord / 12);
 			}
 			_ = (ppsCounters[0] - startSampleTicks * (samplesPerCycle * cyclesPerRecord - startSample)) * 7.5E-09;
-			RMSRecord record2 = TheDataSource.GetRecord(endRecord - 1, ExtractRawData: false);
+			RMSRecord record2 = TheDataSource.GetRecord(endRecord - 1, WantWaveforms: false);
 			DateTime time2 = TheDataSource.RecordTimes[endRecord - 1].Time;
 			ppsCounters[0] = record2.getPPScounter();
 			ppsCounters[1] = record2.getPPScounter_prev();
