@@ -34,5 +34,28 @@ namespace PQProFramework.Helpers
         {
             return (byte)(TheValue & 0xFF);
         }
+
+        /// <summary>
+        /// An EPsd waveform sample: a little-endian 16-bit word that holds the sample in its upper
+        /// 15 bits.
+        /// </summary>
+        public static short ReadTSSInt16(int TheOffset, byte[] TheBytes)
+        {
+            return (short)(ReadInt16LittleEndian(TheOffset, TheBytes) >> 1);
+        }
+
+        /// <summary>
+        /// An EP600i waveform sample: two signed 12-bit samples share three bytes, the first in the
+        /// first byte and the high nibble of the second, the second in the low nibble of the
+        /// second byte and the third. TheFirst tells which of the pair TheOffset points at (the
+        /// first byte for the first sample, the middle byte for the second).
+        /// </summary>
+        public static short ReadTSEInt12(int TheOffset, bool TheFirst, byte[] TheBytes)
+        {
+            int Value = TheFirst
+                ? (TheBytes[TheOffset] << 4) | (TheBytes[TheOffset + 1] >> 4)
+                : ((TheBytes[TheOffset] & 0x0F) << 8) | TheBytes[TheOffset + 1];
+            return (short)((Value & 0x800) != 0 ? Value - 0x1000 : Value);
+        }
     }
 }

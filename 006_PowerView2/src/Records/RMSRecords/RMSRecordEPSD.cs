@@ -415,7 +415,7 @@ namespace PowerView2.Records.RMSRecords
                 {
                     for (int i = 0; i < numChan; ++i)
                     {
-                        ushort pf = 0;
+                        short pf = 0;
                         if (i == 0)
                             pf = m_DataStruct.PF1;
                         else if (i == 1)
