@@ -387,6 +387,47 @@ namespace PowerView2.Files
         {
             return true;
         }
+
+        /// <summary>
+        /// An EPsd records no events, so the event requests are not supported.
+        /// </summary>
+        protected override float[] ProcessEventDataRequest(DataRequestArgs args)
+        {
+            throw new NotSupportedException("EPsd files have no events.");
+        }
+
+        protected override float[] ProcessEventHarmonicsRequest(DataRequestArgs args)
+        {
+            throw new NotSupportedException("EPsd files have no events.");
+        }
+
+        protected override float[] ProcessCWEventDataRequest(DataRequestArgs Arguments, Action<int> Progress)
+        {
+            throw new NotSupportedException("EPsd files have no events.");
+        }
+
+        protected override Records.EventRecords.Inrush.CWInrushEvent[] ProcessCWInrushEventsRequest(DataRequestArgs Arguments, Func<int, int, string, bool> Progress)
+        {
+            throw new NotSupportedException("EPsd files have no events.");
+        }
+
+        protected override Records.EventRecords.Spike.CWSpikeEvent[] ProcessCWSpikeEventsRequest(DataRequestArgs Arguments, Func<int, int, string, bool> Progress)
+        {
+            throw new NotSupportedException("EPsd files have no events.");
+        }
+
+        protected override Records.EventRecords.SagSwell.CWSagSwellEvent[] ProcessCWSagSwellEventsRequest(DataRequestArgs Arguments, Func<int, int, string, bool> Progress)
+        {
+            throw new NotSupportedException("EPsd files have no events.");
+        }
+
+        /// <summary>
+        /// Dummy records stand in for the records of IEC-only files, which an EPsd does not write.
+        /// </summary>
+        protected override byte[] CreateDummyRecordBytes(int recordLength)
+        {
+            throw new NotSupportedException();
+        }
         #endregion
     }
 }
