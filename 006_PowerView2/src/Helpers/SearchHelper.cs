@@ -17,7 +17,7 @@ namespace PowerView2.Helpers
         /// <param name="TheTimes">A SORTED array of times to search.</param>
         /// <param name="TheTime">The time to compare.</param>
         /// <returns>The index.</returns>
-        public static int SearchForNearest(DateTime[] TheTimes, DateTime TheTime)
+        public static int SearchForNearest(this DateTime[] TheTimes, DateTime TheTime)
         {
             // Requires ascending order; a negative result is the complement of the insertion
             // point.
@@ -66,7 +66,7 @@ namespace PowerView2.Helpers
         /// <param name="TheTimes">A SORTED array of times to search.</param>
         /// <param name="TheTime">The time to compare.</param>
         /// <returns>The index.</returns>
-        public static int SearchForCeiling(DateTime[] TheTimes, DateTime TheTime)
+        public static int SearchForCeiling(this DateTime[] TheTimes, DateTime TheTime)
         {
             int IndexFound = Array.BinarySearch(TheTimes, TheTime);
             

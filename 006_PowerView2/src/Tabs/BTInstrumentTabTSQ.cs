@@ -234,7 +234,7 @@ namespace PowerView2.Tabs {
         /// sync, so that type is recorded in its place.
         /// </summary>
         public virtual void RequestCommand(CommandType type, CommandArgs args, bool usurp = false) {
-            m_Port.RequestCommand(Mode._PROMPT, type, args, usurp: usurp, isForeGround: true);
+            m_Port.RequestCommand(Mode._PROMPT, type, args, usurp: usurp, runImmediately: true);
             m_ExpectedReturn = type;
             if (type == CommandType.CLOCK_WRITE) { m_ExpectedReturn = CommandType.CLOCK_SYNC; }
         }

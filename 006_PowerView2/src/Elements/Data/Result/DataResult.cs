@@ -492,7 +492,7 @@ namespace PowerView2.Elements.Data.Result
                             if (e.NumberValue % 1 == 0)
                             {
                                 // Convert to day.
-                                e.NumberString = Helpers.TimeHelper.FromDaysOffset(e.NumberValue).ToString("MMM dd yyyy");
+                                e.NumberString = PQProFramework.Helpers.TimeHelper.FromDaysOffset(e.NumberValue).ToString("MMM dd yyyy");
                             }
                             break;
                     }
@@ -951,7 +951,7 @@ namespace PowerView2.Elements.Data.Result
                     x = TheRange.Min + i;
 
                     // Get time.
-                    Time = Helpers.TimeHelper.FromDaysOffset(Representing.XData[x]).RoundToTicks(DemandIntervalInTicks);
+                    Time = PQProFramework.Helpers.TimeHelper.FromDaysOffset(Representing.XData[x]).RoundToTicks(DemandIntervalInTicks);
 
                     // Get the data.
                     if (CH4 != null)
@@ -1131,7 +1131,7 @@ namespace PowerView2.Elements.Data.Result
                         x = TheRange.Min + i;
 
                         // Get time.
-                        Time = Helpers.TimeHelper.FromDaysOffset(kWhOrCost.XData[x]).RoundToTicks(DemandIntervalInTicks);
+                        Time = PQProFramework.Helpers.TimeHelper.FromDaysOffset(kWhOrCost.XData[x]).RoundToTicks(DemandIntervalInTicks);
 
                         // Get the data.
                         if (kWh != null)
@@ -1230,7 +1230,7 @@ namespace PowerView2.Elements.Data.Result
                     for (int i = 0; i < kWhOrCost.XData.Length; i++)
                     {
                         // Get time.
-                        Time = Helpers.TimeHelper.FromDaysOffset(kWhOrCost.XData[i]).RoundToTicks(DemandIntervalInTicks);
+                        Time = PQProFramework.Helpers.TimeHelper.FromDaysOffset(kWhOrCost.XData[i]).RoundToTicks(DemandIntervalInTicks);
 
                         // Get the data.
                         if (kWh != null)
@@ -1328,7 +1328,7 @@ namespace PowerView2.Elements.Data.Result
                     for (int i = 0; i < kWhOrCost.XData.Length; i++)
                     {
                         // Get time.
-                        PQProFramework.Extensions.DateTimeExtension.ObtainWeekends(Helpers.TimeHelper.FromDaysOffset(kWhOrCost.XData[i]).RoundToTicks(DemandIntervalInTicks), out StartTime, out EndTime);
+                        PQProFramework.Extensions.DateTimeExtension.ObtainWeekends(PQProFramework.Helpers.TimeHelper.FromDaysOffset(kWhOrCost.XData[i]).RoundToTicks(DemandIntervalInTicks), out StartTime, out EndTime);
 
                         // Get the data.
                         if (kWh != null)
@@ -1586,7 +1586,7 @@ namespace PowerView2.Elements.Data.Result
                     Points = Range.Max - Range.Min + 1;
 
                     // Generate the colors.
-                    ArrayList ColorResults = TheDemandForm.getTimesRunThroughPeriods(Helpers.TimeHelper.FromDaysOffset(MinX), Helpers.TimeHelper.FromDaysOffset(MaxX));
+                    ArrayList ColorResults = TheDemandForm.getTimesRunThroughPeriods(PQProFramework.Helpers.TimeHelper.FromDaysOffset(MinX), PQProFramework.Helpers.TimeHelper.FromDaysOffset(MaxX));
                     // The demand form's result is read by position: index 0 is the list of run
                     // lengths and index 1 the list of colours; swapping them throws an invalid
                     // cast.
