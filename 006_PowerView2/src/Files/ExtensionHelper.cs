@@ -11,7 +11,7 @@ namespace PowerView2.Files
         /// <see cref="string"/>.</param>
         /// <returns>A
         /// <see cref="string"/>.</returns>
-        public static string GetExtension(string TheFilePath)
+        public static string GetExtension(this string TheFilePath)
         {
             // For example "log.csv" gives "CSV".
             return Path.GetExtension(TheFilePath).TrimStart('.').ToUpper();
