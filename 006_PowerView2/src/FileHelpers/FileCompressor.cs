@@ -3,12 +3,11 @@ using System.IO;
 using System.Windows.Forms;
 
 using PQProFramework.Data;
+using PQProFramework.Data.Info;
 using PowerView2.Framework;
-using PQProFramework.Helpers.Configurations;
 using PowerView2.Elements.IEC;
 using PowerView2.Settings;
 using PowerView2.Files;
-using PQProFramework.Definitions.Enums;
 using PowerView2.RMSRecords;
 using PQProFramework.Data.HeaderStructs.TSQ;
 using PowerView2.EventRecords;
@@ -16,14 +15,9 @@ using PowerView2.Helpers;
 using PowerView2.Constants;
 using PQProFramework.Data.RMSRecordStructs.TSE;
 using PQProFramework.Helpers;
-using CFF.Enums;
 using System.Linq;
-using SQLiteQueries.Bulk;
-using CFF;
 using System.Reflection;
 using PQProFramework.Data.HeaderStructs.TSS;
-using PlatformFramework = PQProFramework.Helpers.Framework.PlatformFramework;
-using PowerView2.Helpers.FileCompressor;
 
 
 namespace PowerView2.FileHelpers
@@ -128,12 +122,12 @@ namespace PowerView2.FileHelpers
       {
         Record = m_StartRecord + Rec;
         WaveNumber = NumWavesPerRecord * Record;
-        var x = (RMSRecordEP600i)file.GetRMSRecord(Record, GetWaveformAsWell: true);
+        var x = (RMSRecordEP600i)file.GetRMSRecord(Record, needsWaveData: true);
         var rty = x.m_DataStruct;
         byte[] WaveformData = x.m_WaveFormDataBuffer;
 
         //-------------  VMAG AND VANG COMPACTING BEGIN -------------
-        hdr = file.GetWaveHarmonicsData(QuantityUUID.FromShortForm(TabType.WAVEFORM, CODE_SHORT_FORM.VH), WaveNumber, NumWavesPerRecord, 0, StartHarmAngle, true, true, I4Mode.Default);
+        hdr = file.GetWaveHarmonicsData(QuantityUUID.FromShortForm(TabType.WAVEFORM, CODE_SHORT_FORM.VH), WaveNumber, NumWavesPerRecord, 0, StartHarmAngle, true, true, I4Mode.Default, null);
         HarmonicAngleList = file.GetHarmAngles();
         for (int i = 0; i < VMag.Length; i++)
         {
@@ -170,7 +164,7 @@ namespace PowerView2.FileHelpers
         //-------------  VMAG AND VANG COMPACTING END -------------
 
         //-------------  IMAG AND IANG COMPACTING BEGIN -------------
-        hdr = file.GetWaveHarmonicsData(QuantityUUID.FromShortForm(TabType.WAVEFORM, CODE_SHORT_FORM.IH), WaveNumber, NumWavesPerRecord, 0, StartHarmAngle, true, true, I4Mode.Default);
+        hdr = file.GetWaveHarmonicsData(QuantityUUID.FromShortForm(TabType.WAVEFORM, CODE_SHORT_FORM.IH), WaveNumber, NumWavesPerRecord, 0, StartHarmAngle, true, true, I4Mode.Default, null);
         HarmonicAngleList = file.GetHarmAngles();
 
         for (int i = 0; i < IMag.Length; i++)
@@ -325,14 +319,14 @@ namespace PowerView2.FileHelpers
       // reported once per event read.
       m_ProgressSteps = (m_EndRecord - m_StartRecord) + file.HeadersInfo.NumRushEvents + file.HeadersInfo.NumSpikeEvents + file.HeadersInfo.NumSagSwellEvents;
       file.HeadersInfo.SetDataFileStartTime(dt);
-      file.HeadersInfo.HeaderStruct.H1.CompressedFileFlag = CompressedFileFlag.CompressedQ14; //This is should always be a Q14 data file that needs to be compressed.
+      file.HeadersInfo.HeaderStruct.H1.CompressedFileFlag = CompressedFileFlag.Compressed; //This is should always be a Q14 data file that needs to be compressed.
       file.HeadersInfo.HeaderStruct.H1.SoftwareRevisionCompressedFile_Major = (byte)version.Major;
       file.HeadersInfo.HeaderStruct.H1.SoftwareRevisionCompressedFile_Minor = (byte)version.Minor;
       file.HeadersInfo.HeaderStruct.H1.SoftwareRevisionCompressedFile_Build = (ushort)version.Build;
       // Part 1
       file.HeadersInfo.HeaderStruct.H1.NumRecords = (uint)(m_EndRecord - m_StartRecord);
       // Part 2
-      file.HeadersInfo.HeaderStruct.H2.IECType = IECFlag.NOTPRESENT;
+      file.HeadersInfo.HeaderStruct.H2.IECType = IECFlag.None;
 
       // In a wrapped, non-concatenated file the record count comes from the pre-wrap count rather
       // than the trimmed range. The wrap and concatenation markers are then cleared in the header
@@ -350,10 +344,10 @@ namespace PowerView2.FileHelpers
 
       if (m_NeedToWriteIECContent)
       {
-        file.HeadersInfo.HeaderStruct.H2.IECType = IECFlag.PRESENT; //only userConfiguration content
+        file.HeadersInfo.HeaderStruct.H2.IECType = IECFlag.IEC; //only userConfiguration content
         if (m_WantIECOnly)
         {
-          file.HeadersInfo.HeaderStruct.H2.IECType = IECFlag.USER_AND_DATAFILE; //file content
+          file.HeadersInfo.HeaderStruct.H2.IECType = IECFlag.IECOnly; //file content
         }
       }
 
@@ -443,7 +437,7 @@ namespace PowerView2.FileHelpers
                 bw.Write(bytes, 0, bytes.Length);
                 NumWrittenRushes++;
               }
-              var sup = file.GetNearest512();
+              file.GetNearest512();
               ProgressHelper.ReportProgress(m_CurrentStep++, m_ProgressSteps, onProgress);
             }
           }
@@ -517,7 +511,7 @@ namespace PowerView2.FileHelpers
                 NumWrittenSpikes++;
               }
 
-              var sup = file.GetNearest512();
+              file.GetNearest512();
               ProgressHelper.ReportProgress(m_CurrentStep++, m_ProgressSteps, onProgress);
             }
           }
@@ -582,7 +576,7 @@ namespace PowerView2.FileHelpers
                 bw.Write(bytes, 0, bytes.Length);
                 NumWrittenSags++;
               }
-              var sup = file.GetNearest512();
+              file.GetNearest512();
               ProgressHelper.ReportProgress(m_CurrentStep++, m_ProgressSteps, onProgress);
             }
           }
@@ -635,7 +629,7 @@ namespace PowerView2.FileHelpers
       WriteHeaderData(file.HeadersInfo);
       // Only uncompressed four-wire wye files have their power values recalculated; all others are
       // copied byte for byte.
-      if ((!isCompressed && connType == ConnectionType.FourWireWye))
+      if ((!isCompressed && connType == PQProFramework.Data.Info.ConnectionType._3P4W))
       {
         WriteFixedRecords(file, onProgress);
       }

@@ -32,6 +32,9 @@ namespace PQProFramework.Data.Info
         // this program reads reports them.
         Pqube = 100,
         Pqube_2,
-        EnvidasDLMC
+        EnvidasDLMC,
+
+        // A type that 006 tells apart and that no file reports.
+        cqc9334tsq_V2_0 = 200
     }
 }

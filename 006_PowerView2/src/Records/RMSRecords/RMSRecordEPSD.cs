@@ -1,6 +1,5 @@
 using PQD_Library;
 using PQProFramework.Data;
-using PQProFramework.Data.Enums;
 using PQProFramework.Data.Info;
 using PQProFramework.Data.Info.TSS;
 using PQProFramework.Data.RMSRecordStructs;
@@ -416,7 +415,7 @@ namespace PowerView2.Records.RMSRecords
                 {
                     for (int i = 0; i < numChan; ++i)
                     {
-                        ushort pf = 0;
+                        short pf = 0;
                         if (i == 0)
                             pf = m_DataStruct.PF1;
                         else if (i == 1)

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using PowerView2.Files.PQD;
 using PowerView2.Files.IEC.Sources;
 using PowerView2.Forms;
 using PowerView2.Files.IEC.Helpers;
@@ -269,7 +268,7 @@ namespace PowerView2.Files.IEC.Calculators
 			{
 				return null;
 			}
-			pf.ReportSpecific((double)RecordNum / (double)numRecords, PowerView2.IECFunctions.ActionType.ComputingVMagnitude);
+			pf.ReportSpecific((double)RecordNum / (double)numRecords, IECFunctions.ActionType.ComputingVMagnitude);
 		}
 		return data;
 		}
