@@ -36,6 +36,8 @@ namespace PQProFramework
         public static string COMPATIBLE_DEVICE_PREFIXES_EPSD = "CompatibleDevicePrefixesEPSD";
         public static string CONNECT_TIMEOUT = "ConnectTimeout";
         public static string RESEND_COMMAND_RETRIES = "ResendCommandRetries";
+        public static string INSTRUMENT_LOCAL_ADDRESS = "InstrumentLocalAddress";
+        public static string INSTRUMENT_LOCAL_PORT = "InstrumentLocalPort";
 
         public static string ALWAYS_RE_PAIR_BT_CONNECTIONS = "AlwaysRePairBTConnections";
 
@@ -79,6 +81,8 @@ namespace PQProFramework
 			{DEVICE_CONNECTION_DEBUG, Boolean.FalseString},
 			{COMPATIBLE_DEVICE_PREFIXES, "PQPro"},
             {COMPATIBLE_DEVICE_PREFIXES_EPSD, "EPsd"},
+			{INSTRUMENT_LOCAL_ADDRESS, "100.0.0.1"}, //the instrument's address on its own WiFi network
+			{INSTRUMENT_LOCAL_PORT, "5000"},
 			{CONNECT_TIMEOUT, "10"}, //default value for comm buffer connect() --used for initial BT connect, device mode change and response timeout
 			{ALWAYS_RE_PAIR_BT_CONNECTIONS, Boolean.TrueString},
 			{USE_KEEPALIVE, Boolean.TrueString },

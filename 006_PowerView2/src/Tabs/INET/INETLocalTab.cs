@@ -8,10 +8,11 @@ namespace PowerView2.Tabs.INET
 	public class INETLocalTab : BTInstrumentTabTSQ
 	{
 		/// <summary>
-		/// Fixed address and port for the instrument's own network; every Connect call uses these.
+		/// Address and port of the instrument on its own network (settings InstrumentLocalAddress and
+		/// InstrumentLocalPort); every Connect call uses these.
 		/// </summary>
-		public static readonly IPAddress Address = IPAddress.Parse("100.0.0.1");
-		public static readonly int Port = 5000;
+		public static readonly IPAddress Address = IPAddress.Parse(PQProFramework.Configuration.GetConfigValueString(PQProFramework.Configuration.INSTRUMENT_LOCAL_ADDRESS));
+		public static readonly int Port = PQProFramework.Configuration.GetConfigValueInt(PQProFramework.Configuration.INSTRUMENT_LOCAL_PORT);
 
 		private System.ComponentModel.IContainer components;
 
