@@ -35,6 +35,11 @@ namespace PQProFramework.Data.Info
         EnvidasDLMC,
 
         // A type that 006 tells apart and that no file reports.
-        cqc9334tsq_V2_0 = 200
+        cqc9334tsq_V2_0 = 200,
+
+        // Table types of other recorders that the report's limits panel tells apart; no file
+        // reports them.
+        EVTABLE = 300,
+        TDTABLE
     }
 }

@@ -8,9 +8,10 @@ namespace PQProFramework.Data.HeaderStructs.TSS
     /// <summary>
     /// Fixed 512-byte header of a TSS (EPsd) file, one card sector, little-endian like the rest
     /// of the EPsd data: texts at 0, start time at 48, wiring at 56, waveform flag at 57,
-    /// sampling rate at 58, storage interval at 60, scales at 62, record count at 70 and the
-    /// appended-content flag at 509. Each record that follows is an <c>RMSRecordStructTSS</c>,
-    /// then, unless NoWaveforms is set, one cycle of V1, V2, V3, I1, I2 and I3 samples.
+    /// sampling rate at 58, storage interval at 60, scales at 62, record count at 70, CT rating
+    /// at 74, CT indicator at 76, file indicator at 77 and the appended-content flag at 509.
+    /// Each record that follows is an <c>RMSRecordStructTSS</c>, then, unless NoWaveforms is
+    /// set, one cycle of V1, V2, V3, I1, I2 and I3 samples.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Pack = 1, Size = 512)]
     [Endianness(Endianness.LittleEndian)]
@@ -45,6 +46,12 @@ namespace PQProFramework.Data.HeaderStructs.TSS
         /// from the file length.
         /// </summary>
         [FieldOffset(70)] public UInt32 NumberOfRecordsBySoftware;
+        /// <summary>
+        /// Amps of the clamp CT; read only with the C indicator.
+        /// </summary>
+        [FieldOffset(74)] public UInt16 CTRating;
+        [FieldOffset(76)] public TSSCTIndicator CTIndicator;
+        [FieldOffset(77)] public TSSFileIndicator FileIndicator;
         [FieldOffset(509)] public UDFFlag HasUDFContent;
 
         /// <summary>

@@ -193,5 +193,36 @@ namespace PQProFramework.Data.Info.TSS
 		{
 			return HeaderStructTSS.Length;
 		}
+
+		/// <summary>
+		/// Multiplies the voltage scale for waveform samples: reading a sample drops its low bit
+		/// (ByteHelper.ReadTSSInt16), so the scale is doubled to match.
+		/// </summary>
+		public float GetVoltageFactor()
+		{
+			return 2f;
+		}
+
+		/// <summary>
+		/// Returns the starting byte index of the Channel's voltage waveform in a record's waveform
+		/// data, which follows the record statistics.
+		/// </summary>
+		/// <param name="channel"> Channel </param>
+		public int GetWaveformDataVoltageBaseIndex(Channel channel)
+		{
+			// V1, V2 and V3 come first, 2 bytes a sample.
+			return NumWaveSamplesPerChannel * sizeof(short) * (int)channel;
+		}
+
+		/// <summary>
+		/// Returns the starting byte index of the Channel's current waveform in a record's waveform
+		/// data.
+		/// </summary>
+		/// <param name="channel"> Channel </param>
+		public int GetWaveformDataCurrentBaseIndex(Channel channel)
+		{
+			// I1, I2 and I3 follow the three voltage channels.
+			return NumWaveSamplesPerChannel * sizeof(short) * ((int)channel + 3);
+		}
 	}
 }
