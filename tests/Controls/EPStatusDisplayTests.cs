@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
 using PowerView2.Controls.EP;
+using PQProFramework.Data.HeaderStructs.TSS;
 using PQProFramework.Elements.EP.Transmitter;
 using PQProFramework.Elements.EP.Transmitter.Calculator;
 using PQProFramework.Elements.EP.Transmitter.Link;
 using PQProFramework.Elements.EP.Transmitter.Point;
+using PQProFramework.Elements.EP.Transmitter.Result.Specific;
 using Xunit;
 
 namespace Tests.Controls
@@ -72,6 +74,29 @@ namespace Tests.Controls
             }
 
             Assert.Equal(new[] { "CMRF", "CMSF", "CMTM" }, link.Codes);
+        }
+
+        [Fact]
+        public void ARecordingDeviceWithALockedCardCanBeNeitherStoppedNorSetUp()
+        {
+            EPGSTSResult.Structure TheStatus = new EPGSTSResult.Structure();
+            TheStatus.Clock = new TSSDate(new DateTime(2020, 1, 2, 3, 4, 5));
+            TheStatus.RecordingStartTime = TheStatus.Clock;
+            TheStatus.RecordingFlags = EPGSTSResult.RecordingFlags.Recording;
+            TheStatus.SDFlags = EPGSTSResult.SDFlags.CardLocked;
+            TheStatus.SDCardSize = 8;
+            TheStatus.MaximumNumberOfFilesOnSDCard = 10;
+            TheStatus.ConnectionType = ConnectionTypeTSS._3P4W;
+
+            using (EPStatusDisplay status = new EPStatusDisplay())
+            {
+                status.SetStatus(TheStatus);
+
+                Assert.Equal("On", ((System.Windows.Forms.Label)Field(status, "StatusRecordingValueLabel")).Text);
+                Assert.Equal("Card Locked", ((System.Windows.Forms.Label)Field(status, "StatusSDCardValueLabel")).Text);
+                Assert.False(((System.Windows.Forms.Button)Field(status, "ToggleRecordingButton")).Enabled);
+                Assert.False(((System.Windows.Forms.Button)Field(status, "SetupChangeButton")).Enabled);
+            }
         }
     }
 }

@@ -14,5 +14,14 @@ namespace PowerView2.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("PQPro")]
+        public string InstrumentModel {
+            get {
+                return ((string)(this["InstrumentModel"]));
+            }
+        }
     }
 }

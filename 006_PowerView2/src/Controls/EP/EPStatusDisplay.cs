@@ -100,14 +100,14 @@ namespace PowerView2.Controls.EP {
             Int32 numberOfFilesOnSDCard = NumberOfFilesOnSDCard;
             Int32 maximumNumberOfFilesOnSDCard = MaximumNumberOfFilesOnSDCard;
 
-            Boolean isStarting = RecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Starting);
-            Boolean isStarted = RecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Started);
-            Boolean isStopping = RecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Stopping);
+            Boolean isStarting = RecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.WaitingToStartRecording);
+            Boolean isStarted = RecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Recording);
+            Boolean isStopping = RecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.WaitingToStopRecording);
 
             Boolean isChanging = isStarting || isStarted || isStopping;
             Boolean isStopped = !isChanging;
 
-            Boolean isCardLocked = SDFlags.HasFlag(EPGSTSResult.SDFlags.Locked);
+            Boolean isCardLocked = SDFlags.HasFlag(EPGSTSResult.SDFlags.CardLocked);
             Boolean isCardFormatRequired = SDFlags.HasFlag(EPGSTSResult.SDFlags.FormatRequired);
             // The card counts as full only when the file count equals the maximum exactly. A count
             // above the maximum is not treated as full. Both values are 0 before the first status
@@ -141,19 +141,19 @@ namespace PowerView2.Controls.EP {
             // action the next click will request, and ToggleRecordingButton_Click reads it back.
             // Enabled is set true here, but SetButtonsEnabled at the end of SetStatus overrides
             // it.
-            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Starting)) {
+            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.WaitingToStartRecording)) {
                 tag = "Stop Recording";
                 enabled = true;
                 start = false;
             }
 
-            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Started)) {
+            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Recording)) {
                 tag = "Stop Recording";
                 enabled = true;
                 start = false;
             }
 
-            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Stopping)) {
+            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.WaitingToStopRecording)) {
                 tag = "Stop Recording";
                 enabled = true;
                 start = false;
@@ -396,7 +396,7 @@ namespace PowerView2.Controls.EP {
             // The checks run in order Starting, Started, Stopping, and the last set flag wins. If
             // several flags are set together, Stopping overrides Started, and Started overrides
             // Starting.
-            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Starting)) {
+            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.WaitingToStartRecording)) {
                 // TotalSeconds is a double and is concatenated unformatted, so fractional seconds
                 // can appear in the text.
                 recordingText = "Starting in... " + timeUntilNextMinute.TotalSeconds + " s";
@@ -404,13 +404,13 @@ namespace PowerView2.Controls.EP {
                 TheRecordingTextColour = Color.Red;
             }
 
-            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Started)) {
+            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Recording)) {
                 recordingText = "On";
 
                 TheRecordingTextColour = Color.Black;
             }
 
-            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Stopping)) {
+            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.WaitingToStopRecording)) {
                 recordingText = "Stopping...";
 
                 TheRecordingTextColour = Color.Black;
@@ -429,7 +429,7 @@ namespace PowerView2.Controls.EP {
 
             // Start time and record count are shown only while Started is set. During Starting or
             // Stopping they show "_".
-            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Started))
+            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Recording))
                 startTimeText = TheRecordingStartTime.ToDateTime().ToString(TheClockFormat);
 
             return startTimeText;
@@ -443,7 +443,7 @@ namespace PowerView2.Controls.EP {
 
             numberOfRecordsText = "_";
 
-            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Started))
+            if (TheRecordingFlags.HasFlag(EPGSTSResult.RecordingFlags.Recording))
                 numberOfRecordsText = TheRecordNumber + " of " + TheMaximumRecordNumber;
 
             return numberOfRecordsText;
@@ -459,7 +459,7 @@ namespace PowerView2.Controls.EP {
 
             String sdCardText = "None";
 
-            if (TheSDFlags.HasFlag(EPGSTSResult.SDFlags.Locked)) {
+            if (TheSDFlags.HasFlag(EPGSTSResult.SDFlags.CardLocked)) {
                 sdCardText = "Card Locked";
             }
             else if (numberOfFilesOnSDCard < maximumNumberOfFilesOnSDCard && TheSDFlags.HasFlag(EPGSTSResult.SDFlags.FormatRequired)) {

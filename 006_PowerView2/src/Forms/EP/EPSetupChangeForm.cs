@@ -74,14 +74,14 @@ namespace PowerView2.Forms.EP
                 new ConnectionTypeTSS[]{
                     ConnectionTypeTSS._1P2W,
                     ConnectionTypeTSS._1P3W,
-                    ConnectionTypeTSS._2Point5E,
+                    ConnectionTypeTSS._25E,
                     ConnectionTypeTSS._3P3W,
                     ConnectionTypeTSS._3P4W};
             ConnectionTypeTSS[] mbaConnections =
                 new ConnectionTypeTSS[]{
                     ConnectionTypeTSS._1P2W,
                     ConnectionTypeTSS._1P3W,
-                    ConnectionTypeTSS._2Point5E,
+                    ConnectionTypeTSS._25E,
                     ConnectionTypeTSS._3P3W,
                     ConnectionTypeTSS._3P4W,
                     ConnectionTypeTSS.MBA2S,
@@ -314,7 +314,7 @@ namespace PowerView2.Forms.EP
                 {
                     entryString = "1P3W";
                 }
-                if (Value == ConnectionTypeTSS._2Point5E)
+                if (Value == ConnectionTypeTSS._25E)
                 {
                     entryString = "2.5E";
                 }
