@@ -270,7 +270,7 @@ namespace PowerView2
                               Int32 numMinMaxL, Int32 numChannelsL, Int32 numMinMaxR, Int32 numChannelsR, 
                               String unitL, String unit4L, String unitR, String unit4R,
                               RecordTime recordTime, String formatL, String format4L, String formatR, String format4R, Boolean summary, Boolean indy4L, Boolean indy4R,
-                              Boolean showGPSIfAvailable)
+                              Boolean showGPSIfAvailable = true)
         {
             SetValues(codeL, codeR, number, 0, 0, cwStartRecord, values_loc, minmax_loc, numMinMaxL, numChannelsL, numMinMaxR, numChannelsR,
                               unitL, unit4L, unitR, unit4R, recordTime, formatL, format4L, formatR, format4R, summary, indy4L, indy4R, showGPSIfAvailable);
@@ -287,7 +287,7 @@ namespace PowerView2
                               Int32 numMinMaxL, Int32 numChannelsL, Int32 numMinMaxR, Int32 numChannelsR,
                               String unitL, String unit4L, String unitR, String unit4R,
                               RecordTime recordTime, String formatL, String format4L, String formatR, String format4R,
-                              Boolean summary, Boolean indy4L, Boolean indy4R, Boolean showGPSIfAvailable)
+                              Boolean summary, Boolean indy4L, Boolean indy4R, Boolean showGPSIfAvailable = true)
         {
             int samplesPerCycle = AppContext.File.GetNumSamplesPerCycle(),
                 cycPerRecord = AppContext.File.NumWavesPerRecord();

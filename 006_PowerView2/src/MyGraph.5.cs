@@ -335,7 +335,7 @@ namespace PowerView2
                 // These harmonic branches address offsets +0, +1 and +2 of every group, so they
                 // expect at least three subsets per channel. The middle subset takes the channel's
                 // line type and the outer two are dashed.
-                if (leftSide.TabType == Tab.Config && leftSide.Qualifier == QUALIFIER.HARMONICS && //Only size on waveforms page
+                if (leftSide.TabType == TabType.WAVEFORM && leftSide.Qualifier == QUALIFIER.HARMONICS && //Only size on waveforms page
                     PowerView2.Constants.AggregationMinMax.IsAvailable(gs.interharmonics, gs.period, true))
                 {
                     for (int i = 0; i < channels; i++)
@@ -398,7 +398,7 @@ namespace PowerView2
                     else
                         min = minmax;
                 }
-                if (rightSide.TabType == Tab.Config && rightSide.Qualifier == QUALIFIER.HARMONICS && PowerView2.Constants.AggregationMinMax.IsAvailable(gs.interharmonicsR, gs.periodR, true)) //Only size on waveforms page
+                if (rightSide.TabType == TabType.WAVEFORM && rightSide.Qualifier == QUALIFIER.HARMONICS && PowerView2.Constants.AggregationMinMax.IsAvailable(gs.interharmonicsR, gs.periodR, true)) //Only size on waveforms page
                 {
                     for (int i = 0; i < channelsR; i++)
                     {
@@ -596,7 +596,7 @@ namespace PowerView2
             if (maxHarm == 0)
                 maxHarm = samples / 2;
 
-            if (mode == Mode.WAVE_FORM)
+            if (mode == TabType.WAVEFORM)
             {
                 samplesPerCycle = samples;
             }

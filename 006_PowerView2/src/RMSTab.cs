@@ -1398,6 +1398,29 @@ namespace PowerView2
             m_Wait = false;
         }
 
+        /// <summary>
+        /// Plots data read outside the measurement list (graph any data) on one side. The data
+        /// holds one block of records per value, so its length over the record count gives the
+        /// number of subsets, which ChangeYData takes through the rated value.
+        /// </summary>
+        public void AddToSideN1(float[] dataY, string unit, string unit4, bool left)
+        {
+            int numRecord = AppContext.File.GetNumRecord();
+            ChangeYData(!left, dataY, dataY.Length / numRecord, unit, unit4, numRecord);
+        }
+
+        /// <summary>
+        /// Takes out the combo item that GraphAnyData added, so the item cannot be picked again
+        /// without a measurement behind it. The plotted data stays until another measurement is
+        /// chosen.
+        /// </summary>
+        public void UndoGraphAnyData()
+        {
+            leftCombo.SelectedIndexChanged -= Type_Changed;
+            leftCombo.Items.Remove(LeftMeasurement.Text);
+            leftCombo.SelectedIndexChanged += Type_Changed;
+        }
+
         private bool is999(float f)
         {
             return f == -999;

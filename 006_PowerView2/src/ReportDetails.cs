@@ -241,6 +241,30 @@ namespace PowerView2
         }
 
         /// <summary>
+        /// These details describe a table export, which draws no graphs.
+        /// </summary>
+        public bool ShowGraphs()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// An empty string means no custom graph was selected.
+        /// </summary>
+        public string GetCustomGraph()
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// These details carry no report tables; the export writes its own table.
+        /// </summary>
+        public bool ShowTables()
+        {
+            return false;
+        }
+
+        /// <summary>
         /// Gets the <see cref="Delimiter"/> used in CSV/TXT exporting.
         /// </summary>
         /// <returns>The selected <see cref="Delimiter"/>.</returns>

@@ -126,7 +126,7 @@ namespace PowerView2
                 string txt = values[12].ToString("0.00") + "Hz";
                 gfx.DrawString(txt, font, XBrushes.Black, boxWidth / 2 - charWidth * (txt).Length / 2.0, ty);
                 var head = Framework.AppContext.File.HeadersInfoBase;
-                float[] Factors = Framework.AppContext.File.GetFactors();
+                int[] Factors = Framework.AppContext.File.GetFactors();
                 var unit = (string)vals[code + "unit"];
                 txt = values[11].ToString("0.00") + unit;
                 gfx.DrawString(txt, font, XBrushes.Black, boxWidth + boxWidth / 2 - charWidth * (txt).Length / 2.0, ty);

@@ -611,7 +611,7 @@ namespace PowerView2
 								// Gets the calendar week that holds currentTime. The lines below
 								// clip it to the recorded span so the heading shows only days that
 								// hold data.
-								PQProFramework.Extensions.DateTimeExtension.ObtainWeekends(currentTime, ref currWeekStart, ref currWeekEnd);//fisrt day of week
+								PQProFramework.Extensions.DateTimeExtension.ObtainWeekends(currentTime, out currWeekStart, out currWeekEnd);//fisrt day of week
 								if (currWeekStart < actStart)
 								{
 									currWeekStart = actStart;

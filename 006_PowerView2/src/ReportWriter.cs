@@ -330,7 +330,7 @@ namespace PowerView2 {
                                     fundamental = 5;
                                 }
 
-                                double[] harmonicNumbers = state.Selections.Where(selection => selection != null).Select(selection => (double) selection.Value).ToArray();
+                                double[] harmonicNumbers = state.Selections.Where(selection => selection != null).Select(selection => selection.Harmonic).ToArray();
                                 int cycles = state.Resolution.Cycles;
 
                                 HarmonicMode mode = HarmonicMode.Normal;
@@ -366,7 +366,7 @@ namespace PowerView2 {
                                             fundamental = 5;
                                         }
 
-                                        var harmonicNumbers = state.Selections.Where(selection => selection != null).Select(selection => selection.Value).ToArray();
+                                        var harmonicNumbers = state.Selections.Where(selection => selection != null).Select(selection => selection.Value.Value).ToArray();
                                         var doubleHarmonicNumbers = harmonicNumbers.Select(value => (double) value).ToArray();
 
                                         var result = file.GetIECData(sub, rf.GetNumRecord(), rf.GetStartRecord(), fundamental, doubleHarmonicNumbers, null, onProgress);
@@ -391,7 +391,7 @@ namespace PowerView2 {
                                             fundamental = 5;
                                         }
 
-                                        var harmonicNumbers = state.Selections.Where(selection => selection != null).Select(selection => selection.Value).ToArray();
+                                        var harmonicNumbers = state.Selections.Where(selection => selection != null).Select(selection => selection.Value.Value).ToArray();
                                         var doubleHarmonicNumbers = harmonicNumbers.Select(value => (double) value).ToArray();
 
                                         var result = file.GetIECData(sub, rf.GetNumRecord(), rf.GetStartRecord(), fundamental, doubleHarmonicNumbers, null, onProgress);
@@ -694,7 +694,7 @@ namespace PowerView2 {
 
                         var cells = new List<object>();
 
-                        point1.ObtainWeekends(ref weekStart, ref weekEnd);
+                        point1.ObtainWeekends(out weekStart, out weekEnd);
                         // The printed week range is clipped to the recording, so the first and
                         // last rows show only the days that have data.
                         if (weekStart < startDate) {

@@ -719,6 +719,18 @@ namespace PowerView2.Controls {
             CurrentMinimumHarmonic = TheCurrentMinimumHarmonic;
             CurrentMaximumHarmonic = TheCurrentMaximumHarmonic;
         }
+        /// <summary>
+        /// Stores the quantity and unit now shown on the Y-Axis and hands the automatic limits to
+        /// the scaling form; DrawGraph then takes them unless the quantity is set to manual.
+        /// </summary>
+        public void SetCurrentMagnitudes(QuantityUUID TheCurrentQuantity, string TheCurrentUnit, bool TheCurrentChannel4,
+            double TheMinimumMagnitude, double TheMaximumMagnitude)
+        {
+            CurrentQuantity = TheCurrentQuantity;
+            CurrentUnit = TheCurrentUnit;
+            CurrentChannel4 = TheCurrentChannel4;
+            MagnitudesForm.setAutoMinMax(TheMinimumMagnitude, TheMaximumMagnitude);
+        }
         #endregion
         #region Data Graphing
         /// <summary>

@@ -103,7 +103,7 @@ namespace PowerView2.Helpers.DrawingHelpers
         /// Builds one row string for Draw; an element whose text contains '|' splits into extra
         /// cells.
         /// </summary>
-        public static string Format(object[] Elements)
+        public static string Format(params object[] Elements)
         {
             return string.Join(Separator.ToString(), Elements.Select(E => E.ToString()).ToArray());
         }
