@@ -31,6 +31,7 @@ using PowerView2.Exceptions;
 using PowerView2.States.Organizers;
 using PowerView2.States.Graph_Controls;
 using PowerView2.Extensions;
+using PowerView2.Forms;
 
 namespace PowerView2
 {

@@ -406,7 +406,7 @@ namespace PowerView2.Tabs {
                 else {
                     // An empty record struct is passed because the first-record read may not have
                     // arrived.
-                    if (CheckIfFileChosenCommand(message.Type)) { FileDownloadForm.ReportDownloadComplete(NoErrorOccurred, null, new RMSRecordStructTSQ()); }
+                    if (CheckIfFileChosenCommand(message.Type)) { FileDownloadForm.ReportDownloadComplete(NoErrorOccurred, null, new RMSRecordStructTSQ(), null, null, null); }
                     else if (message.Type == CommandType.FILE_DATA_READ || (message.Type == CommandType.FILE_RMS_DATA_READ && !GettingRecordTime)) { FileDownloadForm.DownloadRMSViewForm.ReportDownloadComplete(NoErrorOccurred, null); }
                     else if (message.Type == CommandType.READ_EVENT_INRUSH) { FileDownloadForm.DownloadEventInrushViewForm.ReportDownloadComplete(NoErrorOccurred, null); }
                     else if (message.Type == CommandType.READ_EVENT_SPIKE) { FileDownloadForm.DownloadEventSpikeViewForm.ReportDownloadComplete(NoErrorOccurred, null); }
@@ -464,7 +464,7 @@ namespace PowerView2.Tabs {
             if (DownloadsRemaining <= 0) {
                 if (CheckIfFileChosenCommand(message.Type)) {
                     if (NoErrorOccurred) { FileDownloadForm.ReportDownloadCancel(); }
-                    else { FileDownloadForm.ReportDownloadComplete(NoErrorOccurred, null, new RMSRecordStructTSQ()); }
+                    else { FileDownloadForm.ReportDownloadComplete(NoErrorOccurred, null, new RMSRecordStructTSQ(), null, null, null); }
                 }
                 else if (message.Type == CommandType.FILE_DATA_READ || (message.Type == CommandType.FILE_RMS_DATA_READ && !GettingRecordTime)) { FileDownloadForm.DownloadRMSViewForm.ReportDownloadCancel(); }
                 else if (message.Type == CommandType.READ_EVENT_INRUSH) {
