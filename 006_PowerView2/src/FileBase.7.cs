@@ -369,9 +369,9 @@ namespace PowerView2
                             avgrms += rmsRecord.GetDatum(whatAreWeAt);
                         }
 
-                        // When indx reaches numWaveSamples the per-period state is reset, so the
-                        // next period starts with fresh sums and a new initialY.
-                        if (indx == HeadersInfoBase.numWaveSamples)
+                        // When indx reaches NumWaveSamplesPerChannel the per-period state is reset,
+                        // so the next period starts with fresh sums and a new initialY.
+                        if (indx == HeadersInfoBase.NumWaveSamplesPerChannel)
                         {
                             //deal with last sample...
                             avgrms += 100.0f;

@@ -292,7 +292,7 @@ namespace PowerView2
                     {
                         QuantityUUID ID = new QuantityUUID("VLL");
 
-                        DataStorage TheStorageResult = GetRMSData(ID, 1, TheRecord.Number, true, null, I4Mode.Default, false, null, Progress => { });
+                        DataRequestResult TheStorageResult = GetRMSData(ID, 1, TheRecord.Number, true, null, I4Mode.Default, false, null, Progress => { });
 
                         Data = TheStorageResult.Data.YData;
                     }

@@ -240,12 +240,12 @@ namespace PowerView2
             // One handler serves all six colour swatches; sender decides which one changes.
             ColorDialog cd = new ColorDialog();
             cd.Color = box.BackColor;
-            cd.CustomColors = MyMath.GetCustomColors();
+            cd.CustomColors = Helpers.ColorHelper.GetCustomColors();
             if (cd.ShowDialog() == DialogResult.OK)
             {
                 box.BackColor = cd.Color;
                 // Custom colours are written back only when the dialog is confirmed.
-                MyMath.WriteCustomColors(cd.CustomColors);
+                Helpers.ColorHelper.WriteCustomColors(cd.CustomColors);
             }
         }
 

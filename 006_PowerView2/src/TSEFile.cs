@@ -357,7 +357,49 @@ namespace PowerView2
         {
             return false;
         }
-        
+
+        /// <summary>
+        /// An EP600i file has no events, so the event requests are not supported.
+        /// </summary>
+        protected override float[] ProcessEventDataRequest(DataRequestArgs args)
+        {
+            throw new NotSupportedException("EP600i files have no events.");
+        }
+
+        protected override float[] ProcessEventHarmonicsRequest(DataRequestArgs args)
+        {
+            throw new NotSupportedException("EP600i files have no events.");
+        }
+
+        protected override float[] ProcessCWEventDataRequest(DataRequestArgs Arguments, Action<int> Progress)
+        {
+            throw new NotSupportedException("EP600i files have no events.");
+        }
+
+        protected override CWInrushEvent[] ProcessCWInrushEventsRequest(DataRequestArgs Arguments, Func<int, int, string, bool> Progress)
+        {
+            throw new NotSupportedException("EP600i files have no events.");
+        }
+
+        protected override CWSpikeEvent[] ProcessCWSpikeEventsRequest(DataRequestArgs Arguments, Func<int, int, string, bool> Progress)
+        {
+            throw new NotSupportedException("EP600i files have no events.");
+        }
+
+        protected override CWSagSwellEvent[] ProcessCWSagSwellEventsRequest(DataRequestArgs Arguments, Func<int, int, string, bool> Progress)
+        {
+            throw new NotSupportedException("EP600i files have no events.");
+        }
+
+        /// <summary>
+        /// Dummy records stand in for the records of IEC-only files, and an EP600i file holds no
+        /// IEC content.
+        /// </summary>
+        protected override byte[] CreateDummyRecordBytes(int recordLength)
+        {
+            throw new NotSupportedException();
+        }
+
         #endregion
     }
 }

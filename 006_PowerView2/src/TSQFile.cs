@@ -17,7 +17,7 @@ using PQProFramework.Helpers;
 using PowerView2.Constants;
 using PowerView2.EventRecords;
 using EventInfo = PowerView2.EventRecords.EventInfo;
-using PowerView2.Records;
+using PowerView2.Records.EventRecords;
 using PowerView2.Records.EventRecords.Inrush;
 using PowerView2.Records.EventRecords.Spike;
 using PowerView2.Records.EventRecords.SagSwell;

@@ -1,3 +1,4 @@
+using System;
 using PQProFramework.Data.Info;
 
 namespace PowerView2.RMSRecords
@@ -19,6 +20,17 @@ namespace PowerView2.RMSRecords
         /// </summary>
         public int Number;
         protected HeadersInfoBase HeadersInfoBase;
+        /// <summary>
+        /// Set by Process: one more than the pass count it was given.
+        /// </summary>
+        public int timeThrough;
+        /// <summary>
+        /// Set by Process: how many of the record's samples went into the buffer, and how many
+        /// were left over because the buffer was full.
+        /// </summary>
+        public int dataLocation;
+        public int dataLocation2;
+        private float[] m_Processed = new float[0];
 
         #endregion
 
@@ -81,6 +93,38 @@ namespace PowerView2.RMSRecords
         public virtual int GetSafeSampleOffset(int desiredSampleNum)
         {
             return 0;
+        }
+
+        /// <summary>
+        /// Puts the voltage waveform of channel (1-based), less offset, at the start of buffer,
+        /// and records the pass in timeThrough, dataLocation and dataLocation2. A filler record
+        /// puts nothing.
+        /// </summary>
+        public void Process(double[] buffer, float vScale, int channel, double offset, int timeThrough)
+        {
+            this.timeThrough = timeThrough + 1;
+            m_Processed = Filler ? new float[0] : ReadWaveVoltage((Channel)(channel - 1), vScale, false);
+            dataLocation = Math.Min(m_Processed.Length, buffer.Length);
+            dataLocation2 = m_Processed.Length - dataLocation;
+            for (int i = 0; i < dataLocation; i++)
+            {
+                buffer[i] = m_Processed[i] - offset;
+            }
+        }
+
+        /// <summary>
+        /// RMS of the first count samples that the last Process took (at most all of them); 0
+        /// before Process or for a filler record.
+        /// </summary>
+        public double GetDatum(int count)
+        {
+            count = Math.Min(count, m_Processed.Length);
+            double sum = 0;
+            for (int i = 0; i < count; i++)
+            {
+                sum += m_Processed[i] * m_Processed[i];
+            }
+            return count > 0 ? Math.Sqrt(sum / count) : 0;
         }
 
         #endregion
