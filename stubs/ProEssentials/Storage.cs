@@ -17,7 +17,7 @@ namespace Gigasoft.ProEssentials
 
     /// <summary>
     /// Values set by index. The store grows to the highest index set; an index never set reads as the
-    /// default value, a negative index throws.
+    /// default value, a negative index throws. Setting -1 at index 0 of an index list empties it.
     /// </summary>
     public class PeArray<T> : IPeValues
     {
@@ -28,6 +28,11 @@ namespace Gigasoft.ProEssentials
             get { return index < m_Items.Count ? m_Items[index] : default(T); }
             set
             {
+                if (index == 0 && value is int && (int)(object)value == -1)
+                {
+                    m_Items.Clear();
+                    return;
+                }
                 while (m_Items.Count <= index)
                 {
                     m_Items.Add(default(T));
