@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace PowerView2.Helpers
 {
@@ -20,7 +21,8 @@ namespace PowerView2.Helpers
                 throw new Exception("T must be an enum type");
             }
 
-            return (T[])Enum.GetValues(typeof(T));
+            // Each value once: other names of one value (Channel.V1 for Ch1) would repeat it.
+            return ((T[])Enum.GetValues(typeof(T))).Distinct().ToArray();
         }
     }
 }
