@@ -29,7 +29,12 @@ namespace PowerView2.Controls.UDF.Tab_Controls
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container( );
+            this.PhaseSwapUDFTabPage = new PowerView2.Controls.UDF.Tab_Pages.UDFTabPage();
+            this.PhaseSwapUDFTabPage.Content = new PowerView2.Controls.UDF.Tab_Page_Contents.UDFPhaseSwapContent();
+            this.TabPages.Add(this.PhaseSwapUDFTabPage);
         }
+
+        private PowerView2.Controls.UDF.Tab_Pages.UDFTabPage PhaseSwapUDFTabPage;
 
         #endregion
     }
