@@ -28,6 +28,8 @@ namespace PQProFramework.Communication
 		{
 			switch (commandType.ToString())
 			{
+				case CommandType.CAL:
+					return new CalibrateResponse(mode, packetData);
 				case CommandType.RCR:
 					return new ClockReadResponse(mode, packetData);
 				case CommandType.RCW:

@@ -1,0 +1,570 @@
+// Stand-in for the PQPro power-quality recorder (the instrument itself), which the program reaches
+// over WiFi (TCP) or Bluetooth (the wcl stand-in's devices are TCP ports on 127.0.0.1). It listens
+// on a TCP port on 127.0.0.1 and speaks the instrument's link protocol: 'C' when ready, 132-byte
+// command frames with a big-endian additive checksum, a first reply packet (COK or an 'E' error)
+// giving the number and size of the packets that follow, stop-and-wait ACK/NAK/CAN for each
+// packet, and the raw RCW/RCS clock frames. It keeps a small state: its clock, recording on, off
+// or delayed, its headers (built from PQProFramework's header structs, written through
+// EndianConverter in the instrument's byte order, changed by HWR) and the files on its card,
+// whose RMS records it makes as it records.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using PQProFramework.Communication;
+using PQProFramework.Communication.Data.ResponseStructs.Common;
+using PQProFramework.Communication.Data.ResponseStructs.TSQ;
+using PQProFramework.Data.HeaderStructs.TSQ;
+using PQProFramework.Data.RMSRecordStructs.TSQ;
+using PQProFramework.Helpers;
+
+namespace Stubs.Instrument
+{
+    /// <summary>
+    /// One instrument on 127.0.0.1; it serves one connection at a time.
+    /// </summary>
+    public class PQProInstrument : IDisposable
+    {
+        #region Members
+
+        private const byte SOH = 1, ACK = 6, NAK = 21, CAN = 24, Ready = (byte)'C';
+        private const int RecordSize = 512, LargePacket = 4096, MaxRecordsPerFile = 4096;
+
+        /// <summary>
+        /// A file on the card: records are made once a second from Start while it is recording.
+        /// </summary>
+        private class CardFile
+        {
+            public string Name;
+            public DateTime Start;
+            public int Count;
+            public bool Live;
+        }
+
+        private readonly TcpListener m_Listener;
+        private readonly Thread m_Thread;
+        private readonly object m_Lock = new object();
+        private Socket m_Client;
+        private volatile bool m_Running = true;
+
+        private HeaderStructTSQ m_Headers;
+        private readonly List<CardFile> m_Files = new List<CardFile>();
+        private TimeSpan m_ClockOffset;
+        private DateTime? m_DelayedStart;
+        private int m_SyncsExpected;
+        private int m_RealDataCount;
+
+        #endregion
+
+        #region Properties
+
+        public int Port { get; private set; }
+
+        /// <summary>
+        /// The instrument's own clock.
+        /// </summary>
+        public DateTime Clock
+        {
+            get { return DateTime.Now + m_ClockOffset; }
+        }
+
+        public bool Recording
+        {
+            get { lock (m_Lock) { Update(); return m_Headers.H1.RecordingFlag == RecordingFlag.RecordingOn; } }
+        }
+
+        #endregion
+
+        #region Constructor
+
+        /// <summary>
+        /// Listens on 127.0.0.1:ThePort (0 takes a free port, see Port) and holds one recorded
+        /// file of TheRecords records.
+        /// </summary>
+        public PQProInstrument(int ThePort = 0, int TheRecords = 5)
+        {
+            m_Headers = new HeaderStructTSQ
+            {
+                H1 = Zeroed<Header1StructTSQ>(Header1StructTSQ.Length),
+                H2 = Zeroed<Header2StructTSQ>(Header2StructTSQ.Length),
+                H3 = Zeroed<Header3StructTSQ>(Header3StructTSQ.Length),
+                H4 = Zeroed<Header4StructTSQ>(Header4StructTSQ.Length),
+                H5 = Zeroed<Header5StructTSQ>(Header5StructTSQ.Length)
+            };
+            Encoding.ASCII.GetBytes("PQ03.01.00").CopyTo(m_Headers.H1.HeadSection, 0);
+            Encoding.ASCII.GetBytes("PQPro000001").CopyTo(m_Headers.H1.HeadSection, 11);
+            m_Headers.H1.TimeBetweenRecords = 1;
+            m_Headers.H1.NumSamplesPerCycle = 256;
+            m_Headers.H1.NumChannels = 8;
+            m_Headers.H1.NoWaveFormDataFlag = 1;
+            m_Headers.H1.ConnectionType = ConnectionTypeTSQ._3P4W;
+            m_Headers.H1.VDecScale = m_Headers.H1.V4DecScale = 600;
+            m_Headers.H1.VBinScale = m_Headers.H1.V4BinScale = 60000;
+            m_Headers.H1.IDecScale = m_Headers.H1.I4DecScale = 100;
+            m_Headers.H1.IBinScale = m_Headers.H1.I4BinScale = 10000;
+            m_Headers.H1.FreqDecScale = m_Headers.H1.FreqBinScale = 1;
+            m_Headers.H1.ExtPTPrimary = m_Headers.H1.ExtPTSecondary = 1;
+            m_Headers.H1.ExtCTPrimary = m_Headers.H1.ExtCTSecondary = 1;
+            m_Headers.H1.PhaseCTFlag = m_Headers.H1.Ch4CTFlag = (CTFlag)1;
+            m_Headers.H1.THDDivider = Header1StructTSQ.THDDividerValue;
+            m_Headers.H2.NominalVoltage = 120;
+            m_Headers.H2.MaxNumRecords.SetValue(MaxRecordsPerFile);
+            m_Headers.H3.Freq1 = 60;
+
+            if (TheRecords > 0)
+            {
+                m_Files.Add(new CardFile { Name = "Q0000001", Start = DateTime.Now.AddHours(-1), Count = TheRecords });
+                m_Headers.H1 = FileHeaders(m_Files[0]).H1;
+            }
+
+            m_Listener = new TcpListener(IPAddress.Loopback, ThePort);
+            m_Listener.Start();
+            Port = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
+            m_Headers.H5.WiFi_Port = (ushort)Port;
+            m_Thread = new Thread(Listen) { IsBackground = true, Name = "PQPro stand-in" };
+            m_Thread.Start();
+        }
+
+        #endregion
+
+        #region Public Methods
+
+        public void Dispose()
+        {
+            m_Running = false;
+            m_Listener.Stop();
+            Socket Client = m_Client;
+            if (Client != null)
+                Client.Close();
+        }
+
+        #endregion
+
+        #region Link
+
+        private void Listen()
+        {
+            while (m_Running)
+            {
+                try
+                {
+                    using (m_Client = m_Listener.AcceptSocket())
+                    {
+                        m_Client.NoDelay = true;
+                        Send(new[] { Ready });
+                        while (m_Running && Serve())
+                        {
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    // The peer went away, or Dispose stopped the listener.
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads and answers one command; false when the peer has closed the link.
+        /// </summary>
+        private bool Serve()
+        {
+            byte[] First = Receive(1);
+            if (First == null)
+                return false;
+
+            if (First[0] == (byte)'R')
+            {
+                // A raw clock sync frame: "RCS", year hi, year lo, month, day, h, m, s, 1/100 s.
+                byte[] Rest = Receive(10);
+                if (Rest == null)
+                    return false;
+                var Frame = new byte[11];
+                Frame[0] = First[0];
+                Rest.CopyTo(Frame, 1);
+                ClockSync(Frame);
+                return true;
+            }
+
+            // Stray ACK, NAK or CAN bytes between commands are dropped.
+            if (First[0] != SOH)
+                return true;
+
+            byte[] Tail = Receive(131);
+            if (Tail == null)
+                return false;
+            var Command = new byte[132];
+            Command[0] = SOH;
+            Tail.CopyTo(Command, 1);
+
+            if (ByteHelper.ReadUInt16BigEndian(130, Command) != MessageHelper.CalculateCheckSum(Command))
+            {
+                Send(new[] { NAK });
+                return true;
+            }
+
+            string Code = Encoding.ASCII.GetString(Command, 2, 3);
+            if (Code == "RCW")
+            {
+                // The reply is three bytes and the host sends two RCS frames without waiting.
+                m_SyncsExpected = 2;
+                Send(Encoding.ASCII.GetBytes("RCW"));
+                return true;
+            }
+
+            List<byte[]> Packets;
+            lock (m_Lock)
+            {
+                Update();
+                Packets = Answer(Code, Command);
+            }
+
+            for (int Index = 0; Index < Packets.Count; Index++)
+            {
+                byte Reply;
+                do
+                {
+                    Send(Packets[Index]);
+                    byte[] Byte = Receive(1);
+                    if (Byte == null)
+                        return false;
+                    Reply = Byte[0];
+                }
+                while (Reply == NAK);
+
+                if (Reply == CAN)
+                    break;
+            }
+
+            Send(new[] { Ready });
+            return true;
+        }
+
+        private void ClockSync(byte[] Frame)
+        {
+            var Time = new DateTime(Frame[3] * 256 + Frame[4], Frame[5], Frame[6], Frame[7], Frame[8], Frame[9]).AddMilliseconds(Frame[10] * 10);
+            lock (m_Lock)
+            {
+                Update();
+                m_ClockOffset = Time - DateTime.Now;
+            }
+
+            Send(Frame);
+            if (--m_SyncsExpected <= 0)
+                Send(new[] { Ready });
+        }
+
+        private byte[] Receive(int Count)
+        {
+            var Buffer = new byte[Count];
+            for (int Done = 0; Done < Count;)
+            {
+                int Read = m_Client.Receive(Buffer, Done, Count - Done, SocketFlags.None);
+                if (Read <= 0)
+                    return null;
+                Done += Read;
+            }
+            return Buffer;
+        }
+
+        private void Send(byte[] Bytes)
+        {
+            m_Client.Send(Bytes);
+        }
+
+        #endregion
+
+        #region Commands
+
+        /// <summary>
+        /// The packets that answer a command: the 132-byte first packet, then the data packets.
+        /// </summary>
+        private List<byte[]> Answer(string Code, byte[] Command)
+        {
+            int FileNumber = ByteHelper.ReadUInt16BigEndian(5, Command);
+            CardFile File = FileNumber >= 1 && FileNumber <= m_Files.Count ? m_Files[FileNumber - 1] : null;
+
+            switch (Code)
+            {
+                case "RCR":
+                case "CAL":
+                case "SFC" when !IsRecording():
+                case "ROF":
+                case "RND" when !IsRecording():
+                case "RON" when !IsRecording():
+                case "HWR" when Command[5] >= 1 && Command[5] <= 5:
+                    if (Code == "SFC")
+                        m_Files.Clear();
+                    else if (Code == "ROF")
+                        StopRecording();
+                    else if (Code == "RND")
+                    {
+                        m_DelayedStart = new DateTime(ByteHelper.ReadUInt16BigEndian(5, Command), Command[7], Command[8], Command[9], Command[10], Command[11]);
+                        m_Headers.H1.RecordingFlag = RecordingFlag.RecordDelay;
+                    }
+                    else if (Code == "RON")
+                        StartRecording();
+                    else if (Code == "HWR")
+                        WriteHeader(Command[5], ByteHelper.ReadUInt16BigEndian(8, Command), Command, Command[7]);
+                    return Reply(Code, 0);
+
+                case "SFC":
+                case "RND":
+                case "RON":
+                    return Error(Code, 5, "Recording is on.");
+
+                case "HRD":
+                    return Reply(Code, 1024,
+                        Concat(EndianConverter.StructToBytes(m_Headers.H1), EndianConverter.StructToBytes(m_Headers.H2), EndianConverter.StructToBytes(m_Headers.H3)),
+                        EndianConverter.StructToBytes(m_Headers.H4),
+                        EndianConverter.StructToBytes(m_Headers.H5));
+
+                case "RDA":
+                    return Reply(Code, RecordSize, RealData());
+
+                case "SFQ":
+                case "SFT":
+                    var Names = new List<byte>();
+                    foreach (CardFile Each in m_Files)
+                    {
+                        Names.AddRange(Encoding.ASCII.GetBytes(Each.Name));
+                        if (Code == "SFT")
+                        {
+                            // FAT time and date, little-endian.
+                            int Time = (Each.Start.Hour << 11) | (Each.Start.Minute << 5) | (Each.Start.Second / 2);
+                            int Date = ((Each.Start.Year - 1980) << 9) | (Each.Start.Month << 5) | Each.Start.Day;
+                            Names.AddRange(new[] { (byte)Time, (byte)(Time >> 8), (byte)Date, (byte)(Date >> 8) });
+                        }
+                    }
+                    var Packets = Reply(Code, LargePacket, Names.ToArray());
+                    Packets[0][18] = (byte)(m_Files.Count >> 8);
+                    Packets[0][19] = (byte)m_Files.Count;
+                    SetChecksum(Packets[0]);
+                    return Packets;
+
+                case "SFH":
+                    if (File == null)
+                        return Error(Code, 1, "File not found.");
+                    HeaderStructTSQ Headers = FileHeaders(File);
+                    return Reply(Code, 1024,
+                        Concat(EndianConverter.StructToBytes(Headers.H1), EndianConverter.StructToBytes(Headers.H2), EndianConverter.StructToBytes(Headers.H3)),
+                        EndianConverter.StructToBytes(Headers.H4));
+
+                case "FDR":
+                case "FDA":
+                    // The files hold no waveforms, so both reads give the RMS records.
+                    if (File == null)
+                        return Error(Code, 1, "File not found.");
+                    int StartRecord = ByteHelper.ReadUInt16BigEndian(7, Command), Count = ByteHelper.ReadUInt16BigEndian(9, Command);
+                    if (StartRecord < 1 || Count < 1 || StartRecord + Count - 1 > File.Count)
+                        return Error(Code, 2, "Records out of range.");
+                    var Records = new List<byte[]>();
+                    for (int First = 0; First < Count; First += LargePacket / RecordSize)
+                    {
+                        var Block = new List<byte>();
+                        for (int Index = First; Index < Math.Min(Count, First + LargePacket / RecordSize); Index++)
+                            Block.AddRange(Record(File, StartRecord + Index));
+                        Records.Add(Block.ToArray());
+                    }
+                    return Reply(Code, LargePacket, Records.ToArray());
+
+                default:
+                    return Error(Code, 6, "Invalid command.");
+            }
+        }
+
+        private bool IsRecording()
+        {
+            return m_Headers.H1.RecordingFlag == RecordingFlag.RecordingOn;
+        }
+
+        /// <summary>
+        /// Starts a delayed recording whose time has come and grows the file being recorded.
+        /// </summary>
+        private void Update()
+        {
+            if (m_DelayedStart.HasValue && Clock >= m_DelayedStart.Value)
+                StartRecording();
+
+            foreach (CardFile File in m_Files)
+                if (File.Live)
+                    File.Count = (int)Math.Min(MaxRecordsPerFile, (Clock - File.Start).TotalSeconds / m_Headers.H1.TimeBetweenRecords);
+
+            if (m_Files.Count > 0)
+                m_Headers.H1.NumRecords = (uint)m_Files[m_Files.Count - 1].Count;
+            m_Headers.H2.NumFilesInSDCard = (ushort)m_Files.Count;
+        }
+
+        private void StartRecording()
+        {
+            m_DelayedStart = null;
+            var File = new CardFile { Name = string.Format("Q{0:D7}", m_Files.Count + 1), Start = Clock, Live = true };
+            m_Files.Add(File);
+            m_Headers.H1 = FileHeaders(File).H1;
+        }
+
+        private void StopRecording()
+        {
+            Update();
+            m_DelayedStart = null;
+            m_Headers.H1.RecordingFlag = 0;
+            foreach (CardFile File in m_Files)
+                File.Live = false;
+        }
+
+        /// <summary>
+        /// Writes TheLength bytes from command offset 10 into header TheNumber at TheStart.
+        /// </summary>
+        private void WriteHeader(int TheNumber, int TheStart, byte[] TheCommand, int TheLength)
+        {
+            switch (TheNumber)
+            {
+                case 1: m_Headers.H1 = Patch(m_Headers.H1, TheStart, TheCommand, TheLength); break;
+                case 2: m_Headers.H2 = Patch(m_Headers.H2, TheStart, TheCommand, TheLength); break;
+                case 3: m_Headers.H3 = Patch(m_Headers.H3, TheStart, TheCommand, TheLength); break;
+                case 4: m_Headers.H4 = Patch(m_Headers.H4, TheStart, TheCommand, TheLength); break;
+                default: m_Headers.H5 = Patch(m_Headers.H5, TheStart, TheCommand, TheLength); break;
+            }
+        }
+
+        private static T Patch<T>(T TheHeader, int TheStart, byte[] TheCommand, int TheLength) where T : struct
+        {
+            byte[] Bytes = EndianConverter.StructToBytes(TheHeader);
+            Array.Copy(TheCommand, 10, Bytes, TheStart, Math.Max(0, Math.Min(TheLength, Math.Min(120, Bytes.Length - TheStart))));
+            return Bytes.BytesToStruct<T>();
+        }
+
+        /// <summary>
+        /// The instrument's headers as they describe TheFile: its name, start, record count and
+        /// whether it is still being recorded.
+        /// </summary>
+        private HeaderStructTSQ FileHeaders(CardFile TheFile)
+        {
+            HeaderStructTSQ Headers = m_Headers;
+            Headers.H1.HeadSection = (byte[])m_Headers.H1.HeadSection.Clone();
+            Encoding.ASCII.GetBytes(TheFile.Name.PadRight(8) + "TSQ").CopyTo(Headers.H1.HeadSection, 33);
+            Headers.H1.DataFileStartTime.SetDate(TheFile.Start, false);
+            Headers.H1.NumRecords = (uint)TheFile.Count;
+            Headers.H1.RecordingFlag = TheFile.Live ? RecordingFlag.RecordingOn : 0;
+            return Headers;
+        }
+
+        /// <summary>
+        /// A three-phase 120 V, 60 Hz system with a slow swing, so readings differ over time.
+        /// </summary>
+        private static ushort Volts(double TheSeconds, int ThePhase)
+        {
+            return (ushort)(12000 + 100 * Math.Sin(TheSeconds / 10 + ThePhase));
+        }
+
+        private byte[] RealData()
+        {
+            var Data = Zeroed<RealTimeDataResponseStructTSQ>(RecordSize);
+            DateTime Now = Clock;
+            double Seconds = (Now - DateTime.Today).TotalSeconds;
+            Data.R = (byte)'R';
+            Data.RecordNumber.SetValue(++m_RealDataCount);
+            Data.PeriodCountMin = Data.PeriodCountMax = Data.PeriodCountAvg = 1000000 / 60;
+            Data.ACVoltageCh1 = Volts(Seconds, 0);
+            Data.ACVoltageCh2 = Volts(Seconds, 2);
+            Data.ACVoltageCh3 = Volts(Seconds, 4);
+            Data.ACCurrentCh1 = Data.ACCurrentCh2 = 500;
+            Data.ACCurrentCh3 = 500;
+            Data.AngleVoltageCh2 = -1200;
+            Data.AngleVoltageCh3 = 1200;
+            Data.PresentTime.SetDate(Now, true);
+            return EndianConverter.StructToBytes(Data);
+        }
+
+        private byte[] Record(CardFile TheFile, int TheNumber)
+        {
+            var Data = Zeroed<RMSRecordStructTSQ>(RecordSize);
+            DateTime Time = TheFile.Start.AddSeconds((TheNumber - 1) * m_Headers.H1.TimeBetweenRecords);
+            double Seconds = (Time - DateTime.Today).TotalSeconds;
+            Data.R = (byte)'R';
+            Data.RecordNumber.SetValue(TheNumber);
+            Data.RecordTime.SetDate(Time, false);
+            Data.PeriodCountMin = Data.PeriodCountMax = Data.PeriodCountAvg = 1000000 / 60;
+            Data.ACVoltageCh1Avg = Volts(Seconds, 0);
+            Data.ACVoltageCh2Avg = Volts(Seconds, 2);
+            Data.ACVoltageCh3Avg = Volts(Seconds, 4);
+            Data.ACCurrentCh1Avg = Data.ACCurrentCh2Avg = Data.ACCurrentCh3Avg = 500;
+            return EndianConverter.StructToBytes(Data);
+        }
+
+        #endregion
+
+        #region Packets
+
+        /// <summary>
+        /// A COK first packet announcing TheData as packets of TheSize payload bytes each.
+        /// </summary>
+        private static List<byte[]> Reply(string TheCode, int TheSize, params byte[][] TheData)
+        {
+            var First = Zeroed<ResponseStruct>(132);
+            First.SOH = SOH;
+            First.PacketNumber = 1;
+            First.NumberOfPackets = TheData.Length + 1;
+            First.SubsequentPacketSize = (short)TheSize;
+            var Packets = new List<byte[]> { FirstPacket(First, TheCode, "COK") };
+
+            for (int Index = 0; Index < TheData.Length; Index++)
+            {
+                var Packet = new byte[TheSize + 4];
+                Packet[0] = SOH;
+                Packet[1] = (byte)(Index + 2);
+                Array.Copy(TheData[Index], 0, Packet, 2, Math.Min(TheSize, TheData[Index].Length));
+                SetChecksum(Packet);
+                Packets.Add(Packet);
+            }
+            return Packets;
+        }
+
+        /// <summary>
+        /// A first packet with error TheError ('E', 0, code) and its text, and no data packets.
+        /// </summary>
+        private static List<byte[]> Error(string TheCode, byte TheError, string TheText)
+        {
+            var First = Zeroed<ResponseStruct>(132);
+            First.SOH = SOH;
+            First.PacketNumber = 1;
+            First.NumberOfPackets = 1;
+            byte[] Packet = FirstPacket(First, TheCode, "E\0" + (char)TheError);
+            Encoding.ASCII.GetBytes(TheText).CopyTo(Packet, 20);
+            SetChecksum(Packet);
+            return new List<byte[]> { Packet };
+        }
+
+        private static byte[] FirstPacket(ResponseStruct TheStruct, string TheCode, string TheResponseCode)
+        {
+            byte[] Packet = EndianConverter.StructToBytes(TheStruct);
+            Encoding.ASCII.GetBytes(TheCode + TheResponseCode).CopyTo(Packet, 2);
+            SetChecksum(Packet);
+            return Packet;
+        }
+
+        private static void SetChecksum(byte[] ThePacket)
+        {
+            ushort Checksum = MessageHelper.CalculateCheckSum(ThePacket);
+            ThePacket[ThePacket.Length - 2] = (byte)(Checksum >> 8);
+            ThePacket[ThePacket.Length - 1] = (byte)Checksum;
+        }
+
+        private static byte[] Concat(params byte[][] TheParts)
+        {
+            var All = new List<byte>();
+            foreach (byte[] Part in TheParts)
+                All.AddRange(Part);
+            return All.ToArray();
+        }
+
+        private static T Zeroed<T>(int TheLength) where T : struct
+        {
+            return new byte[TheLength].BytesToStruct<T>();
+        }
+
+        #endregion
+    }
+}
