@@ -673,23 +673,22 @@ namespace PowerView2
                 return CODE_SHORT_FORM.Ch;
             switch (code.Quantity)
             {
-                // For voltage, only DC, NONE and HARMONICS qualifiers have a short form. NONE maps
-                // to VAC, but a code built from "VAC" carries the AC qualifier, falls through and
-                // throws.
+                // For voltage, only DC, AC and HARMONICS qualifiers have a short form. AC maps to
+                // VAC, the qualifier a code built from "VAC" carries (it was NONE, so every AC
+                // trend request threw here when it updated the report table).
                 case QUANTITY.VOLTAGE:
                     if (code.Qualifier == QUALIFIER.DC)
                         return CODE_SHORT_FORM.VDC;
-                    else if (code.Qualifier == QUALIFIER.NONE)
+                    else if (code.Qualifier == QUALIFIER.AC)
                         return CODE_SHORT_FORM.VAC;
                     else if (code.Qualifier == QUALIFIER.HARMONICS)
                         return CODE_SHORT_FORM.VHRMS;
                     break;
-                // Current follows the same rule as voltage: an AC-qualified current built from
-                // "IAC" has no short form here and reaches the exception below.
+                // Current follows the same rule as voltage: AC maps to IAC.
                 case QUANTITY.CURRENT:
                     if (code.Qualifier == QUALIFIER.DC)
                         return CODE_SHORT_FORM.IDC;
-                    else if (code.Qualifier == QUALIFIER.NONE)
+                    else if (code.Qualifier == QUALIFIER.AC)
                         return CODE_SHORT_FORM.IAC;
                     else if (code.Qualifier == QUALIFIER.HARMONICS)
                         return CODE_SHORT_FORM.IHRMS;
