@@ -42,6 +42,8 @@ namespace Tests.PQPro
         [Fact]
         public void RouterTabReadsTheHeadersAndSwitchesRecordingOn()
         {
+            // The program starts with no file open; an earlier test may have left one.
+            PowerView2.Framework.AppContext.File = null;
             using (var Instrument = new PQProInstrument())
             using (var Window = new MainWindow())
             {
