@@ -55,11 +55,13 @@ namespace PowerView2.Forms
         }
 
         /// <summary>
-        /// The user cannot close the form; it closes when the work is done.
+        /// The user cannot close the form while the work runs; it closes when the work is done.
+        /// Close() also reports UserClosing, so the worker's state tells the two apart: the
+        /// completed handler that closes the form runs once the worker is no longer busy.
         /// </summary>
         private void ProgressForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = e.CloseReason == CloseReason.UserClosing;
+            e.Cancel = e.CloseReason == CloseReason.UserClosing && AssociatedBackgroundWorker != null && AssociatedBackgroundWorker.IsBusy;
         }
     }
 }
