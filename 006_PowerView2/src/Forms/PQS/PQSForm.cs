@@ -172,6 +172,16 @@ namespace PowerView2.Forms.PQS
             return PQSSEMIF47Adder.GetSEMIF47EventRecords(File, TabControl).Length > 0;
         }
 
+        /// <summary>
+        /// Closing the window validates no editor, as Windows does for a dialog. Mono's close
+        /// validates every child, and the sample selectors of the recording kind the file is not
+        /// (continuous or not, with or without waveforms) hold no file and throw.
+        /// </summary>
+        public override bool ValidateChildren()
+        {
+            return true;
+        }
+
         private void WriteReportButton_Click(object sender, EventArgs e)
         {
             string Problem = MainPQSLayoutEditor.VerifyValidity();
