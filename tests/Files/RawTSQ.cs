@@ -26,6 +26,21 @@ namespace Tests.Files
         /// </summary>
         public static string Write(string Folder, params ushort[] TheV1Averages)
         {
+            return Write(Folder, TheV1Averages, 0, null);
+        }
+
+        /// <summary>
+        /// A raw continuous PQPro recording like the one above, with a waveform a record: records
+        /// 0.2 s apart, TheCycles cycles of 16 samples a channel, V1's raw samples from
+        /// TheV1Sample(record, sample) and the other channels' 0.
+        /// </summary>
+        public static string WriteContinuous(string Folder, int TheRecords, byte TheCycles, Func<int, int, short> TheV1Sample)
+        {
+            return Write(Folder, new ushort[TheRecords], TheCycles, TheV1Sample);
+        }
+
+        private static string Write(string Folder, ushort[] TheV1Averages, byte TheCycles, Func<int, int, short> TheV1Sample)
+        {
             var Header = new HeaderStructTSQ
             {
                 H1 = Zeroed<Header1StructTSQ>(Header1StructTSQ.Length),
@@ -38,10 +53,11 @@ namespace Tests.Files
             Encoding.ASCII.GetBytes("Q0001").CopyTo(Header.H1.HeadSection, 11);
             Header.H1.DataFileStartTime.SetDate(Start, false);
             Header.H1.NumRecords = (uint)TheV1Averages.Length;
-            Header.H1.TimeBetweenRecords = 1;
-            Header.H1.NumSamplesPerCycle = 256;
+            Header.H1.TimeBetweenRecords = (short)(TheCycles == 0 ? 1 : 0);
+            Header.H1.NumSamplesPerCycle = (ushort)(TheCycles == 0 ? 256 : 16);
+            Header.H1.NumWaveForms = TheCycles;
             Header.H1.NumChannels = 8;
-            Header.H1.NoWaveFormDataFlag = 1;
+            Header.H1.NoWaveFormDataFlag = (byte)(TheCycles == 0 ? 1 : 0);
             Header.H1.ConnectionType = ConnectionTypeTSQ._3P4W;
             Header.H1.VDecScale = Header.H1.V4DecScale = 600;
             Header.H1.VBinScale = Header.H1.V4BinScale = 60000;
@@ -62,9 +78,14 @@ namespace Tests.Files
                     var Record = Zeroed<RMSRecordStructTSQ>(512);
                     Record.R = (byte)'R';
                     Record.RecordNumber.SetValue(i + 1);
-                    Record.RecordTime.SetDate(Start.AddSeconds(i), false);
+                    Record.RecordTime.SetDate(TheCycles == 0 ? Start.AddSeconds(i) : Start.AddMilliseconds(200 * i), TheCycles > 0);
                     Record.ACVoltageCh1Avg = TheV1Averages[i];
                     Writer.Write(EndianConverter.StructToBytes(Record));
+                    // V1 to V4, then I1 to I4, each channel's samples in a row.
+                    for (int Sample = 0; Sample < 8 * 16 * TheCycles; Sample++)
+                    {
+                        Writer.Write(Sample < 16 * TheCycles ? TheV1Sample(i, Sample) : (short)0);
+                    }
                 }
             }
             return ThePath;

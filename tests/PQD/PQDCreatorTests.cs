@@ -41,10 +41,22 @@ namespace Tests.PQD
                 Observation.AddSeriesInstance(Observation.AddChannelInstance(Channels[1]), new[] { 1.5, -2.0 });
             }
 
-            byte[] File = System.IO.File.ReadAllBytes(FilePath);
-            var Records = new List<Guid>();
             var Names = new List<string>();
             var Values = new List<double[]>();
+            List<Guid> Records = Read(FilePath, Names, Values);
+
+            Assert.Equal(new[] { "89738606-f1c3-11cf-9d89-0080c72e70a3", "89738619-f1c3-11cf-9d89-0080c72e70a3", "b48d858c-f5f5-11cf-9d89-0080c72e70a3", "8973861a-f1c3-11cf-9d89-0080c72e70a3" }, Records.Select(R => R.ToString()));
+            Assert.Equal(new[] { "CH1 Voltage RMS", "CH1 Current RMS" }, Names);
+            Assert.Equal(new[] { 230.5, 231.0, 229.75 }, Values[0]);
+            Assert.Equal(new[] { 1.5, -2.0 }, Values[1]);
+            Directory.Delete(Folder, true);
+        }
+
+        // Reads a PQDIF file's record types, keeping channel names and series values.
+        internal static List<Guid> Read(string FilePath, List<string> Names, List<double[]> Values)
+        {
+            byte[] File = System.IO.File.ReadAllBytes(FilePath);
+            var Records = new List<Guid>();
             for (int Offset = 0; ; )
             {
                 Assert.Equal(Signature, new Guid(File.Skip(Offset).Take(16).ToArray()));
@@ -53,15 +65,9 @@ namespace Tests.PQD
                 Offset = BitConverter.ToInt32(File, Offset + 40);
                 if (Offset == 0)
                 {
-                    break;
+                    return Records;
                 }
             }
-
-            Assert.Equal(new[] { "89738606-f1c3-11cf-9d89-0080c72e70a3", "89738619-f1c3-11cf-9d89-0080c72e70a3", "b48d858c-f5f5-11cf-9d89-0080c72e70a3", "8973861a-f1c3-11cf-9d89-0080c72e70a3" }, Records.Select(R => R.ToString()));
-            Assert.Equal(new[] { "CH1 Voltage RMS", "CH1 Current RMS" }, Names);
-            Assert.Equal(new[] { 230.5, 231.0, 229.75 }, Values[0]);
-            Assert.Equal(new[] { 1.5, -2.0 }, Values[1]);
-            Directory.Delete(Folder, true);
         }
 
         // Walks a collection at Position (links are from Body), keeping channel names and series values.

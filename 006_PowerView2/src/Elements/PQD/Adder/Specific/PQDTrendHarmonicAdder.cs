@@ -123,13 +123,19 @@ namespace PowerView2.Elements.PQD.Adder.Specific
 
         /// <summary>
         /// The voltage and current harmonic codes of the trend tab; the unbalance sequences are
-        /// left to the trend adder.
+        /// left to the trend adder. The series are magnitudes, which a harmonic request takes from
+        /// the second qualifier.
         /// </summary>
         private QuantityUUID[] GetCodes()
         {
-            return RMSTab.GetMap(File).Codes.Where(Code => Code.Qualifier == QUALIFIER.HARMONICS &&
+            QuantityUUID[] Codes = RMSTab.GetMap(File).Codes.Where(Code => Code.Qualifier == QUALIFIER.HARMONICS &&
                 (Code.Quantity == QUANTITY.VOLTAGE || Code.Quantity == QUANTITY.CURRENT) &&
                 !UnbalanceHelper.IsUnbalanceSequence(Code)).ToArray();
+            foreach (QuantityUUID Code in Codes)
+            {
+                Code.SecondQualifier = SECOND_QUALIFIER.MAGNITUDE;
+            }
+            return Codes;
         }
 
         private PQDDescriptor GetDescriptor(QuantityUUID TheCode, double TheHarmonic, PQDTrendHarmonicDetails TheTrendHarmonic)
