@@ -4,6 +4,8 @@ using System.Text;
 using PQProFramework.Data.HeaderStructs.TSQ;
 using PQProFramework.Data.RMSRecordStructs.TSQ;
 using PQProFramework.Helpers;
+using PowerView2;
+using PowerView2.FileHelpers;
 
 namespace Tests.Files
 {
@@ -14,7 +16,7 @@ namespace Tests.Files
     {
         public static readonly DateTime Start = new DateTime(2024, 3, 5, 10, 0, 0);
 
-        private static T Zeroed<T>(int TheLength) where T : struct
+        internal static T Zeroed<T>(int TheLength) where T : struct
         {
             return new byte[TheLength].BytesToStruct<T>(RealTimeDataApplication.Main);
         }
@@ -25,6 +27,15 @@ namespace Tests.Files
         /// 512-byte record per given raw V1 average.
         /// </summary>
         public static string Write(string Folder, params ushort[] TheV1Averages)
+        {
+            return Write(Folder, Header => Header, TheV1Averages);
+        }
+
+        /// <summary>
+        /// The same recording with its header changed by Edit (start time, options, cal tables);
+        /// the records follow the edited start time.
+        /// </summary>
+        public static string Write(string Folder, Func<HeaderStructTSQ, HeaderStructTSQ> Edit, params ushort[] TheV1Averages)
         {
             var Header = new HeaderStructTSQ
             {
@@ -52,6 +63,7 @@ namespace Tests.Files
             Header.H1.ExtCTPrimary = Header.H1.ExtCTSecondary = 1;
             Header.H1.PhaseCTFlag = Header.H1.Ch4CTFlag = (CTFlag)1;
             Header.H3.Freq1 = 60;
+            Header = Edit(Header);
 
             string ThePath = Path.Combine(Folder, "Q0001.TSQ");
             using (var Writer = new BinaryWriter(File.Create(ThePath)))
@@ -62,12 +74,25 @@ namespace Tests.Files
                     var Record = Zeroed<RMSRecordStructTSQ>(512);
                     Record.R = (byte)'R';
                     Record.RecordNumber.SetValue(i + 1);
-                    Record.RecordTime.SetDate(Start.AddSeconds(i), false);
+                    Record.RecordTime.SetDate(Header.H1.DataFileStartTime.GetDate().AddSeconds(i), false);
                     Record.ACVoltageCh1Avg = TheV1Averages[i];
                     Writer.Write(EndianConverter.StructToBytes(Record));
                 }
             }
             return ThePath;
+        }
+
+        /// <summary>
+        /// Processes a raw recording as the open path does before its tabs open
+        /// (MainWindow.CompressFile) and opens the processed copy, as the program then does.
+        /// </summary>
+        public static FileBase OpenProcessed(string TheRawPath)
+        {
+            FileBase Raw = FileFactory.CreateFile(TheRawPath);
+            string ProcessedPath = Path.ChangeExtension(TheRawPath, null) + "p.TSQ";
+            new FileCompressor(ProcessedPath, 0, Raw.GetNumRecord(), false, false, null, true).Compress(Raw, Percent => { });
+            Raw.Close();
+            return FileFactory.CreateFile(ProcessedPath);
         }
     }
 }

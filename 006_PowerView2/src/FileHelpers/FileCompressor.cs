@@ -127,7 +127,8 @@ namespace PowerView2.FileHelpers
         byte[] WaveformData = x.m_WaveFormDataBuffer;
 
         //-------------  VMAG AND VANG COMPACTING BEGIN -------------
-        hdr = file.GetWaveHarmonicsData(QuantityUUID.FromShortForm(TabType.WAVEFORM, CODE_SHORT_FORM.VH), WaveNumber, NumWavesPerRecord, 0, StartHarmAngle, true, true, I4Mode.Default, null);
+        // The whole spectrum (DC to NumHarmonics - 1) is asked for, which gives the layout below.
+        hdr = file.GetWaveHarmonicsData(QuantityUUID.FromShortForm(TabType.WAVEFORM, CODE_SHORT_FORM.VH), WaveNumber, NumWavesPerRecord, 0, NumHarmonics - 1, true, true, I4Mode.Default, null);
         HarmonicAngleList = file.GetHarmAngles();
         for (int i = 0; i < VMag.Length; i++)
         {
@@ -164,7 +165,7 @@ namespace PowerView2.FileHelpers
         //-------------  VMAG AND VANG COMPACTING END -------------
 
         //-------------  IMAG AND IANG COMPACTING BEGIN -------------
-        hdr = file.GetWaveHarmonicsData(QuantityUUID.FromShortForm(TabType.WAVEFORM, CODE_SHORT_FORM.IH), WaveNumber, NumWavesPerRecord, 0, StartHarmAngle, true, true, I4Mode.Default, null);
+        hdr = file.GetWaveHarmonicsData(QuantityUUID.FromShortForm(TabType.WAVEFORM, CODE_SHORT_FORM.IH), WaveNumber, NumWavesPerRecord, 0, NumHarmonics - 1, true, true, I4Mode.Default, null);
         HarmonicAngleList = file.GetHarmAngles();
 
         for (int i = 0; i < IMag.Length; i++)
