@@ -17,13 +17,21 @@ namespace Tests.Forms
         public static void Answer(Func<Form, bool> Fill)
         {
             EventHandler Idle = null;
+            bool Filling = false;
             Idle = (Sender, Arguments) =>
             {
+                // Answering a dialog runs the window loop, which raises Idle again meanwhile.
+                if (Filling)
+                {
+                    return;
+                }
+                Filling = true;
                 Form Dialog = Application.OpenForms.Cast<Form>().LastOrDefault(Open => Open.Modal);
                 if (Dialog != null && Fill(Dialog))
                 {
                     Application.Idle -= Idle;
                 }
+                Filling = false;
             };
             Application.Idle += Idle;
         }
