@@ -21,7 +21,7 @@ namespace Tests.Files
 
         /// <summary>
         /// A raw (unprocessed) PQPro recording without waveforms: firmware 03.01.00 (new header
-        /// layout), 4 V and 4 I channels, one record a second, V scale 600 / 60000 = 0.01, and a
+        /// layout), 4 V and 4 I channels, one record a second summing 12 cycles (no cycles stored), V scale 600 / 60000 = 0.01, and a
         /// 512-byte record per given raw V1 average.
         /// </summary>
         public static string Write(string Folder, params ushort[] TheV1Averages)
@@ -41,6 +41,7 @@ namespace Tests.Files
             Header.H1.TimeBetweenRecords = 1;
             Header.H1.NumSamplesPerCycle = 256;
             Header.H1.NumChannels = 8;
+            Header.H1.NumWaveForms = 12;
             Header.H1.NoWaveFormDataFlag = 1;
             Header.H1.ConnectionType = ConnectionTypeTSQ._3P4W;
             Header.H1.VDecScale = Header.H1.V4DecScale = 600;

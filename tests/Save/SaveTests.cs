@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using PowerView2;
+using PowerView2.FileHelpers;
+using PowerView2.Settings;
+using Tests.Files;
+using Xunit;
+using AppContext = PowerView2.Framework.AppContext;
+
+namespace Tests.Save
+{
+    public class SaveTests : IDisposable
+    {
+        private readonly string Folder = Path.Combine(Path.GetTempPath(), "SaveTests" + Guid.NewGuid().ToString("N"));
+
+        public SaveTests()
+        {
+            Directory.CreateDirectory(Folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(Folder, true);
+        }
+
+        /// <summary>
+        /// Opens the processed copy of a small raw recording in the main window the way the open
+        /// path does past its file-type check (OpenFiles), and waits for the trend tab's data.
+        /// </summary>
+        private static RMSTab Open(MainWindow Main, string ThePath)
+        {
+            // The program starts with the command line it was given (here none).
+            typeof(MainWindow).Assembly.GetType("PowerView2.Program").GetProperty("Arguments").SetValue(null, new CLArguments(new string[0]));
+            AppContext.File = FileFactory.CreateFile(ThePath);
+            Call(Main, "OpenFiles");
+            RMSTab Tab = Main.Controls.OfType<TabControl>().Single().TabPages.OfType<RMSTab>().First();
+            MyGraph Graph = Tab.Controls.OfType<MyGraph>().Single();
+            for (int i = 0; i < 500 && Graph.PeData.Y[1, 2] == 0; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return Tab;
+        }
+
+        private string Processed()
+        {
+            FileBase Raw = FileFactory.CreateFile(RawTSQ.Write(Folder, 12000, 12100, 11900));
+            string ProcessedPath = Path.Combine(Folder, "Q0001p.TSQ");
+            new FileCompressor(ProcessedPath, 0, Raw.GetNumRecord(), false, false, null, true).Compress(Raw, Percent => { });
+            Raw.Close();
+            return ProcessedPath;
+        }
+
+        private static object Call(MainWindow Main, string TheMethod, params object[] TheArguments)
+        {
+            return typeof(MainWindow).GetMethod(TheMethod, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, TheArguments);
+        }
+
+        [Fact]
+        public void SaveWritesTheRecordsAndTheTabLayoutIntoTheOpenFile()
+        {
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                _ = Main.Handle;
+                RMSTab Tab = Open(Main, Processed());
+                Tab.Text = "Feeder";
+                string ThePath = AppContext.File.FullPath;
+
+                Call(Main, "saveToolStripMenuItem_Click", null, EventArgs.Empty);
+                for (int i = 0; i < 1000 && (bool)typeof(MainWindow).GetField("IsSaving", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                AppContext.File.Close();
+
+                Assert.False(File.Exists(Path.Combine(Folder, "Q0001pTEMP.TSQ")));
+                FileBase Saved = FileFactory.CreateFile(ThePath);
+                Assert.Equal(3, Saved.GetNumRecord());
+                Assert.Equal(RawTSQ.Start.AddSeconds(2), Saved.GetRecordTime(2).Time);
+                PVIISettings Settings = Saved.ReadPVIISettings(false);
+                Assert.Equal(new[] { "Feeder" }, Settings.TabSettings.OfType<RMSTabSettings>().Select(Tab2 => Tab2.TabName));
+                Saved.Close();
+            }
+        }
+    }
+}
