@@ -5,8 +5,11 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using PowerView2;
+using PowerView2.Elements.PVT;
 using PowerView2.FileHelpers;
+using PowerView2.Forms.PQS;
 using PowerView2.Settings;
+using PQProFramework.Extensions;
 using Tests.Files;
 using Xunit;
 using AppContext = PowerView2.Framework.AppContext;
@@ -87,6 +90,38 @@ namespace Tests.Save
                 PVIISettings Settings = Saved.ReadPVIISettings(false);
                 Assert.Equal(new[] { "Feeder" }, Settings.TabSettings.OfType<RMSTabSettings>().Select(Tab2 => Tab2.TabName));
                 Saved.Close();
+            }
+        }
+
+        [Fact]
+        public void TemplateSavedFromOneLayoutRebuildsItsTabsOnTheFile()
+        {
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                _ = Main.Handle;
+                Open(Main, Processed()).Text = "Feeder";
+                FileBase Recording = AppContext.File;
+                string ThePath = Path.Combine(Folder, "Layout.PVT");
+
+                // Save Template: the whole file's settings and the report wizard's PQT.
+                var Settings = (PVIISettings)Call(Main, "GetSettings", 0, Recording.GetNumRecord(), Recording.GetStartTime().Time.ToDaysOffset(),
+                    Recording.GetEndTime().Time.ToDaysOffset(), Recording.GetInterval(), false, false, true, false);
+                var Wizard = (PQSForm)typeof(MainWindow).GetField("MainPQSForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
+                new PVTContent(Settings, Wizard.GetPQT()).Save(ThePath);
+
+                // Load Template, answered Yes: the tabs are cleared and rebuilt from the template.
+                var Template = new PVTContent(ThePath);
+                Template.VerifyCompatibilityWith(Recording);
+                Call(Main, "ClearGraphTabs");
+                foreach (RMSTabSettings Tab in Template.Settings.TabSettings.OfType<RMSTabSettings>())
+                {
+                    Main.CreateTrendTab(false).SetTemplate(Tab);
+                }
+                Wizard.SetPQT(Template.PQT);
+
+                Assert.Equal(new[] { "Feeder" }, Main.Controls.OfType<TabControl>().Single().TabPages.OfType<RMSTab>().Select(Tab => Tab.Text));
+                Recording.Close();
             }
         }
     }
