@@ -23,7 +23,7 @@ namespace Tests.Files
 
         /// <summary>
         /// A raw (unprocessed) PQPro recording without waveforms: firmware 03.01.00 (new header
-        /// layout), 4 V and 4 I channels, one record a second, V scale 600 / 60000 = 0.01, and a
+        /// layout), 4 V and 4 I channels, one record a second summing 12 cycles (no cycles stored), V scale 600 / 60000 = 0.01, and a
         /// 512-byte record per given raw V1 average.
         /// </summary>
         public static string Write(string Folder, params ushort[] TheV1Averages)
@@ -66,7 +66,8 @@ namespace Tests.Files
             Header.H1.NumRecords = (uint)TheV1Averages.Length;
             Header.H1.TimeBetweenRecords = (short)(TheCycles == 0 ? 1 : 0);
             Header.H1.NumSamplesPerCycle = (ushort)(TheCycles == 0 ? 256 : 16);
-            Header.H1.NumWaveForms = TheCycles;
+            // Without stored waveforms a record still spans 12 cycles, as a 60 Hz recorder sets it.
+            Header.H1.NumWaveForms = (byte)(TheCycles == 0 ? 12 : TheCycles);
             Header.H1.NumChannels = 8;
             Header.H1.NoWaveFormDataFlag = (byte)(TheCycles == 0 ? 1 : 0);
             Header.H1.ConnectionType = ConnectionTypeTSQ._3P4W;
