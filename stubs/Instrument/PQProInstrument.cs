@@ -63,11 +63,12 @@ namespace Stubs.Instrument
         public int Port { get; private set; }
 
         /// <summary>
-        /// The instrument's own clock.
+        /// The instrument's own clock; setting it moves the clock as the instrument's keys do.
         /// </summary>
         public DateTime Clock
         {
             get { return DateTime.Now + m_ClockOffset; }
+            set { lock (m_Lock) { m_ClockOffset = value - DateTime.Now; } }
         }
 
         public bool Recording
@@ -110,6 +111,7 @@ namespace Stubs.Instrument
             m_Headers.H1.PhaseCTFlag = m_Headers.H1.Ch4CTFlag = (CTFlag)1;
             m_Headers.H1.THDDivider = Header1StructTSQ.THDDividerValue;
             m_Headers.H2.NominalVoltage = 120;
+            m_Headers.H2.SDCardSize = 8;
             m_Headers.H2.MaxNumRecords.SetValue(MaxRecordsPerFile);
             m_Headers.H3.Freq1 = 60;
 

@@ -1,25 +1,40 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using MainWindow = PowerView2.MainWindow;
+using FileFactory = PowerView2.FileFactory;
+using TSQFile = PowerView2.TSQFile;
+using DownloadForm = PowerView2.DownloadForm;
+using PowerView2.Forms;
 using PowerView2.Tabs.INET;
 using PQProFramework.Communication;
 using PQProFramework.Communication.Commands.Base;
 using PQProFramework.Communication.Commands.Common;
+using PQProFramework.Communication.Commands.TSQ;
 using PQProFramework.Communication.Responses.Base;
 using PQProFramework.Communication.Responses.Common;
 using PQProFramework.Communication.Responses.TSQ;
 using PQProFramework.Data.HeaderStructs.TSQ;
+using PQProFramework.Bluetooth;
+using PQProFramework.Data.Info;
+using PQProFramework.Data.Info.TSQ;
+using PowerView2.Tabs;
 using Stubs.Instrument;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 namespace Tests.PQPro
 {
     /// <summary>
-    /// The PQPro link to the stand-in instrument on this machine, over TCP as the WiFi tabs open it.
+    /// The PQPro link to the stand-in instrument on this machine, over TCP as the WiFi tabs open it
+    /// and over the Bluetooth stand-in, and the instrument jobs of the tabs' status screen.
     /// </summary>
     public class InstrumentLinkTests
     {
@@ -37,6 +52,253 @@ namespace Tests.PQPro
                 Thread.Sleep(20);
             }
             return TheCondition();
+        }
+
+        /// <summary>
+        /// Plays the user while the program's dialogs run their own message loops: every 100 ms
+        /// it answers an open message box with No (OK boxes ignore it), noting its caption, or
+        /// else posts TheStep, so that a dialog the step opens runs outside the timer's tick. After a
+        /// minute it closes every dialog, so that a stuck job fails instead of hanging.
+        /// </summary>
+        private static Timer PlayUser(List<string> TheCaptions, Action TheStep)
+        {
+            var Poster = new Control();
+            _ = Poster.Handle;
+            bool Posted = false;
+            DateTime End = DateTime.Now.AddMinutes(1);
+            var User = new Timer { Interval = 100 };
+            User.Tick += (Sender, Arguments) =>
+            {
+                if (DateTime.Now > End)
+                {
+                    foreach (Form Each in Application.OpenForms.Cast<Form>().Where(Each => Each.Modal).ToList())
+                        Each.DialogResult = DialogResult.Cancel;
+                    return;
+                }
+                Form Box = Application.OpenForms.Cast<Form>().FirstOrDefault(Each => Each.GetType().Name == "MessageBoxForm");
+                if (Box != null)
+                {
+                    TheCaptions.Add(Box.Text);
+                    Box.DialogResult = DialogResult.No;
+                }
+                else if (!Posted)
+                {
+                    Posted = true;
+                    Poster.BeginInvoke((Action)(() => { Posted = false; TheStep(); }));
+                }
+            };
+            User.Start();
+            return User;
+        }
+
+        /// <summary>
+        /// A WiFi router tab as MainWindow.CreateINETRouterTab makes it, connected to TheInstrument
+        /// and holding its headers.
+        /// </summary>
+        private static INETRouterTab ConnectRouterTab(MainWindow TheWindow, PQProInstrument TheInstrument)
+        {
+            var Tab = new INETRouterTab(TheWindow, new Size(800, 600));
+            Tab.CreateControl();
+            bool? Connected = null;
+            Tab.Connect(IPAddress.Loopback, TheInstrument.Port, Success => Connected = Success);
+            Assert.True(PumpUntil(() => Connected.HasValue) && Connected.Value);
+            Assert.True(PumpUntil(() => Tab.HeadersInfo != null));
+            return Tab;
+        }
+
+        private static T Find<T>(Control TheParent, string TheName) where T : Control
+        {
+            return (T)TheParent.Controls.Find(TheName, true).Single();
+        }
+
+        [Fact]
+        public void BluetoothTabConnectsToTheInstrumentThatDiscoveryFinds()
+        {
+            PowerView2.Framework.AppContext.File = null;
+            var Captions = new List<string>();
+            using (var Instrument = new PQProInstrument())
+            using (var Window = new MainWindow())
+            {
+                // The window reports the connection through Invoke, which needs its handle.
+                _ = Window.Handle;
+                Environment.SetEnvironmentVariable("BLUETOOTH_DEVICES", "PQPro000001=" + Instrument.Port);
+                // The user picks the instrument that discovery lists and presses Connect.
+                Timer User = PlayUser(Captions, () =>
+                {
+                    var Discover = Application.OpenForms.OfType<BTDiscover>().SingleOrDefault();
+                    if (Discover != null && Find<ListBox>(Discover, "DeviceNamesListBox").Items.Count > 0)
+                    {
+                        Find<ListBox>(Discover, "DeviceNamesListBox").SelectedIndex = 0;
+                        Find<Button>(Discover, "ConnectButton").PerformClick();
+                    }
+                });
+                BTInstrumentTabTSQ Tab = null;
+                try
+                {
+                    Tab = Window.CreateBTInstrumentTab();
+                    Assert.NotNull(Tab);
+                    Assert.True(PumpUntil(() => Tab.Parent != null && Tab.HeadersInfo != null));
+                    Assert.Equal("PQPro000001", Tab.InstrumentName);
+                    Assert.Empty(Captions);
+                }
+                finally
+                {
+                    User.Stop();
+                    Environment.SetEnvironmentVariable("BLUETOOTH_DEVICES", null);
+                    if (Tab != null)
+                        Tab.Disconnect();
+                }
+            }
+        }
+
+        [Fact]
+        public void ClockSetBringsTheInstrumentsClockToThePCs()
+        {
+            PowerView2.Framework.AppContext.File = null;
+            using (var Instrument = new PQProInstrument())
+            using (var Window = new MainWindow())
+            {
+                Instrument.Clock = DateTime.Now.AddHours(-3);
+                INETRouterTab Tab = ConnectRouterTab(Window, Instrument);
+                try
+                {
+                    // As the status screen's clock button does.
+                    Tab.RequestCommand(CommandType.CLOCK_WRITE, new ClockWriteCommand.ClockWriteCommandArgs(DateTime.Now));
+                    Assert.True(PumpUntil(() => Math.Abs((Instrument.Clock - DateTime.Now).TotalSeconds) < 1));
+                }
+                finally
+                {
+                    Tab.Disconnect();
+                }
+            }
+        }
+
+        [Fact]
+        public void FormattingTheCardLeavesNoFilesOnIt()
+        {
+            PowerView2.Framework.AppContext.File = null;
+            var Captions = new List<string>();
+            using (var Instrument = new PQProInstrument(TheRecords: 5))
+            using (var Window = new MainWindow())
+            {
+                INETRouterTab Tab = ConnectRouterTab(Window, Instrument);
+                Timer User = PlayUser(Captions, () => { });
+                try
+                {
+                    Assert.Equal("8GB. 1 of 16 files used.", Tab.HeadersInfo.sdInfo);
+                    // As the status screen's format button does once the user confirms.
+                    Tab.ShowWaitForm();
+                    Tab.RequestCommand(CommandType.FORMAT_SD, null);
+                    Assert.True(PumpUntil(() => Tab.HeadersInfo.sdInfo == "8GB. 0 of 16 files used."));
+                    Assert.Contains("Card: 8GB. 0 of 16 files used.", Find<Label>(Tab, "SetupLabel").Text);
+                    Assert.Equal("Formatting SD card", Find<Label>(Tab, "StatusLabel").Text);
+
+                    // A download now finds nothing to list.
+                    Tab.RequestCommand(CommandType.FILE_TIME_SD, null);
+                    Assert.True(PumpUntil(() => Captions.Count > 0));
+                    Assert.Equal(new[] { "Error" }, Captions);
+                }
+                finally
+                {
+                    User.Stop();
+                    Tab.Disconnect();
+                }
+            }
+        }
+
+        [Fact]
+        public void SetupWrittenToTheInstrumentIsReadBackByTheTab()
+        {
+            PowerView2.Framework.AppContext.File = null;
+            using (var Instrument = new PQProInstrument())
+            using (var Window = new MainWindow())
+            {
+                INETRouterTab Tab = ConnectRouterTab(Window, Instrument);
+                try
+                {
+                    // The new setup (10 s between records, 3-phase 3-wire) goes to header 1 from
+                    // byte 68 on, as the setup is sent.
+                    HeadersInfoTSQ Setup = Tab.HeadersInfo;
+                    Setup.HeaderStruct.H1.TimeBetweenRecords = 10;
+                    Setup.HeaderStruct.H1.ConnectionType = ConnectionTypeTSQ._3P3W;
+                    Tab.RequestCommand(CommandType.HEADER_WRITE, new HeaderWriteCommandTSQ.HeaderWriteArgs(1, Setup.GetHeaderWriteBuffer()));
+                    Assert.True(PumpUntil(() => Tab.HeadersInfo != Setup && Tab.HeadersInfo.Interval == 10));
+                    Assert.Equal(ConnectionType._3P3W, Tab.HeadersInfo.ConnectionType);
+                    Assert.Contains("Interval: 10 s", Find<Label>(Tab, "SetupLabel").Text);
+                    Assert.Equal(600, Tab.HeadersInfo.vDecScale);
+                }
+                finally
+                {
+                    Tab.Disconnect();
+                }
+            }
+        }
+
+        [Fact]
+        public void CardFileIsDownloadedAndSavedAsARecordingTheProgramReads()
+        {
+            PowerView2.Framework.AppContext.File = null;
+            string SavedPath = Path.Combine(Path.GetTempPath(), "BT_Q" + Guid.NewGuid().ToString("N") + ".TSQ");
+            var Captions = new List<string>();
+            bool Saving = false;
+            // The instrument's file started an hour before it was made, one record a second.
+            DateTime FileStart = DateTime.Now.AddHours(-1);
+            using (var Instrument = new PQProInstrument(TheRecords: 5))
+            using (var Window = new MainWindow())
+            {
+                INETRouterTab Tab = ConnectRouterTab(Window, Instrument);
+                // The user picks the card's file (the download form reads its header and first
+                // record), downloads its RMS records, saves them and closes the form.
+                Timer User = PlayUser(Captions, () =>
+                {
+                    var Download = Application.OpenForms.OfType<DownloadForm>().SingleOrDefault();
+                    var Records = Application.OpenForms.OfType<RMSViewForm>().SingleOrDefault();
+                    if (Records != null && Find<Button>(Records, "DownloadButton").Enabled)
+                        Find<Button>(Records, "DownloadButton").PerformClick();
+                    else if (Download == null || Records != null)
+                        return;
+                    else if (Find<Button>(Download, "SaveButton").Enabled && !Saving)
+                    {
+                        // The save dialog is skipped: its worker gets the file name it returns.
+                        Saving = true;
+                        var Worker = (System.ComponentModel.BackgroundWorker)typeof(DownloadForm).GetField("SaveBackgroundWorker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Download);
+                        Worker.RunWorkerAsync(SavedPath);
+                    }
+                    else if (Saving && Captions.Count >= 3)
+                        Download.Close();
+                    else if (!Saving && Find<Button>(Download, "RMSRecordsButton").Enabled)
+                        Find<Button>(Download, "RMSRecordsButton").PerformClick();
+                });
+                try
+                {
+                    // As the status screen's download button does.
+                    Tab.ShowWaitForm();
+                    Tab.RequestCommand(CommandType.FILE_TIME_SD, null);
+                    Assert.True(PumpUntil(() => Saving && Application.OpenForms.OfType<DownloadForm>().Count() == 0));
+                }
+                finally
+                {
+                    User.Stop();
+                    Tab.Disconnect();
+                }
+            }
+
+            // "Download successful.", "Successfully saved ...", "open the newly saved file?" (no).
+            Assert.Equal(new[] { "Information", "Information", "Information" }, Captions);
+            var Saved = Assert.IsType<TSQFile>(FileFactory.CreateFile(SavedPath));
+            try
+            {
+                Assert.True(Saved.IsCompressed());
+                Assert.Equal(5, Saved.GetNumRecord());
+                Assert.InRange(Saved.HeadersInfo.DataFileStartTime, FileStart.AddSeconds(-1), FileStart.AddSeconds(1));
+                Assert.Equal(Saved.HeadersInfo.DataFileStartTime.AddSeconds(4), Saved.GetRecordTime(4).Time);
+                Assert.InRange(Saved.GetRMSRecord(4, false).ReadACVoltage(Saved.HeadersInfoBase.vScale, 4, Saved.HeadersInfoBase.v4Scale)[1], 119f, 121f);
+            }
+            finally
+            {
+                Saved.Close();
+                File.Delete(SavedPath);
+            }
         }
 
         [Fact]
