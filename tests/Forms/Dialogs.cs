@@ -12,28 +12,36 @@ namespace Tests.Forms
     {
         /// <summary>
         /// Fill gets the modal form on top, answers and closes it, and returns false while it is
-        /// not the awaited one.
+        /// not the awaited one. A timer looks for the dialog and posts Fill to the window loop, so
+        /// Fill runs outside the tick (a tick inside a dialog's loop would not tick again).
         /// </summary>
         public static void Answer(Func<Form, bool> Fill)
         {
-            EventHandler Idle = null;
-            bool Filling = false;
-            Idle = (Sender, Arguments) =>
+            var Poster = new Control();
+            _ = Poster.Handle;
+            bool Posted = false;
+            var Looker = new Timer { Interval = 100 };
+            Looker.Tick += (Sender, Arguments) =>
             {
-                // Answering a dialog runs the window loop, which raises Idle again meanwhile.
-                if (Filling)
+                Form Dialog = Application.OpenForms.Cast<Form>().LastOrDefault(Open => Open.Modal);
+                if (Posted || Dialog == null)
                 {
                     return;
                 }
-                Filling = true;
-                Form Dialog = Application.OpenForms.Cast<Form>().LastOrDefault(Open => Open.Modal);
-                if (Dialog != null && Fill(Dialog))
+                Posted = true;
+                Poster.BeginInvoke((Action)(() =>
                 {
-                    Application.Idle -= Idle;
-                }
-                Filling = false;
+                    if (Fill(Dialog))
+                    {
+                        Looker.Stop();
+                    }
+                    else
+                    {
+                        Posted = false;
+                    }
+                }));
             };
-            Application.Idle += Idle;
+            Looker.Start();
         }
 
         /// <summary>
