@@ -56,8 +56,9 @@ namespace PowerView2.Controls.UDF.Tab_Page_Contents
         /// </summary>
         public override void SetFile(FileBase TheFile)
         {
-            this.VUDFPhaseSwapDisplay.SetTrendConfiguration(Preferences.GetDefaultConfiguration().Regular);
-            this.IUDFPhaseSwapDisplay.SetTrendConfiguration(Preferences.GetDefaultConfiguration().Regular);
+            var TheTrendConfiguration = Preferences.GetDefaultConfiguration().Regular;
+            this.VUDFPhaseSwapDisplay.SetTrendConfiguration(TheTrendConfiguration);
+            this.IUDFPhaseSwapDisplay.SetTrendConfiguration(TheTrendConfiguration);
 
             this.VUDFPhaseSwapDisplay.SetForVoltage(TheFile);
             this.IUDFPhaseSwapDisplay.SetForCurrent(TheFile);
