@@ -13,9 +13,10 @@ namespace Tests.Forms
         /// <summary>
         /// Fill gets the modal form on top, answers and closes it, and returns false while it is
         /// not the awaited one. A timer looks for the dialog and posts Fill to the window loop, so
-        /// Fill runs outside the tick (a tick inside a dialog's loop would not tick again).
+        /// Fill runs outside the tick (a tick inside a dialog's loop would not tick again). The
+        /// timer is returned, to be stopped when the dialog need not come.
         /// </summary>
-        public static void Answer(Func<Form, bool> Fill)
+        public static Timer Answer(Func<Form, bool> Fill)
         {
             var Poster = new Control();
             _ = Poster.Handle;
@@ -42,6 +43,7 @@ namespace Tests.Forms
                 }));
             };
             Looker.Start();
+            return Looker;
         }
 
         /// <summary>

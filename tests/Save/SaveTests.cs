@@ -34,7 +34,7 @@ namespace Tests.Save
         /// Opens the processed copy of a small raw recording in the main window the way the open
         /// path does past its file-type check (OpenFiles), and waits for the trend tab's data.
         /// </summary>
-        private static RMSTab Open(MainWindow Main, string ThePath)
+        internal static RMSTab Open(MainWindow Main, string ThePath)
         {
             // The program starts with the command line it was given (here none).
             typeof(MainWindow).Assembly.GetType("PowerView2.Program").GetProperty("Arguments").SetValue(null, new CLArguments(new string[0]));

@@ -369,7 +369,12 @@ namespace PowerView2.Controls
         private void MainTabControl_SelectedIndexChanged(object sender, EventArgs e)
         {
             // SelectedIndexChanged also fires while SetFile clears and re-adds pages. SelectedTab
-            // can then be null, and casting its first child would throw.
+            // is then null, and there is no quantity to report.
+            if (MainTabControl.SelectedTab == null)
+            {
+                return;
+            }
+
             ICalculatedEventsQuantityContent Content = (ICalculatedEventsQuantityContent)
                 MainTabControl.SelectedTab.Controls[0];
 

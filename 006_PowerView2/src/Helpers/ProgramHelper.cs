@@ -136,13 +136,13 @@ namespace PowerView2.Helpers
             // The path is quoted so paths containing spaces stay a single argument.
             Arguments += "\"" + TheFilePath + "\"";
 
-            ExeName = Path.GetFileName(Process.GetCurrentProcess().MainModule.FileName);
-            // Removes the debugger host suffix so the real executable is started.
-            ExeName = ExeName.Replace(@".vshost", string.Empty);
+            // This program's own file (not the process's, which under Mono is the runtime and
+            // under a debugger its host); Mono starts a managed .exe with itself.
+            ExeName = Application.ExecutablePath;
 
             ProcessStartInfo PSI = new ProcessStartInfo();
-            // Only the file name is passed, with no directory, so where it is found depends on how
-            // Process.Start resolves a bare name.
+            // The full path is passed, so the new process does not depend on where a bare name
+            // would be looked for.
             PSI.FileName = ExeName;
             PSI.Arguments = Arguments;
             

@@ -150,6 +150,7 @@ namespace PowerView2.Organizers
             long value;
             switch (Graph.mode)
             {
+                case TabType.TREND:
                 case TabType.IEC_61000:
                     // TimeSpan counts 100-nanosecond ticks, so 1000 * 10000 ticks make one second;
                     // in these modes the x-axis is in days, so the difference is also multiplied

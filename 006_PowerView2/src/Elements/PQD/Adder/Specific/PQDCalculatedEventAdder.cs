@@ -408,7 +408,8 @@ namespace PowerView2.Elements.PQD.Adder.Specific {
             DateTime endDate = File.GetEndTime().Time.AddSeconds(approximateInterval);
 
             QUANTITY[] quantities = Quantities;
-            if (calculatedDetails.Enabled) {
+            // Without a calculated events tab there are no events to write.
+            if (calculatedDetails.Enabled && calculated != null) {
                 if (calculatedDetails.ShownQuantityOnly) {
                     // The shown quantity is read through Invoke, so the tab's control is queried
                     // on its own UI thread.
