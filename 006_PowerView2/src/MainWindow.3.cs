@@ -761,8 +761,8 @@ namespace PowerView2 {
                 {
                     ShowWaitForm();
                     // Connect here is synchronous, so the tab is inserted only after it returns.
-                    // If it throws, the wait form stays open and graphTab stays disabled, while
-                    // the unconnected tab is still returned.
+                    // If it throws, the wait form is closed and graphTab enabled again, while the
+                    // unconnected tab is still returned.
                     InstrumentTab.Connect(BTForm.GetClient());
                     graphTab.TabPages.Insert(graphTab.TabCount - 1, InstrumentTab);
                     graphTab.SelectedTab = InstrumentTab;
@@ -770,6 +770,7 @@ namespace PowerView2 {
                 }
                 catch (Exception e)
                 {
+                    HideWaitForm();
                     MessageBox.Show(e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }

@@ -9,10 +9,7 @@
 // whose RMS records it makes as it records.
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using PQProFramework.Communication;
 using PQProFramework.Communication.Data.ResponseStructs.Common;
 using PQProFramework.Communication.Data.ResponseStructs.TSQ;
@@ -25,7 +22,7 @@ namespace Stubs.Instrument
     /// <summary>
     /// One instrument on 127.0.0.1; it serves one connection at a time.
     /// </summary>
-    public class PQProInstrument : IDisposable
+    public class PQProInstrument : LoopbackInstrument
     {
         #region Members
 
@@ -43,15 +40,8 @@ namespace Stubs.Instrument
             public bool Live;
         }
 
-        private readonly TcpListener m_Listener;
-        private readonly Thread m_Thread;
-        private readonly object m_Lock = new object();
-        private Socket m_Client;
-        private volatile bool m_Running = true;
-
         private HeaderStructTSQ m_Headers;
         private readonly List<CardFile> m_Files = new List<CardFile>();
-        private TimeSpan m_ClockOffset;
         private DateTime? m_DelayedStart;
         private int m_SyncsExpected;
         private int m_RealDataCount;
@@ -59,17 +49,6 @@ namespace Stubs.Instrument
         #endregion
 
         #region Properties
-
-        public int Port { get; private set; }
-
-        /// <summary>
-        /// The instrument's own clock; setting it moves the clock as the instrument's keys do.
-        /// </summary>
-        public DateTime Clock
-        {
-            get { return DateTime.Now + m_ClockOffset; }
-            set { lock (m_Lock) { m_ClockOffset = value - DateTime.Now; } }
-        }
 
         public bool Recording
         {
@@ -121,57 +100,23 @@ namespace Stubs.Instrument
                 m_Headers.H1 = FileHeaders(m_Files[0]).H1;
             }
 
-            m_Listener = new TcpListener(IPAddress.Loopback, ThePort);
-            m_Listener.Start();
-            Port = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
+            Start(ThePort, "PQPro stand-in");
             m_Headers.H5.WiFi_Port = (ushort)Port;
-            m_Thread = new Thread(Listen) { IsBackground = true, Name = "PQPro stand-in" };
-            m_Thread.Start();
-        }
-
-        #endregion
-
-        #region Public Methods
-
-        public void Dispose()
-        {
-            m_Running = false;
-            m_Listener.Stop();
-            Socket Client = m_Client;
-            if (Client != null)
-                Client.Close();
         }
 
         #endregion
 
         #region Link
 
-        private void Listen()
+        protected override void Accepted()
         {
-            while (m_Running)
-            {
-                try
-                {
-                    using (m_Client = m_Listener.AcceptSocket())
-                    {
-                        m_Client.NoDelay = true;
-                        Send(new[] { Ready });
-                        while (m_Running && Serve())
-                        {
-                        }
-                    }
-                }
-                catch (Exception)
-                {
-                    // The peer went away, or Dispose stopped the listener.
-                }
-            }
+            Send(new[] { Ready });
         }
 
         /// <summary>
         /// Reads and answers one command; false when the peer has closed the link.
         /// </summary>
-        private bool Serve()
+        protected override bool Serve()
         {
             byte[] First = Receive(1);
             if (First == null)
@@ -256,24 +201,6 @@ namespace Stubs.Instrument
             Send(Frame);
             if (--m_SyncsExpected <= 0)
                 Send(new[] { Ready });
-        }
-
-        private byte[] Receive(int Count)
-        {
-            var Buffer = new byte[Count];
-            for (int Done = 0; Done < Count;)
-            {
-                int Read = m_Client.Receive(Buffer, Done, Count - Done, SocketFlags.None);
-                if (Read <= 0)
-                    return null;
-                Done += Read;
-            }
-            return Buffer;
-        }
-
-        private void Send(byte[] Bytes)
-        {
-            m_Client.Send(Bytes);
         }
 
         #endregion

@@ -1,5 +1,6 @@
 // Starts the stand-in PQPro instrument (PQProInstrument) for a manual run:
 // mono Instrument.exe [port]; it serves 127.0.0.1:port until Enter is pressed.
+// mono Instrument.exe epsd [port] starts the stand-in EPsd (EPsdInstrument) the same way.
 using System;
 
 namespace Stubs.Instrument
@@ -8,6 +9,15 @@ namespace Stubs.Instrument
     {
         public static void Main(string[] TheArguments)
         {
+            if (TheArguments.Length > 0 && TheArguments[0] == "epsd")
+            {
+                using (var Instrument = new EPsdInstrument(TheArguments.Length > 1 ? int.Parse(TheArguments[1]) : 5001))
+                {
+                    Console.WriteLine("EPsd stand-in on 127.0.0.1:{0}; Enter stops it.", Instrument.Port);
+                    Console.ReadLine();
+                }
+                return;
+            }
             using (var Instrument = new PQProInstrument(TheArguments.Length > 0 ? int.Parse(TheArguments[0]) : 5000))
             {
                 Console.WriteLine("PQPro stand-in on 127.0.0.1:{0}; Enter stops it.", Instrument.Port);

@@ -23,7 +23,7 @@ namespace PQProFramework.Elements.EP.Transmitter.Link.Specific
         private ManualResetEvent Attempted = new ManualResetEvent(false);
         private Exception Error;
         private wclClient Client;
-        private ApplicationContext Context;
+        private volatile bool Exiting;
         private Thread Thread;
         /// <summary>
         /// Bytes received but not yet read; replaced as a whole under Lock on every change.
@@ -46,7 +46,6 @@ namespace PQProFramework.Elements.EP.Transmitter.Link.Specific
             Client.BluetoothParams.Service = wclUUIDs.SerialPortServiceClass_UUID;
             Client.Transport = wclTransport.wclTransportBluetooth;
             Client.OnData += Client_OnData;
-            Context = new ApplicationContext();
 
             // The client runs on its own thread with a message loop, which the library needs to
             // raise its events. The constructor waits here until the connect attempt has finished.
@@ -75,7 +74,13 @@ namespace PQProFramework.Elements.EP.Transmitter.Link.Specific
 
             if (Error == null)
             {
-                Application.Run(Context);
+                // The loop runs here until Dispose sets Exiting: under Mono an ApplicationContext
+                // ends Application.Run only on a quit message its own thread posts.
+                while (!Exiting)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
             }
         }
 
@@ -115,9 +120,9 @@ namespace PQProFramework.Elements.EP.Transmitter.Link.Specific
             {
                 if (disposing)
                 {
-                    // The message loop is stopped, the client closed, and then the worker thread
-                    // is joined so no events arrive after disposal.
-                    Context.ExitThread();
+                    // The message loop is told to end, the client closed, and then the worker
+                    // thread is joined so no events arrive after disposal.
+                    Exiting = true;
                     Client.Disconnect();
                     Client.Dispose();
                     Thread.Join();
