@@ -69,6 +69,7 @@ namespace Stubs.Instrument
         private ushort m_StorageRate = 1;
         private ConnectionTypeTSS m_Connection = ConnectionTypeTSS._3P4W;
         private int m_CTIndex = 3;
+        private bool m_Cancelled;
 
         #endregion
 
@@ -129,15 +130,17 @@ namespace Stubs.Instrument
 
         /// <summary>
         /// Reads and answers one command; false when the peer has closed the link. A cancel that
-        /// comes between commands (after the last packet of a transfer) needs no answer.
+        /// comes between commands (after the last packet of a transfer) is answered when the host
+        /// asks for the rest of the records.
         /// </summary>
         protected override bool Serve()
         {
             byte[] Code = Receive(4);
             if (Code == null)
                 return false;
-            if (Encoding.ASCII.GetString(Code) == EPCMCL.Text)
-                return true;
+            string Name = Encoding.ASCII.GetString(Code);
+            if (Name == EPCMCL.Text)
+                return m_Cancelled = true;
 
             byte[] Rest = Receive(CommandLength - 4);
             if (Rest == null)
@@ -147,12 +150,15 @@ namespace Stubs.Instrument
             List<byte[]> Packets;
             if (ByteHelper.ReadUInt16LittleEndian(32, Command) != EPChecksumCalculator.Calculate(Command, 0, 32))
                 Packets = Error(EPERRNumber.ChecksumError);
+            else if (m_Cancelled && Name.StartsWith("DR"))
+                Packets = Error(EPERRNumber.DownloadCancelled);
             else
                 lock (m_Lock)
                 {
                     Update();
-                    Packets = Answer(Encoding.ASCII.GetString(Code), Command);
+                    Packets = Answer(Name, Command);
                 }
+            m_Cancelled = false;
 
             for (int Index = 0; Index < Packets.Count; Index++)
             {
