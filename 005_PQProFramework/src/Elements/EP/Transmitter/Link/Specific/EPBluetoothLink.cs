@@ -74,8 +74,8 @@ namespace PQProFramework.Elements.EP.Transmitter.Link.Specific
 
             if (Error == null)
             {
-                // The loop runs here until Dispose sets Exiting: under Mono an ApplicationContext
-                // ends Application.Run only on a quit message its own thread posts.
+                // The loop runs here until Dispose sets Exiting: under Mono, Application.Run ends
+                // only on a quit message in this thread's queue, and ExitThread posts none there.
                 while (!Exiting)
                 {
                     Application.DoEvents();
