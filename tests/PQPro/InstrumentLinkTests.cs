@@ -65,6 +65,7 @@ namespace Tests.PQPro
             var Poster = new Control();
             _ = Poster.Handle;
             bool Posted = false;
+            Form Answered = null;
             DateTime End = DateTime.Now.AddMinutes(1);
             var User = new Timer { Interval = 100 };
             User.Tick += (Sender, Arguments) =>
@@ -78,7 +79,10 @@ namespace Tests.PQPro
                 Form Box = Application.OpenForms.Cast<Form>().FirstOrDefault(Each => Each.GetType().Name == "MessageBoxForm");
                 if (Box != null)
                 {
-                    TheCaptions.Add(Box.Text);
+                    // A box answered a tick ago may not have closed yet: it is noted once.
+                    if (Box != Answered)
+                        TheCaptions.Add(Box.Text);
+                    Answered = Box;
                     Box.DialogResult = DialogResult.No;
                 }
                 else if (!Posted)
@@ -111,7 +115,7 @@ namespace Tests.PQPro
             return (T)TheParent.Controls.Find(TheName, true).Single();
         }
 
-        [Fact(Skip = "Not steady yet in the whole suite under Mono: an error box or a hang after other tests' windows")]
+        [Fact]
         public void BluetoothTabConnectsToTheInstrumentThatDiscoveryFinds()
         {
             PowerView2.Framework.AppContext.File = null;
@@ -151,7 +155,7 @@ namespace Tests.PQPro
             }
         }
 
-        [Fact(Skip = "Not steady yet in the whole suite under Mono: an error box or a hang after other tests' windows")]
+        [Fact]
         public void ClockSetBringsTheInstrumentsClockToThePCs()
         {
             PowerView2.Framework.AppContext.File = null;
@@ -173,7 +177,7 @@ namespace Tests.PQPro
             }
         }
 
-        [Fact(Skip = "Not steady yet in the whole suite under Mono: an error box or a hang after other tests' windows")]
+        [Fact]
         public void FormattingTheCardLeavesNoFilesOnIt()
         {
             PowerView2.Framework.AppContext.File = null;
@@ -206,7 +210,7 @@ namespace Tests.PQPro
             }
         }
 
-        [Fact(Skip = "Not steady yet in the whole suite under Mono: an error box or a hang after other tests' windows")]
+        [Fact]
         public void SetupWrittenToTheInstrumentIsReadBackByTheTab()
         {
             PowerView2.Framework.AppContext.File = null;
@@ -234,7 +238,7 @@ namespace Tests.PQPro
             }
         }
 
-        [Fact(Skip = "Not steady yet in the whole suite under Mono: an error box or a hang after other tests' windows")]
+        [Fact]
         public void CardFileIsDownloadedAndSavedAsARecordingTheProgramReads()
         {
             PowerView2.Framework.AppContext.File = null;

@@ -21,7 +21,6 @@ namespace PQProFramework.Communication
 		private int     CONNECT_TIMEOUT;
 		private bool    DEBUG;
 
-		private ApplicationContext Context;
 		private Thread Thread;
 		private Socket Socket;
 		private bool _DoneTryingConnect = false;
@@ -70,9 +69,11 @@ namespace PQProFramework.Communication
 				_DoneTryingConnect = true;
 				_Connected = true;
 
-				// Blocks until Context.ExitThread in Close, keeping the thread alive for the
-				// connection's lifetime.
-				Application.Run(Context);
+				// Waits until Close, keeping the thread alive for the connection's lifetime. The
+				// thread ends on its own: under Mono, ExitThread from another thread does not end an
+				// Application.Run here.
+				while (_Connected)
+					Thread.Sleep(10);
 			}
 			catch (Exception)
 			{
@@ -90,7 +91,6 @@ namespace PQProFramework.Communication
 				// result.
 				_DoneTryingConnect = false;
 				if(DEBUG) Debug.WriteLine("Try Connect INET");
-				Context = new ApplicationContext();
 				Thread = new Thread(new ThreadStart(this.Run));
 				Thread.Start();
 			}
@@ -110,8 +110,6 @@ namespace PQProFramework.Communication
 				this.Socket.Close();
 			}
 			_Connected = false;
-
-			Context.ExitThread();
 		}
 		public override bool IsOpen()
 		{

@@ -22,7 +22,6 @@ namespace PQProFramework.Communication
 		private int CONNECT_TIMEOUT;
 		private bool DEBUG;
 
-		private ApplicationContext Context;
 		private Thread Thread;
 		private Socket ListenSocket;
 		private Socket Socket;
@@ -76,8 +75,10 @@ namespace PQProFramework.Communication
 				_DoneTryingConnect = true;
 				_Connected = true;
 
-				// Keeps the thread alive until Close calls ExitThread.
-				Application.Run(Context);
+				// Keeps the thread alive until Close; it ends on its own (under Mono, ExitThread
+				// from another thread does not end an Application.Run here).
+				while (_Connected)
+					Thread.Sleep(10);
 			}
 			catch (Exception)
 			{
@@ -92,7 +93,6 @@ namespace PQProFramework.Communication
 			{
 				_DoneTryingConnect = false;
 				if(DEBUG) Debug.WriteLine("Try Connect INET");
-				Context = new ApplicationContext();
 				Thread = new Thread(new ThreadStart(this.Run));
 				Thread.Start();
 			}
@@ -114,8 +114,6 @@ namespace PQProFramework.Communication
 			// Closing the listener frees the port so a later Open can bind it again.
 			ListenSocket.Close();
 			_Connected = false;
-
-			Context.ExitThread();
 		}
 		public override bool IsOpen()
 		{

@@ -34,7 +34,7 @@ namespace PQProFramework.Communication
         private bool m_DoneTryingConnect;
 
         private Thread m_ClientThread;
-        private ApplicationContext threadContext;
+        private volatile bool m_Closing;
 
         private int CONNECT_TIMEOUT;
         private bool DEBUG;
@@ -87,7 +87,7 @@ namespace PQProFramework.Communication
                     this.sw = null;
                 }
             }
-            this.threadContext = new ApplicationContext();
+            this.m_Closing = false;
             this.m_ClientThread = new Thread(new ThreadStart(this.Run));
             this.m_ClientThread.Start();
         }
@@ -108,8 +108,13 @@ namespace PQProFramework.Communication
             this.m_Client.ConnectTimeout = (uint)(this.CONNECT_TIMEOUT * 1000);
             if (this.m_Client.Connect() != wclErrors.WCL_E_SUCCESS)
                 this.m_DoneTryingConnect = true;
-            // Blocks this thread until Close calls ExitThread on the same context.
-            System.Windows.Forms.Application.Run(this.threadContext);
+            // Runs this thread's message loop until Close. The thread ends the loop itself: under
+            // Mono, ExitThread from another thread does not end an Application.Run here.
+            while (!this.m_Closing)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(10);
+            }
         }
 
         public override void Close()
@@ -124,10 +129,10 @@ namespace PQProFramework.Communication
                 {
                 }
             }
-            // Disconnect comes before ExitThread so the disconnect can still be handled while the
-            // message loop runs.
+            // Disconnect comes before the loop's end so the disconnect can still be handled while
+            // the message loop runs.
             this.m_Client.Disconnect();
-            this.threadContext.ExitThread();
+            this.m_Closing = true;
             this.m_BytesAvailable = 0;
             this.m_IsConnected = false;
         }
