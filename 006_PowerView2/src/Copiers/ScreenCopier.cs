@@ -26,15 +26,17 @@ namespace PowerView2.Copiers
             Int32 currentDisplayHeight = screen.Bounds.Height;
 
             IntPtr dc = IntPtr.Zero;
+            // gdi32 is absent on Unix, where the display has no scaling: the copy is taken at scale 1.
+            Boolean unix = Environment.OSVersion.Platform == PlatformID.Unix;
             try
             {
                 // NOTE: When using DPI we need to use handles here
-                dc = WindowsImport.CreateDC("DISPLAY", screen.DeviceName, IntPtr.Zero, IntPtr.Zero);
+                if (!unix) dc = WindowsImport.CreateDC("DISPLAY", screen.DeviceName, IntPtr.Zero, IntPtr.Zero);
 
                 // DESKTOPHORZRES/VERTRES give the physical pixel size, while Screen.Bounds gives
                 // the scaled size. For example, 2560 / 1707 ≈ 1.5 at 150% scaling.
-                Int32 width = WindowsImport.GetDeviceCaps(dc, WindowsImport.DeviceCapsItem.DESKTOPHORZRES);
-                Int32 height = WindowsImport.GetDeviceCaps(dc, WindowsImport.DeviceCapsItem.DESKTOPVERTRES);
+                Int32 width = unix ? currentDisplayWidth : WindowsImport.GetDeviceCaps(dc, WindowsImport.DeviceCapsItem.DESKTOPHORZRES);
+                Int32 height = unix ? currentDisplayHeight : WindowsImport.GetDeviceCaps(dc, WindowsImport.DeviceCapsItem.DESKTOPVERTRES);
 
                 Double percentageX = (Double)width / (Double)currentDisplayWidth;
                 Double percentageY = (Double)height / (Double)currentDisplayHeight;
@@ -64,7 +66,7 @@ namespace PowerView2.Copiers
             {
                 // Runs even when CreateDC returned zero or an exception was thrown, so the device
                 // context is always released.
-                WindowsImport.DeleteDC(dc);
+                if (!unix) WindowsImport.DeleteDC(dc);
             }
         }
     }
