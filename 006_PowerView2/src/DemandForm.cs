@@ -651,7 +651,7 @@ namespace PowerView2 {
         // Read the Demand tariff file located at the given file name
         public void ReadTXT(string fileName) {
             if(fileName.Length > 0 && File.Exists(fileName)) {
-                fileLabel.Text = fileName.Substring(fileName.LastIndexOf("\\") + 1);
+                fileLabel.Text = Path.GetFileName(fileName);
                 fileLabel.ForeColor = Color.Green;
                 demandFileName = fileName;
 
@@ -671,7 +671,7 @@ namespace PowerView2 {
                         line = input.ReadLine();
 
                     // Only one character after the first space is taken as the currency symbol.
-                    string currency = line.Substring(line.IndexOf(" "), 1);
+                    string currency = line.Substring(line.IndexOf(" ") + 1, 1);
                     currencyCombo.SelectedItem = currency;
 
                     // this is the format of the line:
@@ -797,7 +797,7 @@ namespace PowerView2 {
                 StreamWriter output = new StreamWriter(save.FileName);
                 output.Write(SaveAsTXT());
                 output.Close();
-                fileLabel.Text = save.FileName.Substring(save.FileName.LastIndexOf("\\") + 1);
+                fileLabel.Text = Path.GetFileName(save.FileName);
                 fileLabel.ForeColor = Color.Green;
                 demandFileName = save.FileName;
                 changed = false;
@@ -808,7 +808,7 @@ namespace PowerView2 {
         private void openButton_Click(object sender, EventArgs e) {
             OpenFileDialog open = DirectoryHelper.GetOpenFileDialog("Text", "txt", "");
             if(demandFileName != null)
-                open.InitialDirectory = demandFileName.Remove(demandFileName.LastIndexOf("\\"));
+                open.InitialDirectory = Path.GetDirectoryName(demandFileName);
             if(open.ShowDialog() == DialogResult.OK)
                 ReadTXT(open.FileName);
             changed = false;

@@ -21,6 +21,10 @@ namespace PowerView2
         public MPK_Calendar()
         {
             MaxSelectionCount = 1;
+            // Mono's MonthCalendar makes a day cell as high as Font.Height and draws no day whose
+            // text line is higher than that, as the line of its default 8.25-point font is; an
+            // 8-point line fits.
+            Font = new Font(Font.FontFamily, 8F);
             shownMonth = SelectionStart.Month;
             shownYear = SelectionStart.Year;
             DateChanged += calendar_DateChanged;
