@@ -590,6 +590,9 @@ namespace PowerView2
          */
         public void Translate()
         {
+            // Mono keeps the window thread's UI culture once the thread's culture is set, so the
+            // default the language items set is given to this thread too.
+            System.Threading.Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.DefaultThreadCurrentUICulture;
             fileToolStripMenuItem.Text = Properties.Translations.FileMenu;
             openToolStripMenuItem.Text = Properties.Translations.OpenMenu;
             concatToolStripMenuItem.Text = Properties.Translations.OpenMultipleMenu;
