@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using PowerView2;
+using Tests.Forms;
 using Xunit;
 
 namespace Tests.Tabs
@@ -53,6 +55,29 @@ namespace Tests.Tabs
                 Assert.Equal(6.8f, Day.eCost, 4);
                 Assert.Equal(7f / 41f, Night.percent, 4);
                 Assert.Equal(0f, Rows.Single(Row => Row.costingPeriod == 6).kilowattHours);
+            }
+        }
+
+        [Fact]
+        public void TariffFileSavedFromTheFormOpensAgainInIt()
+        {
+            string ThePath = Path.Combine(Path.GetTempPath(), "Tariffs" + Guid.NewGuid().ToString("N") + ".txt");
+            // The form's own tariffs: 15 minutes, $, 1.000 all day, this month's weekends.
+            using (DemandForm Form = new DemandForm())
+            {
+                // File > Save As.., then File > Open.. (which starts in the saved file's folder).
+                foreach (string Item in new[] { "saveAsToolStripMenuItem", "openToolStripMenuItem" })
+                {
+                    Dialogs.AnswerFile(ThePath);
+                    ((System.Windows.Forms.ToolStripMenuItem)typeof(DemandForm).GetField(Item, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form)).PerformClick();
+                }
+                File.Delete(ThePath);
+
+                Assert.Equal(ThePath, Form.GetFileName());
+                Assert.Equal(15, Form.getInterval());
+                // The currency ($, the combo's first entry) is read back: its index leads the
+                // saved stream after the interval's.
+                Assert.Equal(0, BitConverter.ToInt16(Form.SaveAsMemoryStream(), 2));
             }
         }
     }
