@@ -18,6 +18,8 @@ namespace Tests.PowerView
         {
             // As the start does before it builds the window.
             Application.CurrentCulture = CultureInfo.InvariantCulture;
+            // The program starts with no file open; an earlier test may have left one.
+            PowerView2.Framework.AppContext.File = null;
             using (MainWindow Main = new MainWindow())
             {
                 Item(Main, "españolToolStripMenuItem").PerformClick();
