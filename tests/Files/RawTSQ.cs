@@ -75,7 +75,7 @@ namespace Tests.Files
             Header.H1.VBinScale = Header.H1.V4BinScale = 60000;
             Header.H1.IDecScale = Header.H1.I4DecScale = 100;
             Header.H1.IBinScale = Header.H1.I4BinScale = 10000;
-            Header.H1.FreqDecScale = Header.H1.FreqBinScale = 1;
+            Header.H1.FreqDecScale = Header.H1.FreqBinScale = 1000;
             Header.H1.ExtPTPrimary = Header.H1.ExtPTSecondary = 1;
             Header.H1.ExtCTPrimary = Header.H1.ExtCTSecondary = 1;
             Header.H1.PhaseCTFlag = Header.H1.Ch4CTFlag = (CTFlag)1;
@@ -94,6 +94,8 @@ namespace Tests.Files
                     DateTime RecordStart = Header.H1.DataFileStartTime.GetDate();
                     Record.RecordTime.SetDate(TheCycles == 0 ? RecordStart.AddSeconds(i) : RecordStart.AddMilliseconds(200 * i), TheCycles > 0);
                     Record.ACVoltageCh1Avg = TheV1Averages[i];
+                    // Periods of 16650 to 16683 counts at 1000 x 1000 counts a second: 60.06 to 59.94 Hz.
+                    Record.PeriodCountMin = 16650; Record.PeriodCountAvg = 16667; Record.PeriodCountMax = 16683;
                     Writer.Write(EndianConverter.StructToBytes(Record));
                     // V1 to V4, then I1 to I4, each channel's samples in a row.
                     for (int Sample = 0; Sample < 8 * 16 * TheCycles; Sample++)

@@ -171,10 +171,10 @@ namespace PowerView2.Helpers
                     if (code.Qualifier == QUALIFIER.DC)
                         return Math.Min(numVChan, numIChan);
 
-                    // AC power on a connection other than wye gets one group per current channel
+                    // AC power on a connection other than split phase gets one group per current channel
                     // plus a total, capped at 4. For example, 3 current channels give 4, and 1
                     // current channel gives 2.
-                    if (connectionType != ConnectionType._3P4W)
+                    if (connectionType != ConnectionType._1P3W)
                         return Math.Min(numIChan + 1, 4);
 
                     return 1;
@@ -196,7 +196,7 @@ namespace PowerView2.Helpers
                 case QUANTITY.POWER_FACTOR:
                 case QUANTITY.VAHOUR:
                 case QUANTITY.VARHOUR:
-                    if (connectionType != ConnectionType._3P4W)
+                    if (connectionType != ConnectionType._1P3W)
                         return Math.Min(numIChan + 1, 4);
 
                     return 1;
@@ -1125,7 +1125,7 @@ namespace PowerView2.Helpers
                             subsets[2] = "Ch3";
                         }
                     }
-                    // The last slot holds the total. With 1 group (spWye), it replaces "Ch1".
+                    // The last slot holds the total. With 1 group (split phase), it replaces "Ch1".
                     subsets[subsets.Length - 1] = "Watt Hours Total";
                     break;
                 case QUANTITY.VAHOUR:

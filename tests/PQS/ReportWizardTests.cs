@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using PdfSharp.Fonts;
+using PdfSharp.Pdf.IO;
+using PowerView2;
+using PowerView2.Constants;
+using PowerView2.Elements.PQS;
+using PowerView2.Forms.PQS;
+using Tests.Files;
+using Xunit;
+using AppContext = PowerView2.Framework.AppContext;
+
+namespace Tests.PQS
+{
+    public class ReportWizardTests : IDisposable
+    {
+        private readonly string Folder = Path.Combine(Path.GetTempPath(), "ReportWizardTests" + Guid.NewGuid().ToString("N"));
+
+        public ReportWizardTests()
+        {
+            Directory.CreateDirectory(Folder);
+            if (GlobalFontSettings.FontResolver == null)
+            {
+                GlobalFontSettings.FontResolver = new PowerView2.Helpers.PdfFontResolver();
+            }
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(Folder, true);
+        }
+
+        /// <summary>
+        /// Opens TheFile in the main window past its file-type check (OpenFiles) and writes the
+        /// wizard's report with the settings it offers (ReportToolStripMenuItem_Click).
+        /// </summary>
+        private static string WriteDefaultReport(MainWindow Main, FileBase TheFile)
+        {
+            typeof(MainWindow).Assembly.GetType("PowerView2.Program").GetProperty("Arguments").SetValue(null, new CLArguments(new string[0]));
+            AppContext.File = TheFile;
+            typeof(MainWindow).GetMethod("OpenFiles", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, null);
+            for (int i = 0; i < 100; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            PQSForm Wizard = (PQSForm)typeof(MainWindow).GetField("MainPQSForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
+            string Report = Path.ChangeExtension(TheFile.FullPath, "pdf");
+            PQSReportWriter Writer = new PQSReportWriter(AppContext.File, Main.Controls.OfType<TabControl>().Single(), Main.DemandForm);
+            Writer.SetTabs(Wizard.Value);
+            Writer.Write(Report, Wizard.Value, Percent => { });
+            return Report;
+        }
+
+        [Fact]
+        public void DefaultReportIsWrittenWithItsDemandPages()
+        {
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                _ = Main.Handle;
+                string Report = WriteDefaultReport(Main, RawTSQ.OpenProcessed(RawTSQ.Write(Folder, Enumerable.Repeat((ushort)12000, 120).ToArray())));
+                Assert.True(PdfReader.Open(Report, PdfDocumentOpenMode.Import).PageCount > 1);
+                AppContext.File.Close();
+            }
+        }
+
+        [Fact]
+        public void FrequencyMinimumIsTheLongestPeriod()
+        {
+            // The wizard's frequency table shows the trend's minimum and maximum series.
+            FileBase TheFile = RawTSQ.OpenProcessed(RawTSQ.Write(Folder, 12000));
+            float[] Y = TheFile.GetRMSData(new QuantityUUID(TabType.TREND, QUANTITY.FREQUENCY), 1, 0, false, null, I4Mode.Default, false, null).Data.YData;
+            TheFile.Close();
+
+            Assert.Equal(new[] { 59.94f, 60.06f }, new[] { Y[0], Y[2] }.Select(Hz => (float)Math.Round(Hz, 2)));
+        }
+    }
+}
