@@ -1,6 +1,7 @@
 // A plain stand-in for the Gigasoft ProEssentials chart controls (Pesgo, Pepso, Pe3do and the Api
 // the program calls). It is not the vendor's renderer: a chart keeps what the program gives it,
-// draws its data series as plain lines in the control's area and hands that drawing out as a bitmap.
+// draws its data series as plain lines and its graph annotations as plain marks in the control's
+// area, and hands that drawing out as a bitmap.
 
 using System;
 using System.Collections.Generic;
@@ -14,7 +15,7 @@ namespace Gigasoft.ProEssentials
 {
     /// <summary>
     /// What the three charts share: their settings, the mapping between graph values and pixels, and
-    /// the drawing of the data series.
+    /// the drawing of the data series and the graph annotations.
     /// </summary>
     public abstract class PeChart : Control
     {
@@ -87,6 +88,10 @@ namespace Gigasoft.ProEssentials
                 graphics.FillRectangle(background, area);
             }
             graphics.DrawRectangle(Pens.Gray, area);
+            if (this is Pepso)
+            {
+                graphics.DrawEllipse(Pens.Gray, PolarCircle);
+            }
             graphics.SetClip(area);
             AxisScale[] scales = { GetScale(false), GetScale(true) };
             List<PointF> line = new List<PointF>();
@@ -115,7 +120,81 @@ namespace Gigasoft.ProEssentials
                     DrawLine(graphics, pen, line);
                 }
             }
+            if (PeAnnotation.Show)
+            {
+                DrawAnnotations(graphics, scales);
+            }
             graphics.ResetClip();
+        }
+
+        /// <summary>
+        /// Draws each graph annotation that has a value at its X/Y, on the right Y axis when its type is
+        /// 1000 or more. By the type below 1000: 1 to 36 a dot; 45 and 100 to 999 a line from the
+        /// annotation before; 47 a rectangle from the annotation before; others no mark. Any text is
+        /// written at the point.
+        /// </summary>
+        private void DrawAnnotations(Graphics graphics, AxisScale[] scales)
+        {
+            GraphAnnotationItems annotations = PeAnnotation.Graph;
+            PointF previous = PointF.Empty;
+            for (int i = 0; i < annotations.X.Length(); i++)
+            {
+                if (double.IsNaN(annotations.X[i]) || double.IsNaN(annotations.Y[i]))
+                {
+                    continue;
+                }
+                int type = annotations.Type[i];
+                PointF point = ToPixel(scales[type >= 1000 ? 1 : 0], annotations.X[i], annotations.Y[i]);
+                type %= 1000;
+                using (Brush brush = new SolidBrush(Or(annotations.Color[i], Or(PeColor.GraphForeground, ForeColor))))
+                using (Pen pen = new Pen(brush))
+                {
+                    if (type >= 1 && type <= 36)
+                    {
+                        graphics.FillEllipse(brush, point.X - 3, point.Y - 3, 6, 6);
+                    }
+                    else if (type == 45 || type >= 100)
+                    {
+                        graphics.DrawLine(pen, previous, point);
+                    }
+                    else if (type == 47)
+                    {
+                        graphics.DrawRectangle(pen, Math.Min(previous.X, point.X), Math.Min(previous.Y, point.Y), Math.Abs(point.X - previous.X), Math.Abs(point.Y - previous.Y));
+                    }
+                    if (!string.IsNullOrEmpty(annotations.Text[i]))
+                    {
+                        graphics.DrawString(annotations.Text[i], Font, brush, point);
+                    }
+                }
+                previous = point;
+            }
+        }
+
+        /// <summary>
+        /// The pixel of a graph value; on the polar graph X is the angle in degrees, counter-clockwise from
+        /// the right, and Y the distance from the centre.
+        /// </summary>
+        private PointF ToPixel(AxisScale scale, double x, double y)
+        {
+            if (!(this is Pepso))
+            {
+                return scale.ToPixel(x, y);
+            }
+            RectangleF circle = PolarCircle;
+            double radius = (y - scale.MinY) / (scale.MaxY - scale.MinY) * circle.Width / 2;
+            return new PointF((float)(circle.X + circle.Width / 2 + radius * Math.Cos(x * Math.PI / 180)),
+                              (float)(circle.Y + circle.Height / 2 - radius * Math.Sin(x * Math.PI / 180)));
+        }
+
+        /// <summary>The polar graph's circle, the largest centred in the plot area; its radius spans the Y range.</summary>
+        private RectangleF PolarCircle
+        {
+            get
+            {
+                Rectangle area = PlotArea;
+                int size = Math.Min(area.Width, area.Height);
+                return new RectangleF(area.X + (area.Width - size) / 2f, area.Y + (area.Height - size) / 2f, size, size);
+            }
         }
 
         private static void DrawLine(Graphics graphics, Pen pen, List<PointF> line)

@@ -1,6 +1,7 @@
 // A plain stand-in for the Gigasoft ProEssentials chart controls: the settings the program's charts
 // use, each holding only the members the program names. The values carry no meaning beyond
-// telling the members apart; where the program names one setting under two spellings, both give
+// telling the members apart, but for the graph annotation types, which are the type numbers the
+// chart draws by (Charts.cs); where the program names one setting under two spellings, both give
 // the same value.
 
 namespace Gigasoft.ProEssentials.Enums
@@ -12,7 +13,7 @@ namespace Gigasoft.ProEssentials.Enums
     public enum DataShadows { None, CONST_NONE = None }
     public enum DayLabelType { DayMonthAndYear, TwoDigitDayOnly }
     public enum FontSize { Large }
-    public enum GraphAnnotationType { None, NoSymbol, DotSolid, ArrowEndOnlyOutline, ArrowEndStartFillOutline, ArrowLinesEnd, CONST_VECTOR_LEFT, CONST_VECTOR_RIGHT, CONST_STICK_END_DBL_ARROW_LEFT, CONST_STICK_END_DBL_ARROW_RIGHT }
+    public enum GraphAnnotationType { None, NoSymbol = None, DotSolid = 4, ArrowEndOnlyOutline = 38, ArrowEndStartFillOutline = 100, ArrowLinesEnd, CONST_VECTOR_LEFT = 39, CONST_VECTOR_RIGHT, CONST_STICK_END_DBL_ARROW_LEFT = 102, CONST_STICK_END_DBL_ARROW_RIGHT }
     public enum GridLineControl { Both }
     public enum GridNumberType { X_Axis, X2_Axis2 }
     public enum GridStyle { Solid, Dash, Dot, LightDots }

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -35,10 +36,9 @@ namespace Tests.PQS
         }
 
         /// <summary>
-        /// Opens TheFile in the main window past its file-type check (OpenFiles) and writes the
-        /// wizard's report with the settings it offers (ReportToolStripMenuItem_Click).
+        /// Opens TheFile in the main window past its file-type check (OpenFiles), as the open path does.
         /// </summary>
-        private static string WriteDefaultReport(MainWindow Main, FileBase TheFile)
+        private static void Open(MainWindow Main, FileBase TheFile)
         {
             typeof(MainWindow).Assembly.GetType("PowerView2.Program").GetProperty("Arguments").SetValue(null, new CLArguments(new string[0]));
             AppContext.File = TheFile;
@@ -48,6 +48,15 @@ namespace Tests.PQS
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+        }
+
+        /// <summary>
+        /// Opens TheFile in the main window past its file-type check (OpenFiles) and writes the
+        /// wizard's report with the settings it offers (ReportToolStripMenuItem_Click).
+        /// </summary>
+        private static string WriteDefaultReport(MainWindow Main, FileBase TheFile)
+        {
+            Open(Main, TheFile);
             PQSForm Wizard = (PQSForm)typeof(MainWindow).GetField("MainPQSForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
             string Report = Path.ChangeExtension(TheFile.FullPath, "pdf");
             PQSReportWriter Writer = new PQSReportWriter(AppContext.File, Main.Controls.OfType<TabControl>().Single(), Main.DemandForm);
@@ -78,6 +87,25 @@ namespace Tests.PQS
             TheFile.Close();
 
             Assert.Equal(new[] { 59.94f, 60.06f }, new[] { Y[0], Y[2] }.Select(Hz => (float)Math.Round(Hz, 2)));
+        }
+
+        [Fact]
+        public void VectorTabDrawsItsPhasorAnnotations()
+        {
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                _ = Main.Handle;
+                Open(Main, RawTSQ.OpenProcessed(RawTSQ.WriteContinuous(Folder, 10, 3, (Record, Sample) => (short)(16970 * Math.Sin(Sample * Math.PI / 8)))));
+                VectorTab Tab = Main.Controls.OfType<TabControl>().Single().TabPages.OfType<VectorTab>().Single();
+                Tab.Renew();
+                using (Bitmap Drawing = Tab.GetBMP())
+                {
+                    // V1's phasor is drawn in red from the centre out along 0 degrees.
+                    Assert.Equal(Color.Red.ToArgb(), Drawing.GetPixel(Drawing.Width * 3 / 4, Drawing.Height / 2).ToArgb());
+                }
+                AppContext.File.Close();
+            }
         }
     }
 }
