@@ -270,7 +270,7 @@ namespace Gigasoft.ProEssentials
             }
             ConfigureGridItems configure = PeGrid.Configure;
             ZoomItems zoom = PeGrid.Zoom;
-            AxisScale scale = new AxisScale { Area = PlotArea };
+            AxisScale scale = new AxisScale { Area = PlotArea, LogX = configure.XAxisScaleControl == Enums.ScaleControl.Log };
             Range(zoom.Mode, zoom.MinX, zoom.MaxX, configure.ManualScaleControlX, configure.ManualMinX, configure.ManualMaxX, dataMinX, dataMaxX, out scale.MinX, out scale.MaxX);
             if (rightAxis)
             {
@@ -311,20 +311,23 @@ namespace Gigasoft.ProEssentials
             }
             else
             {
-                x = scale.MinX + (pixelX - scale.Area.Left) / (double)scale.Area.Width * (scale.MaxX - scale.MinX);
+                double fractionX = (pixelX - scale.Area.Left) / (double)scale.Area.Width;
+                x = scale.LogX ? scale.MinX * Math.Pow(scale.MaxX / scale.MinX, fractionX) : scale.MinX + fractionX * (scale.MaxX - scale.MinX);
                 y = scale.MinY + (scale.Area.Bottom - pixelY) / (double)scale.Area.Height * (scale.MaxY - scale.MinY);
             }
         }
 
-        /// <summary>The ranges of the axes shown in the plot area.</summary>
+        /// <summary>The ranges of the axes shown in the plot area; X on a log scale when LogX is set.</summary>
         private class AxisScale
         {
             public Rectangle Area;
             public double MinX, MaxX, MinY, MaxY;
+            public bool LogX;
 
             public PointF ToPixel(double x, double y)
             {
-                return new PointF((float)(Area.Left + (x - MinX) / (MaxX - MinX) * Area.Width),
+                double fractionX = LogX ? Math.Log(x / MinX) / Math.Log(MaxX / MinX) : (x - MinX) / (MaxX - MinX);
+                return new PointF((float)(Area.Left + fractionX * Area.Width),
                                   (float)(Area.Bottom - (y - MinY) / (MaxY - MinY) * Area.Height));
             }
         }

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
+using PQProFramework.Data.EventRecordStructs;
 using PQProFramework.Data.HeaderStructs.TSQ;
 using PQProFramework.Data.RMSRecordStructs.TSQ;
 using PQProFramework.Helpers;
@@ -48,6 +50,22 @@ namespace Tests.Files
         public static string WriteContinuous(string Folder, int TheRecords, byte TheCycles, Func<int, int, short> TheV1Sample)
         {
             return Write(Folder, Header => Header, new ushort[TheRecords], TheCycles, TheV1Sample);
+        }
+
+        /// <summary>
+        /// A header edit for Write: three inrush (I1) and three sag/swell (V1) events stored after the
+        /// records, as a downloaded file holds them, of 1 cycle and 32 RMS half cycles (5120 bytes) each.
+        /// </summary>
+        public static HeaderStructTSQ WithEvents(HeaderStructTSQ Header)
+        {
+            Header.H1.DownloadedFlag = 0x38;
+            Header.H2.EventEnableFlag = EventEnableFlag.CurrentInrush | EventEnableFlag.UnderOverVolt;
+            Header.H2.NumRushEvents.SetValue(3);
+            Header.H2.NumSagEvents.SetValue(3);
+            Header.H2.NumCyclesPerIRush = Header.H2.NumCyclesPerVSagSwell = 1;
+            Header.H2.NumHalfCyclesPerIRushRMS = Header.H2.NumHalfCyclesPerVUORMS = 32;
+            Header.H2.NominalVoltage = Header.H2.NominalCh4Voltage = 120;
+            return Header;
         }
 
         private static string Write(string Folder, Func<HeaderStructTSQ, HeaderStructTSQ> Edit, ushort[] TheV1Averages, byte TheCycles, Func<int, int, short> TheV1Sample)
@@ -102,6 +120,28 @@ namespace Tests.Files
                     {
                         Writer.Write(Sample < 16 * TheCycles ? TheV1Sample(i, Sample) : (short)0);
                     }
+                }
+                // The header's inrush events, then its sag/swell events, a second apart from the start.
+                for (int Event = 0; Event < Header.H2.NumRushEvents.Value() + Header.H2.NumSagEvents.Value(); Event++)
+                {
+                    var Rush = Zeroed<InrushEventStruct>(512);
+                    var Sag = Zeroed<SagSwellEventStruct>(512);
+                    Rush.C = 0x43;
+                    Sag.V = (byte)'V';
+                    Rush.WaveformNumber.SetValue(Event + 1);
+                    Sag.WaveformNumber = Rush.WaveformNumber;
+                    Rush.StartTime.SetDate(Start.AddSeconds(Event % 3), false);
+                    Sag.StartTime = Rush.StartTime;
+                    Rush.InrushChannelFlag = InrushChannelFlag.Ch1;
+                    Sag.VoltageEventFlag = VoltageEventFlag.V1Under;
+                    Sag.EventDurationInHalfCycles = 10;
+                    Sag.EventMagnitude = 6000;
+                    Rush.NumHalfCyclesPerEventRMS = Sag.NumHalfCyclesPerEventRMS = 32;
+                    byte[] Bytes = Event < Header.H2.NumRushEvents.Value() ? EndianConverter.StructToBytes(Rush, RealTimeDataApplication.LinuxDSP) : EndianConverter.StructToBytes(Sag, RealTimeDataApplication.DSP);
+                    Writer.Write(Bytes);
+                    Writer.Write(new byte[512 - Bytes.Length]);
+                    // Waveform and RMS values that rise and fall.
+                    Writer.Write(Enumerable.Range(0, 4608).Select(i => (byte)i).ToArray());
                 }
             }
             return ThePath;

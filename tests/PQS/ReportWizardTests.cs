@@ -9,7 +9,10 @@ using PdfSharp.Fonts;
 using PdfSharp.Pdf.IO;
 using PowerView2;
 using PowerView2.Constants;
+using PowerView2.Controls.PQS;
 using PowerView2.Elements.PQS;
+using PowerView2.Elements.PQS.Adder.Specific;
+using PowerView2.Elements.PQS.Page.Specific;
 using PowerView2.Forms.PQS;
 using Tests.Files;
 using Xunit;
@@ -74,6 +77,32 @@ namespace Tests.PQS
                 _ = Main.Handle;
                 string Report = WriteDefaultReport(Main, RawTSQ.OpenProcessed(RawTSQ.Write(Folder, Enumerable.Repeat((ushort)12000, 120).ToArray())));
                 Assert.True(PdfReader.Open(Report, PdfDocumentOpenMode.Import).PageCount > 1);
+                AppContext.File.Close();
+            }
+        }
+
+        [Fact]
+        public void DefaultReportMarksTheStoredEventsOnItsITICCurve()
+        {
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                _ = Main.Handle;
+                string Report = WriteDefaultReport(Main, RawTSQ.OpenProcessed(RawTSQ.Write(Folder, RawTSQ.WithEvents, Enumerable.Repeat((ushort)12000, 10).ToArray())));
+                Assert.True(PdfReader.Open(Report, PdfDocumentOpenMode.Import).PageCount > 1);
+
+                // The curve as the ITIC page draws it: the sags (10 half cycles at 50 %) are red dots.
+                PQSITICCurve Curve = (PQSITICCurve)typeof(PQSITICAdder).GetMethod("GetITICCurve", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(new PQSITICAdder(AppContext.File, Main.Controls.OfType<TabControl>().Single()), null);
+                Curve.Size = PQSITICPage.CurvePixelSize;
+                int Axis = 0, X = 0, Y = 0;
+                double Seconds = 10 / 2.0 / 60, Percent = 50;
+                Curve.PeFunction.ConvPixelToGraph(ref Axis, ref X, ref Y, ref Seconds, ref Percent, false, false, true);
+                using (Bitmap Drawing = Curve.GetBitmap())
+                {
+                    Assert.Equal(Color.Red.ToArgb(), Drawing.GetPixel(X, Y).ToArgb());
+                }
+                Curve.Dispose();
                 AppContext.File.Close();
             }
         }
