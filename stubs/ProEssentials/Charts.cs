@@ -293,8 +293,10 @@ namespace Gigasoft.ProEssentials
             }
             min = zoomed ? zoomMin : manual == ManualScaleControl.Min || manual == ManualScaleControl.MinMax ? manualMin : dataMin;
             max = zoomed ? zoomMax : manual == ManualScaleControl.Max || manual == ManualScaleControl.MinMax ? manualMax : dataMax;
+            // A range of one value is widened by 1 around it, so a flat series is drawn across the middle.
             if (max <= min)
             {
+                min -= 0.5;
                 max = min + 1;
             }
         }
