@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
+using PQProFramework.Data.EventRecordStructs;
 using PQProFramework.Data.HeaderStructs.TSQ;
 using PQProFramework.Data.RMSRecordStructs.TSQ;
 using PQProFramework.Helpers;
@@ -50,6 +52,22 @@ namespace Tests.Files
             return Write(Folder, Header => Header, new ushort[TheRecords], TheCycles, TheV1Sample);
         }
 
+        /// <summary>
+        /// A header edit for Write: three inrush (I1) and three sag/swell (V1) events stored after the
+        /// records, as a downloaded file holds them, of 1 cycle and 32 RMS half cycles (5120 bytes) each.
+        /// </summary>
+        public static HeaderStructTSQ WithEvents(HeaderStructTSQ Header)
+        {
+            Header.H1.DownloadedFlag = 0x38;
+            Header.H2.EventEnableFlag = EventEnableFlag.CurrentInrush | EventEnableFlag.UnderOverVolt;
+            Header.H2.NumRushEvents.SetValue(3);
+            Header.H2.NumSagEvents.SetValue(3);
+            Header.H2.NumCyclesPerIRush = Header.H2.NumCyclesPerVSagSwell = 1;
+            Header.H2.NumHalfCyclesPerIRushRMS = Header.H2.NumHalfCyclesPerVUORMS = 32;
+            Header.H2.NominalVoltage = Header.H2.NominalCh4Voltage = 120;
+            return Header;
+        }
+
         private static string Write(string Folder, Func<HeaderStructTSQ, HeaderStructTSQ> Edit, ushort[] TheV1Averages, byte TheCycles, Func<int, int, short> TheV1Sample)
         {
             var Header = new HeaderStructTSQ
@@ -75,7 +93,7 @@ namespace Tests.Files
             Header.H1.VBinScale = Header.H1.V4BinScale = 60000;
             Header.H1.IDecScale = Header.H1.I4DecScale = 100;
             Header.H1.IBinScale = Header.H1.I4BinScale = 10000;
-            Header.H1.FreqDecScale = Header.H1.FreqBinScale = 1;
+            Header.H1.FreqDecScale = Header.H1.FreqBinScale = 1000;
             Header.H1.ExtPTPrimary = Header.H1.ExtPTSecondary = 1;
             Header.H1.ExtCTPrimary = Header.H1.ExtCTSecondary = 1;
             Header.H1.PhaseCTFlag = Header.H1.Ch4CTFlag = (CTFlag)1;
@@ -94,12 +112,36 @@ namespace Tests.Files
                     DateTime RecordStart = Header.H1.DataFileStartTime.GetDate();
                     Record.RecordTime.SetDate(TheCycles == 0 ? RecordStart.AddSeconds(i) : RecordStart.AddMilliseconds(200 * i), TheCycles > 0);
                     Record.ACVoltageCh1Avg = TheV1Averages[i];
+                    // Periods of 16650 to 16683 counts at 1000 x 1000 counts a second: 60.06 to 59.94 Hz.
+                    Record.PeriodCountMin = 16650; Record.PeriodCountAvg = 16667; Record.PeriodCountMax = 16683;
                     Writer.Write(EndianConverter.StructToBytes(Record));
                     // V1 to V4, then I1 to I4, each channel's samples in a row.
                     for (int Sample = 0; Sample < 8 * 16 * TheCycles; Sample++)
                     {
                         Writer.Write(Sample < 16 * TheCycles ? TheV1Sample(i, Sample) : (short)0);
                     }
+                }
+                // The header's inrush events, then its sag/swell events, a second apart from the start.
+                for (int Event = 0; Event < Header.H2.NumRushEvents.Value() + Header.H2.NumSagEvents.Value(); Event++)
+                {
+                    var Rush = Zeroed<InrushEventStruct>(512);
+                    var Sag = Zeroed<SagSwellEventStruct>(512);
+                    Rush.C = 0x43;
+                    Sag.V = (byte)'V';
+                    Rush.WaveformNumber.SetValue(Event + 1);
+                    Sag.WaveformNumber = Rush.WaveformNumber;
+                    Rush.StartTime.SetDate(Start.AddSeconds(Event % 3), false);
+                    Sag.StartTime = Rush.StartTime;
+                    Rush.InrushChannelFlag = InrushChannelFlag.Ch1;
+                    Sag.VoltageEventFlag = VoltageEventFlag.V1Under;
+                    Sag.EventDurationInHalfCycles = 10;
+                    Sag.EventMagnitude = 6000;
+                    Rush.NumHalfCyclesPerEventRMS = Sag.NumHalfCyclesPerEventRMS = 32;
+                    byte[] Bytes = Event < Header.H2.NumRushEvents.Value() ? EndianConverter.StructToBytes(Rush, RealTimeDataApplication.LinuxDSP) : EndianConverter.StructToBytes(Sag, RealTimeDataApplication.DSP);
+                    Writer.Write(Bytes);
+                    Writer.Write(new byte[512 - Bytes.Length]);
+                    // Waveform and RMS values that rise and fall.
+                    Writer.Write(Enumerable.Range(0, 4608).Select(i => (byte)i).ToArray());
                 }
             }
             return ThePath;
