@@ -213,7 +213,9 @@ namespace PowerView2
 							if (YData[indexArr[i] - 1] != -999f)
 								freq10secs.Add(YData[indexArr[i]]);
 						}
-						float[] freqs = freq10secs.ToArray();
+						// A recording without a whole 10-second interval has no value: the statistics
+						// are -999, as for the other IEC quantities.
+						float[] freqs = freq10secs.DefaultIfEmpty(-999f).ToArray();
 						// Counts every 10-second interval in the index array, including those
 						// skipped above for holding -999, so it can exceed the number of collected
 						// frequencies.
@@ -406,7 +408,8 @@ namespace PowerView2
 								theMinTime = RecordTimes[Array.IndexOf(avgA, value) + startRecord].Time;
 								reportTable[code.ToString() + i.ToString() + "maxavg"] = value;
 								reportTable[code.ToString() + i.ToString() + "maxavgtime"] = theMinTime;
-								reportTable[code.ToString() + i.ToString() + "avg"] = avgA.Where(f => f != -999).Average();
+								// Like the minimum above, an average of only missing values is -999.
+								reportTable[code.ToString() + i.ToString() + "avg"] = avgA.Where(f => f != -999).DefaultIfEmpty(-999f).Average();
 							} else {
 								// With one value per record per channel, that value serves as the
 								// average, so only min/max/avg of averages are reported.
