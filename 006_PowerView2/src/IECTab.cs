@@ -613,8 +613,9 @@ namespace PowerView2
         /// <summary>
         /// Left and right Y data are joined into one array, with left first. The X axis is repeated
         /// once per subset, so every subset has its own copy of the record times. For example, 100
-        /// records and 3 + 2 subsets give 500 X values. When both sides are NONE, a placeholder
-        /// series of -999 values, one per record in the file, is drawn instead.
+        /// records and 3 + 2 subsets give 500 X values. When neither side has subsets (both NONE,
+        /// or one NONE and the other's request cancelled), a placeholder series of -999 values,
+        /// one per record in the file, is drawn instead.
         /// </summary>
         public void UpdateGraph()
         {
@@ -622,11 +623,16 @@ namespace PowerView2
             double[] dataX = xLData;
             float[] dataY = yLData.Concat(yRData).ToArray();
 
-            // rightSubsets can still be null before any right-side data has arrived; an empty
-            // array keeps the length arithmetic below valid.
+            // Either side's subsets can still be null before its data has arrived (the other side
+            // drawn first, or its request cancelled); an empty array keeps the length arithmetic
+            // below valid.
             if(rightSubsets == null)
             {
                 rightSubsets = new string[0];
+            }
+            if(leftSubsets == null)
+            {
+                leftSubsets = new string[0];
             }
 
             if (LeftMeasurement.Quantity == QUANTITY.POWER_FREQUENCY)
@@ -651,7 +657,7 @@ namespace PowerView2
                 Array.Copy(dataX, 0, XData, dataX.Length * i, dataX.Length);
             }
 
-            if (LeftMeasurement.Quantity == QUANTITY.NONE && RightMeasurement.Quantity == QUANTITY.NONE)
+            if (subsets.Length == 0)
             {
                 XData = new double[numRecordsInFile];
                 dataY = new float[numRecordsInFile];
