@@ -226,6 +226,10 @@ namespace PowerView2.Files.IEC.Sources.Specific
 
         public override RMSRecord GetRecord(int TheRecordNumber, bool WantWaveforms)
         {
+            // As in a file, record -1 reads record 0: the calculators rewind to the record before
+            // a 10-minute mark, which is -1 for a mark on the first record.
+            TheRecordNumber = Math.Max(TheRecordNumber, 0);
+
             // Verification
             if (TheRecordNumber < 0 || TheRecordNumber > RecordAmount - 1) throw new ArgumentOutOfRangeException("TheRecordNumber");
 
