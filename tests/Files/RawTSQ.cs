@@ -50,7 +50,16 @@ namespace Tests.Files
             return Write(Folder, Header => Header, new ushort[TheRecords], TheCycles, TheV1Sample);
         }
 
-        private static string Write(string Folder, Func<HeaderStructTSQ, HeaderStructTSQ> Edit, ushort[] TheV1Averages, byte TheCycles, Func<int, int, short> TheV1Sample)
+        /// <summary>
+        /// The same continuous recording with 12 cycles of 256 samples a record (as the IEC
+        /// measurements need) and its header changed by Edit.
+        /// </summary>
+        public static string WriteContinuous(string Folder, Func<HeaderStructTSQ, HeaderStructTSQ> Edit, int TheRecords, Func<int, int, short> TheV1Sample)
+        {
+            return Write(Folder, Edit, new ushort[TheRecords], 12, TheV1Sample, 256);
+        }
+
+        private static string Write(string Folder, Func<HeaderStructTSQ, HeaderStructTSQ> Edit, ushort[] TheV1Averages, byte TheCycles, Func<int, int, short> TheV1Sample, ushort TheSamples = 16)
         {
             var Header = new HeaderStructTSQ
             {
@@ -65,7 +74,7 @@ namespace Tests.Files
             Header.H1.DataFileStartTime.SetDate(Start, false);
             Header.H1.NumRecords = (uint)TheV1Averages.Length;
             Header.H1.TimeBetweenRecords = (short)(TheCycles == 0 ? 1 : 0);
-            Header.H1.NumSamplesPerCycle = (ushort)(TheCycles == 0 ? 256 : 16);
+            Header.H1.NumSamplesPerCycle = (ushort)(TheCycles == 0 ? 256 : TheSamples);
             // Without stored waveforms a record still spans 12 cycles, as a 60 Hz recorder sets it.
             Header.H1.NumWaveForms = (byte)(TheCycles == 0 ? 12 : TheCycles);
             Header.H1.NumChannels = 8;
@@ -96,9 +105,9 @@ namespace Tests.Files
                     Record.ACVoltageCh1Avg = TheV1Averages[i];
                     Writer.Write(EndianConverter.StructToBytes(Record));
                     // V1 to V4, then I1 to I4, each channel's samples in a row.
-                    for (int Sample = 0; Sample < 8 * 16 * TheCycles; Sample++)
+                    for (int Sample = 0; Sample < 8 * TheSamples * TheCycles; Sample++)
                     {
-                        Writer.Write(Sample < 16 * TheCycles ? TheV1Sample(i, Sample) : (short)0);
+                        Writer.Write(Sample < TheSamples * TheCycles ? TheV1Sample(i, Sample) : (short)0);
                     }
                 }
             }

@@ -1,0 +1,239 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using PdfSharp.Fonts;
+using PdfSharp.Pdf.IO;
+using PowerView2;
+using PowerView2.Forms;
+using PowerView2.Forms.IEC;
+using PowerView2.Helpers;
+using Tests.Forms;
+using Xunit;
+using AppContext = PowerView2.Framework.AppContext;
+
+namespace Tests.Files
+{
+    public class IECTabTests : IDisposable
+    {
+        private readonly string Folder = Path.Combine(Path.GetTempPath(), "IECTabTests" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>
+        /// V1 a 100 V (RMS) sine of 256 samples a cycle, as the IEC code computes from.
+        /// </summary>
+        private static readonly Func<int, int, short> Sine = (Record, Sample) => (short)Math.Round(10000 * Math.Sin(2 * Math.PI * Sample / 256));
+
+        public IECTabTests()
+        {
+            Directory.CreateDirectory(Folder);
+            // The program's start sets the PDF fonts on Linux.
+            if (GlobalFontSettings.FontResolver == null)
+            {
+                GlobalFontSettings.FontResolver = new PdfFontResolver();
+            }
+        }
+
+        public void Dispose()
+        {
+            AppContext.File = null;
+            Directory.Delete(Folder, true);
+        }
+
+        private static void Call(MainWindow Main, string TheMethod, params object[] TheArguments)
+        {
+            typeof(MainWindow).GetMethod(TheMethod, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, TheArguments);
+        }
+
+        /// <summary>
+        /// The window as the program starts it, with the command line it was given (here none);
+        /// results reach it through Invoke, which needs a handle.
+        /// </summary>
+        private static void Start(MainWindow Main)
+        {
+            _ = Main.Handle;
+            typeof(MainWindow).Assembly.GetType("PowerView2.Program").GetProperty("Arguments").SetValue(null, new CLArguments(new string[0]));
+        }
+
+        /// <summary>
+        /// Opens a raw continuous recording of 10 s (12 cycles a record) processed, as the open
+        /// path does past its file-type check.
+        /// </summary>
+        private void Open(MainWindow Main)
+        {
+            Start(Main);
+            AppContext.File = RawTSQ.OpenProcessed(RawTSQ.WriteContinuous(Folder, Header => Header, 50, Sine));
+            Call(Main, "OpenFiles");
+        }
+
+        /// <summary>
+        /// Answers the IEC settings form that the tab reopens for a measurement it finds no data
+        /// for: the message, then Cancel.
+        /// </summary>
+        private static bool CancelSettings(Form Dialog)
+        {
+            if (Dialog.GetType().Name == "MessageBoxForm")
+            {
+                Dialog.DialogResult = DialogResult.OK;
+            }
+            else if (Dialog is IECSettingsForm)
+            {
+                ((Button)Dialog.Controls.Find("QuitButton", true)[0]).PerformClick();
+            }
+            return Dialog is IECSettingsForm;
+        }
+
+        /// <summary>
+        /// Ticks the given measurements in the IEC settings form and clicks OK.
+        /// </summary>
+        private static bool Tick(Form Dialog, params string[] TheBoxes)
+        {
+            if (!(Dialog is IECSettingsForm))
+            {
+                return false;
+            }
+            foreach (string Box in TheBoxes)
+            {
+                ((CheckBox)Dialog.Controls.Find(Box, true)[0]).Checked = true;
+            }
+            ((Button)Dialog.Controls.Find("OKButton", true)[0]).PerformClick();
+            return true;
+        }
+
+        /// <summary>
+        /// The IEC tab's graph once its data has arrived.
+        /// </summary>
+        private static MyGraph DrawnGraph(IECTab Tab)
+        {
+            MyGraph Graph = Tab.Controls.OfType<MyGraph>().Single();
+            for (int i = 0; i < 500 && Graph.PeData.Points == 0; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return Graph;
+        }
+
+        [Fact]
+        public void IECReportOfAContinuousRecordingHoldsTheTickedMeasurements()
+        {
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                Open(Main);
+                // Setup > IEC 62586-2...: the ticked measurements are computed on OK; the recording
+                // is too short for a 10-second frequency and for flicker, which must not stop the
+                // ones after them.
+                Dialogs.Answer(Dialog => Tick(Dialog, "VMagnitudeCheckBox", "FrequencyCheckBox", "FlickerCheckBox", "VTHDCheckBox"));
+                Call(Main, "IEC61000430SetupToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.NotNull(AppContext.File.IECStorage.GetYData(new QuantityUUID("IEC_THDV")));
+
+                // Reports > IEC 61000-4-30 Report of three of them, no custom graph.
+                string Pdf = Path.Combine(Folder, "IEC.pdf");
+                Dialogs.Answer(Dialog =>
+                {
+                    if (!(Dialog is IECForm))
+                    {
+                        return false;
+                    }
+                    foreach (string Box in new[] { "IEC_MAG", "PFREQ", "IEC_THDV" })
+                    {
+                        ((CheckBox)Dialog.Controls.Find(Box, true)[0]).Checked = true;
+                    }
+                    ((CheckBox)typeof(IECForm).GetField("customCheck", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Dialog)).Checked = false;
+                    Dialogs.AnswerFile(Pdf);
+                    // The report tells that the recording is too short for a 10-second frequency.
+                    Dialogs.Answer(Box =>
+                    {
+                        if (Box.GetType().Name != "MessageBoxForm")
+                        {
+                            return false;
+                        }
+                        Box.DialogResult = DialogResult.OK;
+                        return true;
+                    });
+                    ((Button)typeof(IECForm).GetField("okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Dialog)).PerformClick();
+                    return true;
+                });
+                Call(Main, "IEC61000430ReportToolStripMenuItem_Click", null, EventArgs.Empty);
+                FieldInfo Working = typeof(MainWindow).GetField("Working", BindingFlags.Instance | BindingFlags.NonPublic);
+                for (int i = 0; i < 3000 && (!File.Exists(Pdf) || (bool)Working.GetValue(Main)); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+
+                // Title and recording pages, then the tables of the power frequency, the
+                // V-magnitude and the V-THD.
+                Assert.Equal(6, PdfReader.Open(Pdf, PdfDocumentOpenMode.Import).PageCount);
+                AppContext.File.Close();
+            }
+        }
+
+        [Fact]
+        public void CancelOnTheSettingsFormTheTabReopensLeavesTheTabEmpty()
+        {
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                Open(Main);
+                // V-magnitude is ticked but holds no data, as a computation that stopped leaves it.
+                AppContext.File.IECStorage.Set_IEC_Checked_Calculations(Enumerable.Range(0, 15).Select(i => i == 2).ToArray());
+                Dialogs.Answer(CancelSettings);
+                MyGraph Graph = DrawnGraph(Main.CreateIEC61000Tab());
+
+                // The other side (none) is drawn as the placeholder, one point a record.
+                Assert.Equal(50, Graph.PeData.Points);
+                Assert.NotNull(AppContext.File);
+                AppContext.File.Close();
+            }
+        }
+
+        [Fact]
+        public void IECOnlyMergeOpensItsIECTabWithData()
+        {
+            // Two continuous recordings of one instrument, 10 s each, the later one listed first.
+            string Later = RawTSQ.WriteContinuous(Directory.CreateDirectory(Path.Combine(Folder, "B")).FullName, Header =>
+            {
+                Header.H1.DataFileStartTime.SetDate(RawTSQ.Start.AddSeconds(10), false);
+                return Header;
+            }, 50, Sine);
+            string Earlier = RawTSQ.WriteContinuous(Folder, Header => Header, 50, Sine);
+            string ThePath = Path.Combine(Folder, "Merged.TSQ");
+
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            using (OpenFileDialog Chosen = new OpenFileDialog { Multiselect = true })
+            using (OpenMultipleForm Modes = new OpenMultipleForm())
+            {
+                Start(Main);
+                typeof(FileDialog).GetField("fileNames", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Chosen, new[] { Later, Earlier });
+                // The "IEC 61000-4-30 Only" mode, then the IEC settings form and the merged file's name.
+                Dialogs.Answer(Dialog =>
+                {
+                    if (Dialog == Modes)
+                    {
+                        ComboBox Mode = (ComboBox)Modes.Controls.Find("ModeComboBox", true)[0];
+                        Mode.SelectedItem = Mode.Items.Cast<object>().Single(Item => Item.ToString() == "IEC 61000-4-30 Only");
+                        Dialogs.Answer(Settings => Tick(Settings, "VMagnitudeCheckBox", "FrequencyCheckBox", "VTHDCheckBox"));
+                        Dialogs.AnswerFile(ThePath);
+                        Modes.DialogResult = DialogResult.OK;
+                    }
+                    return Dialog == Modes;
+                });
+                TSQOpenMultipleHelper.Run(Main, Chosen, Modes, new BackgroundWorker(), null, () => Call(Main, "OpenFiles"));
+
+                // The IEC-only file opens on its IEC tab: the V-magnitude, subset 1 the 12-cycle
+                // values of V1.
+                Assert.True(AppContext.File.IsIECOnly());
+                Assert.NotNull(AppContext.File.IECStorage.GetYData(new QuantityUUID("IEC_THDV")));
+                MyGraph Graph = DrawnGraph(Main.Controls.OfType<TabControl>().Single().TabPages.OfType<IECTab>().Single());
+                Assert.Equal(100, Graph.PeData.Points);
+                Assert.Equal(100f, Graph.PeData.Y[1, 0], 1);
+                AppContext.File.Close();
+            }
+        }
+    }
+}
