@@ -26,6 +26,10 @@ namespace PowerView2.Forms
             this.FormatButton = new System.Windows.Forms.Button();
             this.RecordButton = new System.Windows.Forms.Button();
             this.ClockButton = new System.Windows.Forms.Button();
+            this.DelayDateTimePicker = new System.Windows.Forms.DateTimePicker();
+            this.OptionsButton = new System.Windows.Forms.Button();
+            this.WiFiButton = new System.Windows.Forms.Button();
+            this.CalibrateButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // InstrumentLabel
@@ -39,7 +43,7 @@ namespace PowerView2.Forms
             // 
             this.RecordingLabel.Location = new System.Drawing.Point(10, 35);
             this.RecordingLabel.Name = "RecordingLabel";
-            this.RecordingLabel.Size = new System.Drawing.Size(300, 20);
+            this.RecordingLabel.Size = new System.Drawing.Size(270, 20);
             this.RecordingLabel.Text = "";
             // 
             // SetupLabel
@@ -103,6 +107,47 @@ namespace PowerView2.Forms
             this.ClockButton.Text = "Set Clock to PC Time";
             this.ClockButton.Click += new System.EventHandler(this.ClockButton_Click);
             // 
+            // DelayDateTimePicker
+            // 
+            this.DelayDateTimePicker.Checked = false;
+            this.DelayDateTimePicker.CustomFormat = "yyyy-MM-dd HH:mm:ss";
+            this.DelayDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.DelayDateTimePicker.Location = new System.Drawing.Point(290, 33);
+            this.DelayDateTimePicker.Name = "DelayDateTimePicker";
+            this.DelayDateTimePicker.ShowCheckBox = true;
+            this.DelayDateTimePicker.Size = new System.Drawing.Size(160, 20);
+            this.DelayDateTimePicker.TabIndex = 4;
+            // 
+            // OptionsButton
+            // 
+            this.OptionsButton.Enabled = false;
+            this.OptionsButton.Location = new System.Drawing.Point(570, 60);
+            this.OptionsButton.Name = "OptionsButton";
+            this.OptionsButton.Size = new System.Drawing.Size(130, 25);
+            this.OptionsButton.TabIndex = 5;
+            this.OptionsButton.Text = "Options...";
+            this.OptionsButton.Click += new System.EventHandler(this.OptionsButton_Click);
+            // 
+            // WiFiButton
+            // 
+            this.WiFiButton.Enabled = false;
+            this.WiFiButton.Location = new System.Drawing.Point(710, 60);
+            this.WiFiButton.Name = "WiFiButton";
+            this.WiFiButton.Size = new System.Drawing.Size(130, 25);
+            this.WiFiButton.TabIndex = 6;
+            this.WiFiButton.Text = "WiFi Settings...";
+            this.WiFiButton.Click += new System.EventHandler(this.WiFiButton_Click);
+            // 
+            // CalibrateButton
+            // 
+            this.CalibrateButton.Enabled = false;
+            this.CalibrateButton.Location = new System.Drawing.Point(710, 30);
+            this.CalibrateButton.Name = "CalibrateButton";
+            this.CalibrateButton.Size = new System.Drawing.Size(130, 25);
+            this.CalibrateButton.TabIndex = 7;
+            this.CalibrateButton.Text = "Calibrate...";
+            this.CalibrateButton.Click += new System.EventHandler(this.CalibrateButton_Click);
+            // 
             // StatusScreenPQPRO
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -116,6 +161,10 @@ namespace PowerView2.Forms
             this.Controls.Add(this.FormatButton);
             this.Controls.Add(this.RecordButton);
             this.Controls.Add(this.ClockButton);
+            this.Controls.Add(this.DelayDateTimePicker);
+            this.Controls.Add(this.OptionsButton);
+            this.Controls.Add(this.WiFiButton);
+            this.Controls.Add(this.CalibrateButton);
             this.Name = "StatusScreenPQPRO";
             this.Size = new System.Drawing.Size(870, 320);
             this.ResumeLayout(false);
@@ -132,5 +181,9 @@ namespace PowerView2.Forms
         private System.Windows.Forms.Button FormatButton;
         private System.Windows.Forms.Button RecordButton;
         private System.Windows.Forms.Button ClockButton;
+        private System.Windows.Forms.DateTimePicker DelayDateTimePicker;
+        private System.Windows.Forms.Button OptionsButton;
+        private System.Windows.Forms.Button WiFiButton;
+        private System.Windows.Forms.Button CalibrateButton;
     }
 }

@@ -394,6 +394,7 @@ namespace PowerView2.Tabs {
         /// </summary>
         protected virtual void HandleErrorMessage(ErrorMessage message) {
             m_StatusScreen.ForceCloseStatusForm();
+            if (message.Type == CommandType.HEADER_WRITE) { m_StatusScreen.HeaderWriteFailed(); }
             if (DownloadsRemaining > 0) {
                 DownloadsRemaining--;
                 NoErrorOccurred = false;
@@ -482,7 +483,9 @@ namespace PowerView2.Tabs {
             }
         }
         public void HandleMessage(DownloadProgressResponse message) { }
-        public void HandleMessage(CalibrateResponse message) { }
+        public void HandleMessage(CalibrateResponse message) {
+            CalGo();
+        }
         public void HandleMessage(RealWaveFormResponseTSQ message) {
             SetWave(message.Data);
         }
