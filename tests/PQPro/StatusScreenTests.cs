@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using MainWindow = PowerView2.MainWindow;
 using PQProCalForm = PowerView2.PQProCalForm;
 using PowerView2.Forms;
+using PowerView2.Tabs;
 using PowerView2.Tabs.INET;
 using PQProFramework.Data;
 using PQProFramework.Data.HeaderStructs.TSQ;
@@ -13,6 +14,7 @@ using PQProFramework.Data.Info;
 using PQProFramework.Data.WiFi;
 using Stubs.Instrument;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 using static Tests.PQPro.InstrumentLinkTests;
 
 namespace Tests.PQPro
@@ -23,6 +25,21 @@ namespace Tests.PQPro
     /// </summary>
     public class StatusScreenTests
     {
+        /// <summary>
+        /// Disconnects TheTab as closing the program does and runs the window loop for a second, so
+        /// that what its link reports as it closes is answered here and not in a later test, then
+        /// disposes the tab.
+        /// </summary>
+        private static void Close(BTInstrumentTabTSQ TheTab)
+        {
+            Timer User = PlayUser(new List<string>(), () => { });
+            TheTab.Disconnect();
+            DateTime End = DateTime.Now.AddSeconds(1);
+            PumpUntil(() => DateTime.Now > End);
+            User.Stop();
+            TheTab.Dispose();
+        }
+
         [Fact]
         public void OptionsFormRefusesAWrongKeyAndItsRequestIsWrittenToTheInstrument()
         {
@@ -66,7 +83,7 @@ namespace Tests.PQPro
                 finally
                 {
                     User.Stop();
-                    Tab.Disconnect();
+                    Close(Tab);
                 }
                 // The wrong key got only the error box, never the question before a write.
                 Assert.Equal(new[] { "Error" }, Captions);
@@ -111,7 +128,7 @@ namespace Tests.PQPro
                 finally
                 {
                     User.Stop();
-                    Tab.Disconnect();
+                    Close(Tab);
                 }
                 Assert.Equal(new[] { "Information" }, Captions);
                 Header5StructTSQ H5 = Tab.HeadersInfo.HeaderStruct.H5;
@@ -168,7 +185,7 @@ namespace Tests.PQPro
                 finally
                 {
                     User.Stop();
-                    Tab.Disconnect();
+                    Close(Tab);
                 }
                 Assert.Empty(Captions);
                 Assert.InRange(Gain.Value, 1000, 2000);
@@ -198,7 +215,7 @@ namespace Tests.PQPro
                 }
                 finally
                 {
-                    Tab.Disconnect();
+                    Close(Tab);
                 }
             }
         }
