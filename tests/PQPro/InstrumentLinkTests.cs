@@ -99,7 +99,7 @@ namespace Tests.PQPro
         /// A WiFi router tab as MainWindow.CreateINETRouterTab makes it, connected to TheInstrument
         /// and holding its headers.
         /// </summary>
-        private static INETRouterTab ConnectRouterTab(MainWindow TheWindow, PQProInstrument TheInstrument)
+        internal static INETRouterTab ConnectRouterTab(MainWindow TheWindow, PQProInstrument TheInstrument)
         {
             var Tab = new INETRouterTab(TheWindow, new Size(800, 600));
             Tab.CreateControl();
