@@ -6,9 +6,11 @@
 // packet, and the raw RCW/RCS clock frames. It keeps a small state: its clock, recording on, off
 // or delayed, its headers (built from PQProFramework's header structs, written through
 // EndianConverter in the instrument's byte order, changed by HWR) and the files on its card,
-// whose RMS records it makes as it records.
+// whose RMS records it makes as it records and whose inrush, spike and sag/swell events it
+// computes from those records. It listens for the program, or dials the program that listens.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -16,6 +18,10 @@ using System.Threading;
 using PQProFramework.Communication;
 using PQProFramework.Communication.Data.ResponseStructs.Common;
 using PQProFramework.Communication.Data.ResponseStructs.TSQ;
+using PQProFramework.Data;
+using PQProFramework.Data.EventRecordStructs;
+using PQProFramework.Data.Info;
+using PQProFramework.Data.Info.TSQ;
 using PQProFramework.Data.HeaderStructs.TSQ;
 using PQProFramework.Data.RMSRecordStructs.TSQ;
 using PQProFramework.Helpers;
@@ -81,10 +87,11 @@ namespace Stubs.Instrument
         #region Constructor
 
         /// <summary>
-        /// Listens on 127.0.0.1:ThePort (0 takes a free port, see Port) and holds one recorded
+        /// Listens on 127.0.0.1:ThePort (0 takes a free port, see Port), or with TheDial connects
+        /// to a program listening there (again each time the link ends), and holds one recorded
         /// file of TheRecords records.
         /// </summary>
-        public PQProInstrument(int ThePort = 0, int TheRecords = 5)
+        public PQProInstrument(int ThePort = 0, int TheRecords = 5, bool TheDial = false)
         {
             m_Headers = new HeaderStructTSQ
             {
@@ -113,6 +120,13 @@ namespace Stubs.Instrument
             m_Headers.H2.NominalVoltage = 120;
             m_Headers.H2.SDCardSize = 8;
             m_Headers.H2.MaxNumRecords.SetValue(MaxRecordsPerFile);
+            // Events hold two cycles of waveform at 256 samples a cycle (a spike half a cycle at
+            // 1024) and 20 half-cycle RMS values.
+            m_Headers.H2.EventEnableFlag = EventEnableFlag.SpikeDetect | EventEnableFlag.UnderOverVolt | EventEnableFlag.CurrentInrush;
+            m_Headers.H2.NumCyclesPerIRush = m_Headers.H2.NumCyclesPerVSagSwell = 2;
+            m_Headers.H2.NumHalfCyclesPerIRushRMS = m_Headers.H2.NumHalfCyclesPerVUORMS = 20;
+            m_Headers.H2.NumHalfCyclesPerVSpike = 1;
+            m_Headers.H2.SpikeSamplesPerCycle = 1024;
             m_Headers.H3.Freq1 = 60;
 
             if (TheRecords > 0)
@@ -121,9 +135,13 @@ namespace Stubs.Instrument
                 m_Headers.H1 = FileHeaders(m_Files[0]).H1;
             }
 
-            m_Listener = new TcpListener(IPAddress.Loopback, ThePort);
-            m_Listener.Start();
-            Port = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
+            Port = ThePort;
+            if (!TheDial)
+            {
+                m_Listener = new TcpListener(IPAddress.Loopback, ThePort);
+                m_Listener.Start();
+                Port = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
+            }
             m_Headers.H5.WiFi_Port = (ushort)Port;
             m_Thread = new Thread(Listen) { IsBackground = true, Name = "PQPro stand-in" };
             m_Thread.Start();
@@ -136,7 +154,7 @@ namespace Stubs.Instrument
         public void Dispose()
         {
             m_Running = false;
-            m_Listener.Stop();
+            m_Listener?.Stop();
             Socket Client = m_Client;
             if (Client != null)
                 Client.Close();
@@ -152,7 +170,7 @@ namespace Stubs.Instrument
             {
                 try
                 {
-                    using (m_Client = m_Listener.AcceptSocket())
+                    using (m_Client = Connect())
                     {
                         m_Client.NoDelay = true;
                         Send(new[] { Ready });
@@ -163,8 +181,29 @@ namespace Stubs.Instrument
                 }
                 catch (Exception)
                 {
-                    // The peer went away, or Dispose stopped the listener.
+                    // The peer went away or is not listening yet, or Dispose stopped the link.
+                    Thread.Sleep(100);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The next link: a peer accepted by the listener, or one dialled to 127.0.0.1:Port.
+        /// </summary>
+        private Socket Connect()
+        {
+            if (m_Listener != null)
+                return m_Listener.AcceptSocket();
+            var Client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            try
+            {
+                Client.Connect(IPAddress.Loopback, Port);
+                return Client;
+            }
+            catch (Exception)
+            {
+                Client.Close();
+                throw;
             }
         }
 
@@ -362,15 +401,25 @@ namespace Stubs.Instrument
                     int StartRecord = ByteHelper.ReadUInt16BigEndian(7, Command), Count = ByteHelper.ReadUInt16BigEndian(9, Command);
                     if (StartRecord < 1 || Count < 1 || StartRecord + Count - 1 > File.Count)
                         return Error(Code, 2, "Records out of range.");
-                    var Records = new List<byte[]>();
-                    for (int First = 0; First < Count; First += LargePacket / RecordSize)
-                    {
-                        var Block = new List<byte>();
-                        for (int Index = First; Index < Math.Min(Count, First + LargePacket / RecordSize); Index++)
-                            Block.AddRange(Record(File, StartRecord + Index));
-                        Records.Add(Block.ToArray());
-                    }
-                    return Reply(Code, LargePacket, Records.ToArray());
+                    return Reply(Code, LargePacket, Split(Enumerable.Range(StartRecord, Count).SelectMany(Number => Record(File, Number))));
+
+                case "SHC":
+                case "SHS":
+                case "SHV":
+                    // The first 64 bytes of each event, back to back.
+                    if (File == null)
+                        return Error(Code, 1, "File not found.");
+                    return Reply(Code, LargePacket, Split(Enumerable.Range(1, EventCount(File)).SelectMany(Number => Event(File, Code[2], Number).Take(64))));
+
+                case "SEC":
+                case "SES":
+                case "SEV":
+                    if (File == null)
+                        return Error(Code, 1, "File not found.");
+                    int FirstEvent = ByteHelper.ReadUInt16BigEndian(7, Command), Events = ByteHelper.ReadUInt16BigEndian(9, Command);
+                    if (FirstEvent < 1 || Events < 1 || FirstEvent + Events - 1 > EventCount(File))
+                        return Error(Code, 13, "Event not found.");
+                    return Reply(Code, LargePacket, Split(Enumerable.Range(FirstEvent, Events).SelectMany(Number => Event(File, Code[2], Number))));
 
                 default:
                     return Error(Code, 6, "Invalid command.");
@@ -395,7 +444,10 @@ namespace Stubs.Instrument
                     File.Count = (int)Math.Min(MaxRecordsPerFile, (Clock - File.Start).TotalSeconds / m_Headers.H1.TimeBetweenRecords);
 
             if (m_Files.Count > 0)
+            {
                 m_Headers.H1.NumRecords = (uint)m_Files[m_Files.Count - 1].Count;
+                m_Headers.H2 = FileHeaders(m_Files[m_Files.Count - 1]).H2;
+            }
             m_Headers.H2.NumFilesInSDCard = (ushort)m_Files.Count;
         }
 
@@ -439,8 +491,8 @@ namespace Stubs.Instrument
         }
 
         /// <summary>
-        /// The instrument's headers as they describe TheFile: its name, start, record count and
-        /// whether it is still being recorded.
+        /// The instrument's headers as they describe TheFile: its name, start, record and event
+        /// counts and whether it is still being recorded.
         /// </summary>
         private HeaderStructTSQ FileHeaders(CardFile TheFile)
         {
@@ -450,6 +502,9 @@ namespace Stubs.Instrument
             Headers.H1.DataFileStartTime.SetDate(TheFile.Start, false);
             Headers.H1.NumRecords = (uint)TheFile.Count;
             Headers.H1.RecordingFlag = TheFile.Live ? RecordingFlag.RecordingOn : 0;
+            Headers.H2.NumRushEvents.SetValue(EventCount(TheFile));
+            Headers.H2.NumSpikeEvents.SetValue(EventCount(TheFile));
+            Headers.H2.NumSagEvents.SetValue(EventCount(TheFile));
             return Headers;
         }
 
@@ -494,6 +549,73 @@ namespace Stubs.Instrument
             Data.ACVoltageCh3Avg = Volts(Seconds, 4);
             Data.ACCurrentCh1Avg = Data.ACCurrentCh2Avg = Data.ACCurrentCh3Avg = 500;
             return EndianConverter.StructToBytes(Data);
+        }
+
+        #endregion
+
+        #region Events
+
+        /// <summary>
+        /// The events of each kind on TheFile: one for every two records, at most three.
+        /// </summary>
+        private static int EventCount(CardFile TheFile)
+        {
+            return Math.Min(3, (TheFile.Count + 1) / 2);
+        }
+
+        /// <summary>
+        /// Event TheNumber of TheKind ('C' inrush, 'S' spike, 'V' sag or swell) on TheFile as the
+        /// instrument's DSP stores it (little-endian): its header, then the voltage waveforms at
+        /// its time in the layout the program reads. Event n falls in record 2n - 1, on phase n
+        /// (counting round the three); odd voltage events are sags to 80 %, even ones swells to 115 %.
+        /// </summary>
+        private byte[] Event(CardFile TheFile, char TheKind, int TheNumber)
+        {
+            HeaderStructTSQ Headers = FileHeaders(TheFile);
+            var Info = new HeadersInfoTSQ(Headers.GetInFileBytes(false));
+            EventType Type = TheKind == 'C' ? EventType.Inrush : TheKind == 'S' ? EventType.Spike : EventType.SagSwell;
+            // A quarter, half or three quarters of an interval after record 2n - 1's stored time.
+            DateTime Time = TheFile.Start.AddSeconds((2 * TheNumber - 2) * Headers.H1.TimeBetweenRecords);
+            Time = Time.AddTicks(-(Time.Ticks % TimeSpan.TicksPerSecond)).AddSeconds(0.25 * (1 + (int)Type) * Headers.H1.TimeBetweenRecords);
+            double Seconds = (Time - DateTime.Today).TotalSeconds;
+            var Start = new DateStruct();
+            Start.SetDate(Time, true);
+            var Number = new ThreeByteUInt();
+            Number.SetValue(TheNumber);
+            int Phase = (TheNumber - 1) % 3, PerCycle = Headers.H1.NumSamplesPerCycle, Length;
+            bool Swell = TheNumber % 2 == 0;
+            Func<Channel, int> Base;
+            byte[] Header;
+            switch (Type)
+            {
+                case EventType.Inrush:
+                    Header = EndianConverter.StructToBytes(new InrushEventStruct { C = (byte)TheKind, WaveformNumber = Number, StartTime = Start, InrushChannelFlag = (InrushChannelFlag)(1 << Phase), NumHalfCyclesPerEventRMS = Headers.H2.NumHalfCyclesPerIRushRMS }, RealTimeDataApplication.DSP);
+                    Length = Info.RushEventRecordLength;
+                    Base = Info.GetRushEventDataVoltageBaseIndex;
+                    break;
+                case EventType.Spike:
+                    Header = EndianConverter.StructToBytes(new SpikeEventStruct { S = (byte)TheKind, WaveformNumber = Number, StartTime = Start, SpikeFlag = (SpikeFlag)(1 << Phase), SamplesPerCycle = (ushort)Headers.H2.SpikeSamplesPerCycle }, RealTimeDataApplication.DSP);
+                    Length = Info.SpikeEventRecordLength;
+                    Base = Info.GetSpikeEventDataVoltageBaseIndex;
+                    PerCycle = Headers.H2.SpikeSamplesPerCycle;
+                    break;
+                default:
+                    Header = EndianConverter.StructToBytes(new SagSwellEventStruct { V = (byte)TheKind, WaveformNumber = Number, StartTime = Start, VoltageEventFlag = (VoltageEventFlag)((Swell ? 1 : 2) << (2 * Phase)), EventDurationInHalfCycles = 6, EventMagnitude = (short)(Volts(Seconds, 2 * Phase) * (Swell ? 1.15 : 0.8)), NumHalfCyclesPerEventRMS = Headers.H2.NumHalfCyclesPerVUORMS }, RealTimeDataApplication.DSP);
+                    Length = Info.SagSwellEventRecordLength;
+                    Base = Info.GetSagSwellEventDataVoltageBaseIndex;
+                    break;
+            }
+
+            var Record = new byte[Length];
+            Header.CopyTo(Record, 0);
+            for (int Line = 0; Line < 3; Line++)
+                for (int Sample = 0; Sample < Info.GetNumEventSamplesPerChannel(Type); Sample++)
+                {
+                    var Value = (short)(Volts(Seconds, 2 * Line) * Math.Sin(2 * Math.PI * (Sample / (double)PerCycle - Line / 3d)));
+                    Record[Base((Channel)Line) + 2 * Sample] = (byte)Value;
+                    Record[Base((Channel)Line) + 2 * Sample + 1] = (byte)(Value >> 8);
+                }
+            return Record;
         }
 
         #endregion
@@ -552,6 +674,17 @@ namespace Stubs.Instrument
             ushort Checksum = MessageHelper.CalculateCheckSum(ThePacket);
             ThePacket[ThePacket.Length - 2] = (byte)(Checksum >> 8);
             ThePacket[ThePacket.Length - 1] = (byte)Checksum;
+        }
+
+        /// <summary>
+        /// TheBytes cut into packets of LargePacket bytes.
+        /// </summary>
+        private static byte[][] Split(IEnumerable<byte> TheBytes)
+        {
+            byte[] All = TheBytes.ToArray();
+            return Enumerable.Range(0, (All.Length + LargePacket - 1) / LargePacket)
+                .Select(Index => new ArraySegment<byte>(All, Index * LargePacket, Math.Min(LargePacket, All.Length - Index * LargePacket)).ToArray())
+                .ToArray();
         }
 
         private static byte[] Concat(params byte[][] TheParts)
