@@ -1,5 +1,6 @@
 // Starts the stand-in PQPro instrument (PQProInstrument) for a manual run:
-// mono Instrument.exe [port]; it serves 127.0.0.1:port until Enter is pressed.
+// mono Instrument.exe [port]; it serves 127.0.0.1:port until Enter is pressed. With
+// "mono Instrument.exe dial port" it connects to the program listening on 127.0.0.1:port instead.
 using System;
 
 namespace Stubs.Instrument
@@ -8,9 +9,10 @@ namespace Stubs.Instrument
     {
         public static void Main(string[] TheArguments)
         {
-            using (var Instrument = new PQProInstrument(TheArguments.Length > 0 ? int.Parse(TheArguments[0]) : 5000))
+            bool Dial = TheArguments.Length > 1 && TheArguments[0] == "dial";
+            using (var Instrument = new PQProInstrument(TheArguments.Length > 0 ? int.Parse(TheArguments[TheArguments.Length - 1]) : 5000, TheDial: Dial))
             {
-                Console.WriteLine("PQPro stand-in on 127.0.0.1:{0}; Enter stops it.", Instrument.Port);
+                Console.WriteLine("PQPro stand-in {0} 127.0.0.1:{1}; Enter stops it.", Dial ? "dialling" : "on", Instrument.Port);
                 Console.ReadLine();
             }
         }
