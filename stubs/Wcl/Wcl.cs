@@ -3,8 +3,8 @@
 // it enumerates one radio; discovery finds the devices named in the environment variable
 // BLUETOOTH_DEVICES ("Name=port;Name=port", e.g. "PQPro00001=5000;EPsd00001=5001"), none when it
 // is unset; pairing succeeds; and a client connects to the named device's TCP port on 127.0.0.1,
-// writes to it and raises OnData/OnDisconnect for what comes back. Only the types and members
-// that 005 calls are here.
+// writes to it and raises OnData/OnDisconnect for what comes back, in small frames at the pace of
+// a Bluetooth serial link. Only the types and members that 005 calls are here.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -355,11 +355,17 @@ namespace wcl
 
     /// <summary>
     /// A serial link to a device: Connect opens a TCP connection to the device's port on
-    /// 127.0.0.1, and a reader thread raises OnData for each chunk received and OnDisconnect once
+    /// 127.0.0.1, and a reader thread raises OnData for each frame received and OnDisconnect once
     /// the connection ends.
     /// </summary>
     public class wclClient : IDisposable
     {
+        /// <summary>
+        /// A device's radio takes its data from a 115200-baud serial line (10 bits a byte) and
+        /// sends it on in RFCOMM frames of at most 127 bytes, so frames come at that line's pace.
+        /// </summary>
+        private const int FrameSize = 127, BytesPerSecond = 11520;
+
         private TcpClient Socket;
         private NetworkStream Stream;
         private readonly object Lock = new object();
@@ -432,7 +438,7 @@ namespace wcl
         private void Receive(object TheStream)
         {
             NetworkStream From = (NetworkStream)TheStream;
-            byte[] Buffer = new byte[4096];
+            byte[] Buffer = new byte[FrameSize];
             try
             {
                 int Count;
@@ -444,6 +450,7 @@ namespace wcl
                     {
                         OnData(this, new wclDataEventArgs(Data));
                     }
+                    Thread.Sleep(Count * 1000 / BytesPerSecond);
                 }
             }
             catch (Exception)
