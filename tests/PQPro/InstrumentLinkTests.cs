@@ -43,7 +43,7 @@ namespace Tests.PQPro
         /// <summary>
         /// Runs the window's message loop until TheCondition holds, at most 20 seconds.
         /// </summary>
-        private static bool PumpUntil(Func<bool> TheCondition)
+        internal static bool PumpUntil(Func<bool> TheCondition)
         {
             DateTime End = DateTime.Now.AddSeconds(20);
             while (!TheCondition() && DateTime.Now < End)
@@ -60,7 +60,7 @@ namespace Tests.PQPro
         /// else posts TheStep, so that a dialog the step opens runs outside the timer's tick. After a
         /// minute it closes every dialog, so that a stuck job fails instead of hanging.
         /// </summary>
-        private static Timer PlayUser(List<string> TheCaptions, Action TheStep)
+        internal static Timer PlayUser(List<string> TheCaptions, Action TheStep)
         {
             var Poster = new Control();
             _ = Poster.Handle;
@@ -95,7 +95,7 @@ namespace Tests.PQPro
         /// A WiFi router tab as MainWindow.CreateINETRouterTab makes it, connected to TheInstrument
         /// and holding its headers.
         /// </summary>
-        private static INETRouterTab ConnectRouterTab(MainWindow TheWindow, PQProInstrument TheInstrument)
+        internal static INETRouterTab ConnectRouterTab(MainWindow TheWindow, PQProInstrument TheInstrument)
         {
             var Tab = new INETRouterTab(TheWindow, new Size(800, 600));
             Tab.CreateControl();
@@ -106,7 +106,7 @@ namespace Tests.PQPro
             return Tab;
         }
 
-        private static T Find<T>(Control TheParent, string TheName) where T : Control
+        internal static T Find<T>(Control TheParent, string TheName) where T : Control
         {
             return (T)TheParent.Controls.Find(TheName, true).Single();
         }
