@@ -61,6 +61,21 @@ namespace Tests.PQPro
         }
 
         /// <summary>
+        /// Disconnects TheTab as closing the program does and runs the window loop for a second, so
+        /// that what its link reports as it closes is answered here and not in a later test, then
+        /// disposes the tab.
+        /// </summary>
+        private static void Close(BTInstrumentTabTSQ TheTab)
+        {
+            Timer User = PlayUser(new List<string>(), () => { });
+            TheTab.Disconnect();
+            DateTime End = DateTime.Now.AddSeconds(1);
+            PumpUntil(() => DateTime.Now > End);
+            User.Stop();
+            TheTab.Dispose();
+        }
+
+        /// <summary>
         /// As the status screen's download button does, then plays the user until the download
         /// form has closed; the download form stays for the assertions.
         /// </summary>
@@ -109,7 +124,7 @@ namespace Tests.PQPro
                 }
                 finally
                 {
-                    Tab.Disconnect();
+                    Close(Tab);
                 }
             }
         }
@@ -162,7 +177,7 @@ namespace Tests.PQPro
                 }
                 finally
                 {
-                    Tab.Disconnect();
+                    Close(Tab);
                 }
             }
         }
@@ -198,7 +213,7 @@ namespace Tests.PQPro
                 }
                 finally
                 {
-                    Tab.Disconnect();
+                    Close(Tab);
                 }
             }
         }
