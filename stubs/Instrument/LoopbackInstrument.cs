@@ -1,5 +1,6 @@
 // Stand-in for what every instrument (the PQPro, the EPsd) shares as a device on a link: it listens
-// on a TCP port on 127.0.0.1, serves one connection at a time and keeps its own clock.
+// on a TCP port on 127.0.0.1 (or dials the program that listens there), serves one connection at a
+// time and keeps its own clock.
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -42,7 +43,7 @@ namespace Stubs.Instrument
         public void Dispose()
         {
             m_Running = false;
-            m_Listener.Stop();
+            m_Listener?.Stop();
             Socket Client = m_Client;
             if (Client != null)
                 Client.Close();
@@ -53,13 +54,18 @@ namespace Stubs.Instrument
         #region Link
 
         /// <summary>
-        /// Listens on 127.0.0.1:ThePort (0 takes a free port, see Port) from a thread of its own.
+        /// Listens on 127.0.0.1:ThePort (0 takes a free port, see Port) from a thread of its own, or
+        /// with TheDial connects to a program listening there (again each time the link ends).
         /// </summary>
-        protected void Start(int ThePort, string TheName)
+        protected void Start(int ThePort, string TheName, bool TheDial = false)
         {
-            m_Listener = new TcpListener(IPAddress.Loopback, ThePort);
-            m_Listener.Start();
-            Port = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
+            Port = ThePort;
+            if (!TheDial)
+            {
+                m_Listener = new TcpListener(IPAddress.Loopback, ThePort);
+                m_Listener.Start();
+                Port = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
+            }
             new Thread(Listen) { IsBackground = true, Name = TheName }.Start();
         }
 
@@ -81,7 +87,7 @@ namespace Stubs.Instrument
             {
                 try
                 {
-                    using (m_Client = m_Listener.AcceptSocket())
+                    using (m_Client = Connect())
                     {
                         m_Client.NoDelay = true;
                         Accepted();
@@ -92,8 +98,30 @@ namespace Stubs.Instrument
                 }
                 catch (Exception)
                 {
-                    // The peer went away, or Dispose stopped the listener.
+                    // The peer went away or is not listening yet, or Dispose stopped the link.
+                    if (m_Listener == null)
+                        Thread.Sleep(100);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The next link: a peer accepted by the listener, or one dialled to 127.0.0.1:Port.
+        /// </summary>
+        private Socket Connect()
+        {
+            if (m_Listener != null)
+                return m_Listener.AcceptSocket();
+            var Client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            try
+            {
+                Client.Connect(IPAddress.Loopback, Port);
+                return Client;
+            }
+            catch (Exception)
+            {
+                Client.Close();
+                throw;
             }
         }
 

@@ -96,6 +96,21 @@ namespace Tests.PQPro
         }
 
         /// <summary>
+        /// Disconnects TheTab as closing the program does and runs the window loop for a second, so
+        /// that what its link reports as it closes is answered here and not in a later test, then
+        /// disposes the tab.
+        /// </summary>
+        internal static void Close(BTInstrumentTabTSQ TheTab)
+        {
+            Timer User = PlayUser(new List<string>(), () => { });
+            TheTab.Disconnect();
+            DateTime End = DateTime.Now.AddSeconds(1);
+            PumpUntil(() => DateTime.Now > End);
+            User.Stop();
+            TheTab.Dispose();
+        }
+
+        /// <summary>
         /// A WiFi router tab as MainWindow.CreateINETRouterTab makes it, connected to TheInstrument
         /// and holding its headers.
         /// </summary>
@@ -123,34 +138,16 @@ namespace Tests.PQPro
             using (var Instrument = new PQProInstrument())
             using (var Window = new MainWindow())
             {
-                // The window reports the connection through Invoke, which needs its handle.
-                _ = Window.Handle;
-                Environment.SetEnvironmentVariable("BLUETOOTH_DEVICES", "PQPro000001=" + Instrument.Port);
                 // The user picks the instrument that discovery lists and presses Connect.
-                Timer User = PlayUser(Captions, () =>
-                {
-                    var Discover = Application.OpenForms.OfType<BTDiscover>().SingleOrDefault();
-                    if (Discover != null && Find<ListBox>(Discover, "DeviceNamesListBox").Items.Count > 0)
-                    {
-                        Find<ListBox>(Discover, "DeviceNamesListBox").SelectedIndex = 0;
-                        Find<Button>(Discover, "ConnectButton").PerformClick();
-                    }
-                });
-                BTInstrumentTabTSQ Tab = null;
+                BTInstrumentTabTSQ Tab = InstrumentDownloadTests.ConnectBluetoothTab(Window, Instrument, Captions);
                 try
                 {
-                    Tab = Window.CreateBTInstrumentTab();
-                    Assert.NotNull(Tab);
-                    Assert.True(PumpUntil(() => Tab.Parent != null && Tab.HeadersInfo != null));
                     Assert.Equal("PQPro000001", Tab.InstrumentName);
                     Assert.Empty(Captions);
                 }
                 finally
                 {
-                    User.Stop();
-                    Environment.SetEnvironmentVariable("BLUETOOTH_DEVICES", null);
-                    if (Tab != null)
-                        Tab.Disconnect();
+                    Close(Tab);
                 }
             }
         }
@@ -172,7 +169,7 @@ namespace Tests.PQPro
                 }
                 finally
                 {
-                    Tab.Disconnect();
+                    Close(Tab);
                 }
             }
         }
@@ -205,7 +202,7 @@ namespace Tests.PQPro
                 finally
                 {
                     User.Stop();
-                    Tab.Disconnect();
+                    Close(Tab);
                 }
             }
         }
@@ -233,7 +230,7 @@ namespace Tests.PQPro
                 }
                 finally
                 {
-                    Tab.Disconnect();
+                    Close(Tab);
                 }
             }
         }
@@ -283,7 +280,7 @@ namespace Tests.PQPro
                 finally
                 {
                     User.Stop();
-                    Tab.Disconnect();
+                    Close(Tab);
                 }
             }
 
@@ -333,7 +330,7 @@ namespace Tests.PQPro
                 }
                 finally
                 {
-                    Tab.Disconnect();
+                    Close(Tab);
                 }
             }
         }

@@ -25,21 +25,6 @@ namespace Tests.PQPro
     /// </summary>
     public class StatusScreenTests
     {
-        /// <summary>
-        /// Disconnects TheTab as closing the program does and runs the window loop for a second, so
-        /// that what its link reports as it closes is answered here and not in a later test, then
-        /// disposes the tab.
-        /// </summary>
-        private static void Close(BTInstrumentTabTSQ TheTab)
-        {
-            Timer User = PlayUser(new List<string>(), () => { });
-            TheTab.Disconnect();
-            DateTime End = DateTime.Now.AddSeconds(1);
-            PumpUntil(() => DateTime.Now > End);
-            User.Stop();
-            TheTab.Dispose();
-        }
-
         [Fact]
         public void OptionsFormRefusesAWrongKeyAndItsRequestIsWrittenToTheInstrument()
         {

@@ -89,7 +89,7 @@ namespace Tests.Tabs
             // one deletes the file and shows its error, which is closed here.
             var Operations = (IList)typeof(MainWindow).GetField("m_CurrentOperations", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
             var Error = Dialogs.Answer(Box => { Box.Close(); return true; });
-            PumpUntil(() => Operations.Count == 1);
+            PumpUntil(() => Operations.Count == 1 && File.Exists(ThePath));
             Error.Stop();
             return PQDCreatorTests.Read(ThePath, new List<string>(), new List<double[]>()).Skip(3);
         }
