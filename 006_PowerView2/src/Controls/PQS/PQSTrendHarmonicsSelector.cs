@@ -107,7 +107,9 @@ namespace PowerView2.Controls.PQS
                 bool InterharmonicsSelection = InterharmonicsCheckBox.Checked;
                 bool MinMaxSelection = MinMaxCheckBox.Checked;
                 HarmonicType TypeSelection = (HarmonicType)TypeComboBox.SelectedItem;
-                HarmonicResolution ResolutionSelection = (HarmonicResolution)ResolutionComboBox.SelectedItem;
+                // With no resolution offered (a file without harmonics) the state holds 1 cycle, as
+                // the sequence selector's does.
+                HarmonicResolution ResolutionSelection = (HarmonicResolution)ResolutionComboBox.SelectedItem ?? HarmonicResolution._1Cycle;
                 AggregationPeriod AggregationSelection = (AggregationPeriod)AggregationComboBox.SelectedItem;
 
                 return new PQSTrendHarmonicSelection.State
@@ -527,9 +529,8 @@ namespace PowerView2.Controls.PQS
             //
             ResolutionComboBox.Items.Clear();
             ResolutionComboBox.Items.AddRange(Resolutions);
-            // Index 0 assumes GetResolutions returned at least one entry. The same applies to the
-            // aggregation periods at 494.
-            ResolutionComboBox.SelectedIndex = 0;
+            // A file with no harmonic resolution leaves the list empty and unselected.
+            ResolutionComboBox.SelectedIndex = Resolutions.Length > 0 ? 0 : -1;
 
             //
             // Aggregation:

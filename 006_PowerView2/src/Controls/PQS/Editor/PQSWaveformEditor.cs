@@ -28,7 +28,7 @@ namespace PowerView2.Controls.PQS.Editor
                 return new PQSWaveformDetails()
                 {
                     Records = ShiftBy(RecordsInt32sTextBox.Value, -1),
-                    Cycles = (int)CyclesComboBox.SelectedItem,
+                    Cycles = (int?)CyclesComboBox.SelectedItem ?? 1,
                     Interharmonics = InterharmonicsCheckBox.Checked,
                     Harmonics = MainPQSWaveformHarmonicsSelector.Harmonics,
                     I4Mode = GetI4Mode()
@@ -196,8 +196,8 @@ namespace PowerView2.Controls.PQS.Editor
             CyclesComboBox.Items.Clear();
             CyclesComboBox.Items.AddRange(GetResolutions(TheFile).Cast<object>().ToArray());
             // Selecting an index raises SelectedIndexChanged, which sets interharmonics
-            // availability for the first cycle choice.
-            CyclesComboBox.SelectedIndex = 0;
+            // availability for the first cycle choice; a file with no harmonic resolution has none.
+            CyclesComboBox.SelectedIndex = CyclesComboBox.Items.Count > 0 ? 0 : -1;
 
             if (InterharmonicsCheckBox.Enabled)
             {
