@@ -240,6 +240,7 @@ namespace PowerView2
             // 
             // IECOnlyToolStripMenuItem
             // 
+            this.IECOnlyToolStripMenuItem.Enabled = false;
             this.IECOnlyToolStripMenuItem.Name = "IECOnlyToolStripMenuItem";
             this.IECOnlyToolStripMenuItem.Text = "Save IEC Only...";
             this.IECOnlyToolStripMenuItem.Click += new System.EventHandler(this.IECOnlyToolStripMenuItem_Click);

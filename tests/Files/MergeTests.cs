@@ -1,10 +1,16 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using PowerView2;
+using PowerView2.Constants;
+using PowerView2.Forms;
+using PowerView2.Helpers;
 using PowerView2.Settings;
+using Tests.Forms;
 using Xunit;
 using AppContext = PowerView2.Framework.AppContext;
 
@@ -36,11 +42,79 @@ namespace Tests.Files
                 AppContext.File = FileFactory.CreateFile(RawTSE.WriteTSS(Path.Combine(Folder, "EP0001.TSS"), RawTSQ.Start, true, 12000, 12100));
                 typeof(MainWindow).GetMethod("OpenFiles", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, null);
 
+                // The trend tab gets its data.
+                MyGraph Graph = Main.Controls.OfType<TabControl>().Single().TabPages.OfType<RMSTab>().First().Controls.OfType<MyGraph>().Single();
+                for (int i = 0; i < 500 && Graph.PeData.Y[1, 2] == 0; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
                 Assert.True(Main.FileIsOpen);
-                Assert.Single(Main.Controls.OfType<TabControl>().Single().TabPages.OfType<RMSTab>());
+                Assert.NotEqual(0, Graph.PeData.Y[1, 2]);
                 AppContext.File.Close();
                 AppContext.File = null;
             }
+        }
+
+        [Fact]
+        public void SaveIECOnlyIsOffWithNoFileOpen()
+        {
+            using (MainWindow Main = new MainWindow())
+            {
+                var Item = (ToolStripMenuItem)typeof(MainWindow).GetField("IECOnlyToolStripMenuItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
+                // A click on it would save the IEC data of the open file.
+                Assert.False(Item.Enabled);
+            }
+        }
+
+        /// <summary>
+        /// Runs Open Multiple of the given recordings in the first mode offered (RMS) into
+        /// ThePath, as the OpenMultipleTests do, and returns the merged file it opened.
+        /// </summary>
+        private static FileBase Merge(Action<MainWindow, OpenFileDialog, OpenMultipleForm, Action> Run, string ThePath, params string[] ThePaths)
+        {
+            AppContext.File = null;
+            bool Opened = false;
+            using (MainWindow Main = new MainWindow())
+            using (OpenFileDialog Chosen = new OpenFileDialog { Multiselect = true })
+            using (OpenMultipleForm Modes = new OpenMultipleForm())
+            {
+                _ = Main.Handle;
+                typeof(FileDialog).GetField("fileNames", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Chosen, ThePaths);
+                Dialogs.Answer(Dialog =>
+                {
+                    if (Dialog == Modes)
+                    {
+                        Dialogs.AnswerFile(ThePath);
+                        Modes.DialogResult = DialogResult.OK;
+                    }
+                    return Dialog == Modes;
+                });
+                Run(Main, Chosen, Modes, () => Opened = true);
+            }
+            Assert.True(Opened);
+            return AppContext.File;
+        }
+
+        private static float[] V1(FileBase TheFile)
+        {
+            int Count = TheFile.GetNumRecord();
+            return TheFile.GetRMSData(QuantityUUID.FromShortForm(TabType.TREND, CODE_SHORT_FORM.VAC), Count, 0, true, null, I4Mode.Default, false, null, Percent => { }).Data.YData.Skip(Count).Take(Count).ToArray();
+        }
+
+        [Fact]
+        public void RMSMergeOfRecordingsWithoutWaveformsKeepsEveryRecord()
+        {
+            string Later = RawTSE.WriteTSS(Path.Combine(Folder, "EP0002.TSS"), RawTSQ.Start.AddSeconds(6), false, 13000, 13100);
+            string Earlier = RawTSE.WriteTSS(Path.Combine(Folder, "EP0001.TSS"), RawTSQ.Start, false, 12000, 12100, 11900, 12000);
+            FileBase Merged = Merge((Main, Chosen, Modes, Opened) => TSSOpenMultipleHelper.Run(Main, Chosen, Modes, new BackgroundWorker(), null, Opened), Path.Combine(Folder, "Merged.TSS"), Later, Earlier);
+
+            // Two filler records (no data) stand for the seconds between the recordings; an EPsd's
+            // V scale is 600 / 60000 x 2.
+            Assert.Equal(new[] { 240f, 242f, 238f, 240f, -999f, -999f, 260f, 262f }, V1(Merged));
+            Assert.Equal(RawTSQ.Start.AddSeconds(6), Merged.GetRecordTime(6).Time);
+            Merged.Close();
+            AppContext.File = null;
         }
     }
 }

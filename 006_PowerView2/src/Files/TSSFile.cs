@@ -66,7 +66,9 @@ namespace PowerView2.Files
             // 0.
             int recordOffset = HeadersInfo.LengthInFile;
             int recordLength = HeadersInfo.RecordLength;
-            int recordsLength = HeadersInfo.NumberOfRecords;
+            // A raw file's header holds no count (a header-only open reads nothing else), so the
+            // file length gives it, as Init does.
+            int recordsLength = (int)(br.BaseStream.Length - recordOffset) / recordLength;
             int recordAmount = 0;
             // Compressed files keep their software-written record count, so the scan is skipped
             // for them.
@@ -75,7 +77,7 @@ namespace PowerView2.Files
                 this.br.BaseStream.Seek(recordOffset, SeekOrigin.Begin);
                 byte[] recordData;
                 bool recordIsEnd;
-                // Reads fixed-length records in order until the count from the header is reached
+                // Reads fixed-length records in order until the count from the length is reached
                 // or a record flags the end; the end marker itself is not counted. Example: 10
                 // records with record 4 flagged as the end leaves NumberOfRecords at 4.
                 do
