@@ -68,10 +68,10 @@ namespace Tests.Files
         }
 
         /// <summary>
-        /// Runs Open Multiple of the given recordings in the first mode offered (RMS) into
-        /// ThePath, as the OpenMultipleTests do, and returns the merged file it opened.
+        /// Runs Open Multiple (the helper Run of the recordings' kind) of the files chosen in its
+        /// dialog, in TheMode, into ThePath, and returns the merged file it opened.
         /// </summary>
-        private static FileBase Merge(Action<MainWindow, OpenFileDialog, OpenMultipleForm, Action> Run, string ThePath, params string[] ThePaths)
+        internal static FileBase Merge(Action<MainWindow, OpenFileDialog, OpenMultipleForm, Action> Run, OpenMultipleMode TheMode, string ThePath, params string[] ThePaths)
         {
             AppContext.File = null;
             bool Opened = false;
@@ -79,12 +79,14 @@ namespace Tests.Files
             using (OpenFileDialog Chosen = new OpenFileDialog { Multiselect = true })
             using (OpenMultipleForm Modes = new OpenMultipleForm())
             {
+                // The helper shows its dialogs through the window's Invoke, which needs a handle.
                 _ = Main.Handle;
                 typeof(FileDialog).GetField("fileNames", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Chosen, ThePaths);
                 Dialogs.Answer(Dialog =>
                 {
                     if (Dialog == Modes)
                     {
+                        Modes.Controls.Find("ModeComboBox", true).OfType<ComboBox>().Single().SelectedItem = TheMode;
                         Dialogs.AnswerFile(ThePath);
                         Modes.DialogResult = DialogResult.OK;
                     }
@@ -96,7 +98,10 @@ namespace Tests.Files
             return AppContext.File;
         }
 
-        private static float[] V1(FileBase TheFile)
+        /// <summary>
+        /// The V1 trend's averages, one a record.
+        /// </summary>
+        internal static float[] V1(FileBase TheFile)
         {
             int Count = TheFile.GetNumRecord();
             return TheFile.GetRMSData(QuantityUUID.FromShortForm(TabType.TREND, CODE_SHORT_FORM.VAC), Count, 0, true, null, I4Mode.Default, false, null, Percent => { }).Data.YData.Skip(Count).Take(Count).ToArray();
@@ -107,13 +112,34 @@ namespace Tests.Files
         {
             string Later = RawTSE.WriteTSS(Path.Combine(Folder, "EP0002.TSS"), RawTSQ.Start.AddSeconds(6), false, 13000, 13100);
             string Earlier = RawTSE.WriteTSS(Path.Combine(Folder, "EP0001.TSS"), RawTSQ.Start, false, 12000, 12100, 11900, 12000);
-            FileBase Merged = Merge((Main, Chosen, Modes, Opened) => TSSOpenMultipleHelper.Run(Main, Chosen, Modes, new BackgroundWorker(), null, Opened), Path.Combine(Folder, "Merged.TSS"), Later, Earlier);
+            FileBase Merged = Merge((Main, Chosen, Modes, Opened) => TSSOpenMultipleHelper.Run(Main, Chosen, Modes, new BackgroundWorker(), null, Opened), OpenMultipleMode.RMS, Path.Combine(Folder, "Merged.TSS"), Later, Earlier);
 
             // Two filler records (no data) stand for the seconds between the recordings; an EPsd's
             // V scale is 600 / 60000 x 2.
             Assert.Equal(new[] { 240f, 242f, 238f, 240f, -999f, -999f, 260f, 262f }, V1(Merged));
             Assert.Equal(RawTSQ.Start.AddSeconds(6), Merged.GetRecordTime(6).Time);
             Merged.Close();
+            AppContext.File = null;
+        }
+
+        [Theory]
+        [InlineData(OpenMultipleMode.RMSSummaryName)]
+        [InlineData(OpenMultipleMode.RMSAndTransientSummaryName)]
+        public void SummaryRecordHoldsEveryRecordOfItsMinute(string TheMode)
+        {
+            // Two continuous recordings of one instrument, 30 records (0.2 s) each, one after the other.
+            string Earlier = RawTSQ.Write(Folder, Header => Header, Enumerable.Repeat((ushort)12000, 30).ToArray(), 1, (Record, Sample) => 0);
+            string Later = RawTSQ.Write(Directory.CreateDirectory(Path.Combine(Folder, "B")).FullName, Header =>
+            {
+                Header.H1.DataFileStartTime.SetDate(RawTSQ.Start.AddSeconds(6), false);
+                return Header;
+            }, Enumerable.Repeat((ushort)13000, 30).ToArray(), 1, (Record, Sample) => 0);
+            FileBase Summary = Merge((Main, Chosen, Modes, Opened) => TSQOpenMultipleHelper.Run(Main, Chosen, Modes, new BackgroundWorker(), null, Opened), OpenMultipleMode.ContinuousModes.Single(Mode => Mode.Name == TheMode), Path.Combine(Folder, "Summary.TSQ"), Later, Earlier);
+
+            // One record for the minute 10:00: V1's minimum, average and maximum.
+            Assert.Equal(1, Summary.GetNumRecord());
+            Assert.Equal(new[] { 120f, 125f, 130f }, Summary.GetRMSData(QuantityUUID.FromShortForm(TabType.TREND, CODE_SHORT_FORM.VAC), 1, 0, true, null, I4Mode.Default, false, null, Percent => { }).Data.YData.Take(3));
+            Summary.Close();
             AppContext.File = null;
         }
     }

@@ -1,14 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.IO;
-using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
-using PowerView2;
 using PowerView2.Constants;
-using PowerView2.Forms;
 using PowerView2.Helpers;
-using Tests.Forms;
 using Xunit;
 using AppContext = PowerView2.Framework.AppContext;
 
@@ -40,38 +34,14 @@ namespace Tests.Files
             string Earlier = RawTSQ.Write(Folder, 12000, 12100, 11900);
             string ThePath = Path.Combine(Folder, "Merged.TSQ");
 
-            // The files chosen in the Open Multiple dialog (what the helper reads from it), the
-            // "RMS" mode (the first one offered) and the merged file's name.
-            AppContext.File = null;
-            bool Opened = false;
-            using (MainWindow Main = new MainWindow())
-            using (OpenFileDialog Chosen = new OpenFileDialog { Multiselect = true })
-            using (OpenMultipleForm Modes = new OpenMultipleForm())
-            {
-                // The helper shows its dialogs through the window's Invoke, which needs a handle.
-                _ = Main.Handle;
-                typeof(FileDialog).GetField("fileNames", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Chosen, new[] { Later, Earlier });
-                Dialogs.Answer(Dialog =>
-                {
-                    if (Dialog == Modes)
-                    {
-                        Assert.Equal(OpenMultipleMode.RMS, Modes.Mode);
-                        Dialogs.AnswerFile(ThePath);
-                        Modes.DialogResult = DialogResult.OK;
-                    }
-                    return Dialog == Modes;
-                });
-                TSQOpenMultipleHelper.Run(Main, Chosen, Modes, new BackgroundWorker(), null, () => Opened = true);
-            }
-
-            Assert.True(Opened);
+            // The files chosen in the Open Multiple dialog, the "RMS" mode and the merged file's name.
+            MergeTests.Merge((Main, Chosen, Modes, Opened) => TSQOpenMultipleHelper.Run(Main, Chosen, Modes, new BackgroundWorker(), null, Opened), OpenMultipleMode.RMS, ThePath, Later, Earlier);
             Assert.Equal(ThePath, AppContext.File.FullPath);
             Assert.True(AppContext.File.IsCompressed());
             Assert.Equal(7, AppContext.File.GetNumRecord());
-            // The V1 trend (min, avg and max a channel, one value a record each); the two seconds
+            // The V1 trend (its averages, one a record); the two seconds
             // between the recordings are filler records, shown as no data (-999).
-            float[] Trend = AppContext.File.GetRMSData(QuantityUUID.FromShortForm(TabType.TREND, CODE_SHORT_FORM.VAC), 7, 0, true, null, I4Mode.Default, false, null, Percent => { }).Data.YData;
-            Assert.Equal(new[] { 120f, 121f, 119f, -999f, -999f, 130f, 131f }, Trend.Skip(7).Take(7));
+            Assert.Equal(new[] { 120f, 121f, 119f, -999f, -999f, 130f, 131f }, MergeTests.V1(AppContext.File));
             Assert.Equal(RawTSQ.Start.AddSeconds(5), AppContext.File.GetRecordTime(5).Time);
             AppContext.File.Close();
             AppContext.File = null;

@@ -50,7 +50,11 @@ namespace Tests.Files
             return Write(Folder, Header => Header, new ushort[TheRecords], TheCycles, TheV1Sample);
         }
 
-        private static string Write(string Folder, Func<HeaderStructTSQ, HeaderStructTSQ> Edit, ushort[] TheV1Averages, byte TheCycles, Func<int, int, short> TheV1Sample)
+        /// <summary>
+        /// Any of the above: records of TheCycles cycles (0: none stored) with V1 min, avg and max
+        /// from TheV1Averages.
+        /// </summary>
+        internal static string Write(string Folder, Func<HeaderStructTSQ, HeaderStructTSQ> Edit, ushort[] TheV1Averages, byte TheCycles, Func<int, int, short> TheV1Sample)
         {
             var Header = new HeaderStructTSQ
             {
@@ -93,7 +97,7 @@ namespace Tests.Files
                     Record.RecordNumber.SetValue(i + 1);
                     DateTime RecordStart = Header.H1.DataFileStartTime.GetDate();
                     Record.RecordTime.SetDate(TheCycles == 0 ? RecordStart.AddSeconds(i) : RecordStart.AddMilliseconds(200 * i), TheCycles > 0);
-                    Record.ACVoltageCh1Avg = TheV1Averages[i];
+                    Record.ACVoltageCh1Min = Record.ACVoltageCh1Avg = Record.ACVoltageCh1Max = TheV1Averages[i];
                     Writer.Write(EndianConverter.StructToBytes(Record));
                     // V1 to V4, then I1 to I4, each channel's samples in a row.
                     for (int Sample = 0; Sample < 8 * 16 * TheCycles; Sample++)

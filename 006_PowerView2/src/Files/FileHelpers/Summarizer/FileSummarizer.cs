@@ -248,9 +248,9 @@ namespace PowerView2.Files.FileHelpers.Summarizer
                     AlignedRecord = InputRecordFetcher.GetRecord(Count, IncludeTransients, out ActualTime);
                     CheckForCancel();
 
-                    // Each group aims at the next whole minute at or after its first record's
-                    // time.
-                    if (TheRecords.Count == 0) { ExpectedTime = ActualTime.CeilToTicks(OutputInterval.Ticks); }
+                    // Each group aims at the end of the minute its first record falls in, so a
+                    // record on a whole minute opens that minute's group.
+                    if (TheRecords.Count == 0) { ExpectedTime = ActualTime.FloorToTicks(OutputInterval.Ticks) + OutputInterval; }
 
                     TimeDifference = (ExpectedTime - ActualTime).Duration();
 
@@ -270,18 +270,14 @@ namespace PowerView2.Files.FileHelpers.Summarizer
                     Done = (Count == InputRecordFetcher.RecordAmount);
                 }
 
-                // A group is written only when a farther record closed it, so records gathered
-                // when input runs out are never written.
-                if (NonDescendingTime)
-                {
-                    RMSRecordStructTSQ CombinedRecord = TSQRecordCombiner.Combine(TheRecords.ToArray(), IncludeTransients, StartOfRecord);
-                    OutputWriter.Write(EndianConverter.StructToBytes<RMSRecordStructTSQ>(CombinedRecord));
+                // A group is written when a farther record closed it or when the input ran out.
+                RMSRecordStructTSQ CombinedRecord = TSQRecordCombiner.Combine(TheRecords.ToArray(), IncludeTransients, StartOfRecord);
+                OutputWriter.Write(EndianConverter.StructToBytes<RMSRecordStructTSQ>(CombinedRecord));
 
-                    // The first written record's time becomes the file start time in the header.
-                    if (Records == 0) { Timestamp = StartOfRecord; }
+                // The first written record's time becomes the file start time in the header.
+                if (Records == 0) { Timestamp = StartOfRecord; }
 
-                    Records++;
-                }
+                Records++;
             }
 
             String FinalMessage = CreateMessage(Count, InputRecordFetcher.RecordAmount);
