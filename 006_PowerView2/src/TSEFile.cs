@@ -66,7 +66,9 @@ namespace PowerView2
             int i;
             int _expectedNum = 0;
             int _currentPos = 0;
-            int _numOfWrittenRecords = HeadersInfo.NumberOfRecords;
+            // A raw file's header holds no count (a header-only open reads nothing else), so the
+            // file length gives it, as Init does.
+            int _numOfWrittenRecords = (int)(br.BaseStream.Length - _headersLength) / _recordLength;
 
             if (!IsCompressed())
             {

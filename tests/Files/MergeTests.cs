@@ -69,7 +69,8 @@ namespace Tests.Files
 
         /// <summary>
         /// Runs Open Multiple (the helper Run of the recordings' kind) of the files chosen in its
-        /// dialog, in TheMode, into ThePath, and returns the merged file it opened.
+        /// dialog, in TheMode (null: the helper asks none), into ThePath, and returns the merged
+        /// file it opened.
         /// </summary>
         internal static FileBase Merge(Action<MainWindow, OpenFileDialog, OpenMultipleForm, Action> Run, OpenMultipleMode TheMode, string ThePath, params string[] ThePaths)
         {
@@ -82,7 +83,12 @@ namespace Tests.Files
                 // The helper shows its dialogs through the window's Invoke, which needs a handle.
                 _ = Main.Handle;
                 typeof(FileDialog).GetField("fileNames", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Chosen, ThePaths);
-                Dialogs.Answer(Dialog =>
+                // A helper that asks no mode (TSE) shows the save dialog only.
+                if (TheMode == null)
+                {
+                    Dialogs.AnswerFile(ThePath);
+                }
+                else Dialogs.Answer(Dialog =>
                 {
                     if (Dialog == Modes)
                     {
@@ -140,6 +146,21 @@ namespace Tests.Files
             Assert.Equal(1, Summary.GetNumRecord());
             Assert.Equal(new[] { 120f, 125f, 130f }, Summary.GetRMSData(QuantityUUID.FromShortForm(TabType.TREND, CODE_SHORT_FORM.VAC), 1, 0, true, null, I4Mode.Default, false, null, Percent => { }).Data.YData.Take(3));
             Summary.Close();
+            AppContext.File = null;
+        }
+
+        [Fact]
+        public void TSEMergeKeepsItsSourcePaths()
+        {
+            string First = RawTSE.Write(Path.Combine(Folder, "E0001.TSE"), 12000, 12100);
+            string Second = RawTSE.Write(Path.Combine(Folder, "E0002.TSE"), 13000);
+            FileBase Merged = Merge((Main, Chosen, Modes, Opened) => TSEOpenMultipleHelper.Run(Main, Chosen, Modes, new BackgroundWorker(), null, Opened), null, Path.Combine(Folder, "Merged.TSE"), First, Second);
+
+            PVIISettings Settings = Merged.ReadPVIISettings(false);
+            Assert.Equal(new[] { 120f, 121f, 130f }, V1(Merged));
+            Assert.True(Settings.IsValid());
+            Assert.Equal(new[] { First, Second }, Settings.SourceFilePaths);
+            Merged.Close();
             AppContext.File = null;
         }
     }

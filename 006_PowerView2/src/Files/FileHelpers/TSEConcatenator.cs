@@ -157,7 +157,8 @@ namespace PowerView2.Files.FileHelpers
             // effect only through that assignment.
             var NewStruct = TheHeader.HeaderStruct;
 
-            NewStruct.HasUDFContent = UDFFlag.True;
+            // No adjustments block is written, so the settings follow the records.
+            NewStruct.HasUDFContent = UDFFlag.False;
             // This is the merged count including the blank records, not the first file's own
             // count.
             NewStruct.NumRecords = (uint)TheRecordCount;

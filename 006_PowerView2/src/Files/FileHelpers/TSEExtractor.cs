@@ -80,7 +80,8 @@ namespace PowerView2.Files.FileHelpers
             // time are left as in the source, because every record is copied.
             var NewStruct = TheHeader.HeaderStruct;
 
-            NewStruct.HasUDFContent = UDFFlag.True;
+            // No adjustments block is written, so the settings follow the records.
+            NewStruct.HasUDFContent = UDFFlag.False;
 
             TheHeader.HeaderStruct = NewStruct;
         }
