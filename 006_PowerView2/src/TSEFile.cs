@@ -66,8 +66,8 @@ namespace PowerView2
             int i;
             int _expectedNum = 0;
             int _currentPos = 0;
-            // A raw file's header holds no count (a header-only open reads nothing else), so the
-            // file length gives it, as Init does.
+            // A raw file's header holds no count, so the file length gives it, as Init does (a
+            // header-only open, as Open Multiple's, runs no Init).
             int _numOfWrittenRecords = (int)(br.BaseStream.Length - _headersLength) / _recordLength;
 
             if (!IsCompressed())

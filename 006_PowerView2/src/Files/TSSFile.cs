@@ -66,8 +66,8 @@ namespace PowerView2.Files
             // 0.
             int recordOffset = HeadersInfo.LengthInFile;
             int recordLength = HeadersInfo.RecordLength;
-            // A raw file's header holds no count (a header-only open reads nothing else), so the
-            // file length gives it, as Init does.
+            // A raw file's header holds no count, so the file length gives it, as Init does (a
+            // header-only open, as Open Multiple's, runs no Init).
             int recordsLength = (int)(br.BaseStream.Length - recordOffset) / recordLength;
             int recordAmount = 0;
             // Compressed files keep their software-written record count, so the scan is skipped
