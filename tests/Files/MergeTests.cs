@@ -133,7 +133,8 @@ namespace Tests.Files
         [InlineData(OpenMultipleMode.RMSAndTransientSummaryName)]
         public void SummaryRecordHoldsEveryRecordOfItsMinute(string TheMode)
         {
-            // Two continuous recordings of one instrument, 30 records (0.2 s) each, one after the other.
+            // Two continuous recordings of one instrument, 30 records (0.2 s) each, one after the
+            // other.
             string Earlier = RawTSQ.Write(Folder, Header => Header, Enumerable.Repeat((ushort)12000, 30).ToArray(), 1, (Record, Sample) => 0);
             string Later = RawTSQ.Write(Directory.CreateDirectory(Path.Combine(Folder, "B")).FullName, Header =>
             {

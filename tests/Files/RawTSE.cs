@@ -10,7 +10,8 @@ using PQProFramework.Helpers;
 namespace Tests.Files
 {
     /// <summary>
-    /// Writes small raw EP600i recordings (.TSE) from 005's header and record structures.
+    /// Writes small EP600i (.TSE) and EPsd (.TSS) recordings from 005's header and record
+    /// structures.
     /// </summary>
     internal static class RawTSE
     {
@@ -48,7 +49,7 @@ namespace Tests.Files
             }
             return ThePath;
         }
-    
+
         /// <summary>
         /// An EPsd recording (.TSS) without waveforms, serial S0001, 3P4W, one 512-byte record a
         /// second from TheStart at 60 Hz, one record per given raw V1 value (min, avg and max);
