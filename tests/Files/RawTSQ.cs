@@ -77,7 +77,11 @@ namespace Tests.Files
             return Write(Folder, Edit, new ushort[TheRecords], 12, TheV1Sample, 256);
         }
 
-        private static string Write(string Folder, Func<HeaderStructTSQ, HeaderStructTSQ> Edit, ushort[] TheV1Averages, byte TheCycles, Func<int, int, short> TheV1Sample, ushort TheSamples = 16)
+        /// <summary>
+        /// Any of the above: records of TheCycles cycles (0: none stored) with V1 min, avg and max
+        /// from TheV1Averages.
+        /// </summary>
+        internal static string Write(string Folder, Func<HeaderStructTSQ, HeaderStructTSQ> Edit, ushort[] TheV1Averages, byte TheCycles, Func<int, int, short> TheV1Sample, ushort TheSamples = 16)
         {
             var Header = new HeaderStructTSQ
             {
@@ -120,7 +124,7 @@ namespace Tests.Files
                     Record.RecordNumber.SetValue(i + 1);
                     DateTime RecordStart = Header.H1.DataFileStartTime.GetDate();
                     Record.RecordTime.SetDate(TheCycles == 0 ? RecordStart.AddSeconds(i) : RecordStart.AddMilliseconds(200 * i), TheCycles > 0);
-                    Record.ACVoltageCh1Avg = TheV1Averages[i];
+                    Record.ACVoltageCh1Min = Record.ACVoltageCh1Avg = Record.ACVoltageCh1Max = TheV1Averages[i];
                     // Periods of 16650 to 16683 counts at 1000 x 1000 counts a second: 60.06 to 59.94 Hz.
                     Record.PeriodCountMin = 16650; Record.PeriodCountAvg = 16667; Record.PeriodCountMax = 16683;
                     Writer.Write(EndianConverter.StructToBytes(Record));
