@@ -11,6 +11,7 @@ using PowerView2.Forms;
 using PowerView2.Helpers;
 using PowerView2.Settings;
 using Tests.Forms;
+using Tests.Save;
 using Xunit;
 using AppContext = PowerView2.Framework.AppContext;
 
@@ -37,18 +38,8 @@ namespace Tests.Files
             using (MainWindow Main = new MainWindow())
             {
                 _ = Main.Handle;
-                // The program starts with the command line it was given (here none).
-                typeof(MainWindow).Assembly.GetType("PowerView2.Program").GetProperty("Arguments").SetValue(null, new CLArguments(new string[0]));
-                AppContext.File = FileFactory.CreateFile(RawTSE.WriteTSS(Path.Combine(Folder, "EP0001.TSS"), RawTSQ.Start, true, 12000, 12100));
-                typeof(MainWindow).GetMethod("OpenFiles", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, null);
-
                 // The trend tab gets its data.
-                MyGraph Graph = Main.Controls.OfType<TabControl>().Single().TabPages.OfType<RMSTab>().First().Controls.OfType<MyGraph>().Single();
-                for (int i = 0; i < 500 && Graph.PeData.Y[1, 2] == 0; i++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                MyGraph Graph = SaveTests.Open(Main, RawTSE.WriteTSS(Path.Combine(Folder, "EP0001.TSS"), RawTSQ.Start, true, 12000, 12100)).Controls.OfType<MyGraph>().Single();
                 Assert.True(Main.FileIsOpen);
                 Assert.NotEqual(0, Graph.PeData.Y[1, 2]);
                 AppContext.File.Close();
