@@ -119,24 +119,28 @@ namespace Tests.Files
             AppContext.File = null;
         }
 
-        [Theory]
-        [InlineData(OpenMultipleMode.RMSSummaryName)]
-        [InlineData(OpenMultipleMode.RMSAndTransientSummaryName)]
-        public void SummaryRecordHoldsEveryRecordOfItsMinute(string TheMode)
+        [Fact]
+        public void SummaryGroupsRecordsByTheNextWholeMinute()
         {
             // Two continuous recordings of one instrument, 30 records (0.2 s) each, one after the
-            // other.
-            string Earlier = RawTSQ.Write(Folder, Header => Header, Enumerable.Repeat((ushort)12000, 30).ToArray(), 1, (Record, Sample) => 0);
+            // other; the earlier one's V1 steps to 100 counts and back in one sample of record 5.
+            string Earlier = RawTSQ.Write(Folder, Header => Header, Enumerable.Repeat((ushort)12000, 30).ToArray(), 1, (Record, Sample) => (short)(Record == 5 && Sample == 8 ? 100 : 0));
             string Later = RawTSQ.Write(Directory.CreateDirectory(Path.Combine(Folder, "B")).FullName, Header =>
             {
                 Header.H1.DataFileStartTime.SetDate(RawTSQ.Start.AddSeconds(6), false);
                 return Header;
             }, Enumerable.Repeat((ushort)13000, 30).ToArray(), 1, (Record, Sample) => 0);
-            FileBase Summary = Merge((Main, Chosen, Modes, Opened) => TSQOpenMultipleHelper.Run(Main, Chosen, Modes, new BackgroundWorker(), null, Opened), OpenMultipleMode.ContinuousModes.Single(Mode => Mode.Name == TheMode), Path.Combine(Folder, "Summary.TSQ"), Later, Earlier);
+            FileBase Summary = Merge((Main, Chosen, Modes, Opened) => TSQOpenMultipleHelper.Run(Main, Chosen, Modes, new BackgroundWorker(), null, Opened), OpenMultipleMode.ContinuousModes.Single(Mode => Mode.Name == OpenMultipleMode.RMSAndTransientSummaryName), Path.Combine(Folder, "Summary.TSQ"), Later, Earlier);
+            float[] Second(QuantityUUID Code) => Summary.GetRMSData(Code, 1, 1, true, null, I4Mode.Default, false, null, Percent => { }).Data.YData.Take(3).Select(Y => (float)Math.Round(Y, 2)).ToArray();
 
-            // One record for the minute 10:00: V1's minimum, average and maximum.
-            Assert.Equal(1, Summary.GetNumRecord());
-            Assert.Equal(new[] { 120f, 125f, 130f }, Summary.GetRMSData(QuantityUUID.FromShortForm(TabType.TREND, CODE_SHORT_FORM.VAC), 1, 0, true, null, I4Mode.Default, false, null, Percent => { }).Data.YData.Take(3));
+            // The first record, on the whole minute 10:00, is a group of its own; the other 59 aim
+            // at 10:01. Their V1 minimum, average and maximum; their frequency's, from the longest
+            // and shortest periods of all (16712 and 16621 counts); V1 to V3's transients (100
+            // counts squared, at 0.01 V a count and doubled: 2).
+            Assert.Equal(2, Summary.GetNumRecord());
+            Assert.Equal(new[] { 120f, 125.08f, 130f }, Second(QuantityUUID.FromShortForm(TabType.TREND, CODE_SHORT_FORM.VAC)));
+            Assert.Equal(new[] { 59.84f, 60f, 60.16f }, Second(new QuantityUUID(TabType.TREND, QUANTITY.FREQUENCY)));
+            Assert.Equal(new[] { 2f, 0f, 0f }, Second(QuantityUUID.FromShortForm(TabType.TREND, CODE_SHORT_FORM.VTRANSIENTSUMMARY)));
             Summary.Close();
             AppContext.File = null;
         }

@@ -125,8 +125,9 @@ namespace Tests.Files
                     DateTime RecordStart = Header.H1.DataFileStartTime.GetDate();
                     Record.RecordTime.SetDate(TheCycles == 0 ? RecordStart.AddSeconds(i) : RecordStart.AddMilliseconds(200 * i), TheCycles > 0);
                     Record.ACVoltageCh1Min = Record.ACVoltageCh1Avg = Record.ACVoltageCh1Max = TheV1Averages[i];
-                    // Periods of 16650 to 16683 counts at 1000 x 1000 counts a second: 60.06 to 59.94 Hz.
-                    Record.PeriodCountMin = 16650; Record.PeriodCountAvg = 16667; Record.PeriodCountMax = 16683;
+                    // At 1000 x 1000 counts a second, the minimum frequency's period (the longest) of 16683
+                    // counts (59.94 Hz) and the maximum's of 16650 (60.06 Hz), spread by a count a record.
+                    Record.PeriodCountMin = (uint)(16683 + i); Record.PeriodCountAvg = 16667; Record.PeriodCountMax = (uint)(16650 - i);
                     Writer.Write(EndianConverter.StructToBytes(Record));
                     // V1 to V4, then I1 to I4, each channel's samples in a row.
                     for (int Sample = 0; Sample < 8 * TheSamples * TheCycles; Sample++)

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using PowerView2;
+using PowerView2.Constants;
 using PowerView2.FileHelpers;
 using Xunit;
 
@@ -57,6 +59,17 @@ namespace Tests.Files
             Assert.Equal(Start.AddSeconds(1), Processed.GetRecordTime(0).Time);
             Assert.Equal(121.0f, V1Average(Processed, 0), 3);
             Processed.Close();
+        }
+
+        [Fact]
+        public void FrequencyTrendMinimumIsFromTheLongestPeriodAndMaximumFromTheShortest()
+        {
+            // Periods of 16683 (minimum) and 16650 counts (maximum) at 1000 x 1000 counts a second.
+            FileBase TheFile = RawTSQ.OpenProcessed(RawTSQ.Write(Folder, 12000));
+            float[] Y = TheFile.GetRMSData(new QuantityUUID(TabType.TREND, QUANTITY.FREQUENCY), 1, 0, false, null, I4Mode.Default, false, null).Data.YData;
+            TheFile.Close();
+
+            Assert.Equal(new[] { 59.94f, 60.06f }, new[] { Y[0], Y[2] }.Select(Hz => (float)Math.Round(Hz, 2)));
         }
     }
 }

@@ -108,17 +108,6 @@ namespace Tests.PQS
         }
 
         [Fact]
-        public void FrequencyMinimumIsTheLongestPeriod()
-        {
-            // The wizard's frequency table shows the trend's minimum and maximum series.
-            FileBase TheFile = RawTSQ.OpenProcessed(RawTSQ.Write(Folder, 12000));
-            float[] Y = TheFile.GetRMSData(new QuantityUUID(TabType.TREND, QUANTITY.FREQUENCY), 1, 0, false, null, I4Mode.Default, false, null).Data.YData;
-            TheFile.Close();
-
-            Assert.Equal(new[] { 59.94f, 60.06f }, new[] { Y[0], Y[2] }.Select(Hz => (float)Math.Round(Hz, 2)));
-        }
-
-        [Fact]
         public void VectorTabDrawsItsPhasorAnnotations()
         {
             AppContext.File = null;

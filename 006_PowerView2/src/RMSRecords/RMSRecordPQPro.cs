@@ -859,15 +859,14 @@ namespace PowerView2.RMSRecords
         public override float[] ReadFrequency()
         {
             float[] Data = new float[3];
-            // Frequency is the product of the two header scales divided by the period count, so
-            // the longest period gives the minimum. A zero count gives infinity rather than an
-            // exception.
+            // Frequency is the product of the two header scales divided by the period count. A
+            // zero count gives infinity rather than an exception.
             float FQValue = m_HeadersInfo.fQBinScale * m_HeadersInfo.fQDecScale;
             if (!Filler)
             {
-                Data[0] = FQValue / m_DataStruct.PeriodCountMax;
+                Data[0] = FQValue / m_DataStruct.PeriodCountMin;
                 Data[1] = FQValue / m_DataStruct.PeriodCountAvg;
-                Data[2] = FQValue / m_DataStruct.PeriodCountMin;
+                Data[2] = FQValue / m_DataStruct.PeriodCountMax;
             }
             else
             {

@@ -248,9 +248,9 @@ namespace PowerView2.Files.FileHelpers.Summarizer
                     AlignedRecord = InputRecordFetcher.GetRecord(Count, IncludeTransients, out ActualTime);
                     CheckForCancel();
 
-                    // Each group aims at the end of the minute its first record falls in, so a
-                    // record on a whole minute opens that minute's group.
-                    if (TheRecords.Count == 0) { ExpectedTime = ActualTime.FloorToTicks(OutputInterval.Ticks) + OutputInterval; }
+                    // Each group aims at the next whole minute at or after its first record's
+                    // time.
+                    if (TheRecords.Count == 0) { ExpectedTime = ActualTime.CeilToTicks(OutputInterval.Ticks); }
 
                     TimeDifference = (ExpectedTime - ActualTime).Duration();
 

@@ -52,12 +52,12 @@ namespace PowerView2.Files.FileHelpers.Summarizer
                 // The timestamp comes from the caller, not from the source records. It is rounded
                 // to the whole second through RoundToTicks before it is stored.
                 ReturnImage.RecordTime.SetDate(TheTimestamp.RoundToTicks(TimeSpan.TicksPerSecond), false);
-                ReturnImage.PeriodCountMax = Structs.Max(S => S.PeriodCountMax);
+                ReturnImage.PeriodCountMax = Structs.Min(S => S.PeriodCountMax);
                 // Average returns a double. Math.Round with no mode argument rounds halves to
                 // even. For example, averages of 10.5 and 11.5 become 10 and 12. The average of
                 // values that fit the field type also fits it, so the cast back cannot overflow.
                 ReturnImage.PeriodCountAvg = (uint)Math.Round(Structs.Average(S => S.PeriodCountAvg));
-                ReturnImage.PeriodCountMin = Structs.Min(S => S.PeriodCountMin);
+                ReturnImage.PeriodCountMin = Structs.Max(S => S.PeriodCountMin);
 
                 // The power fields keep only the largest value in the group and never an average.
                 // A summary of power therefore shows the peak seen in the group.
