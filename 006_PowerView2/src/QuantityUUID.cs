@@ -674,8 +674,7 @@ namespace PowerView2
             switch (code.Quantity)
             {
                 // For voltage, only DC, AC and HARMONICS qualifiers have a short form. AC maps to
-                // VAC, the qualifier a code built from "VAC" carries (it was NONE, so every AC
-                // trend request threw here when it updated the report table).
+                // VAC, so a code built from "VAC" maps back to it.
                 case QUANTITY.VOLTAGE:
                     if (code.Qualifier == QUALIFIER.DC)
                         return CODE_SHORT_FORM.VDC;

@@ -103,7 +103,7 @@ namespace PowerView2
         public override bool IsCompressed()
         {
             // A nonzero NumRecords in the header struct marks the file as compressed. Uncompressed
-            // files get their record count from the file length in Init.
+            // files get their record count from the file length.
             return HeadersInfo.HeaderStruct.NumRecords != 0;
         }
 

@@ -4,14 +4,13 @@ using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using System.Windows.Forms;
 
 
 namespace PQProFramework.Communication
 {
 	/// <summary>
-	/// Connects out to a device over TCP. The socket is set up on a dedicated thread kept alive by
-	/// a message loop until Close.
+	/// Connects out to a device over TCP. The socket is set up on a dedicated thread that stays
+	/// alive until Close.
 	/// </summary>
 	public class INETClientDataBuffer : ISerialDataBuffer
 	{
@@ -69,9 +68,7 @@ namespace PQProFramework.Communication
 				_DoneTryingConnect = true;
 				_Connected = true;
 
-				// Waits until Close, keeping the thread alive for the connection's lifetime. The
-				// thread ends on its own: under Mono, ExitThread from another thread does not end an
-				// Application.Run here.
+				// Waits until Close, keeping the thread alive for the connection's lifetime.
 				while (_Connected)
 					Thread.Sleep(10);
 			}

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using System.Windows.Forms;
 
 
 namespace PQProFramework.Communication
@@ -75,8 +74,7 @@ namespace PQProFramework.Communication
 				_DoneTryingConnect = true;
 				_Connected = true;
 
-				// Keeps the thread alive until Close; it ends on its own (under Mono, ExitThread
-				// from another thread does not end an Application.Run here).
+				// Keeps the thread alive until Close.
 				while (_Connected)
 					Thread.Sleep(10);
 			}

@@ -64,8 +64,8 @@ namespace PowerView2.Copiers
             }
             finally
             {
-                // Runs even when CreateDC returned zero or an exception was thrown, so the device
-                // context is always released.
+                // Runs even when CreateDC returned zero or an exception was thrown, so off Unix the
+                // device context is always released; on Unix none was created.
                 if (!unix) WindowsImport.DeleteDC(dc);
             }
         }

@@ -89,8 +89,8 @@ namespace PowerView2.Files
                         ++recordAmount;
                     }
                 } while (recordAmount < recordsLength && !recordIsEnd);
-                // Only ever lowers the count, so the address and time tables built from it never
-                // cover bytes past the end marker.
+                // The count stops at the end marker, so the address and time tables built from it
+                // never cover bytes past it.
                 HeadersInfo.NumberOfRecords = recordAmount;
             }
         }
