@@ -79,9 +79,9 @@ namespace Tests.Files
 
         /// <summary>
         /// Any of the above: records of TheCycles cycles (0: none stored) with V1 min, avg and max
-        /// from TheV1Averages.
+        /// from TheV1Averages, and I1's from TheI1Averages (none: 0).
         /// </summary>
-        internal static string Write(string Folder, Func<HeaderStructTSQ, HeaderStructTSQ> Edit, ushort[] TheV1Averages, byte TheCycles, Func<int, int, short> TheV1Sample, ushort TheSamples = 16)
+        internal static string Write(string Folder, Func<HeaderStructTSQ, HeaderStructTSQ> Edit, ushort[] TheV1Averages, byte TheCycles, Func<int, int, short> TheV1Sample, ushort TheSamples = 16, ushort[] TheI1Averages = null)
         {
             var Header = new HeaderStructTSQ
             {
@@ -125,6 +125,7 @@ namespace Tests.Files
                     DateTime RecordStart = Header.H1.DataFileStartTime.GetDate();
                     Record.RecordTime.SetDate(TheCycles == 0 ? RecordStart.AddSeconds(i) : RecordStart.AddMilliseconds(200 * i), TheCycles > 0);
                     Record.ACVoltageCh1Min = Record.ACVoltageCh1Avg = Record.ACVoltageCh1Max = TheV1Averages[i];
+                    Record.ACCurrentCh1Min = Record.ACCurrentCh1Avg = Record.ACCurrentCh1Max = TheI1Averages == null ? (ushort)0 : TheI1Averages[i];
                     // Periods of 16650 to 16683 counts at 1000 x 1000 counts a second: 60.06 to 59.94 Hz.
                     Record.PeriodCountMin = 16650; Record.PeriodCountAvg = 16667; Record.PeriodCountMax = 16683;
                     Writer.Write(EndianConverter.StructToBytes(Record));

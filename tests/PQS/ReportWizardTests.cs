@@ -1,20 +1,19 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using PdfSharp.Fonts;
-using PdfSharp.Pdf.IO;
 using PowerView2;
 using PowerView2.Constants;
 using PowerView2.Controls.PQS;
 using PowerView2.Elements.PQS;
 using PowerView2.Elements.PQS.Adder.Specific;
 using PowerView2.Elements.PQS.Page.Specific;
+using PowerView2.Elements.PQS.Table;
 using PowerView2.Forms.PQS;
 using Tests.Files;
+using Tests.Save;
 using Xunit;
 using AppContext = PowerView2.Framework.AppContext;
 
@@ -39,44 +38,40 @@ namespace Tests.PQS
         }
 
         /// <summary>
-        /// Opens TheFile in the main window past its file-type check (OpenFiles), as the open path does.
+        /// The processed copy of the raw recording at TheRaw, as the open path makes it.
         /// </summary>
-        private static void Open(MainWindow Main, FileBase TheFile)
+        private static string Processed(string TheRaw)
         {
-            typeof(MainWindow).Assembly.GetType("PowerView2.Program").GetProperty("Arguments").SetValue(null, new CLArguments(new string[0]));
-            AppContext.File = TheFile;
-            typeof(MainWindow).GetMethod("OpenFiles", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, null);
-            for (int i = 0; i < 100; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            FileBase Processed = RawTSQ.OpenProcessed(TheRaw);
+            Processed.Close();
+            return Processed.FullPath;
         }
 
-        /// <summary>
-        /// Opens TheFile in the main window past its file-type check (OpenFiles) and writes the
-        /// wizard's report with the settings it offers (ReportToolStripMenuItem_Click).
-        /// </summary>
-        private static string WriteDefaultReport(MainWindow Main, FileBase TheFile)
+        private static PQSForm Wizard(MainWindow Main)
         {
-            Open(Main, TheFile);
-            PQSForm Wizard = (PQSForm)typeof(MainWindow).GetField("MainPQSForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
-            string Report = Path.ChangeExtension(TheFile.FullPath, "pdf");
-            PQSReportWriter Writer = new PQSReportWriter(AppContext.File, Main.Controls.OfType<TabControl>().Single(), Main.DemandForm);
-            Writer.SetTabs(Wizard.Value);
-            Writer.Write(Report, Wizard.Value, Percent => { });
-            return Report;
+            return (PQSForm)typeof(MainWindow).GetField("MainPQSForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
         }
 
         [Fact]
-        public void DefaultReportIsWrittenWithItsDemandPages()
+        public void DefaultDemandPagesAverageTheCurrentOverEachInterval()
         {
             AppContext.File = null;
             using (MainWindow Main = new MainWindow())
             {
                 _ = Main.Handle;
-                string Report = WriteDefaultReport(Main, RawTSQ.OpenProcessed(RawTSQ.Write(Folder, Enumerable.Repeat((ushort)12000, 120).ToArray())));
-                Assert.True(PdfReader.Open(Report, PdfDocumentOpenMode.Import).PageCount > 1);
+                // I1 steps from 800 to 1600 counts at 10:01:30; the demand form's interval is set to 1 minute.
+                ushort[] I1 = Enumerable.Range(0, 120).Select(Second => (ushort)(Second < 90 ? 800 : 1600)).ToArray();
+                SaveTests.Open(Main, Processed(RawTSQ.Write(Folder, Header => Header, Enumerable.Repeat((ushort)12000, 120).ToArray(), 0, null, 16, I1)));
+                ((ComboBox)Main.DemandForm.Controls.Find("integrationCombo", true).Single()).SelectedIndex = 0;
+
+                // The report's demand section with the wizard's default settings: the current demand's table
+                // holds each minute's average of I1 (10 A, then half at 10 A and half at 20 A).
+                using (PQSCreator Creator = new PQSCreator(Path.Combine(Folder, "Demands.pdf")))
+                {
+                    new PQSDemandsAdder(AppContext.File, Main.Controls.OfType<TabControl>().Single(), Main.DemandForm).Add(Creator, Wizard(Main).Value, null, Percent => { });
+                    PQSTable Table = Creator.Pages.OfType<PQSDemandIntervalTablePage>().Select(Page => Page.Table).Single(Each => Each.Rows[1].Cells[1].Text.EndsWith(" A"));
+                    Assert.Equal(new[] { "10:01:00 10.0 A", "10:02:00 15.0 A" }, Table.Rows.Skip(1).Select(Row => Row.Cells[0].Text + " " + Row.Cells[1].Text));
+                }
                 AppContext.File.Close();
             }
         }
@@ -88,21 +83,20 @@ namespace Tests.PQS
             using (MainWindow Main = new MainWindow())
             {
                 _ = Main.Handle;
-                string Report = WriteDefaultReport(Main, RawTSQ.OpenProcessed(RawTSQ.Write(Folder, RawTSQ.WithEvents, Enumerable.Repeat((ushort)12000, 10).ToArray())));
-                Assert.True(PdfReader.Open(Report, PdfDocumentOpenMode.Import).PageCount > 1);
+                SaveTests.Open(Main, Processed(RawTSQ.Write(Folder, RawTSQ.WithEvents, Enumerable.Repeat((ushort)12000, 10).ToArray())));
+                // The wizard's report with the settings it offers (ReportToolStripMenuItem_Click).
+                PQSReportWriter Writer = new PQSReportWriter(AppContext.File, Main.Controls.OfType<TabControl>().Single(), Main.DemandForm);
+                Writer.SetTabs(Wizard(Main).Value);
+                Writer.Write(Path.ChangeExtension(AppContext.File.FullPath, "pdf"), Wizard(Main).Value, Percent => { });
 
-                // The curve as the ITIC page draws it: the sags (10 half cycles at 50 %) are red dots.
-                PQSITICCurve Curve = (PQSITICCurve)typeof(PQSITICAdder).GetMethod("GetITICCurve", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(new PQSITICAdder(AppContext.File, Main.Controls.OfType<TabControl>().Single()), null);
-                Curve.Size = PQSITICPage.CurvePixelSize;
-                int Axis = 0, X = 0, Y = 0;
-                double Seconds = 10 / 2.0 / 60, Percent = 50;
-                Curve.PeFunction.ConvPixelToGraph(ref Axis, ref X, ref Y, ref Seconds, ref Percent, false, false, true);
-                using (Bitmap Drawing = Curve.GetBitmap())
+                // The curve as the ITIC page draws it: the three sags (10 half cycles at 50 %) are its events.
+                using (PQSITICCurve Curve = (PQSITICCurve)typeof(PQSITICAdder).GetMethod("GetITICCurve", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(new PQSITICAdder(AppContext.File, Main.Controls.OfType<TabControl>().Single()), null))
                 {
-                    Assert.Equal(Color.Red.ToArgb(), Drawing.GetPixel(X, Y).ToArgb());
+                    var Events = Curve.PeAnnotation.Graph;
+                    Assert.Equal(Enumerable.Repeat("0.0833 50.0", 3), Enumerable.Range(0, Events.Type.Length()).Where(i => Events.Type[i] == 4)
+                        .Select(i => Events.X[i].ToString("0.0000") + " " + Events.Y[i].ToString("0.0")));
                 }
-                Curve.Dispose();
                 AppContext.File.Close();
             }
         }
@@ -125,14 +119,14 @@ namespace Tests.PQS
             using (MainWindow Main = new MainWindow())
             {
                 _ = Main.Handle;
-                Open(Main, RawTSQ.OpenProcessed(RawTSQ.WriteContinuous(Folder, 10, 3, (Record, Sample) => (short)(16970 * Math.Sin(Sample * Math.PI / 8)))));
+                // V1 a sine of 169.7 V peak (120 V RMS), 16 samples a cycle; its records hold no averages.
+                SaveTests.Open(Main, Processed(RawTSQ.WriteContinuous(Folder, 10, 3, (Record, Sample) => (short)(16970 * Math.Sin(Sample * Math.PI / 8)))), false);
                 VectorTab Tab = Main.Controls.OfType<TabControl>().Single().TabPages.OfType<VectorTab>().Single();
                 Tab.Renew();
-                using (Bitmap Drawing = Tab.GetBMP())
-                {
-                    // V1's phasor is drawn in red from the centre out along 0 degrees.
-                    Assert.Equal(Color.Red.ToArgb(), Drawing.GetPixel(Drawing.Width * 3 / 4, Drawing.Height / 2).ToArgb());
-                }
+                // V1's phasor (annotation 1, its tip) at its angle and the peak of its fundamental.
+                var Phasor = Tab.Controls.OfType<Gigasoft.ProEssentials.Pepso>().Single().PeAnnotation.Graph;
+                Assert.Equal(0, Phasor.X[1], 1);
+                Assert.Equal(169.7, Phasor.Y[1], 1);
                 AppContext.File.Close();
             }
         }

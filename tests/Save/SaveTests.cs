@@ -31,10 +31,10 @@ namespace Tests.Save
         }
 
         /// <summary>
-        /// Opens the processed copy of a small raw recording in the main window the way the open
-        /// path does past its file-type check (OpenFiles), and waits for the trend tab's data.
+        /// Opens the recording at ThePath in the main window the way the open path does past its
+        /// file-type check (OpenFiles), and with TheWait waits for the trend tab's data.
         /// </summary>
-        internal static RMSTab Open(MainWindow Main, string ThePath)
+        internal static RMSTab Open(MainWindow Main, string ThePath, bool TheWait = true)
         {
             // The program starts with the command line it was given (here none).
             typeof(MainWindow).Assembly.GetType("PowerView2.Program").GetProperty("Arguments").SetValue(null, new CLArguments(new string[0]));
@@ -42,7 +42,7 @@ namespace Tests.Save
             Call(Main, "OpenFiles");
             RMSTab Tab = Main.Controls.OfType<TabControl>().Single().TabPages.OfType<RMSTab>().First();
             MyGraph Graph = Tab.Controls.OfType<MyGraph>().Single();
-            for (int i = 0; i < 500 && Graph.PeData.Y[1, 2] == 0; i++)
+            for (int i = 0; TheWait && i < 500 && Graph.PeData.Y[1, 2] == 0; i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(10);
