@@ -12,6 +12,7 @@ using PowerView2.Forms;
 using PowerView2.Forms.IEC;
 using PowerView2.Helpers;
 using Tests.Forms;
+using Tests.Save;
 using Xunit;
 using AppContext = PowerView2.Framework.AppContext;
 
@@ -22,9 +23,10 @@ namespace Tests.Files
         private readonly string Folder = Path.Combine(Path.GetTempPath(), "IECTabTests" + Guid.NewGuid().ToString("N"));
 
         /// <summary>
-        /// V1 a 100 V (RMS) sine of 256 samples a cycle, as the IEC code computes from.
+        /// V1 a 100 V (RMS) sine of 256 samples a cycle, as the IEC code computes from, dipping to
+        /// 50 V in record 25.
         /// </summary>
-        private static readonly Func<int, int, short> Sine = (Record, Sample) => (short)Math.Round(10000 * Math.Sin(2 * Math.PI * Sample / 256));
+        private static readonly Func<int, int, short> Sine = (Record, Sample) => (short)Math.Round((Record == 25 ? 5000 : 10000) * Math.Sin(2 * Math.PI * Sample / 256));
 
         public IECTabTests()
         {
@@ -64,8 +66,9 @@ namespace Tests.Files
         private void Open(MainWindow Main)
         {
             Start(Main);
-            AppContext.File = RawTSQ.OpenProcessed(RawTSQ.WriteContinuous(Folder, Header => Header, 50, Sine));
-            Call(Main, "OpenFiles");
+            FileBase Processed = RawTSQ.OpenProcessed(RawTSQ.WriteContinuous(Folder, Header => Header, 50, Sine));
+            Processed.Close();
+            SaveTests.Open(Main, Processed.FullPath, false);
         }
 
         /// <summary>
@@ -128,7 +131,9 @@ namespace Tests.Files
                 // ones after them.
                 Dialogs.Answer(Dialog => Tick(Dialog, "VMagnitudeCheckBox", "FrequencyCheckBox", "FlickerCheckBox", "VTHDCheckBox"));
                 Call(Main, "IEC61000430SetupToolStripMenuItem_Click", null, EventArgs.Empty);
-                Assert.NotNull(AppContext.File.IECStorage.GetYData(new QuantityUUID("IEC_THDV")));
+                // V1's magnitudes: 100 V a 12 cycles but the dip's 50 V, and 97.47 V (their RMS)
+                // for the 150 cycles over the dip.
+                Assert.Equal(new[] { 50, 97.47, 100 }, AppContext.File.IECStorage.GetYData(new QuantityUUID("IEC_MAG")).Where(V => V > 0).Select(V => Math.Round(V, 2)).Distinct().OrderBy(V => V));
 
                 // Reports > IEC 61000-4-30 Report of three of them, no custom graph.
                 string Pdf = Path.Combine(Folder, "IEC.pdf");
