@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Xunit.Sdk;
+
+[assembly: Tests.Forms.EndLookers]
 
 namespace Tests.Forms
 {
@@ -11,10 +15,16 @@ namespace Tests.Forms
     internal static class Dialogs
     {
         /// <summary>
+        /// The lookers started in the running test, stopped as it ends (EndLookersAttribute).
+        /// </summary>
+        private static readonly List<Timer> m_Lookers = new List<Timer>();
+
+        /// <summary>
         /// Fill gets the modal form on top, answers and closes it, and returns false while it is
         /// not the awaited one. A timer looks for the dialog and posts Fill to the window loop, so
         /// Fill runs outside the tick (a tick inside a dialog's loop would not tick again). The
-        /// timer is returned, to be stopped when the dialog need not come.
+        /// timer is returned, to be stopped when the dialog need not come; it stops at the latest
+        /// as the test ends.
         /// </summary>
         public static Timer Answer(Func<Form, bool> Fill)
         {
@@ -43,7 +53,14 @@ namespace Tests.Forms
                 }));
             };
             Looker.Start();
+            m_Lookers.Add(Looker);
             return Looker;
+        }
+
+        internal static void EndLookers()
+        {
+            m_Lookers.ForEach(Looker => Looker.Stop());
+            m_Lookers.Clear();
         }
 
         /// <summary>
@@ -76,6 +93,18 @@ namespace Tests.Forms
                 }
             }
             return null;
+        }
+    }
+
+    /// <summary>
+    /// Stops the dialog lookers of each test as it ends, so that none answers a later test's dialog.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Assembly)]
+    internal sealed class EndLookersAttribute : BeforeAfterTestAttribute
+    {
+        public override void After(MethodInfo TheTest)
+        {
+            Dialogs.EndLookers();
         }
     }
 }

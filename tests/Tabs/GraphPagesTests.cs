@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using PowerView2;
 using PowerView2.Controls;
@@ -19,6 +18,7 @@ using Tests.Forms;
 using Tests.PQD;
 using Tests.Save;
 using Xunit;
+using static Tests.PQPro.InstrumentLinkTests;
 using AppContext = PowerView2.Framework.AppContext;
 
 namespace Tests.Tabs
@@ -43,15 +43,6 @@ namespace Tests.Tabs
             AppContext.File.Close();
             AppContext.File = null;
             Directory.Delete(Folder, true);
-        }
-
-        private static void PumpUntil(Func<bool> Done)
-        {
-            for (int i = 0; i < 1000 && !Done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
 
         /// <summary>
