@@ -1,16 +1,23 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using MainWindow = PowerView2.MainWindow;
+using FileFactory = PowerView2.FileFactory;
+using TSQFile = PowerView2.TSQFile;
 using DownloadForm = PowerView2.DownloadForm;
 using PowerView2.Forms;
 using PowerView2.Tabs;
 using PowerView2.Tabs.INET;
+using PowerView2.EventRecords;
 using PQProFramework.Bluetooth;
 using PQProFramework.Communication.Commands.Base;
+using PQProFramework.Data.Info.TSQ;
 using Stubs.Instrument;
 using Tests.Forms;
 using Xunit;
@@ -89,6 +96,7 @@ namespace Tests.PQPro
         public void EventsOfEachKindAreDownloadedFromTheCardFile()
         {
             PowerView2.Framework.AppContext.File = null;
+            string SavedPath = Path.Combine(Path.GetTempPath(), "BT_Q" + Guid.NewGuid().ToString("N") + ".TSQ");
             var Captions = new List<string>();
             using (var Instrument = new PQProInstrument(TheRecords: 5))
             using (var Window = new MainWindow())
@@ -99,18 +107,31 @@ namespace Tests.PQPro
                     DownloadForm Form = Download(Tab, Captions, true);
                     // "Download successful." for the records and for each kind of event.
                     Assert.Equal(Enumerable.Repeat("Information", 4), Captions);
-                    // The five records hold three events of each kind, numbered from 1.
-                    foreach (var Each in new EventViewForm[] { Form.DownloadEventInrushViewForm, Form.DownloadEventSpikeViewForm, Form.DownloadEventVoltageViewForm })
-                    {
-                        Assert.Equal(3, Each.EventRecordsDownloaded);
-                        Assert.Equal(new byte[] { 0, 0, 1 }, Each.DownloadedData[0][0].Skip(1).Take(3));
-                    }
-                    Assert.Equal((byte)'V', Form.DownloadEventVoltageViewForm.DownloadedData[0][0][0]);
+                    // The form's save, past its dialog.
+                    typeof(DownloadForm).GetMethod("SaveBackgroundWorker_DoWork", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, new object[] { null, new DoWorkEventArgs(SavedPath) });
                 }
                 finally
                 {
                     Close(Tab);
                 }
+            }
+
+            // The five records hold three events of each kind: event n within record 2n - 1, on phase n.
+            var Saved = Assert.IsType<TSQFile>(FileFactory.CreateFile(SavedPath));
+            try
+            {
+                foreach (EventType Kind in new[] { EventType.Inrush, EventType.Spike, EventType.SagSwell })
+                {
+                    EventRecord[] Events = Saved.GetEventRecords(Kind);
+                    Assert.Equal(new[] { 1, 2, 3 }, Events.SelectMany(Each => Each.GetChannelNumbers()));
+                    for (int n = 1; n <= 3; n++)
+                        Assert.InRange((Events[n - 1].GetStartTime().Time - Saved.GetRecordTime(2 * n - 2).Time).TotalSeconds, 0, Saved.HeadersInfo.Interval);
+                }
+            }
+            finally
+            {
+                Saved.Close();
+                File.Delete(SavedPath);
             }
         }
 

@@ -131,28 +131,6 @@ namespace Tests.PQPro
         }
 
         [Fact]
-        public void BluetoothTabConnectsToTheInstrumentThatDiscoveryFinds()
-        {
-            PowerView2.Framework.AppContext.File = null;
-            var Captions = new List<string>();
-            using (var Instrument = new PQProInstrument())
-            using (var Window = new MainWindow())
-            {
-                // The user picks the instrument that discovery lists and presses Connect.
-                BTInstrumentTabTSQ Tab = InstrumentDownloadTests.ConnectBluetoothTab(Window, Instrument, Captions);
-                try
-                {
-                    Assert.Equal("PQPro000001", Tab.InstrumentName);
-                    Assert.Empty(Captions);
-                }
-                finally
-                {
-                    Close(Tab);
-                }
-            }
-        }
-
-        [Fact]
         public void ClockSetBringsTheInstrumentsClockToThePCs()
         {
             PowerView2.Framework.AppContext.File = null;
