@@ -66,75 +66,25 @@ namespace Tests.PQPro
             typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Button, new object[] { EventArgs.Empty });
         }
 
-        [Fact]
-        public void EPsdTabRunsTheDevicesJobsAndIsRemovedWithoutAHang()
+        /// <summary>
+        /// Opens the tab on a stand-in EPsd of ten records with TheStep played as the user, runs
+        /// TheJob once the tab shows the card, and removes the tab.
+        /// </summary>
+        private static void Connected(List<string> TheCaptions, Action TheStep, Action<EPBluetoothTab, EPsdInstrument> TheJob)
         {
             PowerView2.Framework.AppContext.File = null;
-            string SavedPath = Path.Combine(Path.GetTempPath(), "BT_EP" + Guid.NewGuid().ToString("N") + ".TSS");
-            var Captions = new List<string>();
-            bool Downloading = false, Saving = false;
             using (var Instrument = new EPsdInstrument(TheRecords: 10))
             using (var Window = new MainWindow())
             {
                 _ = Window.Handle;
                 var Tabs = Find<TabControl>(Window, "graphTab");
-                Instrument.Clock = DateTime.Now.AddHours(-3);
-                // The user downloads all records of the card's first file (with waveforms), saves
-                // them and closes the form; in the setup dialog they pick 60 s, 3P3W and 500 A.
                 Timer User;
-                EPBluetoothTab Tab = AddTab(Window, "EPsd00001=" + Instrument.Port, Captions, () =>
-                {
-                    var Download = Application.OpenForms.OfType<EPDownloadForm>().SingleOrDefault();
-                    var Records = Application.OpenForms.OfType<EPRecordForm>().SingleOrDefault();
-                    var Setup = Application.OpenForms.OfType<EPSetupChangeForm>().SingleOrDefault();
-                    if (Setup != null)
-                    {
-                        Setup.StorageRate = 60;
-                        Setup.Connection = ConnectionTypeTSS._3P3W;
-                        Setup.CTRating = 500;
-                        Find<Button>(Setup, "OKButton").PerformClick();
-                    }
-                    else if (Records != null && !Downloading)
-                    {
-                        Downloading = true;
-                        Find<Button>(Records, "DownloadButton").PerformClick();
-                    }
-                    else if (Download == null || Records != null)
-                        return;
-                    else if (!Saving && Find<Button>(Download, "SaveButton").Enabled)
-                    {
-                        Saving = true;
-                        Dialogs.AnswerFile(SavedPath);
-                        Find<Button>(Download, "SaveButton").PerformClick();
-                    }
-                    else if (Saving && Captions.Count >= 3)
-                        Download.Close();
-                    else if (!Downloading && Find<Button>(Download, "DownloadButton").Enabled)
-                        Find<Button>(Download, "DownloadButton").PerformClick();
-                }, out User);
+                EPBluetoothTab Tab = AddTab(Window, "EPsd00001=" + Instrument.Port, TheCaptions, TheStep, out User);
                 try
                 {
                     Assert.True(Tabs.TabPages.Contains(Tab));
                     Assert.True(PumpUntil(() => Find<Label>(Tab, "StatusSDCardValueLabel").Text == "8 GB, 2 of 100 used"));
-                    Assert.Equal("Off", Find<Label>(Tab, "StatusRecordingValueLabel").Text);
-
-                    Click(Tab, "DownloadDataButton");
-                    Assert.Equal(new[] { "Information", "Information", "Information" }, Captions);
-
-                    Click(Tab, "ClockUpdateEPSDTimeButton");
-                    Assert.InRange((Instrument.Clock - DateTime.Now).TotalSeconds, -1, 1);
-
-                    Click(Tab, "SetupChangeButton");
-                    Assert.Equal(60, Instrument.StorageRate);
-                    Assert.Equal(ConnectionTypeTSS._3P3W, Instrument.Connection);
-                    Assert.Equal(500, Instrument.CTRating);
-
-                    // Starting asks nothing; the card gains the file being recorded.
-                    Click(Tab, "ToggleRecordingButton");
-                    Assert.True(Instrument.Recording);
-                    Assert.True(PumpUntil(() => Find<Label>(Tab, "StatusRecordingValueLabel").Text == "On"));
-                    Assert.Equal("8 GB, 3 of 100 used", Find<Label>(Tab, "StatusSDCardValueLabel").Text);
-                    Assert.Equal(3, Captions.Count);
+                    TheJob(Tab, Instrument);
                 }
                 finally
                 {
@@ -143,6 +93,42 @@ namespace Tests.PQPro
                     Tabs.TabPages.Remove(Tab);
                 }
             }
+        }
+
+        [Fact]
+        public void DownloadedRecordsAreSavedAsARecordingTheProgramReads()
+        {
+            string SavedPath = Path.Combine(Path.GetTempPath(), "BT_EP" + Guid.NewGuid().ToString("N") + ".TSS");
+            var Captions = new List<string>();
+            bool Downloading = false, Saving = false;
+            // The user downloads all records of the card's first file (with waveforms), saves
+            // them and closes the form.
+            Connected(Captions, () =>
+            {
+                var Download = Application.OpenForms.OfType<EPDownloadForm>().SingleOrDefault();
+                var Records = Application.OpenForms.OfType<EPRecordForm>().SingleOrDefault();
+                if (Records != null && !Downloading)
+                {
+                    Downloading = true;
+                    Find<Button>(Records, "DownloadButton").PerformClick();
+                }
+                else if (Download == null || Records != null)
+                    return;
+                else if (!Saving && Find<Button>(Download, "SaveButton").Enabled)
+                {
+                    Saving = true;
+                    Dialogs.AnswerFile(SavedPath);
+                    Find<Button>(Download, "SaveButton").PerformClick();
+                }
+                else if (Saving && Captions.Count >= 3)
+                    Download.Close();
+                else if (!Downloading && Find<Button>(Download, "DownloadButton").Enabled)
+                    Find<Button>(Download, "DownloadButton").PerformClick();
+            }, (Tab, Instrument) =>
+            {
+                Click(Tab, "DownloadDataButton");
+                Assert.Equal(new[] { "Information", "Information", "Information" }, Captions);
+            });
 
             var Saved = Assert.IsType<TSSFile>(FileFactory.CreateFile(SavedPath));
             try
@@ -157,6 +143,55 @@ namespace Tests.PQPro
                 Saved.Close();
                 File.Delete(SavedPath);
             }
+        }
+
+        [Fact]
+        public void ClockUpdateBringsTheDevicesClockToThePCs()
+        {
+            Connected(new List<string>(), () => { }, (Tab, Instrument) =>
+            {
+                Instrument.Clock = DateTime.Now.AddHours(-3);
+                Click(Tab, "ClockUpdateEPSDTimeButton");
+                Assert.InRange((Instrument.Clock - DateTime.Now).TotalSeconds, -1, 1);
+            });
+        }
+
+        [Fact]
+        public void SetupChangeWritesTheChosenSetupToTheDevice()
+        {
+            // In the setup dialog the user picks 60 s, 3P3W and 500 A.
+            Connected(new List<string>(), () =>
+            {
+                var Setup = Application.OpenForms.OfType<EPSetupChangeForm>().SingleOrDefault();
+                if (Setup != null)
+                {
+                    Setup.StorageRate = 60;
+                    Setup.Connection = ConnectionTypeTSS._3P3W;
+                    Setup.CTRating = 500;
+                    Find<Button>(Setup, "OKButton").PerformClick();
+                }
+            }, (Tab, Instrument) =>
+            {
+                Click(Tab, "SetupChangeButton");
+                Assert.Equal(60, Instrument.StorageRate);
+                Assert.Equal(ConnectionTypeTSS._3P3W, Instrument.Connection);
+                Assert.Equal(500, Instrument.CTRating);
+            });
+        }
+
+        [Fact]
+        public void StartingTheRecordingAsksNothingAndTheCardGainsItsFile()
+        {
+            var Captions = new List<string>();
+            Connected(Captions, () => { }, (Tab, Instrument) =>
+            {
+                Assert.Equal("Off", Find<Label>(Tab, "StatusRecordingValueLabel").Text);
+                Click(Tab, "ToggleRecordingButton");
+                Assert.True(Instrument.Recording);
+                Assert.True(PumpUntil(() => Find<Label>(Tab, "StatusRecordingValueLabel").Text == "On"));
+                Assert.Equal("8 GB, 3 of 100 used", Find<Label>(Tab, "StatusSDCardValueLabel").Text);
+                Assert.Empty(Captions);
+            });
         }
 
         [Fact]
