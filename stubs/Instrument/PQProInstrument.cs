@@ -6,8 +6,9 @@
 // packet, and the raw RCW/RCS clock frames. It keeps a small state: its clock, recording on, off
 // or delayed, its headers (built from PQProFramework's header structs, written through
 // EndianConverter in the instrument's byte order, changed by HWR) and the files on its card,
-// whose RMS records it makes as it records and whose inrush, spike and sag/swell events it
-// computes from those records. It listens for the program, or dials the program that listens.
+// whose RMS records and their waveform snapshots it makes as it records and whose inrush, spike
+// and sag/swell events it computes from those records. It listens for the program, or dials the
+// program that listens.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,13 +86,16 @@ namespace Stubs.Instrument
             m_Headers.H1.TimeBetweenRecords = 1;
             m_Headers.H1.NumSamplesPerCycle = 256;
             m_Headers.H1.NumChannels = 8;
-            m_Headers.H1.NoWaveFormDataFlag = 1;
+            m_Headers.H1.NumWaveForms = 1;
             m_Headers.H1.ConnectionType = ConnectionTypeTSQ._3P4W;
             m_Headers.H1.VDecScale = m_Headers.H1.V4DecScale = 600;
             m_Headers.H1.VBinScale = m_Headers.H1.V4BinScale = 60000;
             m_Headers.H1.IDecScale = m_Headers.H1.I4DecScale = 100;
             m_Headers.H1.IBinScale = m_Headers.H1.I4BinScale = 10000;
-            m_Headers.H1.FreqDecScale = m_Headers.H1.FreqBinScale = 1;
+            // The frequency is their product over a period count of 7.5 ns ticks: 6667 x 19999 is
+            // 1 / 7.5 ns.
+            m_Headers.H1.FreqDecScale = 6667;
+            m_Headers.H1.FreqBinScale = 19999;
             m_Headers.H1.ExtPTPrimary = m_Headers.H1.ExtPTSecondary = 1;
             m_Headers.H1.ExtCTPrimary = m_Headers.H1.ExtCTSecondary = 1;
             m_Headers.H1.PhaseCTFlag = m_Headers.H1.Ch4CTFlag = (CTFlag)1;
@@ -297,13 +301,13 @@ namespace Stubs.Instrument
 
                 case "FDR":
                 case "FDA":
-                    // The files hold no waveforms, so both reads give the RMS records.
+                    // FDA reads the records with their waveform snapshots, FDR without.
                     if (File == null)
                         return Error(Code, 1, "File not found.");
                     int StartRecord = ByteHelper.ReadUInt16BigEndian(7, Command), Count = ByteHelper.ReadUInt16BigEndian(9, Command);
                     if (StartRecord < 1 || Count < 1 || StartRecord + Count - 1 > File.Count)
                         return Error(Code, 2, "Records out of range.");
-                    return Reply(Code, LargePacket, Split(Enumerable.Range(StartRecord, Count).SelectMany(Number => Record(File, Number))));
+                    return Reply(Code, LargePacket, Split(Enumerable.Range(StartRecord, Count).SelectMany(Number => Record(File, Number, Code == "FDA"))));
 
                 case "SHC":
                 case "SHS":
@@ -425,7 +429,9 @@ namespace Stubs.Instrument
             double Seconds = (Now - DateTime.Today).TotalSeconds;
             Data.R = (byte)'R';
             Data.RecordNumber.SetValue(++m_RealDataCount);
-            Data.PeriodCountMin = Data.PeriodCountMax = Data.PeriodCountAvg = 1000000 / 60;
+            Data.PeriodCountMin = (int)PeriodCount(59.98);
+            Data.PeriodCountMax = (int)PeriodCount(60.02);
+            Data.PeriodCountAvg = (int)PeriodCount(60);
             Data.ACVoltageCh1 = Volts(Seconds, 0);
             Data.ACVoltageCh2 = Volts(Seconds, 2);
             Data.ACVoltageCh3 = Volts(Seconds, 4);
@@ -437,7 +443,22 @@ namespace Stubs.Instrument
             return EndianConverter.StructToBytes(Data);
         }
 
-        private byte[] Record(CardFile TheFile, int TheNumber)
+        /// <summary>
+        /// The period count of TheHertz in 7.5 ns ticks. The Min count is that of the lowest
+        /// frequency (the longest period) and the Max count that of the highest.
+        /// </summary>
+        private uint PeriodCount(double TheHertz)
+        {
+            return (uint)Math.Round(m_Headers.H1.FreqDecScale * m_Headers.H1.FreqBinScale / TheHertz);
+        }
+
+        /// <summary>
+        /// Record TheNumber of TheFile, with WithWaveforms followed by its waveform snapshot:
+        /// NumWaveForms cycles of each channel, V1 to V4 then I1 to I4, little-endian samples whose
+        /// peak is the record's RMS value (the program reads a sample times the scale and root 2),
+        /// phase n a third of a cycle behind phase n - 1 and channel 4 at zero.
+        /// </summary>
+        private byte[] Record(CardFile TheFile, int TheNumber, bool WithWaveforms)
         {
             var Data = Zeroed<RMSRecordStructTSQ>(RecordSize);
             DateTime Time = TheFile.Start.AddSeconds((TheNumber - 1) * m_Headers.H1.TimeBetweenRecords);
@@ -445,12 +466,28 @@ namespace Stubs.Instrument
             Data.R = (byte)'R';
             Data.RecordNumber.SetValue(TheNumber);
             Data.RecordTime.SetDate(Time, false);
-            Data.PeriodCountMin = Data.PeriodCountMax = Data.PeriodCountAvg = 1000000 / 60;
+            Data.PeriodCountMin = PeriodCount(59.98);
+            Data.PeriodCountMax = PeriodCount(60.02);
+            Data.PeriodCountAvg = PeriodCount(60);
             Data.ACVoltageCh1Avg = Volts(Seconds, 0);
             Data.ACVoltageCh2Avg = Volts(Seconds, 2);
             Data.ACVoltageCh3Avg = Volts(Seconds, 4);
             Data.ACCurrentCh1Avg = Data.ACCurrentCh2Avg = Data.ACCurrentCh3Avg = 500;
-            return EndianConverter.StructToBytes(Data);
+            if (!WithWaveforms)
+                return EndianConverter.StructToBytes(Data);
+
+            ushort[] Values = { Data.ACVoltageCh1Avg, Data.ACVoltageCh2Avg, Data.ACVoltageCh3Avg, 0, Data.ACCurrentCh1Avg, Data.ACCurrentCh2Avg, Data.ACCurrentCh3Avg, 0 };
+            int PerCycle = m_Headers.H1.NumSamplesPerCycle, PerChannel = PerCycle * m_Headers.H1.NumWaveForms;
+            var Record = new byte[RecordSize + Values.Length * PerChannel * 2];
+            EndianConverter.StructToBytes(Data).CopyTo(Record, 0);
+            for (int Channel = 0; Channel < Values.Length; Channel++)
+                for (int Sample = 0; Sample < PerChannel; Sample++)
+                {
+                    var Value = (short)Math.Round(Values[Channel] * Math.Sin(2 * Math.PI * (Sample / (double)PerCycle - Channel % 4 / 3d)));
+                    Record[RecordSize + 2 * (Channel * PerChannel + Sample)] = (byte)Value;
+                    Record[RecordSize + 2 * (Channel * PerChannel + Sample) + 1] = (byte)(Value >> 8);
+                }
+            return Record;
         }
 
         #endregion

@@ -249,7 +249,8 @@ namespace Tests.PQPro
             {
                 INETRouterTab Tab = ConnectRouterTab(Window, Instrument);
                 // The user picks the card's file (the download form reads its header and first
-                // record), downloads its RMS records, saves them and closes the form.
+                // record), downloads its RMS records with their waveform snapshots (the form's
+                // default), saves them and closes the form.
                 Timer User = PlayUser(Captions, () =>
                 {
                     var Download = Application.OpenForms.OfType<DownloadForm>().SingleOrDefault();
@@ -298,8 +299,22 @@ namespace Tests.PQPro
             finally
             {
                 Saved.Close();
-                File.Delete(SavedPath);
             }
+            // The saved file holds the waveforms it claims: its waveform page opens with the first
+            // record's cycle of 120 V at 60 Hz.
+            PowerView2.Framework.AppContext.File = null;
+            using (var Window = new MainWindow())
+            {
+                _ = Window.Handle;
+                Tests.Save.SaveTests.Open(Window, SavedPath);
+                var Graph = Window.Controls.OfType<TabControl>().Single().TabPages.OfType<PowerView2.WaveTab>().Single().Controls.OfType<PowerView2.MyGraph>().Single();
+                Assert.True(PumpUntil(() => Graph.PeData.Points == 256));
+                Assert.InRange(Graph.PeData.Xii[0, 255], 0.0165, 0.0167);
+                Assert.InRange(Enumerable.Range(0, 256).Max(Point => Graph.PeData.Y[0, Point]), 165f, 172f);
+                PowerView2.Framework.AppContext.File.Close();
+                PowerView2.Framework.AppContext.File = null;
+            }
+            File.Delete(SavedPath);
         }
 
         [Fact]
