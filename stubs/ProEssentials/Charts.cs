@@ -1,7 +1,7 @@
 // A plain stand-in for the Gigasoft ProEssentials chart controls (Pesgo, Pepso, Pe3do and the Api
 // the program calls). It is not the vendor's renderer: a chart keeps what the program gives it,
-// draws its data series as plain lines and its graph annotations as plain marks in the control's
-// area, and hands that drawing out as a bitmap.
+// draws its data series as plain lines or bars and its graph and line annotations as plain marks in
+// the control's area, and hands that drawing out as a bitmap.
 
 using System;
 using System.Collections.Generic;
@@ -78,7 +78,10 @@ namespace Gigasoft.ProEssentials
             base.OnMouseMove(e);
         }
 
-        /// <summary>Fills the desk and the plot area and draws each shown subset as a line through its points.</summary>
+        /// <summary>
+        /// Fills the desk and the plot area and draws each shown subset as a line through its points, or
+        /// as a bar at each point where its plotting method asks for bars.
+        /// </summary>
         private void Draw(Graphics graphics)
         {
             graphics.Clear(Or(PeColor.Desk, BackColor));
@@ -102,7 +105,9 @@ namespace Gigasoft.ProEssentials
                     continue;
                 }
                 AxisScale scale = scales[IsOnRightAxis(subset) ? 1 : 0];
+                bool bars = Plot.IsBar(subset);
                 using (Pen pen = new Pen(Or(PeColor.SubsetColors[subset], Or(Plot.SubsetColors[subset], ForeColor))))
+                using (Brush brush = new SolidBrush(pen.Color))
                 {
                     for (int point = 0; point < PeData.Points; point++)
                     {
@@ -111,6 +116,10 @@ namespace Gigasoft.ProEssentials
                         if (IsNull(x, PeData.NullDataValueX) || IsNull(y, PeData.NullDataValue))
                         {
                             DrawLine(graphics, pen, line);
+                        }
+                        else if (bars)
+                        {
+                            DrawBar(graphics, brush, scale, x, y);
                         }
                         else
                         {
@@ -131,10 +140,27 @@ namespace Gigasoft.ProEssentials
         /// Draws each graph annotation that has a value at its X/Y, on the right Y axis when its type is
         /// 1000 or more. By the type below 1000: 1 to 36 a dot; 45 and 100 to 999 a line from the
         /// annotation before; 47 a rectangle from the annotation before; others no mark. Any text is
-        /// written at the point.
+        /// written at the point. While shown, each line annotation at a Y value is drawn across the
+        /// plot area, at that value of the right Y axis when its type is 1000 or more, with its text
+        /// at its left end.
         /// </summary>
         private void DrawAnnotations(Graphics graphics, AxisScale[] scales)
         {
+            LineAnnotationItems lines = PeAnnotation.Line;
+            for (int i = 0; lines.YAxisShow && i < lines.YAxis.Length(); i++)
+            {
+                AxisScale scale = scales[(int)lines.YAxisType[i] >= 1000 ? 1 : 0];
+                PointF left = scale.ToPixel(scale.MinX, lines.YAxis[i]);
+                using (Brush brush = new SolidBrush(Or(lines.YAxisColor[i], Or(PeColor.GraphForeground, ForeColor))))
+                using (Pen pen = new Pen(brush))
+                {
+                    graphics.DrawLine(pen, scale.Area.Left, left.Y, scale.Area.Right, left.Y);
+                    if (!string.IsNullOrEmpty(lines.YAxisText[i]))
+                    {
+                        graphics.DrawString(lines.YAxisText[i], Font, brush, scale.Area.Left, left.Y);
+                    }
+                }
+            }
             GraphAnnotationItems annotations = PeAnnotation.Graph;
             PointF previous = PointF.Empty;
             for (int i = 0; i < annotations.X.Length(); i++)
@@ -204,6 +230,19 @@ namespace Gigasoft.ProEssentials
                 graphics.DrawLines(pen, line.ToArray());
             }
             line.Clear();
+        }
+
+        /// <summary>
+        /// Draws a bar at x from 0 on the Y axis (or the end of the shown range nearest it) to y,
+        /// BarWidth wide in X values, and a pixel wide at the least.
+        /// </summary>
+        private void DrawBar(Graphics graphics, Brush brush, AxisScale scale, double x, double y)
+        {
+            PointF top = scale.ToPixel(x, y);
+            float bottom = scale.ToPixel(x, Math.Max(scale.MinY, Math.Min(scale.MaxY, 0))).Y;
+            float half = Math.Abs(scale.ToPixel(x + Plot.Option.BarWidth / 2, y).X - top.X);
+            half = half >= 0.5f ? half : 0.5f;
+            graphics.FillRectangle(brush, top.X - half, Math.Min(top.Y, bottom), 2 * half, Math.Max(1, Math.Abs(bottom - top.Y)));
         }
 
         private static Color Or(Color color, Color otherwise)

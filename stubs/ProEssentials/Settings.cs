@@ -143,12 +143,29 @@ namespace Gigasoft.ProEssentials
         public int RYAxisComparisonSubsets { get; set; }
         public PolyMode PolyMode { get; set; }
         public PlotOptionItems Option { get; } = new PlotOptionItems();
+
+        /// <summary>The chart's plotting method by name.</summary>
+        internal virtual string MethodName
+        {
+            get { return string.Empty; }
+        }
+
+        /// <summary>Whether a subset is drawn as bars: its entry in Methods, else the chart's plotting method, is a bar method.</summary>
+        internal bool IsBar(int subset)
+        {
+            return (Methods.Length() > subset ? Methods[subset].ToString() : MethodName).StartsWith("Bar");
+        }
     }
 
     /// <summary>The plotting settings of a chart whose plotting method is of type TMethod.</summary>
     public class PlotItems<TMethod> : PlotItems
     {
         public TMethod Method { get; set; }
+
+        internal override string MethodName
+        {
+            get { return Method.ToString(); }
+        }
     }
 
     public class PlotOptionItems
@@ -247,7 +264,9 @@ namespace Gigasoft.ProEssentials
         public PeArray<Color> YAxisColor { get; } = new PeArray<Color>();
         public PeArray<string> YAxisText { get; } = new PeArray<string>();
         public PeArray<AnnotationInFront> YAxisInFront { get; } = new PeArray<AnnotationInFront>();
-        public bool YAxisShow { get; set; }
+
+        /// <summary>Whether the lines at Y values are drawn while the annotations show; they are unless turned off.</summary>
+        public bool YAxisShow { get; set; } = true;
         public string BottomMargin { get; set; }
         public string LeftMargin { get; set; }
         public string RightMargin { get; set; }
