@@ -2,14 +2,16 @@
 // (the wcl stand-in's devices are TCP ports on 127.0.0.1). It listens on a TCP port on 127.0.0.1
 // and speaks the EPsd protocol: 34-byte commands (4-byte code, arguments, checksum) or the 4 raw
 // bytes of a cancel, "get" replies as packets of payload and checksum, an 18-byte acknowledge for
-// "modify" commands and an 18-byte error packet in place of any reply. It keeps a small state: its
-// clock, recording on or off, storage rate, connection, CT rating and the files on its card (start
-// sectors, headers and records, with or without waveforms), built from PQProFramework's TSS
-// structures; recording grows a file and formatting empties the card.
+// "modify" commands and an 18-byte error packet in place of any reply, at the pace of the serial
+// line that feeds its radio. It keeps a small state: its clock, recording on or off, storage rate,
+// connection, CT rating and the files on its card (start sectors, headers and records, with or
+// without waveforms), built from PQProFramework's TSS structures; recording grows a file and
+// formatting empties the card.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using PQProFramework.Data.HeaderStructs.TSS;
 using PQProFramework.Data.RMSRecordStructs.TSS;
 using PQProFramework.Elements.EP.Acknowledge;
@@ -29,6 +31,8 @@ namespace Stubs.Instrument
 
         private const int CommandLength = 34, Sector = 512, SamplesPerCycle = 128, MaxFiles = 100, EntriesPerDirectory = 15;
         private const uint MaxRecords = 1000000;
+        // Its radio takes what it sends from a 115200-baud serial line (10 bits a byte).
+        private const int BytesPerSecond = 11520;
         // 0.01 V and 1 A a bin once the program doubles the TSS scales (VDec and IDec are in tenths).
         private const ushort VDecScale = 3000, VBinScale = 60000, IDecScale = 5, IBinScale = 1;
         private static readonly ushort[] StorageRates = { 1, 2, 5, 10, 30, 60, 300, 600, 900 };
@@ -129,9 +133,10 @@ namespace Stubs.Instrument
         #region Link
 
         /// <summary>
-        /// Reads and answers one command; false when the peer has closed the link. A cancel that
-        /// comes between commands (after the last packet of a transfer) is answered when the host
-        /// asks for the rest of the records.
+        /// Reads and answers one command; false when the peer has closed the link. The packets of a
+        /// reply go one by one, each taking its time on the serial line. A cancel that comes between
+        /// commands (after the last packet of a transfer) is answered when the host asks for the
+        /// rest of the records.
         /// </summary>
         protected override bool Serve()
         {
@@ -172,6 +177,7 @@ namespace Stubs.Instrument
                     return true;
                 }
                 Send(Packets[Index]);
+                Thread.Sleep(Packets[Index].Length * 1000 / BytesPerSecond);
             }
             return true;
         }
@@ -368,12 +374,14 @@ namespace Stubs.Instrument
             var Bytes = new List<byte>(EndianConverter.StructToBytes(Record));
             if (WithWaveforms && TheFile.Waveforms)
             {
-                // V1, V2, V3, I1, I2, I3 in bins, each sample shifted left by one bit.
+                // V1, V2, V3, I1, I2, I3, each sample shifted left by one bit: the program reads a
+                // voltage sample in bins of twice the voltage scale and a current sample in bins of
+                // the current scale times the record's CT rating / 1000.
                 for (int Channel = 0; Channel < 6; Channel++)
                     for (int Sample = 0; Sample < SamplesPerCycle; Sample++)
                     {
-                        double Peak = Channel < 3 ? Volts(Channel * 2) * Math.Sqrt(2) / 2 : 50 * Math.Sqrt(2) / 2;
-                        short Value = (short)(Peak * Math.Sin(2 * Math.PI * Sample / SamplesPerCycle - Channel % 3 * 2 * Math.PI / 3));
+                        double Peak = Channel < 3 ? Volts(Channel * 2) * Math.Sqrt(2) / 2 : 50 * Math.Sqrt(2) * 1000 / TheFile.CTRating;
+                        short Value = (short)Math.Round(Peak * Math.Sin(2 * Math.PI * Sample / SamplesPerCycle - Channel % 3 * 2 * Math.PI / 3));
                         Bytes.AddRange(BitConverter.GetBytes((short)(Value << 1)));
                     }
             }
