@@ -140,18 +140,22 @@ namespace Gigasoft.ProEssentials
         /// Draws each graph annotation that has a value at its X/Y, on the right Y axis when its type is
         /// 1000 or more. By the type below 1000: 1 to 36 a dot; 45 and 100 to 999 a line from the
         /// annotation before; 47 a rectangle from the annotation before; others no mark. Any text is
-        /// written at the point. While shown, each line annotation at a Y value is drawn across the
-        /// plot area, at that value of the right Y axis when its type is 1000 or more, with its text
-        /// at its left end.
+        /// written at the point. While shown, each line annotation at a Y value that has a colour (a
+        /// slot left unset has none) is drawn across the plot area, at that value of the right Y axis
+        /// when its type is 1000 or more, with its text at its left end.
         /// </summary>
         private void DrawAnnotations(Graphics graphics, AxisScale[] scales)
         {
             LineAnnotationItems lines = PeAnnotation.Line;
             for (int i = 0; lines.YAxisShow && i < lines.YAxis.Length(); i++)
             {
+                if (lines.YAxisColor[i].IsEmpty)
+                {
+                    continue;
+                }
                 AxisScale scale = scales[(int)lines.YAxisType[i] >= 1000 ? 1 : 0];
                 PointF left = scale.ToPixel(scale.MinX, lines.YAxis[i]);
-                using (Brush brush = new SolidBrush(Or(lines.YAxisColor[i], Or(PeColor.GraphForeground, ForeColor))))
+                using (Brush brush = new SolidBrush(lines.YAxisColor[i]))
                 using (Pen pen = new Pen(brush))
                 {
                     graphics.DrawLine(pen, scale.Area.Left, left.Y, scale.Area.Right, left.Y);
