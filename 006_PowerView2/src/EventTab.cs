@@ -120,8 +120,9 @@ namespace PowerView2
 
             RMSButton.Text = "RMS";
 
-            // Dips get no RMS toggle, so there is no RMS annotation state to stash for them.
-            if (GetEventType() != EventType.SagSwell)
+            // Spikes get no RMS toggle (their events carry no RMS samples), so there is no RMS
+            // annotation state to stash for them.
+            if (GetEventType() != EventType.Spike)
             {
                 RMSButton.Visible = true;
                 rmsBubbles[m_ActiveRecordNum] = GetBubbles();

@@ -14,6 +14,9 @@ using PowerView2.Forms.PQD;
 using PowerView2.States.Graph_Controls;
 using PowerView2.States.Organizers;
 using PowerView2.Tabs;
+using PQProFramework.Data.EventRecordStructs;
+using PQProFramework.Data.HeaderStructs.TSQ;
+using PQProFramework.Helpers;
 using Tests.Files;
 using Tests.Forms;
 using Tests.PQD;
@@ -129,6 +132,50 @@ namespace Tests.Tabs
                 // The second event is left out of the export.
                 Rows[1].Cells["ExportColumn"].Value = false;
                 Assert.Equal(Enumerable.Repeat(Observation, 3), ExportPQDIF(Main, "Events.pqd"));
+            }
+        }
+
+        [Fact]
+        public void SpikeEventRowClickedShowsItsWaveform()
+        {
+            // One V1 spike of a cycle at 1024 samples a cycle (V1 rising 0 to 1023 counts) stored
+            // after the records, as a downloaded file holds it.
+            string Raw = RawTSQ.Write(Folder, Header =>
+            {
+                Header.H1.DownloadedFlag = 0x38;
+                Header.H2.EventEnableFlag = EventEnableFlag.SpikeDetect;
+                Header.H2.NumSpikeEvents.SetValue(1);
+                Header.H2.NumHalfCyclesPerVSpike = 2;
+                Header.H2.SpikeSamplesPerCycle = 1024;
+                return Header;
+            }, 12000, 12100, 11900);
+            var Spike = RawTSQ.Zeroed<SpikeEventStruct>(512);
+            Spike.S = (byte)'S';
+            Spike.WaveformNumber.SetValue(1);
+            Spike.SpikeFlag = SpikeFlag.V1;
+            Spike.SamplesPerCycle = 1024;
+            Spike.StartTime.SetDate(RawTSQ.Start.AddSeconds(1), false);
+            byte[] Event = new byte[2 * 8192 + 512];
+            EndianConverter.StructToBytes(Spike, RealTimeDataApplication.DSP).CopyTo(Event, 0);
+            for (short Sample = 0; Sample < 1024; Sample++)
+            {
+                BitConverter.GetBytes(Sample).CopyTo(Event, 498 + 2 * Sample);
+            }
+            using (var Writer = new FileStream(Raw, FileMode.Append))
+            {
+                Writer.Write(Event, 0, Event.Length);
+            }
+            using (MainWindow Main = new MainWindow())
+            {
+                _ = Main.Handle;
+                FileBase Processed = RawTSQ.OpenProcessed(Raw);
+                Processed.Close();
+                SaveTests.Open(Main, Processed.FullPath);
+                SpikeEventTab Tab = Main.Controls.OfType<TabControl>().Single().TabPages.OfType<SpikeEventTab>().Single();
+                typeof(EventTab).GetMethod("dataGridView1_CellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Tab, new object[] { null, new DataGridViewCellEventArgs(0, 0) });
+                MyGraph Graph = Tab.Controls.OfType<MyGraph>().Single();
+                PumpUntil(() => Graph.PeData.Points > 0);
+                Assert.Equal(1024, Graph.PeData.Points);
             }
         }
 
