@@ -1,13 +1,20 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using PowerView2;
 using PowerView2.Constants;
 using PowerView2.Elements.CSV;
 using PowerView2.Elements.CSV.Details;
 using PowerView2.FileHelpers;
 using Tests.Files;
+using Tests.Forms;
+using Tests.Save;
 using Xunit;
+using AppContext = PowerView2.Framework.AppContext;
 
 namespace Tests.CSV
 {
@@ -54,6 +61,41 @@ namespace Tests.CSV
             Assert.StartsWith("Q0001", Lines[1]);
             Assert.Equal(new[] { "", "Feeder 2", "", ",,,V1ac", "Record,Date,Time,Avg (V)" }, Lines.Skip(2).Take(5));
             Assert.Equal(new[] { "1,2024/03/05,10:00:00,120", "2,2024/03/05,10:00:01,121", "3,2024/03/05,10:00:02,119" }, Lines.Skip(7));
+        }
+
+        [Fact]
+        public void MenuExportOfARecordingWithoutWaveformsWritesItsFile()
+        {
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                _ = Main.Handle;
+                // An EPsd recording without waveforms offers no harmonic resolution.
+                SaveTests.Open(Main, RawTSE.WriteTSS(Path.Combine(Folder, "EP0001.TSS"), RawTSQ.Start, true, 12000, 12100));
+                string ThePath = Path.Combine(Folder, "EP0001.CSV");
+                Dialogs.Answer(Dialog =>
+                {
+                    if (Dialog is ReportForm)
+                    {
+                        Dialogs.AnswerFile(ThePath);
+                        ((Button)Dialog.Controls.Find("okButton", true).Single()).PerformClick();
+                    }
+                    return Dialog is ReportForm;
+                });
+                // File > Export Formats > CSV, with the settings the trend tab offers.
+                typeof(MainWindow).GetMethod("CSVExport", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, new object[] { null, EventArgs.Empty });
+                var Operations = (IList)typeof(MainWindow).GetField("m_CurrentOperations", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
+                for (int i = 0; i < 1000 && Operations.Count > 1; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                AppContext.File.Close();
+                AppContext.File = null;
+
+                // After the header rows, a row a record: V1 min, avg and max at an EPsd's 600 / 60000 x 2 scale.
+                Assert.Equal(new[] { "1,2024/03/05,10:00:00,000,240,240,240", "2,2024/03/05,10:00:01,000,242,242,242" }, File.ReadAllLines(ThePath).Skip(5).Select(Line => Line.Substring(0, 37)));
+            }
         }
     }
 }

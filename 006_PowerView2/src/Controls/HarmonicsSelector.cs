@@ -318,13 +318,13 @@ namespace PowerView2.Controls
             /* Resolution ... */
             ResolutionComboBox.Items.Clear();
             ResolutionComboBox.Items.AddRange(PossibleResolution);
-            // SelectedIndex = 0 throws if GetResolutions returns no entries.
-            ResolutionComboBox.SelectedIndex = 0;
+            // A file with no harmonic resolution leaves the list empty and unselected.
+            ResolutionComboBox.SelectedIndex = PossibleResolution.Length > 0 ? 0 : -1;
 
             /* Aggregation ... Intervals ... */
             AggregationComboBox.Items.Clear();
             AggregationComboBox.Items.AddRange(AggregationPeriod.GetPeriods(Interval));
-            // The same applies if GetPeriods returns an empty list.
+            // SelectedIndex = 0 throws if GetPeriods returns an empty list.
             AggregationComboBox.SelectedIndex = 0;
 
             /* Event Behaviour ... */
