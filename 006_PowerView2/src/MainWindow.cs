@@ -238,6 +238,7 @@ namespace PowerView2
                 if (!value)
                 {
                     ViewAdjustmentsToolStripMenuItem.Visible = false;
+                    IECOnlyToolStripMenuItem.Enabled = false;
                 }
 
                 // Visibility follows the Enabled state, so disabled instrument-tab items are

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using PowerView2;
 using PowerView2.Constants;
 using PowerView2.Forms;
+using PowerView2.Forms.IEC;
 using PowerView2.Helpers;
 using PowerView2.Settings;
 using Tests.Forms;
@@ -48,12 +49,34 @@ namespace Tests.Files
         }
 
         [Fact]
-        public void SaveIECOnlyIsOffWithNoFileOpen()
+        public void SaveIECOnlyIsOffAfterClose()
         {
+            AppContext.File = null;
             using (MainWindow Main = new MainWindow())
             {
+                _ = Main.Handle;
+                // A continuous recording with waveforms of 12 cycles of 256 samples a record.
+                FileBase Recording = RawTSQ.OpenProcessed(RawTSQ.Write(Folder, Header => Header, new ushort[] { 12000, 12100, 11900 }, 12, (Record, Sample) => 0, 256));
+                Recording.Close();
+                SaveTests.Open(Main, Recording.FullPath);
                 var Item = (ToolStripMenuItem)typeof(MainWindow).GetField("IECOnlyToolStripMenuItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
-                // A click on it would save the IEC data of the open file.
+
+                // Setup > IEC 62586-2... with V-magnitude ticked turns the item on.
+                Dialogs.Answer(Dialog =>
+                {
+                    if (Dialog is IECSettingsForm)
+                    {
+                        ((CheckBox)Dialog.Controls.Find("VMagnitudeCheckBox", true)[0]).Checked = true;
+                        ((Button)Dialog.Controls.Find("OKButton", true)[0]).PerformClick();
+                    }
+                    return Dialog is IECSettingsForm;
+                });
+                typeof(MainWindow).GetMethod("IEC61000430SetupToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, new object[] { null, EventArgs.Empty });
+                Assert.True(Item.Enabled);
+
+                // File > Close: a click on the item would save the IEC data of no file.
+                typeof(MainWindow).GetMethod("closeFileToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, new object[] { null, EventArgs.Empty });
+                Assert.Null(AppContext.File);
                 Assert.False(Item.Enabled);
             }
         }
