@@ -410,9 +410,12 @@ namespace PowerView2
             rctWorker.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs args)
             {
                 EndProgress();
-                // The task is removed before onComplete runs, so a cancel issued from onComplete
-                // never reaches a finished task.
+                // The task is removed and Working cleared before onComplete runs, so a cancel
+                // issued from onComplete never reaches a finished task, and an onComplete that
+                // throws (opening a written report where no program takes PDF files) leaves no
+                // task counted as running.
                 m_CurrentOperations.Remove(task);
+                Working = false;
                 // By default onComplete runs even after an exception. Passing
                 // callOnCompleteOnError = false skips it when the work threw. The error message is
                 // shown in both cases.
@@ -424,9 +427,6 @@ namespace PowerView2
                 {
                     MessageBox.Show(args.Error.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-                // Working is cleared last, after completion handling and any error box has been
-                // dismissed.
-                Working = false;
             };
             // Progress is shown and the task is registered before the worker starts, so a
             // fast-finishing worker cannot remove the task before it has been added.

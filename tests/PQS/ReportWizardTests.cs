@@ -15,6 +15,8 @@ using PowerView2.Elements.PQS.Adder.Specific;
 using PowerView2.Elements.PQS.Page.Specific;
 using PowerView2.Forms.PQS;
 using Tests.Files;
+using Tests.Forms;
+using Tests.Save;
 using Xunit;
 using AppContext = PowerView2.Framework.AppContext;
 
@@ -135,6 +137,56 @@ namespace Tests.PQS
                 }
                 AppContext.File.Close();
             }
+        }
+
+        [Fact]
+        public void MainWindowClosesAfterAReportIsWritten()
+        {
+            AppContext.File = null;
+            MainWindow Main = new MainWindow();
+            _ = Main.Handle;
+            FileBase Recording = RawTSQ.OpenProcessed(RawTSQ.Write(Folder, 12000, 12100, 11900));
+            Recording.Close();
+            SaveTests.Open(Main, Recording.FullPath);
+
+            // Reports > Report Wizard..., Write Report with the settings it offers.
+            string Report = Path.Combine(Folder, "Report.pdf");
+            Dialogs.Answer(Dialog =>
+            {
+                if (Dialog is PQSForm)
+                {
+                    Dialogs.AnswerFile(Report);
+                    ((Button)Dialog.Controls.Find("WriteReportButton", true)[0]).PerformClick();
+                }
+                return Dialog is PQSForm;
+            });
+            typeof(MainWindow).GetMethod("ReportToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, new object[] { null, EventArgs.Empty });
+            // The written report is then opened; where no program takes PDF files that ends in an
+            // error box, closed here.
+            var Error = Dialogs.Answer(Box =>
+            {
+                Box.Close();
+                return true;
+            });
+            var Operations = (System.Collections.IList)typeof(MainWindow).GetField("m_CurrentOperations", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
+            for (int i = 0; i < 3000 && Operations.Count > 1; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Error.Stop();
+            Assert.True(PdfReader.Open(Report, PdfDocumentOpenMode.Import).PageCount > 1);
+
+            // Closing, No to any question: a report task still counted as running keeps the
+            // window open.
+            var Question = Dialogs.Answer(Box =>
+            {
+                Box.DialogResult = DialogResult.No;
+                return true;
+            });
+            Main.Close();
+            Question.Stop();
+            Assert.True(Main.IsDisposed);
         }
     }
 }
