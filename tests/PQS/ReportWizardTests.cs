@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using PdfSharp.Fonts;
+using PdfSharp.Pdf.IO;
 using PowerView2;
 using PowerView2.Constants;
 using PowerView2.Controls.PQS;
@@ -13,6 +14,8 @@ using PowerView2.Elements.PQS.Page.Specific;
 using PowerView2.Elements.PQS.Table;
 using PowerView2.Forms.PQS;
 using Tests.Files;
+using Tests.Forms;
+using Tests.PQPro;
 using Tests.Save;
 using Xunit;
 using AppContext = PowerView2.Framework.AppContext;
@@ -118,6 +121,52 @@ namespace Tests.PQS
                 Assert.Equal(169.7, Phasor.Y[1], 1);
                 AppContext.File.Close();
             }
+        }
+
+        [Fact]
+        public void MainWindowClosesAfterAReportIsWritten()
+        {
+            AppContext.File = null;
+            MainWindow Main = new MainWindow();
+            _ = Main.Handle;
+            FileBase Recording = RawTSQ.OpenProcessed(RawTSQ.Write(Folder, 12000, 12100, 11900));
+            Recording.Close();
+            SaveTests.Open(Main, Recording.FullPath);
+
+            // Reports > Report Wizard..., Write Report with the settings it offers.
+            string Report = Path.Combine(Folder, "Report.pdf");
+            Dialogs.Answer(Dialog =>
+            {
+                if (Dialog is PQSForm)
+                {
+                    Dialogs.AnswerFile(Report);
+                    ((Button)Dialog.Controls.Find("WriteReportButton", true)[0]).PerformClick();
+                }
+                return Dialog is PQSForm;
+            });
+            typeof(MainWindow).GetMethod("ReportToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, new object[] { null, EventArgs.Empty });
+            // The written report is then opened; where no program takes PDF files that ends in an
+            // error box, closed here.
+            var Error = Dialogs.Answer(Box =>
+            {
+                Box.Close();
+                return true;
+            });
+            var Operations = (System.Collections.IList)typeof(MainWindow).GetField("m_CurrentOperations", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
+            InstrumentLinkTests.PumpUntil(() => Operations.Count <= 1);
+            Error.Stop();
+            Assert.True(PdfReader.Open(Report, PdfDocumentOpenMode.Import).PageCount > 1);
+
+            // Closing, No to any question: a report task still counted as running keeps the
+            // window open.
+            var Question = Dialogs.Answer(Box =>
+            {
+                Box.DialogResult = DialogResult.No;
+                return true;
+            });
+            Main.Close();
+            Question.Stop();
+            Assert.True(Main.IsDisposed);
         }
     }
 }
