@@ -103,12 +103,12 @@ namespace Stubs.Instrument
             m_Headers.H2.NominalVoltage = 120;
             m_Headers.H2.SDCardSize = 8;
             m_Headers.H2.MaxNumRecords.SetValue(MaxRecordsPerFile);
-            // Events hold two cycles of waveform at 256 samples a cycle (a spike half a cycle at
+            // Events hold two cycles of waveform at 256 samples a cycle (a spike one cycle at
             // 1024) and 20 half-cycle RMS values.
             m_Headers.H2.EventEnableFlag = EventEnableFlag.SpikeDetect | EventEnableFlag.UnderOverVolt | EventEnableFlag.CurrentInrush;
             m_Headers.H2.NumCyclesPerIRush = m_Headers.H2.NumCyclesPerVSagSwell = 2;
             m_Headers.H2.NumHalfCyclesPerIRushRMS = m_Headers.H2.NumHalfCyclesPerVUORMS = 20;
-            m_Headers.H2.NumHalfCyclesPerVSpike = 1;
+            m_Headers.H2.NumHalfCyclesPerVSpike = 2;
             m_Headers.H2.SpikeSamplesPerCycle = 1024;
             m_Headers.H3.Freq1 = 60;
 
