@@ -66,9 +66,7 @@ namespace Tests.Files
         private void Open(MainWindow Main)
         {
             Start(Main);
-            FileBase Processed = RawTSQ.OpenProcessed(RawTSQ.WriteContinuous(Folder, Header => Header, 50, Sine));
-            Processed.Close();
-            SaveTests.Open(Main, Processed.FullPath, false);
+            SaveTests.Open(Main, RawTSQ.Processed(RawTSQ.WriteContinuous(Folder, Header => Header, 50, Sine)), false);
         }
 
         /// <summary>

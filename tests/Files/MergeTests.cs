@@ -56,9 +56,7 @@ namespace Tests.Files
             {
                 _ = Main.Handle;
                 // A continuous recording with waveforms of 12 cycles of 256 samples a record.
-                FileBase Recording = RawTSQ.OpenProcessed(RawTSQ.Write(Folder, Header => Header, new ushort[] { 12000, 12100, 11900 }, 12, (Record, Sample) => 0, 256));
-                Recording.Close();
-                SaveTests.Open(Main, Recording.FullPath);
+                SaveTests.Open(Main, RawTSQ.Processed(RawTSQ.Write(Folder, Header => Header, new ushort[] { 12000, 12100, 11900 }, 12, (Record, Sample) => 0, 256)));
                 var Item = (ToolStripMenuItem)typeof(MainWindow).GetField("IECOnlyToolStripMenuItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
 
                 // Setup > IEC 62586-2... with V-magnitude ticked turns the item on.

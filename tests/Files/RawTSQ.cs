@@ -164,15 +164,23 @@ namespace Tests.Files
 
         /// <summary>
         /// Processes a raw recording as the open path does before its tabs open
-        /// (MainWindow.CompressFile) and opens the processed copy, as the program then does.
+        /// (MainWindow.CompressFile) and returns the processed copy's path.
         /// </summary>
-        public static FileBase OpenProcessed(string TheRawPath)
+        public static string Processed(string TheRawPath)
         {
             FileBase Raw = FileFactory.CreateFile(TheRawPath);
             string ProcessedPath = Path.ChangeExtension(TheRawPath, null) + "p.TSQ";
             new FileCompressor(ProcessedPath, 0, Raw.GetNumRecord(), false, false, null, true).Compress(Raw, Percent => { });
             Raw.Close();
-            return FileFactory.CreateFile(ProcessedPath);
+            return ProcessedPath;
+        }
+
+        /// <summary>
+        /// Processes a raw recording (Processed) and opens the processed copy, as the program then does.
+        /// </summary>
+        public static FileBase OpenProcessed(string TheRawPath)
+        {
+            return FileFactory.CreateFile(Processed(TheRawPath));
         }
     }
 }

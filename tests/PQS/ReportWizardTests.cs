@@ -40,16 +40,6 @@ namespace Tests.PQS
             Directory.Delete(Folder, true);
         }
 
-        /// <summary>
-        /// The processed copy of the raw recording at TheRaw, as the open path makes it.
-        /// </summary>
-        private static string Processed(string TheRaw)
-        {
-            FileBase Processed = RawTSQ.OpenProcessed(TheRaw);
-            Processed.Close();
-            return Processed.FullPath;
-        }
-
         private static PQSForm Wizard(MainWindow Main)
         {
             return (PQSForm)typeof(MainWindow).GetField("MainPQSForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
@@ -64,7 +54,7 @@ namespace Tests.PQS
                 _ = Main.Handle;
                 // I1 steps from 800 to 1600 counts at 10:01:30; the demand form's interval is set to 1 minute.
                 ushort[] I1 = Enumerable.Range(0, 120).Select(Second => (ushort)(Second < 90 ? 800 : 1600)).ToArray();
-                SaveTests.Open(Main, Processed(RawTSQ.Write(Folder, Header => Header, Enumerable.Repeat((ushort)12000, 120).ToArray(), 0, null, 16, I1)));
+                SaveTests.Open(Main, RawTSQ.Processed(RawTSQ.Write(Folder, Header => Header, Enumerable.Repeat((ushort)12000, 120).ToArray(), 0, null, 16, I1)));
                 ((ComboBox)Main.DemandForm.Controls.Find("integrationCombo", true).Single()).SelectedIndex = 0;
 
                 // The report's demand section with the wizard's default settings: the current demand's table
@@ -86,7 +76,7 @@ namespace Tests.PQS
             using (MainWindow Main = new MainWindow())
             {
                 _ = Main.Handle;
-                SaveTests.Open(Main, Processed(RawTSQ.Write(Folder, RawTSQ.WithEvents, Enumerable.Repeat((ushort)12000, 10).ToArray())));
+                SaveTests.Open(Main, RawTSQ.Processed(RawTSQ.Write(Folder, RawTSQ.WithEvents, Enumerable.Repeat((ushort)12000, 10).ToArray())));
                 // The wizard's report with the settings it offers (ReportToolStripMenuItem_Click).
                 PQSReportWriter Writer = new PQSReportWriter(AppContext.File, Main.Controls.OfType<TabControl>().Single(), Main.DemandForm);
                 Writer.SetTabs(Wizard(Main).Value);
@@ -112,7 +102,7 @@ namespace Tests.PQS
             {
                 _ = Main.Handle;
                 // V1 a sine of 169.7 V peak (120 V RMS), 16 samples a cycle; its records hold no averages.
-                SaveTests.Open(Main, Processed(RawTSQ.WriteContinuous(Folder, 10, 3, (Record, Sample) => (short)(16970 * Math.Sin(Sample * Math.PI / 8)))), false);
+                SaveTests.Open(Main, RawTSQ.Processed(RawTSQ.WriteContinuous(Folder, 10, 3, (Record, Sample) => (short)(16970 * Math.Sin(Sample * Math.PI / 8)))), false);
                 VectorTab Tab = Main.Controls.OfType<TabControl>().Single().TabPages.OfType<VectorTab>().Single();
                 Tab.Renew();
                 // V1's phasor (annotation 1, its tip) at its angle and the peak of its fundamental.
@@ -129,9 +119,7 @@ namespace Tests.PQS
             AppContext.File = null;
             MainWindow Main = new MainWindow();
             _ = Main.Handle;
-            FileBase Recording = RawTSQ.OpenProcessed(RawTSQ.Write(Folder, 12000, 12100, 11900));
-            Recording.Close();
-            SaveTests.Open(Main, Recording.FullPath);
+            SaveTests.Open(Main, RawTSQ.Processed(RawTSQ.Write(Folder, 12000, 12100, 11900)));
 
             // Reports > Report Wizard..., Write Report with the settings it offers.
             string Report = Path.Combine(Folder, "Report.pdf");

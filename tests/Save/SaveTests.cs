@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using PowerView2;
 using PowerView2.Elements.PVT;
-using PowerView2.FileHelpers;
 using PowerView2.Forms.PQS;
 using PowerView2.Settings;
 using PQProFramework.Extensions;
@@ -50,15 +49,6 @@ namespace Tests.Save
             return Tab;
         }
 
-        private string Processed()
-        {
-            FileBase Raw = FileFactory.CreateFile(RawTSQ.Write(Folder, 12000, 12100, 11900));
-            string ProcessedPath = Path.Combine(Folder, "Q0001p.TSQ");
-            new FileCompressor(ProcessedPath, 0, Raw.GetNumRecord(), false, false, null, true).Compress(Raw, Percent => { });
-            Raw.Close();
-            return ProcessedPath;
-        }
-
         private static object Call(MainWindow Main, string TheMethod, params object[] TheArguments)
         {
             return typeof(MainWindow).GetMethod(TheMethod, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, TheArguments);
@@ -71,7 +61,7 @@ namespace Tests.Save
             using (MainWindow Main = new MainWindow())
             {
                 _ = Main.Handle;
-                RMSTab Tab = Open(Main, Processed());
+                RMSTab Tab = Open(Main, RawTSQ.Processed(RawTSQ.Write(Folder, 12000, 12100, 11900)));
                 Tab.Text = "Feeder";
                 string ThePath = AppContext.File.FullPath;
 
@@ -100,7 +90,7 @@ namespace Tests.Save
             using (MainWindow Main = new MainWindow())
             {
                 _ = Main.Handle;
-                Open(Main, Processed()).Text = "Feeder";
+                Open(Main, RawTSQ.Processed(RawTSQ.Write(Folder, 12000, 12100, 11900))).Text = "Feeder";
                 FileBase Recording = AppContext.File;
                 string ThePath = Path.Combine(Folder, "Layout.PVT");
 

@@ -54,9 +54,7 @@ namespace Tests.Tabs
         /// </summary>
         private RMSTab Open(MainWindow Main)
         {
-            FileBase Processed = RawTSQ.OpenProcessed(RawTSQ.Write(Folder, 12000, 12100, 11900));
-            Processed.Close();
-            return SaveTests.Open(Main, Processed.FullPath);
+            return SaveTests.Open(Main, RawTSQ.Processed(RawTSQ.Write(Folder, 12000, 12100, 11900)));
         }
 
         /// <summary>
@@ -159,9 +157,7 @@ namespace Tests.Tabs
             using (MainWindow Main = new MainWindow())
             {
                 _ = Main.Handle;
-                FileBase Processed = RawTSQ.OpenProcessed(Raw);
-                Processed.Close();
-                SaveTests.Open(Main, Processed.FullPath);
+                SaveTests.Open(Main, RawTSQ.Processed(Raw));
                 SpikeEventTab Tab = Main.Controls.OfType<TabControl>().Single().TabPages.OfType<SpikeEventTab>().Single();
                 typeof(EventTab).GetMethod("dataGridView1_CellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Tab, new object[] { null, new DataGridViewCellEventArgs(0, 0) });
                 MyGraph Graph = Tab.Controls.OfType<MyGraph>().Single();
