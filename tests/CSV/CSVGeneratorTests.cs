@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using PowerView2;
 using PowerView2.Constants;
@@ -12,6 +11,7 @@ using PowerView2.Elements.CSV.Details;
 using PowerView2.FileHelpers;
 using Tests.Files;
 using Tests.Forms;
+using Tests.PQPro;
 using Tests.Save;
 using Xunit;
 using AppContext = PowerView2.Framework.AppContext;
@@ -85,11 +85,7 @@ namespace Tests.CSV
                 // File > Export Formats > CSV, with the settings the trend tab offers.
                 typeof(MainWindow).GetMethod("CSVExport", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, new object[] { null, EventArgs.Empty });
                 var Operations = (IList)typeof(MainWindow).GetField("m_CurrentOperations", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main);
-                for (int i = 0; i < 1000 && Operations.Count > 1; i++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                InstrumentLinkTests.PumpUntil(() => Operations.Count <= 1);
                 AppContext.File.Close();
                 AppContext.File = null;
 
