@@ -170,8 +170,8 @@ namespace CFF_Library.Elements.CFF.DAT
 
                 case CFFCreator.binary:
                 case CFFCreator.BINARY:
-                    // The casts are unchecked, so values outside the uint or short range wrap
-                    // before the range checks in WriteBINARYSample see them.
+                    // The casts are unchecked, so values outside the uint range wrap before the
+                    // range checks in WriteBINARYSample see them; analog values are checked first.
                     uint Number = (uint)TheSampleNumber;
                     uint? Stamp = null;
                     if (TheTimestamp.HasValue) { Stamp = (uint)TheTimestamp.Value; }
@@ -181,7 +181,7 @@ namespace CFF_Library.Elements.CFF.DAT
                     {
                         int? AnalogValue = TheAnalogValues[I];
                         Values[I] = null;
-                        if (AnalogValue.HasValue) { Values[I] = (short)AnalogValue.Value; }
+                        if (AnalogValue.HasValue) { VerifyRange(AnalogValue.Value, -32767, 32767); Values[I] = (short)AnalogValue.Value; }
                     }
 
                     ushort[] Statuses = new ushort[StatusValueNumbers];
