@@ -474,7 +474,7 @@ internal sealed class DigitCounter
 		string valueString = String.Format(System.Globalization.CultureInfo.InvariantCulture, formatString, value);
 		// The value is formatted with 50 fixed decimals, then zeros are trimmed from both ends.
 		// For example, 100 becomes "100." and 0.5 becomes ".5".
-		string normalizedValueString = valueString.Trim(new Char[]{'0'});
+		string normalizedValueString = valueString.Trim(new Char[]{'0', '-'});
 		this.fractal = 0;
 		this.decimals = 0;
 
