@@ -105,7 +105,7 @@ internal class GaugeServiceProxy: IGaugeServiceProvider
 	{
 		get 
 		{
-			return provider.CoreAssembly;
+			return provider != null ? provider.CoreAssembly : null;
 		}
 	}
 
