@@ -22,9 +22,8 @@ using System.ComponentModel;
                 // unchanged instead of throwing.
                 if (_validDecimal == true)
                 {
-                    // This parse uses the editor's culture, while OnDecimalTextChanged checks with
-                    // the current culture, so text can be marked valid yet fail here when the two
-                    // differ.
+                    // This parse uses the editor's culture, the same culture OnDecimalTextChanged
+                    // checks with.
                     return double.Parse(textBoxDecimal.Text, _cultureInfo);
                 }
                 else
@@ -168,7 +167,7 @@ using System.ComponentModel;
 			_validDecimal = true;
 			try
 			{
-				double.Parse(textBoxDecimal.Text);
+				double.Parse(textBoxDecimal.Text, _cultureInfo);
 				_errorProvider.SetError(textBoxDecimal, "");
 				// Fill is restored once the text parses, giving back the space that held the error
 				// icon.
