@@ -93,7 +93,7 @@ namespace Maker.Elements.FAT
 
         /// <summary>
         /// Date bits are 15–9 for years after 1980, 8–5 for month and 4–0 for day. Time bits are
-        /// 15–11 for hour, 10–5 for minute and 4–0 for the value used as seconds. For example, time
+        /// 15–11 for hour, 10–5 for minute and 4–0 for seconds divided by two. For example, time
         /// 0x63E0 gives hour 12, minute 31 and seconds 0. A zero month or day, as in an all-zero
         /// date, or an hour above 23, makes the DateTime constructor throw.
         /// </summary>
@@ -104,7 +104,7 @@ namespace Maker.Elements.FAT
             var TheDay = Date & 0x1F;
             var TheHour = (Time >> 11) & 0x1F;
             var TheMinute = (Time >> 5) & 0x3F;
-            var TheSecond = Time & 0x1F;
+            var TheSecond = (Time & 0x1F) * 2;
 
             return new DateTime(TheYear, TheMonth, TheDay, TheHour, TheMinute, TheSecond);
         }
