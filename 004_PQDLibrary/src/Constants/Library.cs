@@ -7,9 +7,9 @@ namespace PQD_Library.Constants
     static class Library
     {
         /// <summary>
-        /// Resolves against the current working directory; LoadFile requires an absolute path.
+        /// Resolves against the application base directory; LoadFile requires an absolute path.
         /// </summary>
-        public static readonly string PQDIFNetPath = Path.GetFullPath("PQDIFNet.dll");
+        public static readonly string PQDIFNetPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PQDIFNet.dll"));
         public static readonly Assembly PQDIFNet = Assembly.LoadFile(PQDIFNetPath);
 
         // Get Types from Dll
