@@ -146,7 +146,7 @@ namespace PQProFramework.Bluetooth
             int Index;
             bool Result = false;
 
-            Index = this.DeviceNamesListBox.FindString(Name);
+            Index = this.DeviceNamesListBox.FindStringExact(Name);
             if (Index != ListBox.NoMatches)
             {
                 this.DeviceNamesListBox.SetSelected(Index, true);
@@ -222,7 +222,10 @@ namespace PQProFramework.Bluetooth
             {
                 // Bluetooth isn't available. Cancel and leave.
                 DialogResult = DialogResult.Cancel;
-                this.Close();
+                if (this.IsHandleCreated)
+                {
+                    this.Close();
+                }
             }
         }
 
@@ -266,8 +269,8 @@ namespace PQProFramework.Bluetooth
             if (this._AutoConnect == true)
             {
                 // Auto-connect selects the named device and clicks Connect, which runs the
-                // double-click handler to pair. FindString matches by prefix, so the first name
-                // starting with the given text is selected.
+                // double-click handler to pair. FindStringExact matches the whole name, so only
+                // the device with the given name is selected.
                 if (SetSelected(_AutoConnectDeviceName))
                 {
                     this.ConnectButton.PerformClick();
