@@ -278,7 +278,7 @@ namespace PQProFramework.Communication
                             {
                                 // When idle longer than KEEPALIVE_INTERVAL seconds, a clock read
                                 // is queued to keep the link active.
-                                if ((DateTime.Now - m_LastCommandSentTime).TotalSeconds > KEEPALIVE_INTERVAL)
+                                if ((DateTime.Now - m_LastCommandSentTime).TotalSeconds > KEEPALIVE_INTERVAL && DateTime.Now >= m_CommandExecuteTime)
                                 {
                                     RequestCommand(Mode.MainPanel, CommandType.CLOCK_READ, null);
                                 }
@@ -549,9 +549,9 @@ namespace PQProFramework.Communication
             {
                 start = DateTime.Now;
                 byte[] buffer = new byte[packetSize];
-                // Sets the SOH byte in advance, since CheckForHeader consumes it from the port and
-                // only moves the offset past it.
-                buffer[0] = SOH[0];
+                // Sets the first byte (SOH, or 82 for RC replies) in advance, since CheckForHeader
+                // consumes it from the port and only moves the offset past it.
+                buffer[0] = m_CurrentCommand.IsRcCommand ? (byte)82 : SOH[0];
                 bufferCopy = new byte[packetSize];
                 bytesRead = 0;
                 bytesCopied = 0;
@@ -579,9 +579,9 @@ namespace PQProFramework.Communication
                     //The firmware takes a long time to respond when the SD card is formatting
                     //RC0680 command
                     int responseTimeout = m_CurrentCommand.Type == CommandType.FORMAT_SD ? ALTERNATE_RESPONSE_TIMEOUT : RESPONSE_TIMEOUT;
-                    // TimeSpan.Seconds is only the seconds part (0-59), not the total, so waits of
-                    // a minute or more wrap around.
-                    if (DateTime.Now.Subtract(start).Seconds > responseTimeout)
+                    // TotalSeconds is the whole elapsed time, so waits of a minute or more count
+                    // fully.
+                    if (DateTime.Now.Subtract(start).TotalSeconds > responseTimeout)
                     {
                         Log("Timed out reading packet. Timeout = " + responseTimeout);
                         LogFDR(String.Format("Timed out reading packet {0}.  Retrying packet...", packetNum + 1));
@@ -690,8 +690,14 @@ namespace PQProFramework.Communication
                 {
                     Log("Checksum error, sending NACK and retrying...");
                     LogFDR(String.Format("Checksum error with packet {0}.  Retrying packet...", packetNum + 1));
-                    SendNack();
-                    continue;
+                    if (numResends < MAXIMUM_RETRIES)
+                    {
+                        numResends++;
+                        SendNack();
+                        continue;
+                    }
+                    SendCancel();
+                    return CreateErrorMessage(ErrorCode.TimedOut, "Exceeded retries requesting packet.");
                 }
                 else if (packetStatus == PacketStatus.EVENT_OUT_OF_RANGE)
                 {
