@@ -102,9 +102,8 @@ namespace PQProFramework.Communication
 		public override void Close()
 		{
 			if(DEBUG) Debug.WriteLine("Try Disconnect INET");
-			// Socket is null until a peer connects, so Close before accept fails here before
-			// ListenSocket is closed.
-			if (this.Socket.Connected)
+			// Socket is null until a peer connects.
+			if (this.Socket != null && this.Socket.Connected)
 			{
 				this.Socket.Shutdown(SocketShutdown.Both);
 				this.Socket.Close();
