@@ -253,7 +253,16 @@ namespace PQProFramework.Communication.Internet
                 this.CommunicationSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
                 // connect to the server
-                this.CommunicationSocket.Connect(this._ServerIPAddress, this._ServerPort);
+                try
+                {
+                    this.CommunicationSocket.Connect(this._ServerIPAddress, this._ServerPort);
+                }
+                catch
+                {
+                    this.CommunicationSocket.Close();
+                    this.CommunicationSocket = null;
+                    throw;
+                }
 
                 // begin commmunication
                 base.StartCommunicate();
