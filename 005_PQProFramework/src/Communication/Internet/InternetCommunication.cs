@@ -197,11 +197,16 @@ namespace PQProFramework.Communication.Internet
             // set status to false
             this.ContinueCommunicating = false;
 
-            // shutdown the socket
-            this.CommunicationSocket.Shutdown(SocketShutdown.Both);
+            Socket TheSocket = this.CommunicationSocket;
 
-            // close the socket
-            this.CommunicationSocket.Close();
+            if (TheSocket != null)
+            {
+                // shutdown the socket
+                TheSocket.Shutdown(SocketShutdown.Both);
+
+                // close the socket
+                TheSocket.Close();
+            }
 
             // wait until it has completed
             this.CommunicationThread.Join();
@@ -212,11 +217,16 @@ namespace PQProFramework.Communication.Internet
             // set status to false
             this.ContinueCommunicating = false;
 
-            // shutdown the socket
-            this.CommunicationSocket.Shutdown(SocketShutdown.Both);
+            Socket TheSocket = this.CommunicationSocket;
 
-            // close the socket
-            this.CommunicationSocket.Close();
+            if (TheSocket != null)
+            {
+                // shutdown the socket
+                TheSocket.Shutdown(SocketShutdown.Both);
+
+                // close the socket
+                TheSocket.Close();
+            }
         }
 
     }
