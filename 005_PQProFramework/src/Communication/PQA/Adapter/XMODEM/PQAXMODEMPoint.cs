@@ -98,6 +98,11 @@ namespace PQProFramework.Communication.PQA.Adapter.XMODEM
 
             var result = new PQAXMODEMPacket(this.GetBytes, PacketSize);
 
+            if (!result.IsGood())
+            {
+                throw new InvalidOperationException("Received data packet is not valid.");
+            }
+
             this.SendACK();
 
             return result;
