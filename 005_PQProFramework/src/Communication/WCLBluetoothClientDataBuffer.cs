@@ -134,6 +134,7 @@ namespace PQProFramework.Communication
             this.m_Client.Disconnect();
             this.m_Closing = true;
             this.m_BytesAvailable = 0;
+            this.m_BufferOffset = 0;
             this.m_IsConnected = false;
         }
 
@@ -168,13 +169,13 @@ namespace PQProFramework.Communication
                 this.Log("Bytes available: " + this.m_BytesAvailable);
                 length1 = Math.Min(length, this.m_BytesAvailable);
                 Array.Copy(this.m_Buffer, 0, buffer, offset, length1);
-                // A new array replaces m_Buffer here, so the lock above and the one in OnData can
-                // end up on different objects.
+                // The shifted bytes are built in a new array and copied back into m_Buffer, so the
+                // lock above and the one in OnData stay on the same object.
                 byte[] numArray = new byte[this.BUFFER_SIZE];
                 // Example: with 100 bytes buffered and a 30-byte read, bytes 30..99 move to 0..69
                 // and 70 bytes remain available.
                 Array.Copy(this.m_Buffer, length1, numArray, 0, this.BUFFER_SIZE - length1);
-                this.m_Buffer = numArray;
+                Array.Copy(numArray, 0, this.m_Buffer, 0, this.BUFFER_SIZE);
                 this.m_BytesAvailable -= length1;
                 this.m_BufferOffset = this.m_BytesAvailable;
             }
