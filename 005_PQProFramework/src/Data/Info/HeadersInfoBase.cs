@@ -134,9 +134,8 @@ namespace PQProFramework.Data.Info
             this.logv4Dec = v4DecScale;
             this.logi4Dec = i4DecScale;
 
-            // Integer division: extPT1 = 1000 and extPT2 = 3 give 333, and extPT2 or extCT2 equal
-            // to 0 throws DivideByZeroException.
-            SetPrecision(extPT1 / extPT2, extCT1 / extCT2, 1.0f, 1.0f, AllowKilos);
+            // Float division: extPT1 = 1000 and extPT2 = 3 give 333.33.
+            SetPrecision((float)extPT1 / extPT2, (float)extCT1 / extCT2, 1.0f, 1.0f, AllowKilos);
         }
 
         /// <summary>
@@ -496,13 +495,15 @@ namespace PQProFramework.Data.Info
             //Check if the unit is V
             if (unit == "V")
             {
-                precisionFormat = GetVPrecisionFormat(rateV);
-                vDecScale = logvDec;
+                if (!isCH4)
+                {
+                    precisionFormat = GetVPrecisionFormat(rateV);
+                    vDecScale = logvDec;
 
-                if (FileType == FileType.TSS)
-                    vDecScale *= 2;
-
-                if (isCH4)
+                    if (FileType == FileType.TSS)
+                        vDecScale *= 2;
+                }
+                else
                 {
                     precisionFormat = GetV4PrecisionFormat(rateV4);
                     v4DecScale = logv4Dec;
@@ -515,13 +516,15 @@ namespace PQProFramework.Data.Info
             //Check if the unit is A
             if (unit == "A")
             {
-                precisionFormat = GetIPrecisionFormat(rateI);
-                iDecScale = logiDec;
+                if (!isCH4)
+                {
+                    precisionFormat = GetIPrecisionFormat(rateI);
+                    iDecScale = logiDec;
 
-                if (FileType == FileType.TSS)
-                    iDecScale *= 2;
-
-                if (isCH4)
+                    if (FileType == FileType.TSS)
+                        iDecScale *= 2;
+                }
+                else
                 {
                     precisionFormat = GetI4PrecisionFormat(rateI4);
                     i4DecScale = logi4Dec;
@@ -534,13 +537,15 @@ namespace PQProFramework.Data.Info
             //Check if the unit is kW, kVA, kVar
             if (unit == "kW" || unit == "kVA" || unit == "kVar")
             {
-                precisionFormat = GetPPrecisionFormat(ratekP);
-                powScale = (logvDec / vBinScale) * (logiDec / iBinScale) * (pt * ct) / 1000.0f;
+                if (!isCH4)
+                {
+                    precisionFormat = GetPPrecisionFormat(ratekP);
+                    powScale = (logvDec / vBinScale) * (logiDec / iBinScale) * (pt * ct) / 1000.0f;
 
-                if (FileType == FileType.TSS)
-                    powScale *= 4;
-
-                if (isCH4)
+                    if (FileType == FileType.TSS)
+                        powScale *= 4;
+                }
+                else
                 {
                     precisionFormat = GetP4PrecisionFormat(ratekP4);
                     pow4Scale = (logv4Dec / v4BinScale) * (logi4Dec / i4BinScale) * (pt4 * ct4) / 1000.0f;
@@ -553,13 +558,15 @@ namespace PQProFramework.Data.Info
             //Check if the unit is kV
             if (unit == "kV")
             {
-                precisionFormat = GetVPrecisionFormat(rateV / 1000);
-                vDecScale = logvDec / 1000;
+                if (!isCH4)
+                {
+                    precisionFormat = GetVPrecisionFormat(rateV / 1000);
+                    vDecScale = logvDec / 1000;
 
-                if (FileType == FileType.TSS)
-                    vDecScale *= 2;
-
-                if (isCH4)
+                    if (FileType == FileType.TSS)
+                        vDecScale *= 2;
+                }
+                else
                 {
                     precisionFormat = GetV4PrecisionFormat(rateV4 / 1000);
                     v4DecScale = logv4Dec / 1000;
@@ -572,13 +579,15 @@ namespace PQProFramework.Data.Info
             //Check if the unit is kA
             if (unit == "kA")
             {
-                precisionFormat = GetIPrecisionFormat(rateI / 1000);
-                iDecScale = logiDec / 1000;
+                if (!isCH4)
+                {
+                    precisionFormat = GetIPrecisionFormat(rateI / 1000);
+                    iDecScale = logiDec / 1000;
 
-                if (FileType == FileType.TSS)
-                    iDecScale *= 2;
-
-                if (isCH4)
+                    if (FileType == FileType.TSS)
+                        iDecScale *= 2;
+                }
+                else
                 {
                     precisionFormat = GetI4PrecisionFormat(rateI4 / 1000);
                     i4DecScale = logi4Dec / 1000;
@@ -592,14 +601,16 @@ namespace PQProFramework.Data.Info
             if (unit == "MW" || unit == "MVA" ||
                 unit == "MVar")
             {
-                precisionFormat = GetPPrecisionFormat(ratekP / 1000);
-                // Same as the kW case divided by a further 1000 to give MW.
-                powScale = ((logvDec / vBinScale) * (logiDec / iBinScale) * (pt * ct) / 1000.0f) / 1000;
+                if (!isCH4)
+                {
+                    precisionFormat = GetPPrecisionFormat(ratekP / 1000);
+                    // Same as the kW case divided by a further 1000 to give MW.
+                    powScale = ((logvDec / vBinScale) * (logiDec / iBinScale) * (pt * ct) / 1000.0f) / 1000;
 
-                if (FileType == FileType.TSS)
-                    powScale *= 4;
-
-                if (isCH4)
+                    if (FileType == FileType.TSS)
+                        powScale *= 4;
+                }
+                else
                 {
                     precisionFormat = GetP4PrecisionFormat(ratekP4 / 1000);
                     pow4Scale = ((logv4Dec / v4BinScale) * (logi4Dec / i4BinScale) * (pt4 * ct4) / 1000.0f) / 1000;
