@@ -34,9 +34,8 @@ namespace PQProFramework.Elements.EP.Transmitter.Result.Specific
             }
 
             CTRatings = EndianConverter.ByteArrayToUInt16Array(TheBytes, Endianness.LittleEndian);
-            // The list ends at the first zero. If no zero is present, IndexOf gives -1 and Take
-            // gives an empty array, so a list that fills all 64 words is dropped.
-            CTRatings = CTRatings.Take(Array.IndexOf(CTRatings, (ushort)0)).ToArray();
+            // The list ends at the first zero. If no zero is present, all 64 words are kept.
+            CTRatings = CTRatings.TakeWhile(r => r != 0).ToArray();
         }
 
         /// <summary>
