@@ -181,7 +181,7 @@ namespace PQProFramework.Elements.EP.Transmitter.Window
 
         private void DeviceNamesListBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ConnectButton.Enabled = true;
+            ConnectButton.Enabled = DeviceNamesListBox.SelectedIndex >= 0;
         }
 
         private void DeviceNamesListBox_MouseDoubleClick(object sender, MouseEventArgs e)
