@@ -162,7 +162,11 @@ namespace PQProFramework.Forms.WiFi {
         }
         private void EnumerateBackgroundWorker_RunWorkerCompleted(Object sender, RunWorkerCompletedEventArgs e) {
             if (e.Error != null) {
-                ExceptionDispatchInfo.Capture(e.Error).Throw();
+                this.ClearEntries();
+
+                MessageBox.Show(this, e.Error.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                return;
             }
 
             this.ClearEntries();
