@@ -390,6 +390,9 @@ namespace PQProFramework.Wireless
 
                 wcl.wclBluetoothDevice TempDevice = SelectedDiscoveredDevice;
                 string TempName = SelectedDiscoveredDeviceName;
+                wcl.wclBluetoothDevices TempDevices = DiscoveredDevices;
+                Dictionary<string, wcl.wclBluetoothDevice> TempDevicesDictionary = DiscoveredDevicesDictionary;
+                Dictionary<string, BTDeviceInfo> TempDevicesInfoDictionary = DiscoveredDevicesInfoDictionary;
 
                 // Marks the next discovery as internal so the completion handler leaves the device
                 // lists untouched.
@@ -398,6 +401,9 @@ namespace PQProFramework.Wireless
                 WaitForDiscoveryCompletion();
                 SelectedDiscoveredDevice = TempDevice;
                 SelectedDiscoveredDeviceName = TempName;
+                DiscoveredDevices = TempDevices;
+                DiscoveredDevicesDictionary = TempDevicesDictionary;
+                DiscoveredDevicesInfoDictionary = TempDevicesInfoDictionary;
             }
             if (!Pair)
             {
