@@ -120,6 +120,12 @@ namespace PowerView2
         private void backDiscover_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             load.Visible = false;
+            if (e.Error != null)
+            {
+                peers = new BluetoothDeviceInfo[0];
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
             // Every peer not added to the list is removed, so the peers left keep the order of the
             // names this loop adds. Duplicates, already connected meters and names not starting
             // with EP350 or PQPro are dropped.
@@ -159,14 +165,16 @@ namespace PowerView2
 					Refresh();
 					try
 					{
-						// The selected list index is used directly as an index into peers.
-						addr = peers[listBox1.SelectedIndex].DeviceAddress;
+						// Discovered names follow any names listed earlier, so the selected list
+						// index is shifted back by their count to index into peers.
+						int peerIndex = listBox1.SelectedIndex - (listBox1.Items.Count - peers.Length);
+						addr = peers[peerIndex].DeviceAddress;
 						BluetoothSecurity.PairRequest(addr, "1234");//To pair
                         // The port list is captured before the serial service is enabled, so the
                         // port it adds shows up as the difference.
                         String[] all = FindBlueTooth.GetCOMPorts();
 						devName = listBox1.Text;
-					    peers[listBox1.SelectedIndex].SetServiceState(BluetoothService.SerialPort, true);
+					    peers[peerIndex].SetServiceState(BluetoothService.SerialPort, true);
                         String[] newPorts = FindBlueTooth.GetCOMPorts();
                         // Blocks until the number of listed ports changes, checking every 250 ms.
                         while (all.Length == newPorts.Length)
