@@ -174,6 +174,7 @@ namespace PowerView2
                     mg.ChangeNote(br.ReadString());
                     this.Controls.Add(mg);
                 }
+                br.Close();
             }
         }
         /// <summary>
@@ -723,6 +724,13 @@ namespace PowerView2
         public void AllowRemoval(string name, int index)
         {
             this.usedLoggers.Remove(index);
+            for (int i = 0; i < this.usedLoggers.Count; i++)
+            {
+                if (this.usedLoggers[i] > index)
+                {
+                    this.usedLoggers[i]--;
+                }
+            }
             this.loggers.Remove(name);
             // Label, icon and LED all share the logger name, so each lookup by name returns the
             // next one left.
@@ -736,6 +744,7 @@ namespace PowerView2
             c = this.Controls[name]; //it's the led now.
             this.Controls.Remove(c);
             c.MouseDown -= this.ClickOnLogger;
+            this.leds.RemoveAt(index);
             foreach (MyGauge mg in this.gauges)
             {
                 if (mg.loggerIndex == index)
@@ -749,6 +758,10 @@ namespace PowerView2
                     {
                         this.usedLoggers.Add(this.loggers.Count - 1);
                     }
+                }
+                else if (mg.loggerIndex > index)
+                {
+                    mg.loggerIndex--;
                 }
             }
             this.numPorts--;
