@@ -131,7 +131,7 @@ namespace PowerView2
             status.precision.Add("A", "0.00");
             status.precision.Add("kW", "0.000");
             status.precision.Add("Hz", "0.00");
-            if (loggerIndex == 2)
+            if (logger == 2)
             {
                 status.ChangeSetup((int)H1.universalConnection, H1.interval, H1.leftCT, H1.rightCT, H1.loggerDate, H1.autoConfig, H1.connectionType,
                     H1.wrapEnabled, H1.leftClamps, H1.rightClamps, H1.clampL, H1.clampR);
