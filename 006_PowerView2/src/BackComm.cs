@@ -489,7 +489,7 @@ namespace PowerView2
                                     {
                                         count = 0;
                                         attempts = 0;
-                                        total += port.Read(message, total, tempInt);
+                                        total += port.Read(message, total, Math.Min(tempInt, message.Length - total));
                                     }
                                     else if (count < 60)
                                     {
@@ -640,7 +640,7 @@ namespace PowerView2
         {
             if (!rcCommand)
             {
-                if (message[0] != 1 && message[1] != packetNum + 1)
+                if (message[0] != 1 || message[1] != (byte)(packetNum + 1))
                 {
                     return 1;
                 }
