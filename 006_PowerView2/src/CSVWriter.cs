@@ -358,8 +358,8 @@ namespace PowerView2
             }
             else if (wc.code.tabtype == TABTYPE.CURRENT_INRUSH || wc.code.tabtype == TABTYPE.VOLTAGE_SPIKE || wc.code.tabtype == TABTYPE.VOLTAGE_UO)
             {
-                // Event waveforms: every channel of every sample, in channel order, with no
-                // channel filter. The rows were numbered in advance by WriteCSV.
+                // Event waveforms: every selected channel of every sample, in channel order.
+                // The rows were numbered in advance by WriteCSV.
                 int maxCode;
                 if (wc.code.quantity == QUANTITY.VOLTAGE)
                 {
@@ -375,7 +375,10 @@ namespace PowerView2
                 {
                     for (int channelCounter = 0; channelCounter < maxCode; channelCounter++)
                     {
-                        lines[c] += wc.YData[channelCounter * num + c] + ",";
+                        if (reportChannels[channelCounter])
+                        {
+                            lines[c] += wc.YData[channelCounter * num + c] + ",";
+                        }
                     }
                 }
             }
