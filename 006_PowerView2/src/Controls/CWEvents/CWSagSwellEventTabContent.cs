@@ -235,19 +235,20 @@ namespace PowerView2.Controls.CWEvents
                 Nominal /= 1000.0D;
             
             // Update setup settings.
-            SelectedSetupSettings = new CWSagSwellEventTabSetupSettings(
-                SelectedSetupSettings.Channels,
-                Nominal, Unit,
-                SelectedSetupSettings.UnderThresholdPercent,
-                SelectedSetupSettings.OverThresholdPercent,
-                SelectedSetupSettings.V4Nominal, SelectedSetupSettings.V4NominalUnit,
-                SelectedSetupSettings.V4UnderThresholdPercent,
-                SelectedSetupSettings.V4OverThresholdPercent,
-                SelectedSetupSettings.WaveformCycles,
-                SelectedSetupSettings.RMSCycles,
-                SelectedSetupSettings.StartTime,
-                SelectedSetupSettings.EndTime
-            );
+            if (SelectedSetupSettings != null)
+                SelectedSetupSettings = new CWSagSwellEventTabSetupSettings(
+                    SelectedSetupSettings.Channels,
+                    Nominal, Unit,
+                    SelectedSetupSettings.UnderThresholdPercent,
+                    SelectedSetupSettings.OverThresholdPercent,
+                    SelectedSetupSettings.V4Nominal, SelectedSetupSettings.V4NominalUnit,
+                    SelectedSetupSettings.V4UnderThresholdPercent,
+                    SelectedSetupSettings.V4OverThresholdPercent,
+                    SelectedSetupSettings.WaveformCycles,
+                    SelectedSetupSettings.RMSCycles,
+                    SelectedSetupSettings.StartTime,
+                    SelectedSetupSettings.EndTime
+                );
 
             // Update UI.
             SupplyNominal(Nominal, Unit);
@@ -282,19 +283,20 @@ namespace PowerView2.Controls.CWEvents
                 V4Nominal /= 1000.0D;
             
             // Update setup settings.
-            SelectedSetupSettings = new CWSagSwellEventTabSetupSettings(
-                SelectedSetupSettings.Channels,
-                SelectedSetupSettings.Nominal, SelectedSetupSettings.NominalUnit,
-                SelectedSetupSettings.UnderThresholdPercent,
-                SelectedSetupSettings.OverThresholdPercent,
-                V4Nominal, V4Unit,
-                SelectedSetupSettings.V4UnderThresholdPercent,
-                SelectedSetupSettings.V4OverThresholdPercent,
-                SelectedSetupSettings.WaveformCycles,
-                SelectedSetupSettings.RMSCycles,
-                SelectedSetupSettings.StartTime,
-                SelectedSetupSettings.EndTime
-            );
+            if (SelectedSetupSettings != null)
+                SelectedSetupSettings = new CWSagSwellEventTabSetupSettings(
+                    SelectedSetupSettings.Channels,
+                    SelectedSetupSettings.Nominal, SelectedSetupSettings.NominalUnit,
+                    SelectedSetupSettings.UnderThresholdPercent,
+                    SelectedSetupSettings.OverThresholdPercent,
+                    V4Nominal, V4Unit,
+                    SelectedSetupSettings.V4UnderThresholdPercent,
+                    SelectedSetupSettings.V4OverThresholdPercent,
+                    SelectedSetupSettings.WaveformCycles,
+                    SelectedSetupSettings.RMSCycles,
+                    SelectedSetupSettings.StartTime,
+                    SelectedSetupSettings.EndTime
+                );
 
             // Update UI.
             SupplyV4Nominal(V4Nominal, V4Unit);
