@@ -165,9 +165,10 @@ namespace PowerView2.Controls.CWEvents
             nominalV *= PTRatio;
             if (Table.isKilo(nominalUnit))
                 nominalV /= 1000;
-            // SelectedSetupSettings must be non-null here because its fields are read unguarded. A
-            // null value throws before the text box is updated.
-            SelectedSetupSettings = new CWSpikeEventTabSetupSettings(SelectedSetupSettings.Channels, nominalV, nominalUnit, SelectedSetupSettings.ThresholdPercent, SelectedSetupSettings.V4Nominal, SelectedSetupSettings.V4NominalUnit, SelectedSetupSettings.V4ThresholdPercent, SelectedSetupSettings.WaveformCycles, SelectedSetupSettings.StartTime, SelectedSetupSettings.EndTime);
+            // SelectedSetupSettings is rebuilt only when it exists. The text box is updated in
+            // either case.
+            if (SelectedSetupSettings != null)
+                SelectedSetupSettings = new CWSpikeEventTabSetupSettings(SelectedSetupSettings.Channels, nominalV, nominalUnit, SelectedSetupSettings.ThresholdPercent, SelectedSetupSettings.V4Nominal, SelectedSetupSettings.V4NominalUnit, SelectedSetupSettings.V4ThresholdPercent, SelectedSetupSettings.WaveformCycles, SelectedSetupSettings.StartTime, SelectedSetupSettings.EndTime);
             SupplyNominal(nominalV, nominalUnit);
         }
         public void UpdateV4Nominal(double TheV4PTRatio, string TheV4Unit)
@@ -187,7 +188,8 @@ namespace PowerView2.Controls.CWEvents
                 v4NominalV /= 1000;
             // This rebuild keeps every field except V4Nominal and V4NominalUnit, so the
             // main-channel nominal stays in its stored form.
-            SelectedSetupSettings = new CWSpikeEventTabSetupSettings(SelectedSetupSettings.Channels, SelectedSetupSettings.Nominal, SelectedSetupSettings.NominalUnit, SelectedSetupSettings.ThresholdPercent, v4NominalV, v4NominalUnit, SelectedSetupSettings.V4ThresholdPercent, SelectedSetupSettings.WaveformCycles, SelectedSetupSettings.StartTime, SelectedSetupSettings.EndTime);
+            if (SelectedSetupSettings != null)
+                SelectedSetupSettings = new CWSpikeEventTabSetupSettings(SelectedSetupSettings.Channels, SelectedSetupSettings.Nominal, SelectedSetupSettings.NominalUnit, SelectedSetupSettings.ThresholdPercent, v4NominalV, v4NominalUnit, SelectedSetupSettings.V4ThresholdPercent, SelectedSetupSettings.WaveformCycles, SelectedSetupSettings.StartTime, SelectedSetupSettings.EndTime);
             SupplyV4Nominal(v4NominalV, v4NominalUnit);
         }
 		public override void SupplyThresholds(double[] TheThresholds, string[] TheThresholdsUnits)
