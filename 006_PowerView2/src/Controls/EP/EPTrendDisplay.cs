@@ -199,9 +199,9 @@ namespace PowerView2.Controls.EP
                 VAs[i] = TheVAs[i];
             }
 
-            // Math.Sign returns 0 when the reactive parts cancel exactly, which makes the result
-            // 0.
-            return Math.Abs(watts.Sum() / VAs.Sum()) * Math.Sign(vars.Sum());
+            // When the reactive parts cancel exactly the sign is taken as positive, matching the
+            // 1.0 given for a raw 1000.
+            return Math.Abs(watts.Sum() / VAs.Sum()) * (vars.Sum() < 0 ? -1 : 1);
         }
 
         #endregion
