@@ -48,7 +48,32 @@ namespace PowerView2.Controls.EP
 				  System.Windows.Forms.AnchorStyles.Bottom
 				| System.Windows.Forms.AnchorStyles.Left;
 
+			this.WaveformRadioButton.CheckedChanged += this.OnDisplayOptionChanged;
+			this.HarmonicRadioButton.CheckedChanged += this.OnDisplayOptionChanged;
+			this.VectorRadioButton.CheckedChanged += this.OnDisplayOptionChanged;
+			this.V1CheckBox.CheckedChanged += this.OnDisplayOptionChanged;
+			this.V2CheckBox.CheckedChanged += this.OnDisplayOptionChanged;
+			this.V3CheckBox.CheckedChanged += this.OnDisplayOptionChanged;
+			this.I1CheckBox.CheckedChanged += this.OnDisplayOptionChanged;
+			this.I2CheckBox.CheckedChanged += this.OnDisplayOptionChanged;
+			this.I3CheckBox.CheckedChanged += this.OnDisplayOptionChanged;
+
 			this.SetGraphVisibles();
+		}
+
+		private Pqp.Data.Info.TSS.HeadersInfoTSS LastHeader;
+		private Rms LastRMS;
+		private short[] LastV1, LastV2, LastV3, LastI1, LastI2, LastI3;
+
+		private void OnDisplayOptionChanged(object sender, EventArgs e)
+		{
+			System.Windows.Forms.RadioButton Button = sender as System.Windows.Forms.RadioButton;
+			if (Button != null && !Button.Checked)
+				return;
+			if (this.LastV1 != null)
+				this.SetWaveforms(this.LastHeader, this.LastRMS, this.LastV1, this.LastV2, this.LastV3, this.LastI1, this.LastI2, this.LastI3);
+			else
+				this.SetGraphVisibles();
 		}
 
 		/// <summary>
@@ -234,6 +259,15 @@ namespace PowerView2.Controls.EP
 				this.MainEPVectorGraph.PresetAutomaticMinMax(MaximumV, MaximumI);
 				this.MainEPVectorGraph.SetVectors(V1, V2, V3, I1, I2, I3);
 			}
+			//
+			this.LastHeader = TheHeader;
+			this.LastRMS = TheRMS;
+			this.LastV1 = TheV1;
+			this.LastV2 = TheV2;
+			this.LastV3 = TheV3;
+			this.LastI1 = TheI1;
+			this.LastI2 = TheI2;
+			this.LastI3 = TheI3;
 		}
 
 		/// <summary>
