@@ -287,9 +287,9 @@ namespace PowerView2.Controls.EP.Helper {
             if (e.Button == MouseButtons.Right) {
                 Rectangle TheTableRectangle = PeAnnotation.Table.GetRectTA();
 
-                // Only right-clicks at or below the table's bottom edge open the axis dialog; all
+                // Only right-clicks at or above the table's bottom edge open the axis dialog; all
                 // other clicks still reach the base handler for zooming.
-                if (e.Y >= TheTableRectangle.Bottom) {
+                if (e.Y <= TheTableRectangle.Bottom) {
                     ModifyYAxes();
                 }
             }
