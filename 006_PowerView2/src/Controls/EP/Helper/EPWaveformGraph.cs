@@ -386,7 +386,7 @@ namespace PowerView2.Controls.EP.Helper
                 // Voltage and current on the same phase share a colour, told apart by solid versus
                 // dashed lines. Only the first three entries of Colours are used here.
                 if (Voltage) { TheMethod = CommonControl.SGraphPlottingMethods.Line; TheLineType = CommonControl.LineType.ExtraThickSolid; TheColor = Colours[(Int32)Subset]; }
-                if (Current) { TheMethod = CommonControl.SGraphPlottingMethods.StokesErrorBar_VariableColor; TheLineType = CommonControl.LineType.ExtraThickDash; TheColor = Colours[(Int32)(Subset - 3)]; }
+                if (Current) { TheMethod = CommonControl.SGraphPlottingMethods.Line; TheLineType = CommonControl.LineType.ExtraThickDash; TheColor = Colours[(Int32)(Subset - 3)]; }
 
                 PePlot.Methods[Subset] = TheMethod;
                 PePlot.SubsetLineTypes[Subset] = TheLineType;
