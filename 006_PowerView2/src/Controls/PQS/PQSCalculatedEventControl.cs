@@ -202,6 +202,8 @@ namespace PowerView2.Controls.PQS
         private void ClearTab()
         {
             EventRecords = new CalculatedEventRecord[0];
+            if (Tab != null)
+                Tab.GetContent().Changed -= Content_Changed;
             Tab = null;
 
             MainCalculatedEventsThresholdTable.Visible = false;
