@@ -364,6 +364,10 @@ namespace PowerView2.Controls.PQS
             // Reset to an empty array, never null, so UncheckDuplicate can still pass Events to
             // GetUniqueEvents after a clear.
             Events = new EventRecord[0];
+
+            if ((object)Tab != null)
+                Tab.GetContent().Changed -= Content_Changed;
+
             Tab = null;
 
             MainEventLimits.Visible = false;
@@ -487,8 +491,8 @@ namespace PowerView2.Controls.PQS
                     CWEventTabContent content = TheTab.GetContent();
 
                     // The handler is removed before it is added so repeated calls on the same
-                    // content never subscribe twice. Content from a previously set tab is not
-                    // unsubscribed here.
+                    // content never subscribe twice. Content from a previously set tab is
+                    // unsubscribed by ClearTab.
                     content.Changed -= Content_Changed;
                     content.Changed += Content_Changed;
                 }
@@ -655,10 +659,10 @@ namespace PowerView2.Controls.PQS
                 {
                     double V_OverLimit = Settings.Nominal * Settings.OverThresholdPercent / 100.0D;
                     double V_UnderLimit = Settings.Nominal * Settings.UnderThresholdPercent / 100.0D;
-                    // The V4 limits are computed from Settings.Nominal, not V4Nominal, while their
-                    // unit comes from V4NominalUnit.
-                    double V4_OverLimit = Settings.Nominal * Settings.V4OverThresholdPercent / 100.0D;
-                    double V4_UnderLimit = Settings.Nominal * Settings.V4UnderThresholdPercent / 100.0D;
+                    // The V4 limits are computed from Settings.V4Nominal, and their unit comes
+                    // from V4NominalUnit.
+                    double V4_OverLimit = Settings.V4Nominal * Settings.V4OverThresholdPercent / 100.0D;
+                    double V4_UnderLimit = Settings.V4Nominal * Settings.V4UnderThresholdPercent / 100.0D;
                     string VUnit = Settings.NominalUnit;
                     string V4Unit = Settings.V4NominalUnit;
                     // Format limits and units to account for specific order of CWSagSwellEvent columns
