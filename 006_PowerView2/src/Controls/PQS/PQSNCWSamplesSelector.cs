@@ -168,10 +168,9 @@ namespace PowerView2.Controls.PQS
 			// The minimum is one sample, so the smallest cycle count is 1 / samples per cycle, not
 			// zero.
 			int WantedMinSampleNumber = 1;
-			// The cycle count is capped by the samples left in the file and by one record's
-			// length, so the finish cannot pass the end of the start record when the start is
-			// record sample 0.
-			int WantedMaxSampleNumber = Math.Min((MaximumSampleNumber - StartSampleNumber) + 1, NumSamplesPerRecord);
+			// The cycle count is capped by the samples left in the file and by the samples left
+			// in the start record, so the finish cannot pass the end of the start record.
+			int WantedMaxSampleNumber = Math.Min((MaximumSampleNumber - StartSampleNumber) + 1, NumSamplesPerRecord - StartRecordSampleNumber);
 
 			double WantedMin = (double)WantedMinSampleNumber / NumSamplesPerCycle;
 			double WantedMax = (double)WantedMaxSampleNumber / NumSamplesPerCycle;
