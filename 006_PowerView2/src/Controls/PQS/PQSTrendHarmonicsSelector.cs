@@ -197,6 +197,8 @@ namespace PowerView2.Controls.PQS
                 DComboBox.SelectedItem = D.Value.ToString(Format);
                 DColourSelector.Value = D.Colour;
                 DStyleComboBox.SelectedItem = PlotLineStyle.FindStyle(D.LineStyle);
+
+                SetSelectionsEnabled();
             }
         }
 
