@@ -164,8 +164,8 @@ namespace PowerView2.Controls.PQS
         /// </summary>
         public static void GetPreferredRange(PQSTrendDetails.Extra TheDefaultRange, PQSTrendDetails.Extra TheRange, out int TheStart, out int TheAmount)
         {
-            TheStart = TheDefaultRange.Start;
-            TheAmount = TheDefaultRange.Amount;
+            TheStart = (TheRange ?? TheDefaultRange).Start;
+            TheAmount = (TheRange ?? TheDefaultRange).Amount;
 
             if (TheRange != null)
             {
