@@ -229,7 +229,8 @@ namespace PowerView2.Controls.Report
                     EventNumberComboBox.Items.Add(i + 1);
                 }
 
-                EventNumberComboBox.SelectedIndex = 0;
+                if (EventNumberComboBox.Items.Count > 0)
+                    EventNumberComboBox.SelectedIndex = 0;
             }
         }
 
