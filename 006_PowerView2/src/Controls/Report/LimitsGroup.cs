@@ -162,11 +162,11 @@ namespace PowerView2.Controls.Report
 		{
 			// Controls are looked up by Name; Hashtable.Add throws if two controls share a name.
 			System.Collections.Hashtable table = new System.Collections.Hashtable();
-			foreach(Control tempControl in this.Controls)
+			foreach(Control tempControl in this.limitGroup.Controls)
 			{
 				table.Add(tempControl.Name, tempControl);
 			}
-			foreach(Control tempControl in this.Controls)
+			foreach(Control tempControl in this.limitGroup.Controls)
 			{
 				QuantityUUID tempUUID = (QuantityUUID)m_Parent.qtable[tempControl.Name];
 				// When a side applies, its quantity's box is ticked and its limits are written
