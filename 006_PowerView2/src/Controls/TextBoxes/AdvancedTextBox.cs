@@ -64,10 +64,7 @@ namespace PowerView2.Controls.TextBoxes
 
             // With a selection present, the next text change is not verified, so overwriting a
             // selection never triggers a rollback.
-            if (SelectionLength > 0)
-            {
-                Ignore = true;
-            }
+            Ignore = SelectionLength > 0;
 
             // Saved before the key is applied, so a cancelled edit restores the caret as it was
             // before typing.
@@ -99,8 +96,9 @@ namespace PowerView2.Controls.TextBoxes
                     SelectionLength = PreviousSelectionLength;
                 }
 
-                PreviousText = Text;
             }
+
+            PreviousText = Text;
 
             // Cleared on every change so skipping applies to one change only.
             Ignore = false;
