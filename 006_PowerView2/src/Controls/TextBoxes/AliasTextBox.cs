@@ -86,8 +86,8 @@ namespace PowerView2.Controls.TextBoxes
         #region Validation
         protected override void OnEnter(EventArgs e)
         {
-            // Value throws when Text is empty, as it is before any value has been set.
-            BackupAlias = Value;
+            // Value throws when Text is empty, as it is before any value has been set, so empty text is kept as is.
+            BackupAlias = string.IsNullOrEmpty(Text) ? Text : Value;
 
             base.OnEnter(e);
         }
