@@ -571,7 +571,7 @@ namespace PowerView2 {
                 while (start < V1.Length - samplesPerCycle - 1) {
                     float[] temp = new float[samplesPerCycle];
                     Array.Copy(V1, start, temp, 0, samplesPerCycle);
-                    values[numRMS * channel + index] = (float)Math.Sqrt((double)temp.Sum());
+                    values[numRMS * channel + index] = (float)Math.Sqrt((double)temp.Sum() / samplesPerCycle);
                     start += samplesPerCycle / 2;
                     index++;
                 }
