@@ -186,9 +186,9 @@ namespace PowerView2
 
                     for (int j = 0; j < nextStart; j++)
                     {
-                        // 60 / subPm is integer division, so 8 gives 7 and the partial interval
-                        // gets a seventh of GetCost.
-                        float cost = (demandForm.GetCost(Time)) / (60 / subPm);
+                        // The partial interval gets subPm sixtieths of GetCost, so 8 gives eight
+                        // sixtieths.
+                        float cost = (demandForm.GetCost(Time)) * subPm / 60f;
                         for (int i = 0; i < numChannels; i++)
                         {
                             // Each channel takes a numRecords-long block, so the same record sits
@@ -356,15 +356,15 @@ namespace PowerView2
                     format = "HH:mm:ss";
                 }
 
-                if (cmd == "FET")
+                if (cmd.StartsWith("FET"))
                 {
                     return file.GetEndTime().Time.ToString(format);
                 }
-                if (cmd == "FST")
+                if (cmd.StartsWith("FST"))
                 {
                     return file.GetStartTime().Time.ToString(format);
                 }
-                if (cmd == "DET")
+                if (cmd.StartsWith("DET"))
                 {
                     return end.ToString(format);
                 }
@@ -382,15 +382,15 @@ namespace PowerView2
                     format = "yyyy/MM/dd";
                 }
 
-                if (cmd == "FED")
+                if (cmd.StartsWith("FED"))
                 {
                     return file.GetEndTime().Time.ToString(format);
                 }
-                if (cmd == "FSD")
+                if (cmd.StartsWith("FSD"))
                 {
                     return file.GetStartTime().Time.ToString(format);
                 }
-                if (cmd == "DED")
+                if (cmd.StartsWith("DED"))
                 {
                     return end.ToString(format);
                 }
