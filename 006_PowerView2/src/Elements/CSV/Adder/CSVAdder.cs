@@ -208,6 +208,16 @@ namespace PowerView2.Elements.CSV.Adder
                 }
             }
             
+            if (firstData != null)
+            {
+                firstData = new AggregationResultData(firstData.YData, firstAlignedSelections);
+            }
+
+            if (secondData != null)
+            {
+                secondData = new AggregationResultData(secondData.YData, secondAlignedSelections);
+            }
+
             // Magnitudes and angles are formatted from the same inputs. Only the angle flag
             // differs, so both sets line up column for column.
             DataResult[] results = Formatter.FormatAggregated(File, false,
