@@ -1345,10 +1345,10 @@ namespace PowerView2.Elements.CSV.Producer.Specific
             // Everything before the first harmonic column is kept in its original order, and
             // everything from it onward is cast to CSVTrendHarmonicDataColumn. The cast throws
             // InvalidCastException if any non-harmonic column follows the first harmonic one. If
-            // there is no harmonic column at all, Find returns null, IndexOf gives -1, Take(-1)
-            // yields nothing, and Skip(-1) keeps every column for the cast.
+            // there is no harmonic column at all, Find returns null, the index is the column
+            // count, Take keeps every column, and Skip leaves nothing for the cast.
             CSVColumn firstHarmonic = Array.Find(TheColumns, Column => Column is CSVTrendHarmonicDataColumn);
-            int index = Array.IndexOf(TheColumns, firstHarmonic);
+            int index = firstHarmonic != null ? Array.IndexOf(TheColumns, firstHarmonic) : TheColumns.Length;
             CSVColumn[] tdds = TheColumns.Take(index).ToArray();
             CSVTrendHarmonicDataColumn[] others = TheColumns.Skip(index).Cast<CSVTrendHarmonicDataColumn>().ToArray();
             // Only the harmonic tail is reordered, by CSVTrendHarmonicDataColumn.Comparer; the
