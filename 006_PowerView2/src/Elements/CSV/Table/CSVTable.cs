@@ -69,6 +69,15 @@ namespace PowerView2.Elements.CSV.Table
         }
 
         // Methods
+        private string Quote(string TheText)
+        {
+            // Wrap the text in quotes when it holds the separator, a quote or a line break
+            if (TheText == null || (TheText.IndexOfAny(new[] { '"', '\r', '\n' }) < 0 && (string.IsNullOrEmpty(Separator) || !TheText.Contains(Separator))))
+                return TheText;
+            return "\"" + TheText.Replace("\"", "\"\"") + "\"";
+        }
+
+        // Methods
         private void Write()
         {
             // Variables
@@ -111,7 +120,7 @@ namespace PowerView2.Elements.CSV.Table
                     }
 
                     // Write the item to the file
-                    Writer.Write(Entry.Text);
+                    Writer.Write(Quote(Entry.Text));
                 }
             }
         }
