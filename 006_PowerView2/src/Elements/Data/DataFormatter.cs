@@ -1576,7 +1576,7 @@ namespace PowerView2.Elements.Data
                 {
                     for (int j = 0; j < entriesPerChannel; j++)
                     {
-                        var entry = GetEntry(TheFile, TheCode, xData, TheWholeYData, labels, prec, units, TheStartSample, sampleAmount, sampleAmount, entriesPerChannel, i, j);
+                        var entry = GetEntry(TheFile, TheCode, xData, TheWholeYData, labels, prec, units, TheStartSample, sampleAmount, xData.Length, entriesPerChannel, i, j);
                         entries.Add(entry);
                     }
                 }
