@@ -127,10 +127,10 @@ namespace PowerView2.Elements.Data.Result
 
         private void GetMinimumForDemand(MinMaxPair<int> TheRange, out double TheXValue, out float TheYValue)
         {
-            // Only samples inside the inclusive range count, but IndexOf scans the whole series,
-            // so an equal value before the range start is the one returned.
+            // Only samples inside the inclusive range count, and IndexOf starts its scan at the
+            // range start, so an equal value before the range is not returned.
             float[] FilteredData = GetFilteredYData(TheRange);
-            int Index = Array.IndexOf(YData, FilteredData.Min());
+            int Index = Array.IndexOf(YData, FilteredData.Min(), Math.Max(TheRange.Min, 0));
             TheXValue = XData[Index];
             TheYValue = YData[Index];
         }
@@ -144,7 +144,7 @@ namespace PowerView2.Elements.Data.Result
         private void GetMaximumForDemand(MinMaxPair<int> TheRange, out double TheXValue, out float TheYValue)
         {
             float[] FilteredData = GetFilteredYData(TheRange);
-            int Index = Array.IndexOf(YData, FilteredData.Max());
+            int Index = Array.IndexOf(YData, FilteredData.Max(), Math.Max(TheRange.Min, 0));
             TheXValue = XData[Index];
             TheYValue = YData[Index];
         }
