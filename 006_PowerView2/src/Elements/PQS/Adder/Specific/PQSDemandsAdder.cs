@@ -429,7 +429,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific {
         }
 
         /// <summary>
-        /// Chooses the page kind by the second qualifier of the first code only, then uses one
+        /// Chooses the page kind by the second qualifier of the code at TheIndex, then uses one
         /// code's result. Any other second qualifier adds nothing and leaves TheIndex unchanged.
         /// </summary>
         private void AddDemandPages(QuantityUUID[] TheCodes, PQSCreator TheCreator, PQSDetails TheDetails, XImage TheLogo, ref int TheIndex, ref int TheCount, int TheTotal, Action<int> Report) {
@@ -445,7 +445,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific {
             PQSDemandWeeklyPage PQSDemandWeeklyPage;
             bool IsAdded;
 
-            switch (TheCodes[0].SecondQualifier) {
+            switch (TheCodes[TheIndex].SecondQualifier) {
                 case SECOND_QUALIFIER.INTERVAL:
                     GetDemandIntervalResult(TheCodes, TheDetails, TheLogo, ref TheIndex, ref TheCount, TheTotal, out DemandResult, out ThePreferedDailyRanges, Report);
 
@@ -519,7 +519,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific {
             PQSCostWeeklyTablePage[] CostWeeklyTablePages;
             bool IsAdded;
 
-            switch (TheCodes[0].SecondQualifier) {
+            switch (TheCodes[TheIndex].SecondQualifier) {
                 case SECOND_QUALIFIER.INTERVAL:
                     GetCostHourlyResult(TheCodes, TheDetails, TheLogo, ref TheIndex, ref TheCount, TheTotal, out ResultForTable, out ResultForGraph, out DailyRanges, out WantToShowCost, Report);
 
@@ -587,8 +587,8 @@ namespace PowerView2.Elements.PQS.Adder.Specific {
             PQSTitleDetails Title = TheDetails.Title;
             PQSDemandDetails Demand = TheDetails.Demand;
             QuantityUUID[] Codes = GetCodes(TheDetails);
-            // Indexing [0] requires at least one selected data type.
-            QuantityUUID Code = Codes[0];
+            // Set on each pass to the code at the current index.
+            QuantityUUID Code;
 
             int Count = 0;
             int Total = Codes.Length;
@@ -598,8 +598,9 @@ namespace PowerView2.Elements.PQS.Adder.Specific {
                     // No increment here. The index moves only through the ref argument of the
                     // Add*Pages calls.
                     for (int i = 0; i < Codes.Length;) {
-                        // Code is the first code for every pass, so its qualifier picks the demand
-                        // or the cost route for all codes.
+                        // Code is the code at the current index, so its qualifier picks the demand
+                        // or the cost route for this pass.
+                        Code = Codes[i];
                         if (Code.Qualifier == QUALIFIER.DEMAND) {
                             AddDemandPages(Codes, TheCreator, TheDetails, TheLogo, ref i, ref Count, Total, Report);
                         }
