@@ -213,7 +213,7 @@ namespace PowerView2.EventRecords
             {
                 // Reads channels 0 to 2 by casting ints to Channel, so it depends on that enum's
                 // order.
-                float[] readWaveForm = ReadWaveVoltage((Channel)i, vScale, false);
+                float[] readWaveForm = ReadWaveLLVoltage((Channel)i, (Channel)((i + 1) % 3), vScale, true);
                 // square each sample
                 for (int k = 0; k < readWaveForm.Length; k++)
                 {
@@ -228,8 +228,8 @@ namespace PowerView2.EventRecords
                 {
                     float[] tempArr = new float[m_HeadersInfo.NumSamplesPerCycle];
                     Array.Copy(readWaveForm, offset, tempArr, 0, m_HeadersInfo.NumSamplesPerCycle);
-                    // Square root of the sum of squares, with no division by the window length.
-                    arrayForLLVoltage[count * i + j] = (float)System.Math.Sqrt(tempArr.Sum());
+                    // Square root of the mean of the squares over the window.
+                    arrayForLLVoltage[count * i + j] = (float)System.Math.Sqrt(tempArr.Sum() / m_HeadersInfo.NumSamplesPerCycle);
                     offset += m_HeadersInfo.NumSamplesPerCycle / 2;
                     j++;
                 }
