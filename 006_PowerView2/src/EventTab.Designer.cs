@@ -368,7 +368,7 @@ namespace PowerView2
         protected void RequestHarmonicsData(QuantityUUID quantity, double startCycle, int numWaves, double minHarm, double maxHarm, bool wantInterharmonics, bool showDC, bool rightSide)
         {
             MainWindow.StartProgress(true, false); // Start progress bar WITH Cancel button.
-            AppContext.File.GetEventHarmonicsDataAsync(quantity, tb.Value - 1, startCycle, numWaves, minHarm, maxHarm, wantInterharmonics, showDC, this, result => Invoke(new Action(() => FileRequestComplete(result, rightSide))), null);
+            AppContext.File.GetEventHarmonicsDataAsync(quantity, Convert.ToInt16(dataGridView1.Rows[tb.Value - 1].Cells[0].Value) - 1, startCycle, numWaves, minHarm, maxHarm, wantInterharmonics, showDC, this, result => Invoke(new Action(() => FileRequestComplete(result, rightSide))), null);
         }
 
         protected override void ModifyCSVDetails(ReportDetails TheDetails)
