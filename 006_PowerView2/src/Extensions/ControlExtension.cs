@@ -15,9 +15,9 @@ namespace PowerView2.Extensions
         /// <returns>The provided bitmap of the given control.</returns>
         public static Bitmap GetBitmap(this Control source)
         {
-            // Captures the client rectangle into a bitmap sized to the whole control.
+            // Captures the whole control into a bitmap sized to the whole control.
             Bitmap Capture = new Bitmap(source.Width, source.Height);
-            source.DrawToBitmap(Capture, source.ClientRectangle);
+            source.DrawToBitmap(Capture, new Rectangle(0, 0, source.Width, source.Height));
             return Capture;
         }
     }
