@@ -81,7 +81,7 @@ namespace PowerView2
                             // 10, samplesPerCycle 128, startCycle 13.5 and 10 cycles wanted,
                             // startIndex is 448 (3.5 cycles), so r is 10 - 3.5 = 6.5 here. The
                             // next record, read from sample 0, supplies the remaining 3.5.
-                            float r = h1.numWave; if (handleWaveThis < r) { r = handleWaveThis; } if (startIndex > 0 && (float)startIndex / h1.samplesPerCycle + r > h1.numWave) { r -= (float)startIndex / h1.samplesPerCycle; } handleWaveThis -= r; // ** Added to handle numCycles.
+                            float r = h1.numWave; if (handleWaveThis < r) { r = handleWaveThis; } if (startIndex > 0 && (float)startIndex / h1.samplesPerCycle + r > h1.numWave) { r = h1.numWave - (float)startIndex / h1.samplesPerCycle; } handleWaveThis -= r; // ** Added to handle numCycles.
                             if (h1.loggerType != 3)
                             {
                                 Single[] waveCh1 = newRecord.ReadWaveVoltage(vScale, h1.numWave, 1, false, h1.samplesPerCycle);
@@ -293,9 +293,9 @@ namespace PowerView2
                         Single[] time3 = new Single[bw.recordsToShow * h1.samplesPerCycle];
                         Single[] time4 = new Single[bw.recordsToShow * h1.samplesPerCycle];
                         Single[] time1v = new Single[bw.recordsToShow * h1.samplesPerCycle];
-                        // Only logger types 0 and 1 size the buffer here. Other types reuse
+                        // Logger types 0, 1 and 3 size the buffer here. Other types reuse
                         // whatever data was sized before.
-                        if (h1.loggerType == 0) { data = new Byte[recordLength + h1.numWave * h1.waveLength]; } else if (h1.loggerType == 1) { data = new Byte[512]; }
+                        if (h1.loggerType == 0 || h1.loggerType == 3) { data = new Byte[recordLength + h1.numWave * h1.waveLength]; } else if (h1.loggerType == 1) { data = new Byte[512]; }
                         float handleWaveThis = bw.recordsToShow;
                         int startIndex = (int)(Math.Round(bw.startCycle * h1.samplesPerCycle) % (h1.samplesPerCycle * h1.numWave));
                         int index = meanOrder;
@@ -519,10 +519,10 @@ namespace PowerView2
                             if (upLimitT > 2) { divisor_3 = c[arraySize * 2 + firstHarmOffset]; } }
                         if (upLimitT > 3 || IsCh4On()) 
                         {
-                            // The aux block is at numVChan - 1 or numIChan - 1. When current has
-                            // an extra channel beyond the phases, the index moves one block
-                            // further.
-                            int temp_h = upLimitT - 1; if (h1.numIChan > copy) { temp_h = upLimitT; }
+                            // The aux block is at numVChan - 1 or numIChan - 1. When the plotted
+                            // quantity has an extra channel beyond the phases, the index moves one
+                            // block further.
+                            int temp_h = upLimitT - 1; if (bw.code.quantity == QUANTITY.CURRENT ? h1.numIChan > copy : h1.numVChan > h1.fakeVChan) { temp_h = upLimitT; }
                             divisor_4 = c[arraySize * temp_h + firstHarmOffset];
                         }
 
@@ -547,10 +547,10 @@ namespace PowerView2
                                 }
                             }
                         }
-                        if (upLimitT > 3 || h1.loggerType == 0)
+                        if (upLimitT > 3 || IsCh4On())
                         {
 
-                            int temp_h = upLimitT - 1; if (h1.fakeIChan < h1.numIChan) { temp_h = upLimitT; }
+                            int temp_h = upLimitT - 1; if (bw.code.quantity == QUANTITY.CURRENT ? h1.fakeIChan < h1.numIChan : h1.numVChan > h1.fakeVChan) { temp_h = upLimitT; }
                             int crunch = arraySize * (temp_h);
                             for (int i = 0; i < arraySize; i++)
                             {
@@ -1008,7 +1008,7 @@ namespace PowerView2
                             #region Sqlite3 Rush PQ7
                             else
                             {
-                                data = tsuFile.GetEventByEventNum(bw.channel);
+                                data = tsuFile.GetCurrentInrushByEventNum(bw.channel);
                                 int renderSize = h1.samplesPerCycle * rushInterval;
                                 CurrentInrush sri = new CurrentInrush(data, h1.loggerType, h1.samplesPerCycle);
                                 c = new Single[1280 * h1.numVChan];
@@ -1052,16 +1052,16 @@ namespace PowerView2
                             #region Sqlite3 Rush PQ7
                             else
                             {
-                                data = tsuFile.GetEventByEventNum(bw.channel);
+                                data = tsuFile.GetCurrentInrushByEventNum(bw.channel);
                                 int renderSize = h1.samplesPerCycle * rushInterval;
-                                VSag sag = new VSag(data, h1.loggerType, h1.samplesPerCycle);
+                                CurrentInrush sri = new CurrentInrush(data, h1.loggerType, h1.samplesPerCycle);
                                 c = new Single[1280 * h1.numIChan];
                                 List<Single[]> calc1 = new List<Single[]>(4);
                                 for (int i = 1; i <= h1.numIChan; i++)
                                 {
                                     if (i == h1.numIChan && h1.neutralON) { i = 4; }
                                     iScale = h1.iScales[i - 1];
-                                    Single[] data7 = sag.ReadCurrent(iScale, h1.samplesPerCycle, i, false);
+                                    Single[] data7 = sri.ReadWaveCurrent(iScale, h1.samplesPerCycle, i, false);
                                     Single[] rushBuffer = new Single[renderSize];
                                     Array.Copy(data7, (int)Math.Round(bw.startCycle * h1.samplesPerCycle), rushBuffer, 0, renderSize);
                                     calc1.Add(rushBuffer);
@@ -1364,7 +1364,7 @@ namespace PowerView2
                             if (h1.fakeVChan > 1)
                             {
                                 Array.Copy(vs.ReadVoltage(vScale, h2.numCycleSpike, 2, true), 0, c, c.Length / h1.numVChan, tos);
-                                if (h1.fakeVChan > 2) { Array.Copy(vs.ReadVoltage(vScale, h2.numCycleSpike, 3, true), 0, c, c.Length / 2, tos); }
+                                if (h1.fakeVChan > 2) { Array.Copy(vs.ReadVoltage(vScale, h2.numCycleSpike, 3, true), 0, c, tos * 2, tos); }
                             }
                             if (h1.fakeVChan > 3 || h1.numVChan > h1.fakeVChan) { Array.Copy(vs.ReadVoltage(v4Scale, h2.numCycleSpike, 4, true), 0, c, tos * (h1.numVChan - 1), tos); }
                         }
@@ -1372,7 +1372,7 @@ namespace PowerView2
                         { // Legecy loggers' data schema
                             data = tsuFile.GetEventByEventNum(bw.channel);
                             VSpike vs = new VSpike(data, h1.loggerType, 256);
-                            c = new Single[1280 * h1.numIChan];
+                            c = new Single[1280 * h1.numVChan];
                             // This schema stores 10 cycles at 256 samples, which is 1280 samples
                             // per channel.
                             Array.Copy(vs.ReadVoltage(h1.vScales[0], 10, 1, true), c, 1280);
@@ -1381,7 +1381,7 @@ namespace PowerView2
                                 Array.Copy(vs.ReadVoltage(h1.vScales[1], 10, 2, true), 0, c, 1280, 1280);
                                 if (h1.fakeVChan > 2) { Array.Copy(vs.ReadVoltage(h1.vScales[2], 10, 3, true), 0, c, 2560, 1280); }
                             }
-                            if (h1.neutralON) { Array.Copy(vs.ReadVoltage(h1.v4Scale, 10, 4, true), 0, c, 1280 * h1.fakeIChan, 1280); }
+                            if (h1.neutralON) { Array.Copy(vs.ReadVoltage(h1.v4Scale, 10, 4, true), 0, c, 1280 * h1.fakeVChan, 1280); }
                         }
                         #endregion
                         break;
@@ -1490,12 +1490,12 @@ namespace PowerView2
                                 VSag vs = new VSag(data, h1.loggerType, h1.samplesPerCycle);
                                 c = new Single[1280 * h1.numVChan];
                                 Array.Copy(vs.ReadVoltage(h1.vScales[0], 10, 1, true), c, 1280);
-                                if (h1.fakeIChan > 1)
+                                if (h1.fakeVChan > 1)
                                 {
                                     Array.Copy(vs.ReadVoltage(h1.vScales[1], 10, 2, true), 0, c, 1280, 1280);
-                                    if (h1.fakeIChan > 2) { Array.Copy(vs.ReadVoltage(h1.vScales[2], 10, 3, true), 0, c, 2560, 1280); }
+                                    if (h1.fakeVChan > 2) { Array.Copy(vs.ReadVoltage(h1.vScales[2], 10, 3, true), 0, c, 2560, 1280); }
                                 }
-                                if (h1.neutralON) { Array.Copy(vs.ReadVoltage(h1.v4Scale, 10, 4, true), 0, c, 1280 * h1.fakeIChan, 1280); }
+                                if (h1.neutralON) { Array.Copy(vs.ReadVoltage(h1.v4Scale, 10, 4, true), 0, c, 1280 * h1.fakeVChan, 1280); }
                             }
                             break;
                         case QUANTITY.CURRENT:
@@ -1625,12 +1625,12 @@ namespace PowerView2
                                 sri = new CurrentInrush(data, 3, h1.samplesPerCycle);
                                 c = new Single[1280 * h1.numVChan];
                                 Array.Copy(sri.ReadWaveVoltage(h1.vScales[0], 10, 1, true), c, 1280);
-                                if (h1.fakeIChan > 1)
+                                if (h1.fakeVChan > 1)
                                 {
                                     Array.Copy(sri.ReadWaveVoltage(h1.vScales[1], 10, 2, true), 0, c, 1280, 1280);
-                                    if (h1.fakeIChan > 2) { Array.Copy(sri.ReadWaveVoltage(h1.vScales[2], 10, 3, true), 0, c, 2560, 1280); }
+                                    if (h1.fakeVChan > 2) { Array.Copy(sri.ReadWaveVoltage(h1.vScales[2], 10, 3, true), 0, c, 2560, 1280); }
                                 }
-                                if (h1.neutralON) { Array.Copy(sri.ReadWaveVoltage(h1.v4Scale, 10, 4, true), 0, c, 1280 * h1.fakeIChan, 1280); }
+                                if (h1.neutralON) { Array.Copy(sri.ReadWaveVoltage(h1.v4Scale, 10, 4, true), 0, c, 1280 * h1.fakeVChan, 1280); }
                             }
 
                             break;
@@ -2294,6 +2294,7 @@ namespace PowerView2
                                 // more.
                                 renderSize = h1.fakeIChan;
                                 c = new float[bw.numRecord * (renderSize+1)];
+                                data = new byte[recordLength];
                                 for (int i = 0; i < bw.numRecord; i++) {
                                     if (bw.CancellationPending) { break; }
                                     br.BaseStream.Seek(address[recordCount], SeekOrigin.Begin);
