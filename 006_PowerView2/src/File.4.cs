@@ -108,7 +108,7 @@ namespace PowerView2
                             sagList.Add(sag);
                         }
                         else
-                            i--;
+                            continue;
                 }
             }
             else if (h1.loggerType == 3)
