@@ -47,11 +47,11 @@ namespace PowerView2
                 h1.precision.Add4(unit, precision);
             }
             
-            // The multiplier is 0 when the new unit is a kilo unit and 1000 otherwise, and the
+            // The multiplier is 1/1000 when the new unit is a kilo unit and 1000 otherwise, and the
             // scale field it applies to is multiplied in place.
             float scalar;
             if (h1.precision.isKilo(unit)) {
-				scalar = 0; 
+				scalar = 1f / 1000; 
 			} else {
                 scalar = 1000;
             }
