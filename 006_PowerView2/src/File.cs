@@ -247,7 +247,7 @@ namespace PowerView2 {
           this.h2.numSpike = num6;
           int num7 = 0;
           this.br.BaseStream.Seek(this.sagStart, SeekOrigin.Begin);
-          while ((int)this.br.ReadByte() == 86) {
+          while (this.br.BaseStream.Position < this.br.BaseStream.Length && (int)this.br.ReadByte() == 86) {
             this.br.BaseStream.Seek((long)(this.h2.lengthSag - 1), SeekOrigin.Current);
             ++num7;
           }
@@ -411,13 +411,13 @@ namespace PowerView2 {
           this.eventChannels[this.h2.numSpike + this.h2.numRush + 2] = (float)this.h2.numSag;
         }
         for (int index = 0; index < list3.Count; ++index) {
-          // Sag entries sit after three count slots. They are indexed by spikePos.Length because
-          // numSpike may include dirty spikes in uncompressed files.
-          this.eventStartTimes[this.h2.numRush + this.spikePos.Length + index + 3] = (list3[index].start - this.OLD).TotalDays;
+          // Sag entries sit after three count slots. They are indexed by numSpike so they follow
+          // the sag count slot, which is also placed by numSpike.
+          this.eventStartTimes[this.h2.numRush + this.h2.numSpike + index + 3] = (list3[index].start - this.OLD).TotalDays;
           if (list3[index].over)
-            this.eventChannels[this.h2.numRush + this.spikePos.Length + index + 3] = (float)list3[index].channel * 10f;
+            this.eventChannels[this.h2.numRush + this.h2.numSpike + index + 3] = (float)list3[index].channel * 10f;
           else
-            this.eventChannels[this.h2.numRush + this.spikePos.Length + index + 3] = (float)list3[index].channel;
+            this.eventChannels[this.h2.numRush + this.h2.numSpike + index + 3] = (float)list3[index].channel;
           this.sagPos[index] = list3[index].filePosition;
         }
 
@@ -588,6 +588,7 @@ namespace PowerView2 {
     public File(string longName, int num) {
       this.path = longName;
       this.br = new BinaryReader(new FileStream(longName, FileMode.Open));
+      this.recordLength = 512;
       this.data = new byte[128];
       this.br.Read(this.data, 0, 128);
       suffix = longName.Substring(longName.Length - 3);
@@ -703,10 +704,10 @@ namespace PowerView2 {
         } else if (index > 1)
           this.time[index] = this.time[index - 1] + (this.time[index - 1] - this.time[index - 2]);
         else {
-          double frequency = this.getFrequency(index);
+          double frequency = this.getFrequency(index + 1);
           // With too little history, the step is estimated as numWave cycles at the record's
           // frequency.
-          this.time[index] = this.time[index - 1] + 1.0 / frequency * (double)this.h1.numWave;
+          this.time[index] = index == 0 ? (this.h1.start - this.OLD).TotalDays : this.time[index - 1] + 1.0 / frequency * (double)this.h1.numWave;
         }
         this.bw.ReportProgress(index);
       }
