@@ -56,25 +56,25 @@ namespace PowerView2 {
             float[] myArray1 = CalcComponents(numWave, numTotal, waveData[0]);
             float real = myArray1[0];
             float imaginary = myArray1[1];
-            // Dividing by numSamples/2 converts the raw sums into peak amplitude for a single
-            // cycle's worth of samples.
-            real /= (float)numPoints;
-            imaginary /= (float)numPoints;
+            // Dividing by numTotal/2 converts the raw sums over all sampled cycles into peak
+            // amplitude.
+            real /= numTotal / 2f;
+            imaginary /= numTotal / 2f;
             totRMS = CalcAngle(real, imaginary);
 
 
             // Now Calc the RMS values
             if (mode == SECOND_QUALIFIER.DEFAULT_OR_STANDARD) {
                 // In DEFAULT_OR_STANDARD mode comp holds each channel's fundamental magnitude
-                // squared from SumSquares. It is the divisor for the percent-of-fundamental values
-                // below, so a zero fundamental yields Infinity or NaN.
+                // squared from SumSquares. Its square root is the divisor for the percent-of-fundamental
+                // values below, so a zero fundamental yields Infinity or NaN.
                 comp[0] = MyMath.SumSquares(real, imaginary);
                 for (int q = 1; q < num; q++) {
                     myArray1 = CalcComponents(numWave, numTotal, waveData[q]);
                     real = myArray1[0];
                     imaginary = myArray1[1];
-                    real /= (float)numPoints;
-                    imaginary /= (float)numPoints;
+                    real /= numTotal / 2f;
+                    imaginary /= numTotal / 2f;
                     comp[q] = MyMath.SumSquares(real, imaginary);
 
                 }
@@ -91,8 +91,8 @@ namespace PowerView2 {
                     myArray1 = CalcComponents(i, numTotal, inputArray);
                     real = myArray1[0];
                     imaginary = myArray1[1];
-                    real /= (float)numPoints;
-                    imaginary /= (float)numPoints;
+                    real /= numTotal / 2f;
+                    imaginary /= numTotal / 2f;
 
                     // Results are laid out channel-major: channel j-1 owns the slice
                     // [(j-1)*numPoints, j*numPoints), filled from slot 0 in harmonic order. endPt
@@ -103,7 +103,7 @@ namespace PowerView2 {
                     float mag = (float)Math.Sqrt(radical);
 
                     if (mode == SECOND_QUALIFIER.DEFAULT_OR_STANDARD) {
-                        mag = (mag / PercentThis) * 100;
+                        mag = (mag / (float)Math.Sqrt(PercentThis)) * 100;
                     }
                     // r accumulates the squared magnitudes of every computed bin in this channel.
                     // It is used only by the PERCENT_RMS normalisation after the loop.
@@ -121,12 +121,12 @@ namespace PowerView2 {
                     returnVal[index] = mag;
                     numSamp++;
                 }
-                // PERCENT_RMS divides each magnitude by the channel's summed squared magnitudes,
-                // which is not square-rooted, and scales the result by 100. Unfilled trailing
+                // PERCENT_RMS divides each magnitude by the square root of the channel's summed
+                // squared magnitudes and scales the result by 100. Unfilled trailing
                 // slots stay at 0.
                 if (mode == SECOND_QUALIFIER.PERCENT_RMS) {
                     for (int i = numPoints * (j - 1); i < numPoints * j; i++) {
-                        returnVal[i] = returnVal[i] / r * 100;
+                        returnVal[i] = returnVal[i] / (float)Math.Sqrt(r) * 100;
                     }
                 }
                 
@@ -147,9 +147,9 @@ namespace PowerView2 {
 
                     DCWave = Math.Abs(DCWave * rootTwo);
                     List<float> myList = returnVal.ToList<float>();
-                    // The DC sum is divided by data.Length, the record byte buffer size, not by
-                    // the sample count. The returned array is rebuilt once for each channel.
-                    myList.Insert(harmAvoid * q + q, DCWave / data.Length);
+                    // The DC sum is divided by the channel's sample count. The returned array is
+                    // rebuilt once for each channel.
+                    myList.Insert(harmAvoid * q + q, DCWave / fArray.Length);
                     DCWave = 0;
                     returnVal = myList.ToArray<float>();
                 }
@@ -353,9 +353,9 @@ namespace PowerView2 {
             // Start calculation here.
             if (startRecord > 0) {
                 for (int i = 0; i < count_; i++) {
-                    // The partial block is divided by bw.recordsToShow, not by startRecord, so the
-                    // result is not the mean of the records read.
-                    sum[i] = sum[i] / bw.recordsToShow;
+                    // The partial block is divided by startRecord, so the result is the mean of
+                    // the records read.
+                    sum[i] = sum[i] / startRecord;
                 }
                 p = count_;
                 // Set the starting block to the average between the averages
@@ -551,6 +551,7 @@ namespace PowerView2 {
             // power scale.
             if (h1.loggerType == 2) {
                 count_ = h1.numIChan;
+                sum = new float[count_];
             }
             if (h1.loggerType == 2) {
                 powScale_ = h1.universalConnection;
