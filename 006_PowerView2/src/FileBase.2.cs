@@ -372,7 +372,10 @@ namespace PowerView2
         {
             // This matches by reference identity, so only requests made by this exact tab instance
             // count.
-            return m_RequestQueue.Where(i => (object)i.Args.Requestor == (object)tab).Count() > 0;
+            lock (m_RequestQueue)
+            {
+                return m_RequestQueue.Where(i => (object)i.Args.Requestor == (object)tab).Count() > 0;
+            }
         }
 
         /// <summary>
