@@ -1982,7 +1982,7 @@ namespace PowerView2
                                     // Crossing a boundary closes the current window. The count of
                                     // records seen so far is queued, and the count restarts at 1
                                     // for the record that crossed.
-                                    if (GetRecordTime(index_).Time >= nextTime)
+                                    if (GetRecordTime(args.StartRecord + index_).Time >= nextTime)
                                     {
                                         nextTime = nextTime.AddMinutes(numMin);
                                         numTimes.Enqueue(index);
