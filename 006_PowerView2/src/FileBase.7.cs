@@ -115,7 +115,7 @@ namespace PowerView2
             float[] totalExport = new float[numChan];
             float[] energy = new float[numChan];
             int count = yData.Length / numChan;
-            Double seconds = HeadersInfoBase.Interval;
+            Double seconds = 0;
 
             DateTime dt = GetRecordTime(record).Time;
             // Drops the seconds and moves dt to the next integration boundary. Example: 10:07:30
@@ -221,7 +221,7 @@ namespace PowerView2
                         // numChan * 4. This layout interleaves channels per record.
                         Buffer.BlockCopy(data, 0, YData, i * numChan * sizeof(Single), numChan * sizeof(Single));
                         onProgress(i + 1);
-                        return false;
+                        return true;
                     });
                 }
                 else
@@ -250,9 +250,8 @@ namespace PowerView2
                             RMSRecord rec = GetRMSRecord(currentRecord - 2, false);
                             ydata2.Add(rec.ReadPST(numChan)[chan]);
                         }
-                        // Every channel after the first restarts from record 0, not from
-                        // startRecord.
-                        currentRecord = 0;
+                        // Every channel after the first restarts from startRecord.
+                        currentRecord = startRecord;
                     }
                 }
             }
@@ -277,12 +276,12 @@ namespace PowerView2
 
                 Queue<Int32> numTimesQueue = new Queue<int>();
 
-                // This counts records per 10-minute period from record 0; each count is queued
+                // This counts records per 10-minute period from startRecord; each count is queued
                 // when a record passes the boundary.
                 for (int i = 0; i < numRecord; i++)
                 {
 
-                    if (this.GetRecordTime(i).Time > newDateTime)
+                    if (this.GetRecordTime(startRecord + i).Time > newDateTime)
                     {
                         newDateTime = newDateTime.AddMinutes(npp);
                         numTimesQueue.Enqueue(indx);
