@@ -175,8 +175,8 @@ namespace PowerView2.Files.FileHelpers
                 for (int I = 0; I < xLength; I++)
                 {
                     TheMixedWaveformWholeYData[xLength * C + I] = (float)NullDataValue;
-                    // This index check uses the channel length and ignores the start offset.
-                    if (I < waveformChannelLength)
+                    // This index check keeps the read, start offset included, within the channel.
+                    if (waveformStartIndex + I < waveformChannelLength)
                     {
                         TheMixedWaveformWholeYData[xLength * C + I] =
                             TheWaveformWholeYData[waveformChannelLength * C + waveformStartIndex + I];
