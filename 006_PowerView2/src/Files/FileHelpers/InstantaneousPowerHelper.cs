@@ -66,13 +66,17 @@ namespace PowerView2.Files.FileHelpers
                 {
                     Index = I - AggIndex;
                     PowerData[I] = (float)-999.0;
-                    // The sum follows only the first phase's gap marker; a gap in another phase is
-                    // added in as -999.
+                    // The sum is a gap marker when any phase has a gap marker at this sample.
                     if (PowerData[Index] != -999.0f)
                     {
                         PowerData[I] = 0.0f;
                         for (int C = 0; C < ChannelAmount; C++)
                         {
+                            if (PowerData[Index + TheSamplesPerChannel * C] == -999.0f)
+                            {
+                                PowerData[I] = -999.0f;
+                                break;
+                            }
                             PowerData[I] += PowerData[Index + TheSamplesPerChannel * C];
                         }
                     }
