@@ -52,9 +52,13 @@ namespace PowerView2.Files.FileHelpers
             double fundmentalRMSP2 = fundRMS * fundRMS;
             // The energy left after the fundamental is the total RMS squared minus the fundamental
             // RMS squared.
-            double remainingRMSP2 = totalRMS * totalRMS - fundRMS * fundRMS;
-            // A zero fundamental divides by zero; rounding can make the remainder slightly
-            // negative, which gives NaN.
+            double remainingRMSP2 = Math.Max(0.0, totalRMS * totalRMS - fundRMS * fundRMS);
+            // A zero fundamental yields zero; a remainder made slightly negative by rounding
+            // is clamped to zero.
+            if(fundmentalRMSP2 <= 0.0)
+            {
+                return 0f;
+            }
             float value = (float)Math.Sqrt(remainingRMSP2 / fundmentalRMSP2);
             return value;
         }
