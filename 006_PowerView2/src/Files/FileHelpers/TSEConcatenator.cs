@@ -94,6 +94,7 @@ namespace PowerView2.Files.FileHelpers
             // This header is the reference for every file, the first one included, and it becomes
             // the header of the output.
             TheFirstHeader = FirstFile.HeadersInfo;
+            FirstFile.Close();
             TheRecordCount = 0;
             TheNullCounts = new List<int>();
 
@@ -277,6 +278,7 @@ namespace PowerView2.Files.FileHelpers
         public void Concatenate(Action<double> ReportDuring)
         {
             // Any failure, including a cancel, removes the partially written output file.
+            bool FileCreated = false;
             try
             {
                 PreviouslyCancelled = false;
@@ -300,6 +302,7 @@ namespace PowerView2.Files.FileHelpers
 
                 using (FileStream TheFile = new FileStream(SaveFilePath, FileMode.Create, FileAccess.Write, FileShare.None))
                 {
+                    FileCreated = true;
                     // The order is fixed: header, then records, then viewer settings appended at
                     // the end.
                     WriteHeader(TheFile, TheHeader);
@@ -309,8 +312,9 @@ namespace PowerView2.Files.FileHelpers
             }
             catch (Exception E)
             {
-                // This also runs when the failure came before the file was created.
-                File.Delete(SaveFilePath); // Clean up after breakdown
+                // This runs only when the output file was created.
+                if (FileCreated)
+                    File.Delete(SaveFilePath); // Clean up after breakdown
 
                 // A cancel ends quietly. The caller reads PreviouslyCancelled instead of catching
                 // the exception.
