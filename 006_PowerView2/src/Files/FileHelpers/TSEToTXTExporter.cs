@@ -580,6 +580,7 @@ namespace PowerView2.Files.FileHelpers
                     // The source is closed before the copy is opened, so only one TSEFile is open
                     // at a time.
                     tSEFile.Close();
+                    tSEFile = null;
                     try
                     {
                         tSEFile = new TSEFile(tempFilePath, false, null);
@@ -587,10 +588,13 @@ namespace PowerView2.Files.FileHelpers
                         // current before any trend is read from it.
                         tSEFile.SetAutoRatedI(tSEFile.CalculateMaximumDemandCurrent(TheDemandForm.getInterval(), null));
                         this.Write(TheCEF, tSEFile, saveFilePath, Report);
-                        tSEFile.Close();
                     }
                     finally
                     {
+                        if (tSEFile != null)
+                        {
+                            tSEFile.Close();
+                        }
                         // Runs even when Write throws or is cancelled, so a failed file leaves no
                         // temp copy. An exception still ends the whole export and skips any
                         // remaining files.
