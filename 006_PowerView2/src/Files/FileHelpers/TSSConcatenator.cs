@@ -280,6 +280,8 @@ namespace PowerView2.Files.FileHelpers
         /// <param name="ReportDuring">The callback method to report progress during the concatenation process.</param>
         public void Concatenate(Action<Double> ReportDuring)
         {
+            Boolean OutputCreated = false;
+
             try
             {
                 PreviouslyCancelled = false;
@@ -294,6 +296,7 @@ namespace PowerView2.Files.FileHelpers
 
                 using (FileStream File = new FileStream(SaveFilePath, FileMode.Create, FileAccess.Write, FileShare.None))
                 {
+                    OutputCreated = true;
                     WriteHeader(File, TheFirstHeader);
                     WriteRecords(File, TheFirstHeader, TheRecordCount, TheNullCounts, ReportDuring);
                     WriteSettings(File);
@@ -301,9 +304,9 @@ namespace PowerView2.Files.FileHelpers
             }
             catch (Exception Error)
             {
-                // Any failure, including cancellation, removes the partial output file; only
-                // cancellation is swallowed, other errors propagate.
-                File.Delete(SaveFilePath);
+                // Any failure after the output file is created, including cancellation, removes
+                // the partial output file; only cancellation is swallowed, other errors propagate.
+                if (OutputCreated) { File.Delete(SaveFilePath); }
 
                 if (Error is OperationCanceledException) { }
                 else { throw; }
