@@ -590,9 +590,9 @@ namespace PowerView2.Files.IEC.Calculators
                 {
                     for (int i = 0; i < wave[k].Length; i++)
                     {
-                        // Every phase is normalised by phase 0's reference RMS times √2, not by
-                        // its own reference. Squaring then acts as the demodulator.
-                        block_down[k][i] = Convert.ToDouble(wave[k][i]) / (Vrms10min_block[0] * 1.4142);
+                        // Every phase is normalised by its own reference RMS times √2.
+                        // Squaring then acts as the demodulator.
+                        block_down[k][i] = Convert.ToDouble(wave[k][i]) / (Vrms10min_block[k] * 1.4142);
                         block_down[k][i] = block_down[k][i] * block_down[k][i];
                     }
                 }
