@@ -150,7 +150,7 @@ namespace PowerView2.Files.IEC.Calculators
 
             if (TheDataSource.HasGPSTimeStamps)
             {
-                while (hh < nM_Records)
+                while (hh > 0 && hh < nM_Records)
                 {
 
                     var record = TheDataSource.GetRecord(Convert.ToInt32(hh) - 1, true);
