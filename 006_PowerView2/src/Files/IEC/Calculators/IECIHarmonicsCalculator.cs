@@ -303,10 +303,10 @@ namespace PowerView2.Files.IEC.Calculators
                                     // least 3 here.
                                     if (m < cyclesInRecord)
                                     {
-                                        Array.Copy(TheDataSource.GetRecord(count10 - 3, true).ReadWaveVoltage(channels.Channel, iScale, true),
+                                        Array.Copy(TheDataSource.GetRecord(count10 - 3, true).ReadWaveCurrent(channels.Channel, iScale, true, PowerView2.Constants.I4Mode.Default),
                                             m, extendedWindow, 0, samplesPerCycle * measureCycles - m);
                                     }
-                                    Array.Copy(TheDataSource.GetRecord(count10 - 2, true).ReadWaveVoltage(channels.Channel, iScale, true),
+                                    Array.Copy(TheDataSource.GetRecord(count10 - 2, true).ReadWaveCurrent(channels.Channel, iScale, true, PowerView2.Constants.I4Mode.Default),
                                         0, extendedWindow, samplesPerCycle * measureCycles - m, m);
                                     double[] filteredBuffer = IECFilterHelper.Filter_Waveform_Function(extendedWindow, filterCoefficients, new double[0]);
 
