@@ -110,7 +110,7 @@ namespace PowerView2.Files.IEC.Calculators
 
             int fcount = 0;
             // LOOPING THROUGH ENTIRE RECORD ARRAY
-            for (count10 = 1; count10 < recordAmount; count10++)
+            for (count10 = 1; count10 <= recordAmount; count10++)
             {
                 // Records are read zero-based while count10 starts at 1.
                 record = TheDataSource.GetRecord(count10 - 1, true);
@@ -276,10 +276,10 @@ namespace PowerView2.Files.IEC.Calculators
                                     // records precede this one.
                                     if (m < cyclesInRecord)
                                     {
-                                        Array.Copy(TheDataSource.GetRecord(count10 - 3, true).ReadWaveVoltage(channels.Channel, iScale, true),
+                                        Array.Copy(TheDataSource.GetRecord(count10 - 3, true).ReadWaveCurrent(channels.Channel, iScale, true, PowerView2.Constants.I4Mode.Default),
                                             m, extendedWindow, 0, samplesPerCycle * totalCycles - m);
                                     }
-                                    Array.Copy(TheDataSource.GetRecord(count10 - 2, true).ReadWaveVoltage(channels.Channel, iScale, true),
+                                    Array.Copy(TheDataSource.GetRecord(count10 - 2, true).ReadWaveCurrent(channels.Channel, iScale, true, PowerView2.Constants.I4Mode.Default),
                                         0, extendedWindow, samplesPerCycle * totalCycles - m, m);
                                     double[] filteredBuffer = IECFilterHelper.Filter_Waveform_Function(extendedWindow, filterCoefficients, new double[0]);
 
