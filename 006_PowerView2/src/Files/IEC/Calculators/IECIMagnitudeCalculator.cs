@@ -215,7 +215,7 @@ namespace PowerView2.Files.IEC.Calculators
                             {
                                 imagVector[(ct1 - 1) + recordAmount + recordAmount * 3 * i] = imagVector[(ct1 - 1) + recordAmount + recordAmount * 3 * i] + ThreeSecTemp;
                                 imagVector[(ct1 - 1) + recordAmount + recordAmount * 3 * i] = imagVector[(ct1 - 1) + recordAmount + recordAmount * 3 * i] / 2.0f;
-                                if (imagVector[(ct1 - 1) + recordAmount + recordAmount * (numChannels - 1) * 3] != -999f)
+                                if (i == numChannels - 1 && imagVector[(ct1 - 1) + recordAmount + recordAmount * (numChannels - 1) * 3] != -999f)
                                     imagVector[(ct1 - 1) + recordAmount + recordAmount * (numChannels - 1) * 3] = imagVector[(ct1 - 1) + recordAmount + recordAmount * 3 * i];
 
                             }
