@@ -110,9 +110,9 @@ namespace PowerView2.Files.IEC.Calculators
                 startsamp = 0;
                 carrysamp = 0;
                 channelInd++;
-                // Record indices start at 1 and record recordInd - 1 is read, so the final record
-                // is never processed.
-                for (int recordInd = startrecord; recordInd < totalNumRecords; recordInd++)
+                // Record indices start at 1 and record recordInd - 1 is read, so the loop runs
+                // up to and including totalNumRecords.
+                for (int recordInd = startrecord; recordInd <= totalNumRecords; recordInd++)
                 {
                     TheWave = TheDataSource.GetRecord(recordInd - 1, WantWaveforms: true).ReadWaveVoltage(Vchan.Channel, scale, factorRoot2: true);
                     // Each record resets startsamp to 0. A carried window then resumes from the
@@ -219,6 +219,14 @@ namespace PowerView2.Files.IEC.Calculators
                         return null;
                     }
                     pf.ReportSpecific(((double)recordInd) / totalNumRecords, IECFunctions.ActionType.ComputingMSV);
+                }
+                if (inevent)
+                {
+                    inevent = false;
+                    for (int eventRecord = starteventrecord; eventRecord <= totalNumRecords; eventRecord++)
+                    {
+                        finalfields[eventRecord - 1 + totalNumRecords * channelInd] = TheSagDepth;
+                    }
                 }
             }
             return finalfields;
