@@ -348,6 +348,22 @@ namespace PowerView2.Files.IEC.Calculators
             {
                 c1++;
 
+                counter = 0;
+                window_sum = 0;
+                continueFlag = true;
+                startFlag = false;
+                endPairFlag = false;
+                inFlags = false;
+                startPairFlag = false;
+                previous_array = null;
+                previous_filtered = null;
+                previous_pos_sign = null;
+                previous_transitions = null;
+                Array.Clear(window, 0, window.Length);
+                Array.Clear(SampleNo, 0, SampleNo.Length);
+                Array.Clear(SampleIndex, 0, SampleIndex.Length);
+                Array.Clear(PPSCounter, 0, PPSCounter.Length);
+
                 FlagIndex = 0;
                 // flag_data holds 8 values per already-flagged period. Fewer than 8 means there
                 // are no periods, so none are checked.
@@ -368,7 +384,7 @@ namespace PowerView2.Files.IEC.Calculators
                     // A smaller current count means the PPS counter wrapped, so the wrap span is
                     // added back before dividing by the samples between ticks.
                     if (PPScounter[1] > PPScounter[0])
-                        estimated_PPS_freq = (PPScounter[1] - PPScounter[0] + 1.3333333333333334e+08) / (SampPerCyc / 2 * CycPerRec / 12);
+                        estimated_PPS_freq = (PPScounter[0] + 1.3333333333333334e+08 - PPScounter[1]) / (SampPerCyc / 2 * CycPerRec / 12);
                     else
                         estimated_PPS_freq = (long)(PPScounter[0] - PPScounter[1]) / (SampPerCyc / 2 * CycPerRec / 12);
 
@@ -517,8 +533,8 @@ namespace PowerView2.Files.IEC.Calculators
                                 SampleIndex[FundFreq] = TransitionPoints[j + transitionOffset + 2] - 1;
                                 Array.Copy(PPSCounter, 1, PPSCounter, 0, FundFreq);
                                 // The PPS position is projected back from the record's counter
-                                // using the samples remaining after endIndex.
-                                PPSCounter[FundFreq] = (int)(PPScounter[0] - (samples_per_record - endIndex) * estimated_PPS_freq);
+                                // using the samples remaining after the entry's sample index.
+                                PPSCounter[FundFreq] = (int)(PPScounter[0] - (samples_per_record - SampleIndex[FundFreq]) * estimated_PPS_freq);
                             }
                             // Checks whether the current position lies inside an already-flagged
                             // period. An event that starts there is not recorded.
