@@ -136,6 +136,7 @@ namespace PowerView2.Files.IEC.Calculators
                     if (i > startRec)
                     {
                         i = startRec;
+                        rec_ptr = TheDataSource.GetRecord(i - 1, true);
                         waveform_array = rec_ptr.ReadWaveVoltage(ChanInfo.Channel, vScale, true);
 
                         windowdata.Clear();
