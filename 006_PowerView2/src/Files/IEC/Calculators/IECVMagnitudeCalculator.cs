@@ -223,8 +223,8 @@ namespace PowerView2.Files.IEC.Calculators
 						{
 							data[RecordNum - 1 + numRecords + (numRecords * 3 * chanCount)] += VRMSecond;
 							data[RecordNum - 1 + numRecords + (numRecords * 3 * chanCount)] /= 2;
-							if (data[RecordNum - 1 + numRecords + (numRecords * (VChannels - 1) * 3)] != -999)
-								data[RecordNum - 1 + numRecords + (numRecords * (VChannels - 1) * 3)] = data[RecordNum - 1 + numRecords + (numRecords * 3 * chanCount)];
+							if (data[RecordNum - 1 + numRecords + (numRecords * chanCount * 3)] != -999)
+								data[RecordNum - 1 + numRecords + (numRecords * chanCount * 3)] = data[RecordNum - 1 + numRecords + (numRecords * 3 * chanCount)];
 						}
 						else
 						{
