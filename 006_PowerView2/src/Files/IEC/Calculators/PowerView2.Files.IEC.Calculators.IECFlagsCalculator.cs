@@ -1037,16 +1037,9 @@ public static class IECFlagsCalculator
 		// 12-cycle flag is added at recordAmount.
 		if (eventActive)
 		{
-			if (extremes[0] > nominal)
-			{
-				merged.Add(extremes.Max());
-				merged.Add((extremes.Max() - nominal) / nominal * 100f);
-			}
-			else
-			{
-				merged.Add(extremes.Min());
-				merged.Add((nominal - extremes.Min()) / nominal * 100f);
-			}
+			float finalExtreme = Determine_Min_Max_RMS_Flags(nominal, eventStarts, extremes);
+			merged.Add(finalExtreme);
+			merged.Add(Math.Abs(finalExtreme - nominal) / nominal * 100f);
 			merged.Add((float)(recordIndex - 1));
 			merged.Add((float)(samplesPerRecord - 1));
 			merged.Add(-1f);
