@@ -828,10 +828,9 @@ namespace PowerView2.Files.IEC
                         event_count++;
                     }
                     TheSampleNumber++;
-                    // The scan of the record stops after two transitions (for example, one start
-                    // and one end). Any further start or finish positions in the same record are
-                    // not evaluated.
-                    if (event_count == 2) { break; }
+                    // The scan of the record stops once every start and finish position found in
+                    // this record has been passed.
+                    if (TheSampleNumber > Math.Max(Math.Max(Math.Max(ch1_start_index, ch2_start_index), Math.Max(ch3_start_index, ch1_end_index)), Math.Max(ch2_end_index, ch3_end_index))) { break; }
                 }
                 s1 = false; s2 = false; s3 = false;
             }
@@ -851,7 +850,7 @@ namespace PowerView2.Files.IEC
                     max, // Umax
                     ss, // Uss
                     (TheRecordNumber - 1 - (cycle_max / 2 / cycle_amount)), // time record number
-                    max_sample * cycle_amount - 1 - (cycle_max / 2 * max_sample), // time record sample num
+                    max_sample * cycle_amount - 1 - (cycle_max / 2 % cycle_amount * max_sample), // time record sample num
                     (-1), // pps value for time stamp
                     TheRecordNumber - 1,   //finish record number
                     max_sample * cycle_amount - 1, // finish record sample number
