@@ -158,6 +158,10 @@ namespace PowerView2.Files
             }
             // Runs after the length-based count so the end-marker scan can only shorten it.
             FixRecordAmount();
+            if (!IsCompressed() && HeadersInfo.NumberOfRecords <= 0)
+            {
+                throw new ArgumentException(string.Format("There are no records in file '{0}'.", Path.GetFileName(this.FullPath)));
+            }
 
             // Create a table for the record address
             if (ReportCreationProgress != null)
