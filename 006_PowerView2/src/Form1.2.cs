@@ -520,7 +520,7 @@ namespace PowerView2
                 {
                     graphTab.SelectedIndex = 0;
                 }
-            } while (myTabs.Count == 0);
+            } while (myTabs.Count == 0 && sender != fileToolStripMenuItem);
         }
 
         private void bt_WantsToRemoveLogger(object sender, RemoveLoggerArgs e)
