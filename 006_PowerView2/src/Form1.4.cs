@@ -417,7 +417,7 @@ namespace PowerView2
             else if (file.GetLogger() == 3)
             {
                 saveFileDialog1.Filter = "PowerPro " + rm.GetString("Files") + " (*.TST)|*.TST";
-                fileType = 0;
+                fileType = 3;
                 saveFileDialog1.InitialDirectory = GetSaveDir("TST");
             }
             saveFileDialog1.FileName = file.fileName;
@@ -497,6 +497,10 @@ namespace PowerView2
                         else if (fileType == 2 && !saveFileDialog1.FileName.EndsWith(".ep3"))
                         {
                             file.CompressFile(saveFileDialog1.FileName + ".ep3", startRecord, numRecord, ms, becomeSegment);
+                        }
+                        else if (fileType == 3 && !saveFileDialog1.FileName.EndsWith(".TST"))
+                        {
+                            file.CompressFile(saveFileDialog1.FileName + ".TST", startRecord, numRecord, ms, becomeSegment);
                         }
                         else
                         {
