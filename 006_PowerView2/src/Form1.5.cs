@@ -106,6 +106,13 @@ namespace PowerView2
                                             bc.CreateCommand("RDA", null);
                                         }
                                     }
+                                    WaitForm formw = (tempObject as WaitForm);
+                                    if (formw != null)
+                                    {
+                                        formw.Close();
+                                        formw.Dispose();
+                                        tempObject = null;
+                                    }
                                     MessageBox.Show(rm.GetString("ClockSet"));
                                     break;
                                 // Writes/Saves Event files onto the Data Card
@@ -119,8 +126,11 @@ namespace PowerView2
                                         }
                                     }
                                     WaitForm forma = (tempObject as WaitForm);
-                                    forma.Close();
-                                    forma.Dispose();
+                                    if (forma != null)
+                                    {
+                                        forma.Close();
+                                        forma.Dispose();
+                                    }
                                     tempObject = null;
                                     break;
                                 // Header Read
@@ -248,7 +258,7 @@ namespace PowerView2
                                     Array.Copy(returnData, 0, headerData, 0, 512);
                                     int incrementer = 0;
                                     List<string> names = new List<string>();
-                                    while (headerData[incrementer] == 'Q')
+                                    while (incrementer < headerData.Length && headerData[incrementer] == 'Q')
                                     {
                                         string name = "";
                                         for (int i = 0; i < 8; i++)
@@ -320,7 +330,7 @@ namespace PowerView2
                                     break;
                                 case "CAL":
                                     BlueToothTab calTab = (graphTab.SelectedTab as BlueToothTab);
-                                    if (calTab.usedLoggers.Contains(ports.IndexOf(bc)))
+                                    if (isSelected && calTab.usedLoggers.Contains(ports.IndexOf(bc)))
                                     {
                                         if (bc.logger == 0)
                                         {
@@ -716,7 +726,7 @@ namespace PowerView2
         {
             
             downloadFileNumber = downForm.GetFileNumber();
-            ports[0].CreateCommand("XSFH", downloadFileNumber);
+            ports[downForm.GetPort()].CreateCommand("XSFH", downloadFileNumber);
         }
         private void BTformat()
         {
