@@ -114,10 +114,10 @@ namespace PowerView2
                         // When the recording does not start on an integration boundary, the
                         // leading run of values equal to YData[0] is the partial first period.
                         // index ends at the first point whose value differs. If every value equals
-                        // the first, the while loop runs past the end and throws.
+                        // the first, the while loop stops at the end of the first channel.
                         if (file.getStartTime().Minute % demandForm.getInterval() != 0)
                         {
-                            while (constant == wc.YData[index])
+                            while (index < wc.YData.Length / (file.GetFakeIChan() + 1) && constant == wc.YData[index])
                             {
                                 index++;
                             }
@@ -134,9 +134,9 @@ namespace PowerView2
                             int mlTillNextInterval = integration - (currentTime.Minute % integration);
                             for (int i = 0; i < index; i++) //index is equal to on RMS period
                             {
-                                // 60 / mlTillNextInterval is integer division. With 8 minutes left
-                                // it gives 7, so the cost is divided by 7, not by 7.5.
-                                float costPerMinute = demandForm.GetCost(currentTime) / (60 / mlTillNextInterval);
+                                // 60f / mlTillNextInterval is float division. With 8 minutes left
+                                // it gives 7.5, so the cost is divided by 7.5.
+                                float costPerMinute = demandForm.GetCost(currentTime) / (60f / mlTillNextInterval);
                                
                                 for (int channel = 0; channel < channelsInRMS; channel++)
                                 {
@@ -225,9 +225,9 @@ namespace PowerView2
                             for (int channel = 0; channel < channelsInRMS; channel++)
                             {
                                 // This scales the first point of each channel by the share of the
-                                // first period that is actually recorded, using integer division.
-                                // For example, 15 / 8 = 1 gives a factor of 1.
-                                wc.YData[channel * onePlaceOver] *= 1f / (integrationLength / mlTillNextInterval);
+                                // first period that is actually recorded, using float division.
+                                // For example, 8 / 15 gives a factor of about 0.53.
+                                wc.YData[channel * onePlaceOver] *= (float)mlTillNextInterval / integrationLength;
                             }
                         }
                     }
