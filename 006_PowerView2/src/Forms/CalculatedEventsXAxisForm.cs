@@ -214,9 +214,9 @@ namespace PowerView2.Forms
             // This reduces to StartNumber - StartNumber + 1, so at least one record is always
             // kept.
             int Minimum = StartRecordNumberTextBox.getInt() - 1 - StartNumber + 1;
-            // Counts the records from the start to the last entry of Times. With 100 times and a
-            // 0-based start of 10, the cap is 90.
-            int Maximum = Times.Length - StartNumber;
+            // Counts the records from the start to MaximumNumber inclusive. With a MaximumNumber
+            // of 99 and a 0-based start of 10, the cap is 90.
+            int Maximum = MaximumNumber - StartNumber + 1;
             int Value = TheAmount;
             if (Value < Minimum)
             {
