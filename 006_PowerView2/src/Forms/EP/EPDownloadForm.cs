@@ -286,8 +286,8 @@ namespace PowerView2.Forms.EP
             FileComboBox.Items.Clear();
             FileComboBox.Items.AddRange(Entries);
             // Load applies this index to the combo box, which raises SelectedIndexChanged and
-            // fetches the first file's header. With no entries, index 0 is out of range.
-            SelectedIndex = 0;
+            // fetches the first file's header. With no entries, the index is -1 and nothing is selected.
+            SelectedIndex = Entries.Length > 0 ? 0 : -1;
         }
 
         #region Static Methods
