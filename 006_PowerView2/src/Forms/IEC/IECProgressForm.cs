@@ -89,7 +89,7 @@ namespace PowerView2.Forms.IEC
         private void bw_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             this.DialogResult = System.Windows.Forms.DialogResult.OK;
-            if (Cancelled) { this.DialogResult = System.Windows.Forms.DialogResult.Cancel; }
+            if (Cancelled || e.Error != null) { this.DialogResult = System.Windows.Forms.DialogResult.Cancel; }
         }
 
         /// <summary>
