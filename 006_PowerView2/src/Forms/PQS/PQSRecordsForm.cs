@@ -114,8 +114,10 @@ namespace PowerView2.Forms.PQS
             }
             set
             {
-                // The start is set first because clamping the finish reads the start box; setting
-                // the finish first would clamp it against the old start.
+                // The finish box is first opened to the maximum so the start is not clamped against
+                // an old finish. The start is then set before the finish because clamping the finish
+                // reads the start box; setting the finish first would clamp it against the old start.
+                SelectedRecordFinishNumberTextBox.Text = (MaximumRecordNumber + 1).ToString();
                 SelectedStartRecord = value.Start;
                 // The finish is the last record included, so a start of 10 with an amount of 5
                 // gives a finish of 14.
@@ -348,6 +350,7 @@ namespace PowerView2.Forms.PQS
 
             // A template that lies wholly inside the range is passed on unchanged, and the start
             // and finish setters still clamp it.
+            SelectedRecordFinishNumberTextBox.Text = (MaximumRecordNumber + 1).ToString();
             SelectedStartRecord = Start;
             SelectedFinishRecord = Finish;
 
