@@ -106,7 +106,7 @@ namespace PowerView2.Forms
                 if (times == null)
                     timeStart.Text = originalStart.AddSeconds(interval * (recordStart.getInt() - 1)).ToString("yyyy/MM/dd HH:mm:ss.fff");
                 else
-                    timeStart.Text = PQProFramework.Helpers.TimeHelper.FromDaysOffset(times[recordStart.getInt() - 1]).ToString("yyyy/MM/dd HH:mm:ss.fff");
+                    timeStart.Text = PQProFramework.Helpers.TimeHelper.FromDaysOffset(times[Math.Max(0, Math.Min(recordStart.getInt(), times.Length) - 1)]).ToString("yyyy/MM/dd HH:mm:ss.fff");
                 timeStart_LostFocus(this.timeStart, EventArgs.Empty);
             }
         }
@@ -123,8 +123,8 @@ namespace PowerView2.Forms
             {
                 // A count becomes the index of the last record it covers. For example, currStart 5
                 // with a count of 3 gives index 7, which covers records 5, 6 and 7.
-                if (tmp > 0 && tmp < times.Length)
-                    timeEnd.Text = PQProFramework.Helpers.TimeHelper.FromDaysOffset(times[this.currStart + (int)tmp - 1]).ToString("yyyy/MM/dd HH:mm:ss.fff");
+                if (times != null && tmp > 0 && tmp < times.Length)
+                    timeEnd.Text = PQProFramework.Helpers.TimeHelper.FromDaysOffset(times[Math.Min(this.currStart + (int)tmp - 1, times.Length - 1)]).ToString("yyyy/MM/dd HH:mm:ss.fff");
 
                 timeStart_KeyDown(this.timeEnd, new KeyEventArgs(Keys.Return));
             }
