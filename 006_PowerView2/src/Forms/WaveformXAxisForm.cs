@@ -497,10 +497,10 @@ namespace PowerView2.Forms
         {
             DateTime startTime = start.FromDaysOffset();
             DateTime endTime = end.FromDaysOffset();
-            // Both ends are mapped to records with the same ceiling search used for sample
-            // lookups.
+            // The start is mapped to a record with the same ceiling search used for sample
+            // lookups. The end is mapped to the last record that starts at or before it.
             int startRecordNumber = RecordTimes.SearchForCeiling(startTime);
-            int endRecordNumber = RecordTimes.SearchForCeiling(endTime);
+            int endRecordNumber = Array.FindLastIndex(RecordTimes, delegate (DateTime Time) { return Time <= endTime; });
 
             SetRecordRange(startRecordNumber, endRecordNumber);
         }
