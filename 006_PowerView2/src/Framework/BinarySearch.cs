@@ -56,7 +56,7 @@ namespace PowerView2.Framework
         }
 
         /// <summary>
-        /// Only double, int and DateTime are supported. Values are converted through their text
+        /// Only double, int and DateTime are supported. Numeric values are converted through their text
         /// form, and any other type throws.
         /// </summary>
         private static double Difference<T>(T item1, T item2)
@@ -71,10 +71,8 @@ namespace PowerView2.Framework
             }
             else if (typeof(T) == typeof(DateTime))
             {
-                DateTime date1;
-                DateTime.TryParse(item1.ToString(), out date1);
-                DateTime date2;
-                DateTime.TryParse(item2.ToString(), out date2);
+                DateTime date1 = (DateTime)(object)item1;
+                DateTime date2 = (DateTime)(object)item2;
                 return Difference(date1, date2);
             }
 
