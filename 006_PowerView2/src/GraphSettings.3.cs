@@ -496,23 +496,23 @@ namespace PowerView2
           {
             ch1Harm.Enabled = GetLAmountForHarmonics() >= 1 && LUsedDescriptor[0];
             ch1Harm.Visible = GetLAmountForHarmonics() >= 1 && LUsedDescriptor[0];
-            ch2Harm.Enabled = GetLAmountForHarmonics() >= 2 && LUsedDescriptor[1];
-            ch2Harm.Visible = GetLAmountForHarmonics() >= 2 && LUsedDescriptor[1];
-            ch3Harm.Enabled = GetLAmountForHarmonics() >= 3 && LUsedDescriptor[2];
-            ch3Harm.Visible = GetLAmountForHarmonics() >= 3 && LUsedDescriptor[2];
-            ch4Harm.Enabled = GetLAmountForHarmonics() >= 4 && LUsedDescriptor[3];
-            ch4Harm.Visible = GetLAmountForHarmonics() >= 4 && LUsedDescriptor[3];
+            ch2Harm.Enabled = GetLAmountForHarmonics() >= 2 && selections > 1 && LUsedDescriptor[1];
+            ch2Harm.Visible = GetLAmountForHarmonics() >= 2 && selections > 1 && LUsedDescriptor[1];
+            ch3Harm.Enabled = GetLAmountForHarmonics() >= 3 && selections > 2 && LUsedDescriptor[2];
+            ch3Harm.Visible = GetLAmountForHarmonics() >= 3 && selections > 2 && LUsedDescriptor[2];
+            ch4Harm.Enabled = GetLAmountForHarmonics() >= 4 && selections > 3 && LUsedDescriptor[3];
+            ch4Harm.Visible = GetLAmountForHarmonics() >= 4 && selections > 3 && LUsedDescriptor[3];
           }
           if (harmTypeR && (selectionsR > 0))
           {
             ch1HarmR.Enabled = GetRAmountForHarmonics() >= 1 && RUsedDescriptor[0];
             ch1HarmR.Visible = GetRAmountForHarmonics() >= 1 && RUsedDescriptor[0];
-            ch2HarmR.Enabled = GetRAmountForHarmonics() >= 2 && RUsedDescriptor[1];
-            ch2HarmR.Visible = GetRAmountForHarmonics() >= 2 && RUsedDescriptor[1];
-            ch3HarmR.Enabled = GetRAmountForHarmonics() >= 3 && RUsedDescriptor[2];
-            ch3HarmR.Visible = GetRAmountForHarmonics() >= 3 && RUsedDescriptor[2];
-            ch4HarmR.Enabled = GetRAmountForHarmonics() >= 4 && RUsedDescriptor[3];
-            ch4HarmR.Visible = GetRAmountForHarmonics() >= 4 && RUsedDescriptor[3];
+            ch2HarmR.Enabled = GetRAmountForHarmonics() >= 2 && selectionsR > 1 && RUsedDescriptor[1];
+            ch2HarmR.Visible = GetRAmountForHarmonics() >= 2 && selectionsR > 1 && RUsedDescriptor[1];
+            ch3HarmR.Enabled = GetRAmountForHarmonics() >= 3 && selectionsR > 2 && RUsedDescriptor[2];
+            ch3HarmR.Visible = GetRAmountForHarmonics() >= 3 && selectionsR > 2 && RUsedDescriptor[2];
+            ch4HarmR.Enabled = GetRAmountForHarmonics() >= 4 && selectionsR > 3 && RUsedDescriptor[3];
+            ch4HarmR.Visible = GetRAmountForHarmonics() >= 4 && selectionsR > 3 && RUsedDescriptor[3];
           }
 
           // Visibility is copied from the enable state, so every enable decision above must be
