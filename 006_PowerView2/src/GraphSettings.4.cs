@@ -672,7 +672,7 @@ namespace PowerView2
                 // resolution's cycle count and the samples per cycle.
                 PeriodComboBox.SelectedItem = Settings.LSettings.Period;
 
-                Populate(Settings.LSettings.Resolution.Cycles, TheSamplesPerCycle, TheIECSettings, false);
+                Populate((Settings.LSettings.Resolution ?? (HarmonicResolution)ResolutionComboBox.SelectedItem).Cycles, TheSamplesPerCycle, TheIECSettings, false);
 
                 InterharmonicsCheckBox.Checked = Settings.LSettings.Interharmonics;
                 MinMaxCheckBox.Checked = Settings.LSettings.MinMax;
@@ -701,7 +701,7 @@ namespace PowerView2
                     
                 PeriodRComboBox.SelectedItem = Settings.RSettings.Period;
 
-                Populate(Settings.RSettings.Resolution.Cycles, TheSamplesPerCycle, TheIECSettings, true);
+                Populate((Settings.RSettings.Resolution ?? (HarmonicResolution)ResolutionRComboBox.SelectedItem).Cycles, TheSamplesPerCycle, TheIECSettings, true);
 
                 InterharmonicsRCheckBox.Checked = Settings.RSettings.Interharmonics;
                 MinMaxRCheckBox.Checked = Settings.RSettings.MinMax;
