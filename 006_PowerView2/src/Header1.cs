@@ -318,7 +318,7 @@ namespace PowerView2
                             int temp = readUInt1(46);
                             if (temp > 12)
                             {
-                                start = new DateTime(temp + i * 256, readUInt1(47), readUInt1(48), readUInt1(49), readUInt1(50), readUInt1(51) * 10);
+                                start = new DateTime(temp + i * 256, readUInt1(47), readUInt1(48), readUInt1(49), readUInt1(50), readUInt1(51));
                             }
                             else
                             {
@@ -823,17 +823,17 @@ namespace PowerView2
             iScales[1] = ((float)iDecScale + iCal2) / iBinScale * (ct1 / (float)ct2) * extCT1 * ct / 10.0f;
             iScales[2] = ((float)iDecScale + iCal3) / iBinScale * (ct1 / (float)ct2) * extCT1 * ct / 10.0f;
 
-            // Power scales are taken from vaScales before vaScales is recomputed below, so they
-            // reflect the previous ratios, not the pt and ct passed in this call.
-            powScales[0] = vaScales[0] * 2;
-            powScales[1] = vaScales[1] * 2;
-            powScales[2] = vaScales[2] * 2;
-
             pow4Scale = ((float)vDecScale + vCal4) * ((float)iDecScale + iCal4) / (vBinScale * iBinScale) * (extPT1 / (float)extPT2) * pt * (ct1 / (float)ct2) * extCT1 * ct / 50.0f;
 
             vaScales[0] = ((float)vDecScale + vCal1) * ((float)iDecScale + iCal1) / (vBinScale * iBinScale) * (extPT1 / (float)extPT2) * pt * (ct1 / (float)ct2) * extCT1 * ct / 100.0f;
             vaScales[1] = ((float)vDecScale + vCal2) * ((float)iDecScale + iCal2) / (vBinScale * iBinScale) * (extPT1 / (float)extPT2) * pt * (ct1 / (float)ct2) * extCT1 * ct / 100.0f;
             vaScales[2] = ((float)vDecScale + vCal3) * ((float)iDecScale + iCal3) / (vBinScale * iBinScale) * (extPT1 / (float)extPT2) * pt * (ct1 / (float)ct2) * extCT1 * ct / 100.0f;
+
+            // Power scales are taken from the recomputed vaScales, so they reflect the pt and ct
+            // passed in this call.
+            powScales[0] = vaScales[0] * 2;
+            powScales[1] = vaScales[1] * 2;
+            powScales[2] = vaScales[2] * 2;
 
             vScales[0] /= kiloV;
             vScales[1] /= kiloV;
@@ -1029,23 +1029,24 @@ namespace PowerView2
             }
             // For 8000-series loggers both decimal scales are doubled here, after the kV/kA
             // division above. vScale, iScale and the 4th-channel scales are then recomputed from
-            // the doubled values, which overwrites the PT and CT ratio product set in ReadIt.
+            // the doubled values, with the PT and CT ratios applied again.
             if (loggerType == 0)
             {
                 vDecScale = vDecScale * 2.0f;
                 iDecScale = iDecScale * 2.0f;
                 v4DecScale = v4DecScale * 2.0f;
                 i4DecScale = i4DecScale * 2.0f;
-                vScale = vDecScale / vBinScale;
-                v4Scale = v4DecScale / v4BinScale;
-                iScale = iDecScale / iBinScale;
-                i4Scale = i4DecScale / i4BinScale;
+                vScale = vDecScale / vBinScale * pt;
+                v4Scale = v4DecScale / v4BinScale * pt4;
+                iScale = iDecScale / iBinScale * ct;
+                i4Scale = i4DecScale / i4BinScale * ct4;
             }
 
             // Power unit bands come from the product of the voltage and current full scales. For
             // example, logvDec 1000 and logiDec 100 with pt = ct = 1 gives 1000 * 100 / 1.5625 =
             // 64000, which is under 100000, so the power units are kW with three decimals.
             float max5 = logvDec * logiDec / 1.25f / 1.25f * pt * ct;
+            float keepPow = powScale, keepPow4 = pow4Scale;
             if (max5 < 100000)
             {
                 powScale = logvDec * (logiDec / (float)iBinScale) / (float)vBinScale / 1000.0f * (pt * ct);
@@ -1118,6 +1119,12 @@ namespace PowerView2
                 // applied to both voltage and current scales.
                 powScale = powScale * 4;
                 pow4Scale = pow4Scale * 4;
+            }
+            else if (loggerType == 2)
+            {
+                // EP350 files carry no bin scales, so their fixed power scales are kept.
+                powScale = keepPow;
+                pow4Scale = keepPow4;
             }
 
             precision.Add("", "0.00");
