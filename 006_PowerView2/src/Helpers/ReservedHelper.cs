@@ -50,7 +50,11 @@ namespace PowerView2.Helpers
             // The drive is taken from the path root, so a relative or rootless path cannot be
             // resolved to a volume here. Reading VolumeLabel on a drive that is not ready throws,
             // and the exception reaches the caller.
-            var tTheDriveInfo = new DriveInfo(Path.GetPathRoot(TheFilePath));
+            var tRoot = Path.GetPathRoot(TheFilePath);
+            // A network share has no drive letter and no volume label to compare.
+            if (tRoot != null && tRoot.StartsWith(@"\\"))
+                return false;
+            var tTheDriveInfo = new DriveInfo(tRoot);
             return ReservedLabels.Contains(tTheDriveInfo.VolumeLabel);
         }
 
