@@ -484,9 +484,9 @@ namespace PowerView2
 				}
 			}
 
-			// An IEC tab needs continuous wave data, which matches the IEC menu visibility set
-			// when the file opens.
-			if (AppContext.File.HasWaveData() && AppContext.File.IsContinuous())
+			// An IEC-only file always gets an IEC tab. Otherwise an IEC tab needs continuous wave
+			// data, which matches the IEC menu visibility set when the file opens.
+			if (AppContext.File.IsIECOnly() || (AppContext.File.HasWaveData() && AppContext.File.IsContinuous()))
 			{
 				CreateIEC61000Tab(true, false);
 			}
