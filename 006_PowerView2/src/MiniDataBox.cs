@@ -95,7 +95,7 @@ namespace PowerView2 {
          // culture's decimal separator and six digits. Example: 222 ms plus 0.000123 gives
          // ".222123".
          string microString = System.Math.Abs(microSecs + (time.Millisecond / 1000.0)).ToString(
-            NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000000");
+            ".000000");
          // A space goes after the millisecond digits, so ".222123" becomes ".222 123". This relies
          // on the separator being a single character.
          microString = microString.Insert(4, " ");
