@@ -562,7 +562,8 @@ namespace PowerView2
             // Shows every subset for the side. Each channel has minmax subsets. Example: 3
             // channels with 3 min/max/avg values turns on 9 subsets.
             int temp2 = (right) ? channelsR * minmaxR : channels * minmax;
-            for (int f = 0; f < temp2; ++f)
+            int first = (right) ? channels * minmax : 0;
+            for (int f = first; f < first + temp2; ++f)
             {
                 PeData.SubsetsToShow[f] = 1;
             }
