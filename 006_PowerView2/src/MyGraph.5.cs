@@ -149,9 +149,9 @@ namespace PowerView2
                 // The right block begins straight after the left block's slots. This offset has to
                 // match the slot counts used above.
                 int indexJump = ind;
-                if (gs.leftAnnote[0] == 1 || gs.leftAnnote[0] == 2)
+                if (gs.leftAnnote != null && (gs.leftAnnote[0] == 1 || gs.leftAnnote[0] == 2))
                     indexJump = ind + 5;
-                else if (gs.leftAnnote[0] == 3)
+                else if (gs.leftAnnote != null && gs.leftAnnote[0] == 3)
                     indexJump = ind + 5 + 3;
 
                 if (gs.rightAnnote[0] != 1 || gs.rightAnnote[1] != gs.rightAnnote[2])
