@@ -532,7 +532,7 @@ namespace PowerView2
             }
             // Left-axis subsets are grouped minmax per channel for up to 4 channels; subset flag j
             // marks which of the minmax series is in use.
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < channels && i < 4; i++)
             {
                 channelsShowing[i] = false;
                 for (int j = 0; j < minmax; j++)
@@ -548,7 +548,7 @@ namespace PowerView2
             // Right-axis subsets come after all the left ones, grouped minmaxR per channel, and
             // their series flags sit in slots 3 onward.
             int start = minmax * channels;
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < channelsR && i < 4; i++)
             {
                 channelsShowing[4 + i] = false;
                 for (int j = 0; j < minmaxR; j++)
