@@ -255,7 +255,7 @@ namespace PowerView2
                 
                 // -999 marks a missing sample. It is left out of Min, and Max is unaffected by it
                 // because it is far below any real reading.
-                Min = (from Number in yDataL where Number != -999 select Number).Min();
+                Min = (from Number in yDataL where Number != -999 select Number).DefaultIfEmpty(-999).Min();
 
                 // Frequency snaps to fixed bands. A range of 59.8–60.2 gives an axis of 59.5–60.5,
                 // 59.2–60.7 gives 59–61, and anything wider is padded by 1 Hz on each side.
@@ -345,7 +345,7 @@ namespace PowerView2
 
                 Max = yDataR.Max();
 
-                Min = (from Number in yDataR where Number != -999 select Number).Min();
+                Min = (from Number in yDataR where Number != -999 select Number).DefaultIfEmpty(-999).Min();
 
                 if (Min > 59.5 && Max < 60.5)
                 {
