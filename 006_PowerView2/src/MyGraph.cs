@@ -314,6 +314,7 @@ namespace PowerView2
                     // text.
                     for(int i = 0; i < flag12R.Length; i+=2)
                     {
+                        CheckFlagSlots(index);
                         int start = flag12R[i];
                         if (i == 0)
                         {
@@ -373,6 +374,7 @@ namespace PowerView2
                     // both shifted one record later than the stored values.
                     for (int i = 0; i < flag180R.Length; i+=2)
                     {
+                        CheckFlagSlots(index);
                         int start = flag180R[i] + 1;
                         if(i == 0)
                         {
@@ -424,6 +426,7 @@ namespace PowerView2
                     // written twice in one call.
                     for(int i = 0; i < flag10R.Length; i+=2)
                     {
+                        CheckFlagSlots(index);
                         int start = flag10R[i] + 1;
                         if (i == 0)
                         {
@@ -481,6 +484,7 @@ namespace PowerView2
                     }
                     for (int i = 0; i < flag10S.Length; i+=2)
                     {
+                        CheckFlagSlots(index);
                         int start = flag10S[i];
                         if (i == 0)
                         {
@@ -538,6 +542,7 @@ namespace PowerView2
                     {
                         for (int i = 0; i < twoH.Length; i+=2)
                         {
+                            CheckFlagSlots(index);
                             int start = twoH[i] + 1;
                             if (i == 0)
                             {
@@ -589,6 +594,7 @@ namespace PowerView2
                     {
                         for(int i = 0; i < flag10R.Length; i+=2)
                         {
+                            CheckFlagSlots(index);
                             int start = flag10R[i] + 1;
                             if (i == 0)
                             {
@@ -637,6 +643,7 @@ namespace PowerView2
                         }
                         for (int i = 0; i < twoH.Length; i += 2)
                         {
+                            CheckFlagSlots(index);
                             int start = twoH[i] + 1;
                             if (i == 0)
                             {
@@ -728,6 +735,7 @@ namespace PowerView2
                         // without a shift.
                         int start = mergedRVCs[i].StartRecordNumber;
                         int end = mergedRVCs[i].FinishRecordNumber;
+                        CheckFlagSlots(index);
                         // The text is cleared first so a label left in this slot from an earlier
                         // layout does not show on later spans. Only the first merged RVC span is
                         // labelled.
@@ -773,6 +781,14 @@ namespace PowerView2
                 }
                 // Invalidate triggers a repaint so the new markers appear.
                 this.Invalidate();
+            }
+        }
+
+        private void CheckFlagSlots(int index)
+        {
+            if (index + 3 > FlagAnnotationStart + FlagAnnotationAmount - 1)
+            {
+                throw new Exception("There are too many IEC flags.");
             }
         }
 
