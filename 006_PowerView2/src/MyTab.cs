@@ -1437,7 +1437,7 @@ namespace PowerView2
 				// Puts back the solid box style that was set to dashed when the line end was
 				// picked up.
 				pesgo1.PeAnnotation.Graph.Type[activeHotSpot - 1] =
-						(int)PrimitiveTypeGR.LINE_ABS;
+						(int)PrimitiveTypeGR.BOX_RECT_ABS;
 				activeHotSpot = -1;
 				pesgo1.Cursor = Cursors.Default;
 				pesgo1.MouseDown -= pesgo1_MouseDown2;
