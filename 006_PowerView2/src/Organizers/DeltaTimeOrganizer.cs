@@ -745,8 +745,9 @@ namespace PowerView2.Organizers
                 {
                     // Enter.
                     case Keys.Return:
-                        // Make the left-click at the mouse position.
-                        MakeLClick(Location);
+                        // Drop the head where the keyboard left it.
+                        CompleteDeltaTimeArrowAdjustment();
+                        OnDrop(new EventArgs());
                         break;
 
                     // Left.
@@ -898,6 +899,13 @@ namespace PowerView2.Organizers
             // If the user has right-clicked their mouse on the delta time, pop up a message box confirming the user's decision.
             if ((e.Button == MouseButtons.Right) && (MessageBox.Show("Do you wish to close this delta time?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes))
             {
+                // End any lift of this delta time before it is removed.
+                if ((LiftingInformation != null) && (LiftingInformation.Node.Value == sender))
+                {
+                    CompleteDeltaTimeArrowAdjustment();
+                    OnDrop(new EventArgs());
+                }
+
                 // Remove the delta time. Request a repaint.
                 RemoveDeltaTime((DeltaTime)sender);
                 Graph.Invalidate();
