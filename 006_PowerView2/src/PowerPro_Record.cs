@@ -383,8 +383,9 @@ namespace PowerView2 {
       //powScales could need to be negative to handle a 'rollover'.
       public override float[] ReadPowerFactor(float[] powScales, int numChan) {
          bool posPower = powScales[0] >= 0;
+         powScales = (float[])powScales.Clone();
          if (!posPower) {//invert all
-            for (int i = 0; i < numChan; i++) {
+            for (int i = 0; i < powScales.Length; i++) {
                powScales[i] *= -1;
             }
          }
@@ -454,10 +455,12 @@ namespace PowerView2 {
             else {
                kvar[i] = 0;
             }
-            totalSum += kvar[i];
+            if (numChan == 1 || i < numChan - 1) {
+               totalSum += kvar[i];
+            }
          }
-         // The last slot already held the summed phase powers. It is replaced by the sum of all
-         // kvar slots, including its own.
+         // The last slot already held the summed phase powers. It is replaced by the sum of the
+         // per-phase kvar slots.
          kvar[numChan - 1] = totalSum;//cheat and overwrite in this case
          return kvar;
       }
