@@ -215,8 +215,9 @@ namespace PowerView2
                 graphFontColor.BackColor = Color.FromArgb(br.ReadInt32());
                 graphFont.Text = f.FontFamily.Name + ", " + f.Size.ToString("0") + " pt";
             }
-            catch (ArgumentOutOfRangeException)  
+            catch (Exception ex)  
             {
+                if (!(ex is ArgumentException || ex is EndOfStreamException)) throw;
                 //Fonts or stuff not written
                 dbFont.Text = label23.Font.FontFamily.Name + ", " + label23.Font.Size.ToString("0") + " pt";
                 graphFont.Text = label23.Font.FontFamily.Name + ", " + label23.Font.Size.ToString("0") + " pt";
