@@ -351,9 +351,9 @@ namespace PowerView2.RMSRecords
                         // If V3 is non-existent, the PQ-D has calculated the negative addition of V1 and V2, so we have to count the peaks and RMS values ourselves.
                         if (NonExistentV31AndI2)
                         {
-                            // vScale has already been multiplied by root 2 here, and
-                            // ReadWaveVoltage is also asked to apply root 2.
-                            ComputeDCValues((Record) => Record.ReadWaveVoltage(Channel.CHANNEL_C, vScale, true),
+                            // vScale has already been multiplied by root 2 here, so
+                            // ReadWaveVoltage is not asked to apply root 2 again.
+                            ComputeDCValues((Record) => Record.ReadWaveVoltage(Channel.CHANNEL_C, vScale, false),
                                 out ThirdMin, out ThirdAvg, out ThirdMax);
                             VDCs[6] = ThirdMin;
                             VDCs[7] = ThirdAvg;
@@ -486,7 +486,7 @@ namespace PowerView2.RMSRecords
                     // If I2 is non-existent, the PQ-D has calculated the negative addition of I1 and I3, so we have to count the peaks and RMS values ourselves.
                     if (NonExistentV31AndI2)
                     {
-                        ComputeDCValues((Record) => Record.ReadWaveCurrent(Channel.CHANNEL_B, iScale, true, I4Mode.Default),
+                        ComputeDCValues((Record) => Record.ReadWaveCurrent(Channel.CHANNEL_B, iScale, false, I4Mode.Default),
                             out ChannelXMin, out ChannelXAvg, out ChannelXMax);
                         IDCs[3] = ChannelXMin;
                         IDCs[4] = ChannelXAvg;
