@@ -452,9 +452,9 @@ namespace PowerView2
                         // partial first integration.
                         if (AppContext.File.GetStartTime().Time.Minute % MainWindow.DemandForm.getInterval() != 0)
                         { //if start record is in the 2nd integration: offset++
-                            // This scan has no upper bound; it stops at the first value that
-                            // differs from YData[0].
-                            for (; firstValue == result.Data.YData[offset]; offset++) ;
+                            // This scan stops at the first value that differs from YData[0], or
+                            // at the end of the first subset block.
+                            for (; offset < result.Data.YData.Length / Math.Min(AppContext.File.GetNumIChan() + 1, 4) && firstValue == result.Data.YData[offset]; offset++) ;
                         }
 
                         firstIntegrationEnd = offset;
@@ -555,9 +555,9 @@ namespace PowerView2
                             for (int C = 0; C < num_chans; C++)
                             {
                                 // The first, partial integration is scaled by the share of the
-                                // interval it covers, using integer division. Example: 15-minute
-                                // interval with 8 minutes left gives 1/(15/8) = 1/1.
-                                result.Data.YData[C * loopCap] *= (1f / (intrv / records_tillend));
+                                // interval it covers, using floating-point division. Example: 15-minute
+                                // interval with 8 minutes left gives 1/(15/8) = 8/15.
+                                result.Data.YData[C * loopCap] *= (1f / ((float)intrv / records_tillend));
                             }
                         }
                     }
