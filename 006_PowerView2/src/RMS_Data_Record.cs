@@ -37,10 +37,10 @@ namespace PowerView2
             // The byte at offset 16 holds one flag bit per entry, lowest bit for powFlag[0]; the
             // subtractions below peel bits from the highest down, so they must run in this order.
             int aBits = readUInt1(16);
-            // Values above 31 are reduced by their remainder mod 31 before the bit tests; for 40,
-            // 40 % 31 = 9 leaves 31, which sets all five flags.
+            // Values above 31 are reduced to their low five bits before the bit tests; for 40
+            // this leaves 8, which sets powFlag[3] only.
             if (aBits > 31)
-                aBits -= aBits % 31;
+                aBits &= 31;
             if (aBits > 15)
             {
                 aBits -= 16;
@@ -605,9 +605,9 @@ namespace PowerView2
         public override string ReadPowerFlag(int channel)
         {
             int pBits;
-            // The flag byte at offset 17 is tested per channel; this method does not check the
+            // The flag byte at offset 16 is tested per channel; this method does not check the
             // filler flag, so it decodes filler records as well.
-            pBits = readUInt1(17);
+            pBits = readUInt1(16);
             if (channel > 1)
                 pBits -= pBits % (int)Math.Pow(2, channel - 1);
             if (pBits % (int)Math.Pow(2, channel) != 0)
