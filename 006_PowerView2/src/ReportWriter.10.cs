@@ -400,8 +400,8 @@ namespace PowerView2
             }
 
             // Power frequency appends the count of 10-second values and the standard deviation,
-            // both read under channel key "1". It shows only table[0] and throws if no channel was
-            // selected.
+            // both read under channel key "1". It shows only table[0], or only the headers if no
+            // channel was selected.
             if (code.Quantity == QUANTITY.POWER_FREQUENCY)
             {
                 y += boxHeight;
@@ -419,6 +419,8 @@ namespace PowerView2
 
                 y += boxHeight;
 
+                if (table.Length == 0)
+                    return;
                 rect = new Rectangle(0, y, nQuant + boxWidth * 2, boxHeight);
                 gfx.DrawRectangle(XPens.Black, rect);
 
