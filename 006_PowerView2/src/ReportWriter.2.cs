@@ -73,6 +73,7 @@ namespace PowerView2
 				else if (activeChnlsList.Contains("Total") && activeChnlsList.Count < channels.Length)
 					activeChnlsList.Remove("Total");
 			}
+			string[] allChannels = channels;
 			channels = activeChnlsList.ToArray();
 
 			int roww;
@@ -135,7 +136,7 @@ namespace PowerView2
 							overMax++;
 					}
 					gfx.DrawLine(XPens.Black, xStart, roww + chRows, xStart + charW * 80, roww + chRows);
-					gfx.DrawString(channels[i], tblFont, XBrushes.Black, xStart + 2, roww + rowAdjust);
+					gfx.DrawString(allChannels[i], tblFont, XBrushes.Black, xStart + 2, roww + rowAdjust);
 					// With NumRecords = 0 these percentages divide by zero and print NaN rather
 					// than throwing.
 					label = ((double)overMax / (double)result.NumRecords * 100).ToString("0.0");
@@ -162,7 +163,7 @@ namespace PowerView2
 						else
 							Array.Copy(result.Data.YData, i * result.NumRecords, graphData, 0, result.NumRecords);
 						
-						Bitmap portrait = DrawPESGO(result.Code, graphData, false, channels[i], false, result.Unit, file.GetRecordTime(result.RecordNum).Time, file.GetRecordTime(result.RecordNum + result.NumRecords - 1).Time, colors[i], min, max);
+						Bitmap portrait = DrawPESGO(result.Code, graphData, false, allChannels[i], false, result.Unit, file.GetRecordTime(result.RecordNum).Time, file.GetRecordTime(result.RecordNum + result.NumRecords - 1).Time, colors[i], min, max);
 						double curWidth = (double)gfx.PageSize.Width * 0.85;
 						double scaledHeight = (double)portrait.Height / (double)portrait.Width * curWidth;
 						// Starts a new page when the chart would run past the bottom. The new y
@@ -258,7 +259,7 @@ namespace PowerView2
 			#region Add channel names
 			if (file.HeadersInfoBase.ConnectionType != ConnectionType._3P3W) //Added to NOT show channel names on Delta...
 			{
-				for (int i = 0; i < dataChanNames.Length; i++)
+				for (int i = 0; i < numberDatchnls; i++)
 				{
 					if (reportChannels[i])
 					{
@@ -676,11 +677,11 @@ namespace PowerView2
 										if (currData != 0)
 											portrait = DrawPESGO(result.Code, graphData[i], false,
 																 dataChanNames[i], false, result.Unit, currentTime,
-																 currentTime.AddDays(1), colors[i], -999, -999);
+																 currentTime.AddMinutes(graphSize * demandInterval), colors[i], -999, -999);
 										else
 											portrait = DrawPESGO(result.Code, graphData[i], false,
 																 dataChanNames[i], false, result.Unit, FlooredStart,
-																 currentTime.AddDays(1), colors[i], -999, -999);
+																 currentTime.AddMinutes(graphSize * demandInterval), colors[i], -999, -999);
 
 										double curWidth = (double)graphPage.Width * .85;
 										double scaledHeight = (double)portrait.Height / (double)portrait.Width * curWidth;
