@@ -58,7 +58,7 @@ namespace PowerView2
             {
                 int recordLength = result.Data.YData.Length / file.GetNumIChan();
                 // One extra slot is kept after I1..In for the I4 label. If channel 4 is not
-                // selected, that slot stays null and is still drawn in the loop below.
+                // selected, that slot stays null and the loop below stops there.
                 string[] subnames = new string[file.GetNumIChan() + 1];
                 for (int i = 0; i < subnames.Length - 1; i++)
                 {
@@ -68,14 +68,16 @@ namespace PowerView2
                 if (reportChannels[3])
                 {
                     subnames[subnames.Length - 1] = "I4";
-                    // The extra slot's index is the I-channel count, so this colour write works
-                    // only while that count is at most 3.
-                    colors[subnames.Length - 1] = Color.Green;
+                    // The extra slot's index is the I-channel count, limited to the last entry of
+                    // the colour table.
+                    colors[Math.Min(subnames.Length - 1, colors.Length - 1)] = Color.Green;
                 }
 
                 int order = 0;
                 foreach (string sub in subnames)
                 {
+                    if (sub == null || recordLength * order + recordLength > result.Data.YData.Length)
+                        break;
                     float[] subData = new float[recordLength];
                     Array.Copy(result.Data.YData, recordLength * order, subData, 0, recordLength);
 
@@ -451,9 +453,9 @@ namespace PowerView2
                     for (int i = 0; i < subnames.Length; i++)
                     {
                         int which_channel;
-                        // A single remaining channel-1 name always reads block 0 of the data,
-                        // whatever channels the request held.
-                        if (subnames.Length == 1 && subnames[0].EndsWith("1"))
+                        // A single remaining channel-1 name that is not line-to-line reads block 0
+                        // of the data, whatever channels the request held.
+                        if (subnames.Length == 1 && !isll && subnames[0].EndsWith("1"))
                         {
                             which_channel = 0;
                         }
@@ -614,10 +616,13 @@ namespace PowerView2
             // carries the RVC text.
             for (int arrowflagi = 0; arrowflagi < flags.Length; arrowflagi++)
             {
-                var start_record_number = flags[arrowflagi].StartRecordNumber;
-                var end_record_number = flags[arrowflagi].TimeRecordNumber;
+                var start_record_number = flags[arrowflagi].StartRecordNumber - starti;
+                var end_record_number = flags[arrowflagi].TimeRecordNumber - starti;
+                if (start_record_number < 1 || start_record_number > endi ||
+                    end_record_number < 1 || end_record_number > endi)
+                    continue;
                 pesgo1.PeAnnotation.Graph.Text[annotationNum] = "";
-                if (arrowflagi == 0)
+                if (annotationNum == 0)
                 {
                     pesgo1.PeAnnotation.Graph.Text[annotationNum] = "RVC";
                     pesgo1.PeAnnotation.Graph.FontSize[annotationNum] = arrowfontsize;
