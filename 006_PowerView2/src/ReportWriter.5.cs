@@ -40,6 +40,7 @@ namespace PowerView2
                 code.Qualifier == QUALIFIER.COST) {
                 pesgo1.PeData.Points = ydata.Length;
                 costy = true;
+                minmax = false;
             }
             else if (!minmax) {
                 pesgo1.PeData.Points = ydata.Length;
@@ -51,6 +52,7 @@ namespace PowerView2
             }
 
             pesgo1.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.None;
+            pesgo1.PeGrid.Configure.ManualScaleControlX = ManualScaleControl.None;
             pesgo1.Size = bmpSize;
             pesgo1.PeString.YAxisLabel = unit;
             pesgo1.PeString.MainTitle = code.ToString();
@@ -224,20 +226,21 @@ namespace PowerView2
 
             // The limit lines show only when a maximum is given. Annotation index 0 is the lower
             // limit and index 1 is the upper.
+            pesgo1.PeAnnotation.Line.YAxisShow = false;
             if (annoteMax != -999f) {
                 pesgo1.PeAnnotation.Show = true;
                 pesgo1.PeAnnotation.InFront = true;
                 pesgo1.PeAnnotation.Line.YAxisShow = true;
                 pesgo1.PeAnnotation.Line.YAxisColor[0] = Color.Red;
                 pesgo1.PeAnnotation.Line.YAxisColor[1] = Color.Red;
-                pesgo1.PeAnnotation.Line.YAxis[0] = annoteMin;
+                pesgo1.PeAnnotation.Line.YAxis[0] = annoteMin != -999f ? annoteMin : annoteMax;
                 pesgo1.PeAnnotation.Line.YAxis[1] = annoteMax;
 
                 bool overAnnotate = false;
 
                 // The Y scale is widened just enough to keep both limit lines in view. When both
                 // ends move, control switches to MinMax so that neither manual bound is lost.
-                if (pesgo1.PeGrid.Configure.ManualMinY > annoteMin) {
+                if (annoteMin != -999f && pesgo1.PeGrid.Configure.ManualMinY > annoteMin) {
                     overAnnotate = true;
                     pesgo1.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.Min;
                     pesgo1.PeGrid.Configure.ManualMinY = annoteMin;
