@@ -267,7 +267,7 @@ namespace PowerView2 {
                     // limit, each held in Text.
                     subs.RemoveAt(0);
                     Max = subs.Count * 100;
-                    while (subs.Count > 0) {
+                    while (subs.Count > 0 && !m_CancellationPending) {
                         if (!m_CancellationPending) {
                             QuantityUUID sub = subs[0];
                             subs.RemoveAt(0);
