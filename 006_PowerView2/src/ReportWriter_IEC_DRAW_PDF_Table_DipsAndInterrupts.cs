@@ -146,9 +146,10 @@ namespace PowerView2
                 rect2 = new Rectangle(0, endY, cellWidthLg + cellWidthSm*7, rowSize);
                 gfx.DrawRectangle(XPens.Black, rect2);
                 gfx.DrawString(Header, font, XBrushes.Black, (rect2.Width - chw * Header.Length) / 2, yy);
-                // endY is reset relative to baseY rather than advanced from its current position.
-                // The column header row therefore moves back up towards the top of the page.
-                endY = baseY + rowSize;
+                // endY is advanced from its current position, so the column header row sits
+                // below the header text.
+                endY += rowSize;
+                yy = endY + (rowSize / 2) + 5;
             }
 
             var str = "Event Type";
