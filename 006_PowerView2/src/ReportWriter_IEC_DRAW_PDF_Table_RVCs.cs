@@ -120,9 +120,9 @@ namespace PowerView2
                 rect2 = new Rectangle(0, endY, xx + cellWidthSm*7, rowSize);
                 gfx.DrawRectangle(XPens.Black, rect2);
                 gfx.DrawString(Header, font, XBrushes.Black, (rect2.Width - chw * Header.Length) / 2, yy);
-                // As in the dip table, the column header row restarts one row below baseY instead
-                // of following the settings block.
-                endY = baseY + rowSize;
+                // The column header row follows one row below the header line.
+                endY += rowSize;
+                yy = endY + (rowSize / 2) + 5;
             }
             // The ID header rectangle is two cells wide but overlaps the Channel cell, which
             // starts one cell to the right. As a result, the visible column borders are one cell
