@@ -741,7 +741,7 @@ namespace PowerView2
             value += (char)(rightCTCombo.SelectedIndex + 36);
 
             int mask = storeModeCombo.SelectedIndex;
-            if (recording)
+            if (recording || delayedRecording)
                 mask += 64;
             else
                 mask += 128;
