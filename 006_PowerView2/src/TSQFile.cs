@@ -220,15 +220,15 @@ namespace PowerView2
          if (WasCardRemoved())
          {
             ManuallySetRMSRecordCount();
-            if (!HeadersInfo.IsContinuous && HasWaveData())
-            {
-               ManuallySetEventCounts();
-            }
          }
 
          // Record addresses are computed without touching the data bytes.
          Continue = CalculateRecordAddresses(true);
          if (Continue) CalculateFirstAndLastRecordTimes();
+         if (Continue && WasCardRemoved() && !HeadersInfo.IsContinuous && HasWaveData())
+         {
+            ManuallySetEventCounts();
+         }
       }
 
       protected override void Init()
