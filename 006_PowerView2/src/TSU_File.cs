@@ -33,7 +33,7 @@ namespace PowerView2
         public TSU_File(string path)
         {
             // The file stays open for all later reads until Close is called.
-            br = new BinaryReader(new FileStream(path, FileMode.Open));
+            br = new BinaryReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
             ReadIt();
 
         }
