@@ -580,8 +580,8 @@ namespace PowerView2.Tabs {
         }
         public void HandleMessage(HeaderReadResponseTSQ message) {
             // The finally block runs even after the early return for unsupported firmware and
-            // after a parse failure. That always queues another header read and real-time read,
-            // which keeps the polling loop going.
+            // after a parse failure. That always queues another header read, and a real-time read
+            // once the scales have been set, which keeps the polling loop going.
             try {
                 HeadersInfo = new HeadersInfoTSQ(message, true);
                 InstrumentName = message.H123Struct.H1.DeviceName();
@@ -597,7 +597,7 @@ namespace PowerView2.Tabs {
             }
             finally {
                 RequestCommand(CommandType.HEADER_READ, null);
-                RequestCommand(CommandType.REAL_DATA, null);
+                if (headerSet) { RequestCommand(CommandType.REAL_DATA, null); }
             }
         }
         public void HandleMessage(ReadEventInrushResponseTSQ message) {
