@@ -449,7 +449,7 @@ namespace PowerView2.Tabs.CWEvents
             WaveBubbles = null;
             WaveDeltaTimeOrganizerStates = null;
             
-            if(GraphEnabled)
+            if(GraphEnabled && Events.Length > 0)
             {
                 // Annotations on the graph shown now are backed up first, so the saved copy
                 // includes them.
@@ -467,14 +467,14 @@ namespace PowerView2.Tabs.CWEvents
                 }
 
                 m_ActiveRecordNum = SelectedEvent.GetEventNumber() - 1;
-                // Events.First() throws if the window holds no events, so this path needs at least
-                // one event while the graph is open.
+                // This path only runs when the window holds at least one event, so Events.First()
+                // always has an event to return.
                 GraphTabSettings = GetGraphTabSettings(Events.First().GetEventNumber() - 1, Events.Last().GetEventNumber() - 1,
                     pesgo1.PeGrid.Configure.ManualMinX, pesgo1.PeGrid.Configure.ManualMaxX,
                     null, null);
             }
 
-            return new CWEventTabSettings(Text, GetEventType(), GraphEnabled, GraphDisplayMode, Thresholds, ThresholdsUnits,
+            return new CWEventTabSettings(Text, GetEventType(), GraphTabSettings != null, GraphDisplayMode, Thresholds, ThresholdsUnits,
                  SummarizedEvents, Content.GetSetupSettings(StartTime, FinishTime), GraphTabSettings, WaveDataBoxes, WaveBubbles, WaveDeltaTimeOrganizerStates,
                  pesgo1.PeGrid.Configure.ManualMinX, pesgo1.PeGrid.Configure.ManualMaxX);
         }
