@@ -66,14 +66,14 @@ namespace PowerView2
                 // The flag byte holds a sag/swell pair per channel, tested from V4 down to V1.
                 // Each match subtracts its value from flag. When several are set, the last match
                 // (the lowest channel) decides sagFlag, channel and over.
-                if (flag > 0 && flag % 128 == 0)
+                if (flag > 0 && (flag & 128) != 0)
                 {
                     sagFlag = "V4 "+Sag;
                     flag -= 128;
                     channel = 4;
                     over = false;
                 }
-                else if (flag > 0 && flag % 64 == 0)
+                else if (flag > 0 && (flag & 64) != 0)
                 {
                     sagFlag = "V4 "+Swell;
                     flag -= 64;
@@ -81,14 +81,14 @@ namespace PowerView2
                     over = true;
                 }
 
-                if (flag > 0 && flag % 32 == 0)
+                if (flag > 0 && (flag & 32) != 0)
                 {
                     sagFlag = "V3 "+Sag;
                     flag -= 32;
                     channel = 3;
                     over = false;
                 }
-                else if (flag > 0 && flag % 16 == 0)
+                else if (flag > 0 && (flag & 16) != 0)
                 {
                     sagFlag = "V3 " + Swell;
                     flag -= 16;
@@ -96,14 +96,14 @@ namespace PowerView2
                     over = true;
                 }
 
-                if (flag > 0 && flag % 8 == 0)
+                if (flag > 0 && (flag & 8) != 0)
                 {
                     sagFlag = "V2 " +Sag;
                     flag -= 8;
                     channel = 2;
                     over = false;
                 }
-                else if (flag > 0 && flag % 4 == 0)
+                else if (flag > 0 && (flag & 4) != 0)
                 {
                     sagFlag = "V2 " + Swell;
                     flag -= 4;
@@ -111,14 +111,14 @@ namespace PowerView2
                     over = true;
                 }
 
-                if (flag > 0 && flag % 2 == 0)
+                if (flag > 0 && (flag & 2) != 0)
                 {
                     sagFlag = "V1 " + Sag;
                     flag -= 2;
                     channel = 1;
                     over = false;
                 }
-                else if (flag > 0 && flag % 2 != 0)
+                else if (flag > 0 && (flag & 1) != 0)
                 {
                     sagFlag = "V1 " + Swell;
                     flag -= 1;
