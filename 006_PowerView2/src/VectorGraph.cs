@@ -200,7 +200,7 @@ namespace PowerView2
 
                         // Only table mode asks the parent tab to redraw; other modes just repaint
                         // the parent.
-                        ParentTab.UpdateGraph();
+                        if (ParentTab != null) ParentTab.UpdateGraph();
                     }
 
                     this.Parent.Invalidate();
