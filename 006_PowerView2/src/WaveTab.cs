@@ -780,6 +780,7 @@ namespace PowerView2 {
                 } else if(!harmsInHz) {
                     pesgo1.minHarm = xdata[0];
                     pesgo1.maxHarm = xdata.Last();
+                    harmsInHz = true;
                 }
                 if (pesgo1.PeGrid.Zoom.Mode) {
                     pesgo1.PeGrid.Zoom.MinX *= freq;
