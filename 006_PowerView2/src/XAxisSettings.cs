@@ -114,7 +114,7 @@ namespace PowerView2
                 if (times == null)
                     timeStart.Text = originalStart.AddSeconds(interval * (recordStart.getInt() - 1)).ToString("yyyy/MM/dd HH:mm:ss.fff");
                 else
-                    timeStart.Text = OLD.AddDays(times[recordStart.getInt() - 1]).ToString("yyyy/MM/dd HH:mm:ss.fff");
+                    timeStart.Text = OLD.AddDays(times[Math.Min(Math.Max(recordStart.getInt(), 1), times.Length) - 1]).ToString("yyyy/MM/dd HH:mm:ss.fff");
                 timeStart_LostFocus(timeStart, System.EventArgs.Empty);
             }
         }
@@ -130,7 +130,7 @@ namespace PowerView2
             // used if the time settings are set to time and date
             if (dateTimeMode)
             {
-                if(val > 0 && val < times.Length)
+                if(times != null && val > 0 && currStart + (int)val <= times.Length)
                     timeEnd.Text = OLD.AddDays(times[currStart + (int)val - 1]).ToString("yyyy/MM/dd HH:mm:ss.fff");
                 timeStart_KeyDown(timeEnd, new KeyEventArgs(Keys.Return));
 
@@ -147,9 +147,9 @@ namespace PowerView2
                         // halfway between times[currStart+2] and times[currStart+3], plus any
                         // offset the start had.
                         int index = currStart + (int)Math.Floor(val);
-                        // Past the last sample there is no next gap to interpolate into, so the
+                        // At or past the last sample there is no next gap to interpolate into, so the
                         // end is clamped to the final entry.
-                        if (index >= times.Length)
+                        if (index >= times.Length - 1)
                         {
                             index = times.Length - 1;
                             remainder = 0;
