@@ -217,6 +217,8 @@ namespace PowerView2
                 {
                     maxText.Text = Math.Round(ConvToPF(manualMax),3).ToString(prec);
                     minText.Text = Math.Round(ConvToPF(manualMin),3).ToString(prec);
+                    ldlg1.SelectedIndex = manualMax < 0 ? 1 : 0;
+                    ldlg2.SelectedIndex = manualMin < 0 ? 1 : 0;
                 }
             }
             else
@@ -237,6 +239,8 @@ namespace PowerView2
                     manualMin = ConvFromPF(minText.getDouble(),ldlg2.SelectedIndex == 1);
                     maxText.Text = ConvToPF(autoMax).ToString(prec);
                     minText.Text = ConvToPF(autoMin).ToString(prec);
+                    ldlg1.SelectedIndex = autoMax < 0 ? 1 : 0;
+                    ldlg2.SelectedIndex = autoMin < 0 ? 1 : 0;
                 }
             }
         }
