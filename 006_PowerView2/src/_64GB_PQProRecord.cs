@@ -35,12 +35,12 @@ namespace PowerView2
             // Each bit of this byte turns one slot to -1. For example 0b10101 (21) gives slots 0,
             // 2 and 4 set to -1 and slots 1 and 3 left at +1.
             int bleh = readUInt1(16);
-            // Values above 31 are first reduced so that the bit tests below only see the low five
-            // bits' range. For example 40 becomes 40 - (40 % 31) = 31, which sets every flag.
+            // Values above 31 are first reduced to their low five bits so that the bit tests below
+            // only see those bits. For example 40 becomes 40 % 32 = 8, which sets only slot 3.
             if (bleh > 31)
             {
                 
-                bleh = bleh - (bleh % 31);
+                bleh = bleh % 32;
                 
             }
             // The tests must run from the highest bit down, because each one subtracts its weight
@@ -543,14 +543,14 @@ namespace PowerView2
             return period;
         }
         /// <summary>
-        /// Reads a single bit from the byte at offset 17. For a 1-based channel, the bits below
+        /// Reads a single bit from the byte at offset 16. For a 1-based channel, the bits below
         /// channel-1 are cleared first, and then the result is tested modulo 2^channel. For
         /// example, with pf = 6 and channel 2: 6 - 6 % 2 = 6, and 6 % 4 = 2, which is nonzero, so
         /// the result is "Lead". This method does not check the filler flag.
         /// </summary>
         public override string ReadPowerFlag(int channel)
         {
-            int pf = readUInt1(17);
+            int pf = readUInt1(16);
             if (channel > 1)
             {
                 pf = pf - (pf % (int)Math.Pow(2, channel - 1));
@@ -892,8 +892,8 @@ namespace PowerView2
         }
         /// <summary>
         /// The reactive part is computed as sqrt(b² - a²) with the sign from powFlag. Channels
-        /// where a is not below b yield 0. The last slot is then overwritten with the sum of every
-        /// slot, including that slot's own earlier value.
+        /// where a is not below b yield 0. When there is more than one slot, the last slot is then
+        /// overwritten with the sum of the earlier slots.
         /// </summary>
         public override float[] ReadKVAR(float scale, int numChannels)
         {
@@ -916,7 +916,8 @@ namespace PowerView2
                     {
                         PAPower[i] = 0;
                     }
-                    total += PAPower[i];
+                    if (i < numChannels - 1 || numChannels == 1)
+                        total += PAPower[i];
                 }
                 PAPower[numChannels - 1] = total;
             }
