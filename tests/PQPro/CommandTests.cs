@@ -1,7 +1,12 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Text;
+using System.Threading;
 using PQProFramework.Communication;
 using PQProFramework.Communication.Commands.Base;
 using PQProFramework.Communication.Commands.TSQ;
+using PQProFramework.Communication.Responses.Base;
 using PQProFramework.Communication.Responses.Common;
 using Xunit;
 
@@ -62,6 +67,89 @@ namespace Tests.PQPro
 
             Packet[130]++;
             Assert.Equal(PacketStatus.CHECKSUM_ERROR, Creator.CreateCommandResponse(CommandType.HEADER_READ, Packet, 0, Mode.TSQ).CheckPacketStatus());
+        }
+
+        /// <summary>
+        /// A link that is ready at once and answers a command, and every NACK after it, with the
+        /// same packet.
+        /// </summary>
+        private class RepeatingLink : ISerialDataBuffer
+        {
+            private readonly Queue<byte> m_Input = new Queue<byte>(new[] { (byte)'C' });
+            private readonly byte[] m_Packet;
+
+            public int PacketsSent;
+
+            public RepeatingLink(byte[] ThePacket)
+            {
+                m_Packet = ThePacket;
+            }
+
+            public override void Open() { }
+            public override bool DoneTryingConnect() { return true; }
+            public override void Close() { }
+            public override bool IsOpen() { return true; }
+
+            public override int BytesAvailable()
+            {
+                lock (m_Input) return m_Input.Count;
+            }
+
+            public override void DiscardInBuffer()
+            {
+                lock (m_Input) m_Input.Clear();
+            }
+
+            public override int Read(byte[] TheBuffer, int TheOffset, int TheLength)
+            {
+                lock (m_Input)
+                {
+                    int Count = 0;
+                    for (; Count < TheLength && m_Input.Count > 0; Count++)
+                        TheBuffer[TheOffset + Count] = m_Input.Dequeue();
+                    return Count;
+                }
+            }
+
+            public override void Write(byte[] TheBuffer, int TheLength)
+            {
+                // A command or a NACK (21) is answered; ACK and CAN are not.
+                if (TheLength > 1 || TheBuffer[0] == 21)
+                {
+                    lock (m_Input)
+                    {
+                        foreach (byte Byte in m_Packet)
+                            m_Input.Enqueue(Byte);
+                    }
+                    PacketsSent++;
+                }
+            }
+        }
+
+        [Fact]
+        public void PacketThatKeepsFailingItsChecksumEndsTheCommandWithAnError()
+        {
+            var Packet = FirstPacket("HRD", "COK", 1);
+            Packet[130]++;
+            var Link = new RepeatingLink(Packet);
+            var Connection = new DeviceConnection(Link);
+            var Responses = new BlockingCollection<CommandResponse>();
+            Connection.RequestCommand(Mode.TSQ, CommandType.HEADER_READ, null);
+            var Loop = new Thread(() => Connection.Start(Responses.Add)) { IsBackground = true };
+            Loop.Start();
+            try
+            {
+                CommandResponse Response;
+                Assert.True(Responses.TryTake(out Response, TimeSpan.FromSeconds(20)), "no reply to HEADER_READ");
+                Assert.Equal(CommandType.HEADER_READ, Assert.IsType<ErrorMessage>(Response).Type);
+                // The packet and its two retries (PacketMaximumRetries).
+                Assert.Equal(3, Link.PacketsSent);
+            }
+            finally
+            {
+                Connection.Stop();
+                Loop.Join(5000);
+            }
         }
     }
 }
