@@ -34,9 +34,8 @@ namespace PQProFramework.Elements.EP.Transmitter.Result.Specific
             }
 
             StorageRates = EndianConverter.ByteArrayToUInt16Array(TheBytes, Endianness.LittleEndian);
-            // The list ends at the first zero. If no zero is present, IndexOf gives -1 and Take
-            // gives an empty array, so a list that fills all 64 words is dropped.
-            StorageRates = StorageRates.Take(Array.IndexOf(StorageRates, (ushort)0)).ToArray();
+            // The list ends at the first zero. If no zero is present, all 64 words are kept.
+            StorageRates = StorageRates.TakeWhile(r => r != 0).ToArray();
         }
 
         /// <summary>
