@@ -306,7 +306,7 @@ namespace PowerView2
                             br.BaseStream.Seek((long)address[index], SeekOrigin.Begin);
                             br.Read(data, 0, data.Length);
                             Record newRecord = InstantiateRecord(data);
-                            float r = h1.numWave; if (handleWaveThis < r) { r = handleWaveThis; } if (startIndex > 0 && (float)startIndex / h1.samplesPerCycle + r > h1.numWave) { r -= (float)startIndex / h1.samplesPerCycle; } // ** Added to handle numCycles.
+                            float r = h1.numWave; if (handleWaveThis < r) { r = handleWaveThis; } if (startIndex > 0 && (float)startIndex / h1.samplesPerCycle + r > h1.numWave) { r = h1.numWave - (float)startIndex / h1.samplesPerCycle; } // ** Added to handle numCycles.
                             handleWaveThis -= r; // ** Added to handle numCycles
                             if (h1.loggerType != 3)
                             {
