@@ -588,7 +588,7 @@ namespace PowerView2 {
                     // kWTotal keeps the unaveraged sum of each window, while the queue gets the
                     // average.
                     kWTotal[i] = sum[i];
-                    sum[i] = sum[i] / bw.recordsToShow;
+                    sum[i] = sum[i] / startRecord;
                 }
                 kWIndex = count_;
                 // Set the starting block to the average between the averages
