@@ -50,8 +50,8 @@ namespace PowerView2
             form.SetEventTabShowable((file != null && file.getNumberOfEvents() > 0));
 
             // The dialog is offered again for as long as no graph tab exists, so cancelling with
-            // no tabs open brings it back. Opening a Bluetooth tab does not end the loop, because
-            // only graph tabs are counted in myTabs.
+            // no tabs open brings it back. The Bluetooth menu entries show no dialog and pass once,
+            // since only graph tabs are counted in myTabs.
             do
             {
                 /*If the "New Tab" has been selected in the menus we need to
@@ -520,7 +520,7 @@ namespace PowerView2
                 {
                     graphTab.SelectedIndex = 0;
                 }
-            } while (myTabs.Count == 0 && sender != fileToolStripMenuItem);
+            } while (myTabs.Count == 0 && sender != graphTab && sender != fileToolStripMenuItem);
         }
 
         private void bt_WantsToRemoveLogger(object sender, RemoveLoggerArgs e)
