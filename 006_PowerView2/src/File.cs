@@ -107,7 +107,7 @@ namespace PowerView2 {
       // Time values are stored as days since this base date, the same origin as OLE Automation
       // dates, so time[] can be used directly as a chart axis.
       this.OLD = new DateTime(1899, 12, 30);
-      this.br = new BinaryReader(new FileStream(longName, FileMode.Open));
+      this.br = new BinaryReader(new FileStream(longName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
       this.errorMessage = "";
       this.bw = new BackWorker();
       this.bw.DoWork += new DoWorkEventHandler(this.bw_DoWork);
@@ -283,7 +283,7 @@ namespace PowerView2 {
           // record timestamps. The reader is reopened here.
           this.br.Close();
           this.time = (double[])null;
-          this.br = new BinaryReader(new FileStream(longName, FileMode.Open));
+          this.br = new BinaryReader(new FileStream(longName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
         }
         this.br.BaseStream.Seek(this.rushStart, SeekOrigin.Begin);
         byte[] numArray5 = new byte[14];
@@ -587,7 +587,7 @@ namespace PowerView2 {
 
     public File(string longName, int num) {
       this.path = longName;
-      this.br = new BinaryReader(new FileStream(longName, FileMode.Open));
+      this.br = new BinaryReader(new FileStream(longName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
       this.recordLength = 512;
       this.data = new byte[128];
       this.br.Read(this.data, 0, 128);
