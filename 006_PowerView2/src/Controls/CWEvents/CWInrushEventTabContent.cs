@@ -425,10 +425,13 @@ namespace PowerView2.Controls.CWEvents
 				Nominal /= 1000.0;
 			}
 
-			// SelectedSetupSettings must already be set, by the update button or by
-			// SetSetupSettings, or this line throws. Only the nominal and its unit are replaced;
-			// every other setting is copied across.
-			SelectedSetupSettings = new CWInrushEventTabSetupSettings(SelectedSetupSettings.Channels, Nominal, Unit, SelectedSetupSettings.OverThresholdPercent, SelectedSetupSettings.I4Nominal, SelectedSetupSettings.I4NominalUnit, SelectedSetupSettings.I4OverThresholdPercent, SelectedSetupSettings.WaveformCycles, SelectedSetupSettings.RMSCycles, SelectedSetupSettings.StartTime, SelectedSetupSettings.EndTime);
+			// SelectedSetupSettings is rebuilt only once set, by the update button or by
+			// SetSetupSettings. Only the nominal and its unit are replaced; every other setting is
+			// copied across. The text box is updated in either case.
+			if (SelectedSetupSettings != null)
+			{
+				SelectedSetupSettings = new CWInrushEventTabSetupSettings(SelectedSetupSettings.Channels, Nominal, Unit, SelectedSetupSettings.OverThresholdPercent, SelectedSetupSettings.I4Nominal, SelectedSetupSettings.I4NominalUnit, SelectedSetupSettings.I4OverThresholdPercent, SelectedSetupSettings.WaveformCycles, SelectedSetupSettings.RMSCycles, SelectedSetupSettings.StartTime, SelectedSetupSettings.EndTime);
+			}
 			SupplyNominal(Nominal, Unit);
 		}
 
@@ -459,9 +462,12 @@ namespace PowerView2.Controls.CWEvents
 				I4Nominal /= 1000.0;
 			}
 
-			// As above, SelectedSetupSettings must be non-null. Only the I4 nominal and its unit
-			// are replaced.
-			SelectedSetupSettings = new CWInrushEventTabSetupSettings(SelectedSetupSettings.Channels, SelectedSetupSettings.Nominal, SelectedSetupSettings.NominalUnit, SelectedSetupSettings.OverThresholdPercent, I4Nominal, I4Unit, SelectedSetupSettings.I4OverThresholdPercent, SelectedSetupSettings.WaveformCycles, SelectedSetupSettings.RMSCycles, SelectedSetupSettings.StartTime, SelectedSetupSettings.EndTime);
+			// As above, SelectedSetupSettings is rebuilt only once set. Only the I4 nominal and its
+			// unit are replaced.
+			if (SelectedSetupSettings != null)
+			{
+				SelectedSetupSettings = new CWInrushEventTabSetupSettings(SelectedSetupSettings.Channels, SelectedSetupSettings.Nominal, SelectedSetupSettings.NominalUnit, SelectedSetupSettings.OverThresholdPercent, I4Nominal, I4Unit, SelectedSetupSettings.I4OverThresholdPercent, SelectedSetupSettings.WaveformCycles, SelectedSetupSettings.RMSCycles, SelectedSetupSettings.StartTime, SelectedSetupSettings.EndTime);
+			}
 			SupplyI4Nominal(I4Nominal, I4Unit);
 		}
 
