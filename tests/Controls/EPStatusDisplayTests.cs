@@ -4,11 +4,14 @@ using System.Reflection;
 using System.Text;
 using PowerView2.Controls.EP;
 using PQProFramework.Data.HeaderStructs.TSS;
+using PQProFramework.Data.Info.TSS;
+using PQProFramework.Data.RMSRecordStructs.TSS;
 using PQProFramework.Elements.EP.Transmitter;
 using PQProFramework.Elements.EP.Transmitter.Calculator;
 using PQProFramework.Elements.EP.Transmitter.Link;
 using PQProFramework.Elements.EP.Transmitter.Point;
 using PQProFramework.Elements.EP.Transmitter.Result.Specific;
+using Tests.Files;
 using Xunit;
 
 namespace Tests.Controls
@@ -96,6 +99,35 @@ namespace Tests.Controls
                 Assert.Equal("Card Locked", ((System.Windows.Forms.Label)Field(status, "StatusSDCardValueLabel")).Text);
                 Assert.False(((System.Windows.Forms.Button)Field(status, "ToggleRecordingButton")).Enabled);
                 Assert.False(((System.Windows.Forms.Button)Field(status, "SetupChangeButton")).Enabled);
+            }
+        }
+
+        [Fact]
+        public void TrendPageShowsATotalPowerFactorOfOneForThreePhasesAtUnity()
+        {
+            // The live header of an EPsd on 3P4W, no external PT or CT.
+            var Header = RawTSQ.Zeroed<HeaderStructTSS>(HeaderStructTSS.Length);
+            Encoding.ASCII.GetBytes("EPsd").CopyTo(Header.HeadSection, 0);
+            Header.Date = new TSSDate(new DateTime(2020, 1, 2, 3, 4, 5));
+            Header.ConnectionType = ConnectionTypeTSS._3P4W;
+            Header.SamplesPerCycle = 32;
+            Header.VDecScale = 6000;
+            Header.VBinScale = 60000;
+            Header.IDecScale = 1250;
+            Header.IBinScale = 10000;
+            // Each phase at a power factor of 1 (raw 1000) on 1 kVA of resistive load.
+            var TheRMS = RawTSQ.Zeroed<RMSRecordStructTSS>(RMSRecordStructTSS.Length);
+            TheRMS.PeriodCount.Avg = 33333;
+            TheRMS.PF1 = TheRMS.PF2 = TheRMS.PF3 = 1000;
+            TheRMS.kVA1 = TheRMS.kVA2 = TheRMS.kVA3 = 1000;
+            TheRMS.kW1 = TheRMS.kW2 = TheRMS.kW3 = 1000;
+
+            using (EPTrendDisplay Trend = new EPTrendDisplay())
+            {
+                Trend.SetRMS(new HeadersInfoTSS(Header.GetInFileBytes(), true), TheRMS);
+
+                Assert.Equal("1.00", ((System.Windows.Forms.Label)Field(Trend, "_1PFValueLabel")).Text);
+                Assert.Equal("1.00", ((System.Windows.Forms.Label)Field(Trend, "TPFValueLabel")).Text);
             }
         }
     }

@@ -15,6 +15,7 @@ using PowerView2.States.Organizers;
 using PowerView2.Tabs;
 using PQProFramework.Data.EventRecordStructs;
 using PQProFramework.Data.HeaderStructs.TSQ;
+using PQProFramework.Data.Info.TSQ;
 using PQProFramework.Helpers;
 using Tests.Files;
 using Tests.Forms;
@@ -181,6 +182,29 @@ namespace Tests.Tabs
                 Graph.SetDeltaTimeOrganizerState(new DeltaTimeOrganizerState(new[] { new DeltaTimeState(First, First, First, Last) }));
                 // The span is floored to the 100 ns tick, so the days' rounding may take it below 2 s.
                 Assert.Matches("^Δt = (1.999|2.000) s$", Graph.Controls.OfType<DeltaTime>().Single().Controls[0].Text);
+            }
+        }
+
+        [Fact]
+        public void CWEventPagesRescaleTheirNominalsWhenTheRatiosChangeBeforeAnUpdate()
+        {
+            using (MainWindow Main = new MainWindow())
+            {
+                _ = Main.Handle;
+                Open(Main);
+                var Pages = new[] { EventType.Spike, EventType.Inrush, EventType.SagSwell }.Select(Type => Main.CreateCWEventTab(Type, false)).ToArray();
+
+                // Setup > PT/CT Ratios: every PT and CT 2 to 1, accepted before any page's Update.
+                int[] Factors = AppContext.File.GetFactors();
+                for (int i = 0; i < Factors.Length; i += 2)
+                {
+                    Factors[i] = 2 * Factors[i + 1];
+                }
+                Assert.True(AppContext.File.SetFactors(Factors));
+                Main.Renew<MyTab>();
+
+                // The voltage pages' nominal of 120 V becomes 240 V.
+                Assert.Equal(new[] { "240", "240" }, new[] { Pages[0], Pages[2] }.Select(Page => Page.Controls.Find("NominalNumberTextBox", true).Single().Text));
             }
         }
     }
