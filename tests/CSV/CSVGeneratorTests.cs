@@ -64,6 +64,41 @@ namespace Tests.CSV
         }
 
         [Fact]
+        public void EventExportOfSomeSamplesWritesThoseSamplesOfEveryChannel()
+        {
+            FileBase Recording = FileFactory.CreateFile(RawTSQ.Processed(RawTSQ.Write(Folder, RawTSQ.WithEvents, 12000, 12100, 11900)));
+            // The settings an inrush tab's CSV button hands over for its first event's voltage waveforms.
+            Func<int, int, string[]> Export = (First, Last) =>
+            {
+                var Report = new ReportDetails
+                {
+                    CSVDelimiter = Delimiter.Comma,
+                    Channels = new[] { true, true, true, false },
+                    MAM = new[] { false, true, false },
+                    LI4Mode = I4Mode.Default,
+                    RI4Mode = I4Mode.Default,
+                    EventNumber = 1,
+                    EventStartSample = First,
+                    EventFinishSample = Last
+                };
+                Report.subs.Add(new QuantityUUID(TabType.CURRENT_INRUSH, QUANTITY.VOLTAGE, QUALIFIER.NONE, SECOND_QUALIFIER.WAVE));
+                string ThePath = Path.Combine(Folder, "Event" + First + ".CSV");
+                new CSVGenerator(Recording).Write(ThePath, new CSVDetails { Configuration = Report }, Percent => { });
+                return File.ReadAllLines(ThePath);
+            };
+
+            string[] Whole = Export(0, -1);
+            string[] Part = Export(4, 7);
+            Recording.Close();
+
+            // Samples 4 to 7 (their rows after the same header rows) hold the same V1, V2 and V3
+            // as those samples of the whole event.
+            int Header = Array.FindIndex(Whole, Line => Line.StartsWith("Sample,")) + 1;
+            Assert.Equal(Header, Array.FindIndex(Part, Line => Line.StartsWith("Sample,")) + 1);
+            Assert.Equal(Whole.Skip(Header + 4).Take(4), Part.Skip(Header));
+        }
+
+        [Fact]
         public void MenuExportOfARecordingWithoutWaveformsWritesItsFile()
         {
             AppContext.File = null;
