@@ -71,5 +71,42 @@ namespace Tests.Files
 
             Assert.Equal(new[] { 59.94f, 60.06f }, new[] { Y[0], Y[2] }.Select(Hz => (float)Math.Round(Hz, 2)));
         }
+
+        [Fact]
+        public void InrushLineToLineRMSIsRootThreeTimesThePhaseRMS()
+        {
+            // Inrush events of 4 cycles of 64 samples a channel.
+            string Raw = RawTSQ.Write(Folder, Header =>
+            {
+                Header = RawTSQ.WithEvents(Header);
+                Header.H1.NumSamplesPerCycle = 64;
+                Header.H2.NumCyclesPerIRush = 4;
+                return Header;
+            }, 12000, 12100, 11900);
+            var RawFile = (TSQFile)FileFactory.CreateFile(Raw);
+            var Info = RawFile.HeadersInfo;
+            RawFile.Close();
+            // The first event's V1, V2 and V3: sines 120 degrees apart of 10000 counts (100 V RMS),
+            // as the instrument stores them. The six events are the file's last bytes.
+            using (var Stream = new FileStream(Raw, FileMode.Open))
+            {
+                long EventStart = Stream.Length - 6 * Info.RushEventRecordLength;
+                for (int Line = 0; Line < 3; Line++)
+                {
+                    for (int Sample = 0; Sample < Info.NumRushEventSamplesPerChannel; Sample++)
+                    {
+                        short Value = (short)Math.Round(10000 * Math.Sin(2 * Math.PI * (Sample / 64.0 - Line / 3.0)));
+                        Stream.Position = EventStart + Info.GetRushEventDataVoltageBaseIndex((PQProFramework.Data.Info.Channel)Line) + 2 * Sample;
+                        Stream.Write(BitConverter.GetBytes(Value), 0, 2);
+                    }
+                }
+            }
+            FileBase TheFile = RawTSQ.OpenProcessed(Raw);
+            float[] Y = TheFile.GetWaveData(new QuantityUUID(TabType.CURRENT_INRUSH, QUANTITY.LL_VOLTAGE, QUALIFIER.NONE, SECOND_QUALIFIER.RMS), 0, I4Mode.Default, null).Data.YData;
+            TheFile.Close();
+
+            // The first cycle's RMS of V1-V2, V2-V3 and V3-V1 (32 half-cycle slots each).
+            Assert.Equal(new[] { 173.2, 173.2, 173.2 }, new[] { Y[0], Y[32], Y[64] }.Select(Volts => Math.Round(Volts, 1)));
+        }
     }
 }
