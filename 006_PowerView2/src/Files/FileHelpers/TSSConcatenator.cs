@@ -113,6 +113,7 @@ namespace PowerView2.Files.FileHelpers
             Int32 FileCount = 0;
 
             TheFirstHeader = FirstFile.HeadersInfo;
+            FirstFile.Close();
             TheRecordCount = 0;
             TheNullCounts = new List<Int32>();
 
