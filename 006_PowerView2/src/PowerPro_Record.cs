@@ -24,10 +24,10 @@ namespace PowerView2 {
 
          //handle phase errors
          int error = readUInt1(6);
-         // Values above 31 are reduced to a multiple of 31 before the bit tests, so only bits 0..4
-         // are decoded below. Example: 40 gives 40 - 9 = 31, which sets all five flags.
+         // Values above 31 are reduced to their low five bits before the bit tests, so only bits
+         // 0..4 are decoded below. Example: 40 gives 8, which sets powFlag[3] only.
          if (error > 31) {
-            error = error - (error % 31);
+            error = error & 31;
          }
          // Tests run from the highest bit down, each one subtracting its weight, so order matters.
          // Example: 21 = 16 + 4 + 1 flips powFlag[4], [2] and [0].
