@@ -108,5 +108,32 @@ namespace Tests.Files
             // The first cycle's RMS of V1-V2, V2-V3 and V3-V1 (32 half-cycle slots each).
             Assert.Equal(new[] { 173.2, 173.2, 173.2 }, new[] { Y[0], Y[32], Y[64] }.Select(Volts => Math.Round(Volts, 1)));
         }
+
+        [Fact]
+        public void CardRemovedRecordingOpenedForItsHeaderCountsItsEvents()
+        {
+            // A recording with waveforms, a record a second, saved from a pulled card (Q999 in its
+            // name), with three inrush and three sag/swell events; Open Multiple reads its header.
+            string Raw = RawTSQ.Write(Folder, Header =>
+            {
+                Header = RawTSQ.WithEvents(Header);
+                Header.H1.TimeBetweenRecords = 1;
+                return Header;
+            }, new ushort[12], 1, (Record, Sample) => 0);
+            string ThePath = Path.Combine(Folder, "Q9990001.TSQ");
+            File.Move(Raw, ThePath);
+            // The card's unwritten space after the last event.
+            using (var Stream = new FileStream(ThePath, FileMode.Append))
+            {
+                Stream.Write(new byte[5120], 0, 5120);
+            }
+
+            var Recording = new TSQFile(ThePath, true);
+            Recording.Close();
+
+            Assert.Equal(12, Recording.GetNumRecord());
+            Assert.Equal(3, Recording.HeadersInfo.NumRushEvents);
+            Assert.Equal(3, Recording.HeadersInfo.NumSagSwellEvents);
+        }
     }
 }
