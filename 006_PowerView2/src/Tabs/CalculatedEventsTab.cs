@@ -714,7 +714,7 @@ namespace PowerView2.Tabs
 
             List<DeltaTimeOrganizerState> DeltaTimeOrganizerStatesList = null;
 
-            if (GraphEnabled)
+            if (GraphEnabled && IndexList.Count > 0)
             {
                 BackupGraphElements();
 
@@ -737,12 +737,12 @@ namespace PowerView2.Tabs
 
                 m_ActiveRecordNum = SelectedEventRecord.Number - 1;
 
-                // First() and Last() throw when IndexList is empty, so in graph mode at least one
-                // event of the graphed quantity must fall inside the window.
+                // This path only runs when at least one event of the graphed quantity falls inside
+                // the window, so First() and Last() always have an index to return.
                 TheGraphTabSettings = GetGraphTabSettings(IndexList.First() - 1, IndexList.Last() - 1, pesgo1.PeGrid.Configure.ManualMinX, pesgo1.PeGrid.Configure.ManualMaxX, null, null);
             }
 
-            return new CalculatedEventsTabSettings(Text, Content.GetShownQuantity(), SelectedEventRecord != null ? SelectedEventRecord.Quantity : QUANTITY.NONE, GraphEnabled, TheQuantitySettings, TheGraphTabSettings, DataBoxesList, BubblesList, DeltaTimeOrganizerStatesList, pesgo1.PeGrid.Configure.ManualMinX, pesgo1.PeGrid.Configure.ManualMaxX);
+            return new CalculatedEventsTabSettings(Text, Content.GetShownQuantity(), SelectedEventRecord != null ? SelectedEventRecord.Quantity : QUANTITY.NONE, TheGraphTabSettings != null, TheQuantitySettings, TheGraphTabSettings, DataBoxesList, BubblesList, DeltaTimeOrganizerStatesList, pesgo1.PeGrid.Configure.ManualMinX, pesgo1.PeGrid.Configure.ManualMaxX);
         }
 
         /// <summary>
