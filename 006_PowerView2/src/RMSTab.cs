@@ -474,9 +474,9 @@ namespace PowerView2
                         //first integration
                         for (int I = 0; I < firstIntegrationEnd; I++)
                         {
-                            // Integer division: with 8 minutes left, 60/8 is 7, so the period cost
-                            // is divided by 7.
-                            cost = MainWindow.DemandForm.GetCost(periodTime) / (60 / recordsTilIntervalEnd); //changing from cost per period to cost per record for period.
+                            // Floating-point division: with 8 minutes left, 60/8 is 7.5, so the period
+                            // cost is divided by 7.5.
+                            cost = MainWindow.DemandForm.GetCost(periodTime) / (60f / recordsTilIntervalEnd); //changing from cost per period to cost per record for period.
                             for (int C = 0; C < maxI; C++)
                             {
                                 result.Data.YData[I + C * loopCap] *= cost;
