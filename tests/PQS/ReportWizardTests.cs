@@ -70,6 +70,23 @@ namespace Tests.PQS
         }
 
         [Fact]
+        public void ReportTemplatesRecordRangeIsKeptAfterANarrowerOne()
+        {
+            FileBase File = RawTSQ.OpenProcessed(RawTSQ.Write(Folder, Enumerable.Repeat((ushort)12000, 10).ToArray()));
+            using (PQSRecordsForm Form = new PQSRecordsForm())
+            {
+                // A template of records 1 to 3, then one of records 6 to 8 (PQSLayoutEditor.SetTemplate).
+                Form.SetFile(File);
+                Form.SetTemplate(new PowerView2.Elements.PQS.Selection.PQSRecordSelection(0, 3));
+                Form.SetTemplate(new PowerView2.Elements.PQS.Selection.PQSRecordSelection(5, 3));
+
+                Assert.Equal(5, Form.Value.Start);
+                Assert.Equal(3, Form.Value.Amount);
+            }
+            File.Close();
+        }
+
+        [Fact]
         public void DefaultReportMarksTheStoredEventsOnItsITICCurve()
         {
             AppContext.File = null;
