@@ -56,5 +56,29 @@ namespace Tests.Tabs
                 AppContext.File.Close();
             }
         }
+
+        [Fact]
+        public void PowerFactorAxisSwitchedToManualTakesTheSavedLeadingRange()
+        {
+            // The Y-axis dialog of a power-factor graph, opened on its automatic -1 to 1 with a
+            // saved manual range of 0.5 to 0.8 leading (-0.5 to -0.2 on the axis).
+            using (YAxisSettings Axis = new YAxisSettings())
+            {
+                Axis.setAutoMinMax(-1, 1);
+                Axis.SetMinMax(-1, 1, -0.5, -0.2, "0.00", new QuantityUUID(TabType.TREND, QUANTITY.POWER_FACTOR, QUALIFIER.AC, SECOND_QUALIFIER.NONE));
+                RadioButton Manual = (RadioButton)Axis.Controls.Find("manualRadio", true).Single();
+                RadioButton Auto = (RadioButton)Axis.Controls.Find("autoRadio", true).Single();
+
+                // Manual, then OK: the graph takes AxisMin and AxisMax as its range.
+                Manual.Checked = true;
+                Auto.Checked = false;
+                Assert.Equal(new[] { -0.5, -0.2 }, new[] { Axis.AxisMin(), Axis.AxisMax() }.Select(Value => Math.Round(Value, 3)));
+
+                // Back to Auto: -1 to 1 again.
+                Auto.Checked = true;
+                Manual.Checked = false;
+                Assert.Equal(new[] { -1d, 1 }, new[] { Axis.AxisMin(), Axis.AxisMax() }.Select(Value => Math.Round(Value, 3)));
+            }
+        }
     }
 }
