@@ -169,7 +169,7 @@ namespace PowerView2
                     // separately.
                     if (file.GetStartTime().Time.Minute % integrationPeriod != 0)
                     {
-                        while (current == result.Data.YData[startLoc])
+                        while (startLoc < result.Data.YData.Length / (file.GetNumIChan() + 1) && current == result.Data.YData[startLoc])
                         {
                             startLoc++;
                         }
