@@ -561,7 +561,7 @@ namespace PowerView2 {
                 values[i] = -999;
             }
             for (int channel = 0; channel < 3; channel++) {
-                float[] V1 = ReadWaveVoltage(vScale, numWave, channel + 1, false);
+                float[] V1 = ReadWaveLLVoltage(vScale, numWave, channel + 1, (channel + 1) % 3 + 1, true);
                 for (int i = 0; i < V1.Length; i++) {
                     V1[i] *= V1[i];
                 }
