@@ -1,5 +1,5 @@
 // Stand-in for the external PQDIFNet component (PQDIFNet.dll) that 004_PQDLibrary loads by
-// reflection from the working directory. It keeps the records it is given in memory and writes
+// reflection from the program's folder. It keeps the records it is given in memory and writes
 // them as an uncompressed IEEE 1159.3 PQDIF file: record headers with the record signature,
 // record type tag and link to the next record, then each record body as a tagged collection of
 // collections, scalars and vectors. Only the members that 004's CPQDIFNet calls are here.
