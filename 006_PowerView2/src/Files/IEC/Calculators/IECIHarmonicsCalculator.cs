@@ -172,6 +172,7 @@ namespace PowerView2.Files.IEC.Calculators
                         // Rewinds to the interval start so windows are re-aligned to the tick
                         // boundary. The loop increment then resumes at record prev + 1.
                         count10 = prev;
+                        record = TheDataSource.GetRecord(count10 - 1, true);
                         Iwave = record.ReadWaveCurrent(channels.Channel, iScale, true, PowerView2.Constants.I4Mode.Default);
 
                         minavgList.Clear();

@@ -158,6 +158,7 @@ namespace PowerView2.Files.IEC.Calculators
                         // Rewinds so the next window starts at the interval boundary. The
                         // increment resumes at record prev + 1.
                         count10 = prev;
+                        record = TheDataSource.GetRecord(count10 - 1, true);
                         Iwave = record.ReadWaveCurrent(channels.Channel, iScale, true, PowerView2.Constants.I4Mode.Default);
 
                         minavgList.Clear();
