@@ -176,6 +176,45 @@ namespace Tests.Files
         }
 
         [Fact]
+        public void VMagnitudeOfTheLastPhaseStaysItsOwnAtThe10MinuteMark()
+        {
+            // V2 a 50 V sine 120° behind V1, V3 none: V2's samples follow V1's in each record
+            // (a 512-byte record, then 8 channels of 12 cycles of 256 samples).
+            string Raw = RawTSQ.WriteContinuous(Folder, Header => Header, 50, Sine);
+            byte[] Bytes = File.ReadAllBytes(Raw);
+            int RecordLength = 512 + 8 * 12 * 256 * 2;
+            int Head = Bytes.Length - 50 * RecordLength;
+            for (int Record = 0; Record < 50; Record++)
+            {
+                for (int Sample = 0; Sample < 12 * 256; Sample++)
+                {
+                    short Value = (short)Math.Round(5000 * Math.Sin(2 * Math.PI * Sample / 256 - 2 * Math.PI / 3));
+                    int Offset = Head + Record * RecordLength + 512 + (12 * 256 + Sample) * 2;
+                    Bytes[Offset] = (byte)Value;
+                    Bytes[Offset + 1] = (byte)(Value >> 8);
+                }
+            }
+            File.WriteAllBytes(Raw, Bytes);
+
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                Start(Main);
+                SaveTests.Open(Main, RawTSQ.Processed(Raw), false);
+                Dialogs.Answer(Dialog => Tick(Dialog, "VMagnitudeCheckBox"));
+                Call(Main, "IEC61000430SetupToolStripMenuItem_Click", null, EventArgs.Empty);
+
+                // Three blocks of a value a record for each phase (10-minute, window, 3-second):
+                // the window values of V2 and V3, also in the first record (on the 10-minute
+                // mark), whose window is computed again after the interval closes.
+                float[] Magnitudes = AppContext.File.IECStorage.GetYData(new QuantityUUID("IEC_MAG"));
+                Assert.Equal(new[] { 50.0 }, Magnitudes.Skip(4 * 50).Take(50).Where(V => V != -999).Select(V => Math.Round(V, 1)).Distinct());
+                Assert.Equal(new[] { 0f }, Magnitudes.Skip(7 * 50).Take(50).Where(V => V != -999).Distinct());
+                AppContext.File.Close();
+            }
+        }
+
+        [Fact]
         public void CancelOnTheSettingsFormTheTabReopensLeavesTheTabEmpty()
         {
             AppContext.File = null;
