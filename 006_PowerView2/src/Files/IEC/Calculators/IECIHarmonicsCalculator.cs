@@ -118,10 +118,10 @@ namespace PowerView2.Files.IEC.Calculators
             int ct3 = 0;
 
             // LOOPING THROUGH ENTIRE RECORD ARRAY
-            for (count10 = 1; count10 < recordAmount; count10++)
+            for (count10 = 1; count10 <= recordAmount; count10++)
             {
                 // Records are zero-based while count10 starts at 1, so record count10 - 1 is read
-                // and the loop stops at recordAmount - 1.
+                // and the loop stops at recordAmount.
                 record = TheDataSource.GetRecord(count10 - 1, true);
                 Iwave = record.ReadWaveCurrent(channels.Channel, iScale, true, PowerView2.Constants.I4Mode.Default);
 

@@ -93,7 +93,7 @@ namespace PowerView2.Files.IEC.Calculators
             PQProFramework.Mathematics.Complex harm_output;
             double a;
             int i;
-            for (i = 1; i < RecordAmount; i++)
+            for (i = 1; i <= RecordAmount; i++)
             {
                 rec_ptr = TheDataSource.GetRecord(i - 1, true);
                 waveform_array = rec_ptr.ReadWaveVoltage(ChanInfo.Channel, vScale, true);

@@ -132,7 +132,7 @@ namespace PowerView2.Files.IEC.Calculators
             count1sec = 0;
             count3sec = 0;
 
-            for (; localCounter < numRecords; localCounter++)
+            for (; localCounter <= numRecords; localCounter++)
             {
                 #region reading waveform
 
