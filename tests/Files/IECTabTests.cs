@@ -215,6 +215,28 @@ namespace Tests.Files
         }
 
         [Fact]
+        public void MainsSignallingStillOnAtTheEndOfTheRecordingIsKept()
+        {
+            // V1 as above, with a 14.14 V (RMS) signal at 215 Hz (15360 samples a second) from
+            // record 40 to the last one, 49.
+            string Raw = RawTSQ.WriteContinuous(Folder, Header => Header, 50, (Record, Sample) => (short)Math.Round(Sine(Record, Sample) + (Record >= 40 ? 1414 * Math.Sin(2 * Math.PI * 215 * (Record * 12 * 256 + Sample) / 15360.0) : 0)));
+
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                Start(Main);
+                SaveTests.Open(Main, RawTSQ.Processed(Raw), false);
+                Dialogs.Answer(Dialog => Tick(Dialog, "MSVCheckBox"));
+                Call(Main, "IEC61000430SetupToolStripMenuItem_Click", null, EventArgs.Empty);
+
+                // The signal outlasts the recording: its records still hold its level.
+                float[] Levels = AppContext.File.IECStorage.GetYData(new QuantityUUID("IEC_MAINSSIGNALLING"));
+                Assert.Equal(Enumerable.Repeat(-999.0, 40).Concat(Enumerable.Repeat(14.14, 10)), Levels.Select(V => Math.Round(V, 2)));
+                AppContext.File.Close();
+            }
+        }
+
+        [Fact]
         public void CancelOnTheSettingsFormTheTabReopensLeavesTheTabEmpty()
         {
             AppContext.File = null;
