@@ -100,8 +100,8 @@ namespace PowerView2.Files.IEC.Calculators
             int lastAvgRecordInd = 0;
             int startsamp10min = 0;
             int startsamp = 0;
-            // Record indices start at 1 and record recordInd - 1 is read, so the final record is
-            // never processed.
+            // Record indices start at 1 and record recordInd - 1 is read, up to and including
+            // totalNumRecords.
             int recordInd = 1;
             int validWavesIn10 = 0;
             int validWavesInLim = 0;
@@ -118,7 +118,7 @@ namespace PowerView2.Files.IEC.Calculators
             int realrecordEnd = UTC10MinTicks[RecordInd10];
 
             //get the actual thd for every single wave
-            while (recordInd < totalNumRecords)
+            while (recordInd <= totalNumRecords)
             {
                 TheRecord = TheDataSource.GetRecord(recordInd - 1, WantWaveforms: true);
                 List<float[]> TheWaves = new List<float[]>();

@@ -112,7 +112,7 @@ namespace PowerView2.Files.IEC.Calculators
                     Ichans[2] = new ChannelInfo(ChannelType.I, PQProFramework.Data.Info.Channel.C);
             }
 
-            while (recordInd < totalNumRecords)
+            while (recordInd <= totalNumRecords)
             {
                 // The 10-minute interval is closed only after a window has passed its end tick.
                 if ((recordInd == realStop && startsamp >= stopsamp10min || recordInd > realStop) && after10Max)

@@ -110,7 +110,7 @@ namespace PowerView2.Files.IEC.Calculators
             bool firstWindow = true;
 
             #region Calculation
-            for (; localCounter < numRecords; localCounter++)
+            for (; localCounter <= numRecords; localCounter++)
             {
                 #region reading waveform
                 TempBuffer = TheDataSource.GetRecord(localCounter - 1, true);

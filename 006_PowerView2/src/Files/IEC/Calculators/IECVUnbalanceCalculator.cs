@@ -124,7 +124,7 @@ namespace PowerView2.Files.IEC.Calculators
             }
 
             // For each record.
-            while (CurrentIndex < TheRecordAmount)
+            while (CurrentIndex <= TheRecordAmount)
             {
                 #region Start a new 10 minute block
                 // Close a 10-minute block only once a complete DFT block has crossed the boundary,
