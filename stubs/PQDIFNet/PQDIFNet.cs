@@ -1,4 +1,4 @@
-// Stand-in for the external PQDIFNet component (PQDIFNet.dll) that 004_PQDLibrary loads by
+// Stand-in for the external PQDIFNet component (PQDIFNet.dll) that PQD_Library loads by
 // reflection from the program's folder. It keeps the records it is given in memory and writes
 // them as an uncompressed IEEE 1159.3 PQDIF file: record headers with the record signature,
 // record type tag and link to the next record, then each record body as a tagged collection of

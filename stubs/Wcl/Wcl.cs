@@ -1,4 +1,4 @@
-// Stand-in for the wcl Bluetooth library (Wireless Communication Library) that 005_PQProFramework
+// Stand-in for the wcl Bluetooth library (Wireless Communication Library) that PQProFramework
 // uses to find, pair and talk to instruments over Bluetooth. It stands in for a Bluetooth radio:
 // it enumerates one radio; discovery finds the devices named in the environment variable
 // BLUETOOTH_DEVICES ("Name=port;Name=port", e.g. "PQPro00001=5000;EPsd00001=5001"), none when it
