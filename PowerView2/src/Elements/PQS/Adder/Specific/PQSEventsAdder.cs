@@ -268,7 +268,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific
             // channel.
             bool spikeInNeutral = TheEventRecord.GetChannelNumbers().Contains(4);
             DataResult resultABC;
-            bool swapped, unswapped;
+            bool isAEmpty, isOtherEmpty;
             List<DataResult> resultsABC = new List<DataResult>();
 
             TheResultA = null;
@@ -291,22 +291,22 @@ namespace PowerView2.Elements.PQS.Adder.Specific
                 resultABC = GetEventResult(TheCodes[TheIndex], TheDetails, TheEventRecord, TheEventThresholds, (int value) => {});
                 TheIndex++;
 
-                // Creating the page here only tests whether this single result would be swapped.
-                // The page itself is discarded, and any swapped result is left out of the A/B/C
+                // Creating the page here only tests whether this single result would be empty.
+                // The page itself is discarded, and any empty result is left out of the A/B/C
                 // slots.
                 PQSEventGraphsPage.Create(  TheLogo, title.Title, layout.PageNumbers, layout.Traces,
                                             TheEventRecord.GetEventNumber(), TheEventRecord.GetDisplayedType(), TheEventRecord.GetEventTriggerTime(),
                                             TheEventRecord.GetChannelNumbers(), TheGroupLabel,
                                             resultABC, null, null,
-                                            out swapped, out unswapped, out unswapped);
+                                            out isAEmpty, out isOtherEmpty, out isOtherEmpty);
 
-                if (!swapped)
+                if (!isAEmpty)
                 {
                     resultsABC.Add(resultABC);
                 }
             }
 
-            // Slots that were not filled stay null. With no non-swapped codes left, all three are
+            // Slots that were not filled stay null. With no non-empty codes left, all three are
             // null and the caller adds no page.
             if (resultsABC.Count >= 1) TheResultA = resultsABC[0];
             if (resultsABC.Count >= 2) TheResultB = resultsABC[1];
@@ -362,7 +362,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific
                                                                     eventRecord.GetEventNumber(), eventRecord.GetDisplayedType(), eventRecord.GetEventTriggerTime(),
                                                                     eventRecord.GetChannelNumbers(), eachGroupLabel,
                                                                     waveFormResultA, waveFormResultB, waveFormResultC,
-                                                                    out bool swapped, out bool unswapped, out bool unswapped2);
+                                                                    out bool isAEmpty, out bool isBEmpty, out bool isCEmpty);
                                         TheCreator.Pages.Add(eventGraph);
                                     }
                                 }

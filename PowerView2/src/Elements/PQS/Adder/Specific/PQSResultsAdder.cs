@@ -510,7 +510,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific
 
         /// <summary>
         /// Advances TheIndex until two charts are collected or the group ends; a result is kept
-        /// only when a single-chart page reports Added as false, and every code fetched counts
+        /// only when a single-chart page reports it as not empty, and every code fetched counts
         /// toward progress even when it is skipped.
         /// </summary>
         private void GetABResults(QuantityUUID[] TheCodes, PQSDetails TheDetails,
@@ -525,7 +525,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific
             PQSEnergyDetails TheEnergy = TheDetails.Energy;
             PQSInstantaneousDetails TheInstantaneous = TheDetails.Instantaneous;
 
-            bool Added, HasData;
+            bool IsAEmpty, IsBEmpty;
 
             List<DataResult> Results = new List<DataResult>();
 
@@ -544,9 +544,9 @@ namespace PowerView2.Elements.PQS.Adder.Specific
                     TheTrend.MinAvgMaxTable, TheTrend.MinMaxTimes,
                     TheEnergy.ImportExportTable, TheInstantaneous.PowerMinAvgMaxTable,
                     TheInstantaneous.PowerMinMaxTimes, TheInstantaneous.EnergyImportExportTable,
-                    Result, null, out Added, out HasData);
+                    Result, null, out IsAEmpty, out IsBEmpty);
 
-                if (!Added)
+                if (!IsAEmpty)
                     Results.Add(Result);
 
                 ProgressHelper.ReportProgress(TheCount, TheTotal, Report);
@@ -585,7 +585,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific
 
             PQSResultPage Page;
 
-            bool Added, HasData;
+            bool IsAEmpty, IsBEmpty;
 
             int Count = 0;
             // Total is the number of codes over all groups, used as the progress denominator.
@@ -610,7 +610,7 @@ namespace PowerView2.Elements.PQS.Adder.Specific
                             TheTrend.MinAvgMaxTable, TheTrend.MinMaxTimes,
                             TheEnergy.ImportExportTable, TheInstantaneous.PowerMinAvgMaxTable,
                             TheInstantaneous.PowerMinMaxTimes, TheInstantaneous.EnergyImportExportTable,
-                            ResultA, ResultB, out Added, out HasData);
+                            ResultA, ResultB, out IsAEmpty, out IsBEmpty);
 
                         TheCreator.Pages.Add(Page);
                     }
