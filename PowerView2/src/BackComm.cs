@@ -816,7 +816,7 @@ namespace PowerView2
                         command[5] = (byte)(temp[0]);
                         command[6] = 0;
                         command[7] = (byte)1;
-                        command[8] = (byte)(temp[2] / 256);     // file location
+                        command[8] = (byte)(temp[2] / 256);     // record count
                         command[9] = (byte)(temp[2] % 256);
                         int samples = temp[3];
                         int fileLength = (512 + (samples * 4096)) * temp[2];
