@@ -771,19 +771,16 @@ namespace PowerView2
                     }
 
                 }
-                // The flag range covers slots 13000 to 22999, which is 10000 slots and so at most
-                // 2500 four-slot spans across all rows together. Index points one past the last
-                // slot written, and going beyond 22999 would reach into the reference annotation
-                // range.
-                if ((index - 1) > 22999)
-                {
-                    throw new Exception("There are too many IEC flags.");
-                }
                 // Invalidate triggers a repaint so the new markers appear.
                 this.Invalidate();
             }
         }
 
+        /// <summary>
+        /// The flag range covers slots 13000 to 22999, which is 10000 slots and so at most 2500
+        /// four-slot spans across all rows together. A span starting at index that would reach
+        /// beyond 22999, into the reference annotation range, throws before any slot is written.
+        /// </summary>
         private void CheckFlagSlots(int index)
         {
             if (index + 3 > FlagAnnotationStart + FlagAnnotationAmount - 1)
