@@ -162,13 +162,17 @@ namespace WLAN_Library.Elements.WLAN
             /* Retrieve the profile information of the profile that is being queried */
             Guid GUID = Interface.GUID;
 
-            String Profile;
+            IntPtr pstrProfileXml;
             // The flags start at zero because the call takes them by ref and writes the profile's
             // flags back into them.
             WLANImport.WLAN_PROFILE_FLAGS Flags = 0;
             WLANImport.WLAN_ACCESS_FLAGS AccessFlags;
-            // The profile comes back as an XML string. The access flags are read but not kept.
-            WLANReturnHandler.Handle(WLANImport.WlanGetProfile(Handle, ref GUID, Name, IntPtr.Zero, out Profile, ref Flags, out AccessFlags));
+            // The profile comes back as a native XML string. The access flags are read but not kept.
+            WLANReturnHandler.Handle(WLANImport.WlanGetProfile(Handle, ref GUID, Name, IntPtr.Zero, out pstrProfileXml, ref Flags, out AccessFlags));
+
+            // The string is copied before the native buffer is freed.
+            String Profile = Marshal.PtrToStringUni(pstrProfileXml);
+            WLANImport.WlanFreeMemory(pstrProfileXml);
 
             /* Return the profile information */
             return new WLANProfile(Profile, Flags);

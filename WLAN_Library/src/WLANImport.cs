@@ -145,7 +145,7 @@ namespace WLAN_Library.Elements.WLAN
         /// <param name="pInterfaceGuid">The GUID of the interface for the profile. This GUID is a parameter of the WlanEnumInterfaces function.</param>
         /// <param name="strProfileName">The name of the profile for which to retrieve information. This parameter is the name of the profile as it appears in the WLAN_PROFILE_INFO structure returned by WlanGetProfileList.</param>
         /// <param name="pReserved">Reserved for future use.</param>
-        /// <param name="pstrProfileXml">the Extensible Markup Language (XML) representation of the profile.</param>
+        /// <param name="pstrProfileXml">A pointer to the Extensible Markup Language (XML) representation of the profile, which the caller frees with WlanFreeMemory.</param>
         /// <param name="pdwFlags">Bitwise OR of one or more WLAN_PROFILE_GET_FLAGS flags defining what additional information to obtain about a wireless profile.</param>
         /// <param name="pdwGrantedAccess">A pointer to a value containing the granted access bitmask. This bitmask is the access rights granted to the caller and indicates the operations that can be performed by the caller with regards to the profile.</param>
         /// <returns>Returns ERROR_SUCCESS if the function succeeds.</returns>
@@ -155,7 +155,7 @@ namespace WLAN_Library.Elements.WLAN
             [In] ref Guid pInterfaceGuid,
             [In] string strProfileName,
             [In, Out] IntPtr pReserved,
-            [Out] out string pstrProfileXml,
+            [Out] out IntPtr pstrProfileXml,
             [Out, In] ref WLAN_PROFILE_FLAGS pdwFlags,
             [Out] out WLAN_ACCESS_FLAGS pdwGrantedAccess
             );
