@@ -807,9 +807,16 @@ namespace PowerView2
                 return false;
             // Equality compares only TabType, Quantity, Qualifier and SecondQualifier; Text and
             // Additional are ignored, so two codes with different display text are equal.
-            // GetHashCode is not overridden here, so hash-based collections fall back to reference
-            // hashing and may not find an equal code.
             return objCur.TabType == this.TabType && objCur.Quantity == this.Quantity && objCur.Qualifier == this.Qualifier && this.SecondQualifier == objCur.SecondQualifier;
+        }
+
+        /// <summary>
+        /// Hashes the same four fields that Equals compares, so equal codes find each other in
+        /// hash-based collections.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return (((int)TabType * 31 + (int)Quantity) * 31 + (int)Qualifier) * 31 + (int)SecondQualifier;
         }
     }
 }
