@@ -2,9 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Forms;
 using PowerView2;
+using PowerView2.Elements.PQT;
 using PowerView2.Elements.PVT;
 using PowerView2.Forms.PQS;
 using PowerView2.Settings;
@@ -112,6 +114,20 @@ namespace Tests.Save
 
                 Assert.Equal(new[] { "Feeder" }, Main.Controls.OfType<TabControl>().Single().TabPages.OfType<RMSTab>().Select(Tab => Tab.Text));
                 Recording.Close();
+            }
+        }
+
+        [Fact]
+        public void ReportTemplateRefusesAFileHoldingOtherTypesBeforeBuildingThem()
+        {
+            // Settings written where a report template is read (e.g. a layout template picked by
+            // mistake): the formatter stops at the first type a template does not hold.
+            using (MemoryStream Stream = new MemoryStream())
+            {
+                new PVIISettings(true).WriteTo(Stream);
+                Stream.Position = 0;
+
+                Assert.Throws<SerializationException>(() => new PQTContent(Stream));
             }
         }
     }

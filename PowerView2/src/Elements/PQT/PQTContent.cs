@@ -1,5 +1,16 @@
+using Gigasoft.ProEssentials.Enums;
+using PowerView2.Configurations;
+using PowerView2.Constants;
 using PowerView2.Elements.PQS.Details;
+using PowerView2.Elements.PQS.Details.Detailed;
+using PowerView2.Elements.PQS.Selection;
+using PowerView2.Elements.PQS.Setup;
+using PowerView2.Elements.PQS.Traces;
+using PowerView2.Elements.PQS.Type;
+using PowerView2.Settings;
+using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -10,7 +21,22 @@ namespace PowerView2.Elements.PQT
     {
         public const string Extension = "PQT";
 
-        private static readonly BinaryFormatter Formatter = new BinaryFormatter() { AssemblyFormat = FormatterAssemblyStyle.Full };
+        // Only the types that templates are written with: the details and what their fields hold.
+        // An I4Mode is written as its private Reference.
+        private static readonly BinaryFormatter Formatter = new BinaryFormatter()
+        {
+            AssemblyFormat = FormatterAssemblyStyle.Full,
+            Binder = new KnownTypesBinder(
+                typeof(PQSDetails), typeof(PQSLayoutDetails), typeof(PQSTitleDetails), typeof(PQSSetupDetails), typeof(PQSSetupDetails.PageLocation), typeof(PQSCustomDetails),
+                typeof(PQSTrendDetails), typeof(PQSEnergyDetails), typeof(PQSDemandDetails), typeof(PQSWaveformDetails), typeof(PQSInstantaneousDetails), typeof(PQSLimitDetails),
+                typeof(PQSEventDetails), typeof(PQSCalculatedEventDetails), typeof(PQSTrendDetails.Extra), typeof(PQSDemandDetails.Extra), typeof(PQSLimitDetails.Extra),
+                typeof(PQSTraces), typeof(TrendConfiguration), typeof(LineType), typeof(Color), typeof(PQSSetup), typeof(PQSSetupGroup), typeof(PQSSetupEntry),
+                typeof(PQSDataType), typeof(QuantityUUID), typeof(TabType), typeof(QUANTITY), typeof(QUALIFIER), typeof(SECOND_QUALIFIER),
+                typeof(I4Mode).GetNestedType("Reference", BindingFlags.NonPublic), typeof(PQSRecordSelection), typeof(PQSSampleSelection), typeof(PQSWaveformHarmonicSelection),
+                typeof(PQSTrendHarmonicSelection), typeof(PQSTrendHarmonicSelection.State), typeof(PQSTrendHarmonicSelection.Entry), typeof(PQSTrendHarmonicSelection.ChannelMode),
+                typeof(PQSTrendSequenceHarmonicSelection), typeof(PQSEventSelection), typeof(PQSEventSelection.Group), typeof(PQSEventSelection.Entry),
+                typeof(PQSCalculatedEventSelection), typeof(PQSCalculatedEventSelection.Group), typeof(PQSCalculatedEventSelection.Entry))
+        };
 
         public PQSDetails Details { get; private set; }
 
