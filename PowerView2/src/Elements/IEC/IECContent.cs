@@ -1,3 +1,5 @@
+using PowerView2.Files.IEC;
+using PowerView2.Settings;
 using PowerView2.Storages;
 using PQProFramework.Helpers;
 using System;
@@ -13,7 +15,11 @@ namespace PowerView2.Elements.IEC
     /// </summary>
     public class IECContent
     {
-        private static readonly BinaryFormatter Formatter = new BinaryFormatter();
+        // Only the types that the body is written with.
+        private static readonly BinaryFormatter Formatter = new BinaryFormatter()
+        {
+            Binder = new KnownTypesBinder(typeof(IECBody), typeof(RecordTime), typeof(IECYDataStorage), typeof(IECRVCFlag))
+        };
 
         [Serializable]
         public class IECBody
