@@ -1,3 +1,5 @@
+using PQProFramework.Communication.Data.Info.TSQ;
+using PQProFramework.Communication.Data.ResponseStructs.TSQ;
 using PQProFramework.Data.HeaderStructs.TSQ;
 using PQProFramework.Elements.EP.Transmitter.Packet;
 using PQProFramework.Helpers;
@@ -24,6 +26,21 @@ namespace Tests.PQPro
 
             // A struct's own Endianness attribute wins over the application's order.
             Assert.Equal(0x1234, new byte[] { 0x34, 0x12 }.BytesToStruct<EPDATCHKStructure>(RealTimeDataApplication.Main).Checksum);
+        }
+
+        [Fact]
+        public void LiveCurrentsAboveHalfScaleReadAlikeOnEveryPhase()
+        {
+            // 40000 counts of AC current on phases 1 and 3, big-endian as the instrument sends them.
+            var Bytes = new byte[512];
+            Bytes[79] = 0x9C; Bytes[80] = 0x40;
+            Bytes[159] = 0x9C; Bytes[160] = 0x40;
+
+            var Data = new RealTimeDataInfoMainTSQ(Bytes.BytesToStruct<RealTimeDataResponseStructTSQ>(RealTimeDataApplication.Main),
+                1, 1, 1, 0.01f, 0.01f, 1, 1, true, true, true, true, true, true);
+
+            Assert.Equal(400f, Data.I1, 3);
+            Assert.Equal(400f, Data.I3, 3);
         }
     }
 }

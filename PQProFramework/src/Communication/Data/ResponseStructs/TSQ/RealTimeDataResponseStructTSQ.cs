@@ -130,7 +130,7 @@ namespace PQProFramework.Communication.Data.ResponseStructs.TSQ
         public Int16 DCCurrentCh3;
 
         [FieldOffset(159)]
-        public Int16 ACCurrentCh3;
+        public UInt16 ACCurrentCh3;
 
         [FieldOffset(161)]
         public Int16 AngleCurrentCh3;
