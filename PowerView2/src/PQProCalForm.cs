@@ -608,7 +608,8 @@ namespace PowerView2
         {
             // Gain is a fixed-point ratio where 32768 is one unit: reference 240 against a reading
             // of 230 gives round((240/230 - 1) * 32768) = 1425 added to the old gain. A reading of
-            // zero divides by zero and the int cast of the result is undefined.
+            // zero gives no ratio, so the old gain is kept.
+            if (OldValue == 0) return OldGain;
             return OldGain + (int)Math.Round(((NewValue / OldValue) - 1) * 32768);
         }
 

@@ -204,5 +204,53 @@ namespace Tests.PQPro
                 }
             }
         }
+
+        [Fact]
+        public void ChannelCheckedWithoutACReadingKeepsItsGain()
+        {
+            PowerView2.Framework.AppContext.File = null;
+            var Captions = new List<string>();
+            bool Asked = false, Checked = false;
+            string Gain = null;
+            using (var Instrument = new PQProInstrument())
+            using (var Window = new MainWindow())
+            {
+                INETRouterTab Tab = ConnectRouterTab(Window, Instrument);
+                Tab.IsActive = true;
+                // The instrument reads no current on channel 4; the user checks it anyway.
+                Timer User = PlayUser(Captions, () =>
+                {
+                    var Cal = Application.OpenForms.OfType<PQProCalForm>().SingleOrDefault();
+                    if (Cal == null && !Asked)
+                    {
+                        Asked = true;
+                        Find<Button>(Tab, "CalibrateButton").PerformClick();
+                    }
+                    else if (Cal == null || Find<Label>(Cal, "v1Read").Text == "0.0")
+                        return;
+                    else if (!Checked)
+                    {
+                        Checked = true;
+                        Find<CheckBox>(Cal, "i4").Checked = true;
+                    }
+                    else if (Gain == null)
+                    {
+                        Gain = Find<TextBox>(Cal, "i4Gain").Text;
+                        Find<Button>(Cal, "cancelButton").PerformClick();
+                    }
+                });
+                try
+                {
+                    Assert.True(PumpUntil(() => Gain != null && Application.OpenForms.OfType<PQProCalForm>().Count() == 0));
+                }
+                finally
+                {
+                    User.Stop();
+                    Close(Tab);
+                }
+                Assert.Empty(Captions);
+                Assert.Equal(Tab.HeadersInfo.GetCTGain(Channel.Ch4).ToString(), Gain);
+            }
+        }
     }
 }
