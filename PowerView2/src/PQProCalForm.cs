@@ -496,8 +496,8 @@ namespace PowerView2
         private void gainRadio_CheckedChanged(object sender, EventArgs e)
         {
             SetCalibrationText();
-            // Changing mode also resets the frequency correction field to the header frequency.
-            freqCal.Text = m_HeadersInfo.GetFrequency().ToString();
+            // Changing mode also resets the frequency correction field to the stored correction.
+            freqCal.Text = m_HeadersInfo.GetFrequencyCal().ToString();
         }
 
         private void HandleVoltageChannelCheckedChanged(object Sender, PQProFramework.Data.Info.Channel VoltageChannel, CheckBox Check, NumberTextBox Calibrator, Label ACReading, Label DCReading, NumberTextBox Gain, NumberTextBox Offset, int Scale)

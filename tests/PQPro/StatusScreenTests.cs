@@ -252,5 +252,55 @@ namespace Tests.PQPro
                 Assert.Equal(Tab.HeadersInfo.GetCTGain(Channel.Ch4).ToString(), Gain);
             }
         }
+
+        [Fact]
+        public void FrequencyReadingStaysTheSameInOffsetMode()
+        {
+            PowerView2.Framework.AppContext.File = null;
+            var Captions = new List<string>();
+            bool Asked = false, Switched = false;
+            string Frequency = null;
+            using (var Instrument = new PQProInstrument())
+            using (var Window = new MainWindow())
+            {
+                INETRouterTab Tab = ConnectRouterTab(Window, Instrument);
+                Tab.IsActive = true;
+                // The instrument runs at 60 Hz; the user switches to offset mode and reads the
+                // frequency of the next reading.
+                Timer User = PlayUser(Captions, () =>
+                {
+                    var Cal = Application.OpenForms.OfType<PQProCalForm>().SingleOrDefault();
+                    if (Cal == null && !Asked)
+                    {
+                        Asked = true;
+                        Find<Button>(Tab, "CalibrateButton").PerformClick();
+                    }
+                    else if (Cal == null || Find<Label>(Cal, "v1Read").Text == "0.0")
+                        return;
+                    else if (!Switched)
+                    {
+                        Switched = true;
+                        Find<RadioButton>(Cal, "offsetRadio").Checked = true;
+                        Find<Label>(Cal, "freqRead").Text = "";
+                    }
+                    else if (Frequency == null && Find<Label>(Cal, "freqRead").Text != "")
+                    {
+                        Frequency = Find<Label>(Cal, "freqRead").Text;
+                        Find<Button>(Cal, "cancelButton").PerformClick();
+                    }
+                });
+                try
+                {
+                    Assert.True(PumpUntil(() => Frequency != null && Application.OpenForms.OfType<PQProCalForm>().Count() == 0));
+                }
+                finally
+                {
+                    User.Stop();
+                    Close(Tab);
+                }
+                Assert.Empty(Captions);
+                Assert.Equal("60.000", Frequency);
+            }
+        }
     }
 }
