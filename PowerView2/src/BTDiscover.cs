@@ -197,7 +197,7 @@ namespace PowerView2
 					catch (Exception)// Something went wrong
 					{
 						MessageBox.Show(res.GetString("InstrumentNotResponding"));
-						DialogResult = DialogResult.OK;
+						DialogResult = DialogResult.Cancel;
 					}
 				}
                 else
