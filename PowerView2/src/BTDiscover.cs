@@ -176,9 +176,13 @@ namespace PowerView2
 						devName = listBox1.Text;
 					    peers[peerIndex].SetServiceState(BluetoothService.SerialPort, true);
                         String[] newPorts = FindBlueTooth.GetCOMPorts();
-                        // Blocks until the number of listed ports changes, checking every 250 ms.
+                        // Blocks until the number of listed ports changes, checking every 250 ms;
+                        // after 30 s without a new port the connect fails like one that gets no answer.
+                        int checks = 0;
                         while (all.Length == newPorts.Length)
                         {
+                            if (++checks > 120)
+                                throw new TimeoutException();
                             newPorts = FindBlueTooth.GetCOMPorts(); //Wait until the new port is listed
                             Thread.Sleep(250);
                         }
