@@ -544,6 +544,23 @@ namespace PowerView2
                 toRemove.Stop();
                 ports.Remove(toRemove);
                 comports.Remove(toRemove.comChan);
+                // The ports after the removed one move down one place, so their indices in
+                // comports and in the other tabs' used loggers move down with them; the requesting
+                // gauge moves its own in AllowRemoval.
+                for (int i = index; i < ports.Count; i++)
+                {
+                    comports[ports[i].comChan] = i;
+                }
+                foreach (BlueToothTab b in btTabs)
+                {
+                    for (int i = 0; b != sender && i < b.usedLoggers.Count; i++)
+                    {
+                        if (b.usedLoggers[i] > index)
+                        {
+                            b.usedLoggers[i]--;
+                        }
+                    }
+                }
                 // Both handler sets are detached because the worker may carry either one,
                 // depending on whether the port opened.
                 toRemove.DoWork -= new DoWorkEventHandler(deadport_DoWork);
