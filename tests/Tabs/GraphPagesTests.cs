@@ -207,5 +207,23 @@ namespace Tests.Tabs
                 Assert.Equal(new[] { "240", "240" }, new[] { Pages[0], Pages[2] }.Select(Page => Page.Controls.Find("NominalNumberTextBox", true).Single().Text));
             }
         }
+
+        [Fact]
+        public void CalculatedEventsPageGivenTheFileAgainTakesBackItsSettings()
+        {
+            using (MainWindow Main = new MainWindow())
+            {
+                _ = Main.Handle;
+                Open(Main);
+                CalculatedEventsContent Content = Main.CreateCalculatedEventsTab(true).GetContent();
+                var Settings = Content.GetSettings(RawTSQ.Start, RawTSQ.Start.AddSeconds(2));
+
+                // The page is given the recording again, as when one is loaded; the settings
+                // taken before still have one entry for each of its quantities.
+                Content.SetFile(AppContext.File);
+                Content.SetSettings(QUANTITY.THDV, Settings);
+                Assert.Equal(Settings.Length, Content.GetSettings(RawTSQ.Start, RawTSQ.Start.AddSeconds(2)).Length);
+            }
+        }
     }
 }

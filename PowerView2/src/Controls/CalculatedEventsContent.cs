@@ -189,14 +189,12 @@ namespace PowerView2.Controls
             // the order of AvailableQuantityContents both follow this sequence rather than the
             // designer's TabIndex values.
             MainTabControl.TabPages.Clear();
+            AvailableQuantityContents.Clear();
 
             if (TheSet.Contains(THDVCode.Text))
             {
                 MainTabControl.TabPages.Add(THDVTabPage);
                 THDVCalculatedEventsQuantityContent.SetForTHDV(TheFile);
-                // AvailableQuantityContents is appended to and never cleared here, so a second
-                // SetFile call adds the same contents again. GetSettings and SetSettings then see
-                // duplicates.
                 AvailableQuantityContents.Add(THDVCalculatedEventsQuantityContent);
             }
 
