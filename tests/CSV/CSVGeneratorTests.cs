@@ -128,5 +128,38 @@ namespace Tests.CSV
                 Assert.Equal(new[] { "1,2024/03/05,10:00:00,000,240,240,240", "2,2024/03/05,10:00:01,000,242,242,242" }, File.ReadAllLines(ThePath).Skip(5).Select(Line => Line.Substring(0, 37)));
             }
         }
+
+        [Fact]
+        public void WaveformTabExportTicksTheVoltageTheTabShows()
+        {
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                _ = Main.Handle;
+                SaveTests.Open(Main, RawTSQ.Processed(RawTSQ.WriteContinuous(Folder, 2, 12, (Record, Sample) => (short)(100 * (Sample % 16 - 8)))), false);
+                // The waveform tab that opens with the recording shows voltage on its left side
+                // and current on its right.
+                TabControl Tabs = Main.Controls.OfType<TabControl>().Single();
+                Tabs.SelectedTab = Tabs.TabPages.OfType<WaveTab>().Single();
+                MyGraph Graph = Tabs.SelectedTab.Controls.OfType<MyGraph>().Single();
+                InstrumentLinkTests.PumpUntil(() => Graph.PeData.Points > 0);
+                bool Ticked = false;
+                Dialogs.Answer(Dialog =>
+                {
+                    if (Dialog is ReportForm)
+                    {
+                        Ticked = ((CheckBox)Dialog.Controls.Find("WaveVoltage", true).Single()).Checked;
+                        Dialog.DialogResult = DialogResult.Cancel;
+                    }
+                    return Dialog is ReportForm;
+                });
+                // The tab's CSV export opens the report dialog with the tab's quantities ticked.
+                typeof(MainWindow).GetMethod("CSVExport", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, new object[] { null, EventArgs.Empty });
+                AppContext.File.Close();
+                AppContext.File = null;
+
+                Assert.True(Ticked);
+            }
+        }
     }
 }

@@ -89,12 +89,12 @@ namespace PowerView2.Controls.Report
         }
 
         /// <summary>
-        /// Voltage is checked when the left side is NONE or the right side is VOLTAGE; Current
-        /// and L-L Voltage are checked when either side holds that quantity.
+        /// Each of Voltage, Current and L-L Voltage is checked when either side holds that
+        /// quantity.
         /// </summary>
         public void SetDefaults(QuantityUUID left, QuantityUUID right)
         {
-            WaveVoltage.Checked = (left.Quantity == QUANTITY.NONE || right.Quantity == QUANTITY.VOLTAGE);
+            WaveVoltage.Checked = (left.Quantity == QUANTITY.VOLTAGE || right.Quantity == QUANTITY.VOLTAGE);
             WaveCurrent.Checked = (left.Quantity == QUANTITY.CURRENT || right.Quantity == QUANTITY.CURRENT);
             WaveLLXVoltage.Checked = (left.Quantity == QUANTITY.LL_VOLTAGE || right.Quantity == QUANTITY.LL_VOLTAGE);
         }
