@@ -407,8 +407,8 @@ namespace PowerView2 {
                     int period = WhatCostingPeriod(temp);
 
                     // Each period consumes whole intervals only; a period shorter than the
-                    // interval gives zero counts and the time still advances past it only by zero.
-                    int numCounts = numMinutes(period) / interval; // can be from 0 to n
+                    // interval still takes the one interval that starts in it.
+                    int numCounts = Math.Max(1, numMinutes(period) / interval); // can be from 1 to n
                     for(int count = 0; count < numCounts && i < totals.Length; i++, count++)
                         periodTotals[period] += totals[i] ;
                                 
@@ -417,7 +417,7 @@ namespace PowerView2 {
                 for(int i=0;i<totals.Length;) {
                     int period = WhatCostingPeriod(temp);
                     float rate = GetCost(period);
-                    int numCounts = numMinutes(period) / interval; // can be from 0 to n
+                    int numCounts = Math.Max(1, numMinutes(period) / interval); // can be from 1 to n
                     // Reading past the end of totals throws, which ends the cost loop when the
                     // data runs out.
                     try {

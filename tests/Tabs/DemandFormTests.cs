@@ -80,5 +80,33 @@ namespace Tests.Tabs
                 Assert.Equal(0, BitConverter.ToInt16(Form.SaveAsMemoryStream(), 2));
             }
         }
+
+        [Fact]
+        public void TariffPeriodShorterThanTheIntervalTakesTheIntervalThatStartsInIt()
+        {
+            // 60-minute interval; weekdays 00:00-07:00, 07:00-07:30 and 07:30-23:59.
+            MemoryStream Stream = new MemoryStream();
+            BinaryWriter Output = new BinaryWriter(Stream);
+            Output.Write((short)6);
+            Output.Write((short)0);
+            Output.Write((short)3);
+            Output.Write("00:00"); Output.Write("07:00"); Output.Write(0); Output.Write(0.1f);
+            Output.Write("07:00"); Output.Write("07:30"); Output.Write(0); Output.Write(0.3f);
+            Output.Write("07:30"); Output.Write("23:59"); Output.Write(0); Output.Write(0.2f);
+            Output.Write((short)1);
+            Output.Write("00:00"); Output.Write("23:59"); Output.Write(0); Output.Write(0.05f);
+            Output.Write((short)0);
+            Stream.Position = 0;
+            using (DemandForm Form = new DemandForm())
+            {
+                Form.ReadMemoryStream(Stream);
+                // Monday 1 January 2024: 24 hourly demands of 1 kWh.
+                float[] Totals = Enumerable.Repeat(1f, 24).ToArray();
+
+                var Split = System.Threading.Tasks.Task.Run(() => Form.getCostingTableRows(Totals, new DateTime(2024, 1, 1), new DateTime(2024, 1, 2), "0.00", false));
+                Assert.True(Split.Wait(TimeSpan.FromSeconds(20)));
+                Assert.Equal(new[] { 7f, 1f, 16f }, new[] { 0, 1, 2 }.Select(Period => Split.Result.Single(Row => Row.costingPeriod == Period).kilowattHours).ToArray());
+            }
+        }
     }
 }
