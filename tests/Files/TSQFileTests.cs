@@ -4,6 +4,9 @@ using System.Linq;
 using PowerView2;
 using PowerView2.Constants;
 using PowerView2.FileHelpers;
+using PQProFramework.Data.HeaderStructs.TSE;
+using PQProFramework.Data.RMSRecordStructs.TSE;
+using PQProFramework.Helpers;
 using Xunit;
 
 namespace Tests.Files
@@ -134,6 +137,39 @@ namespace Tests.Files
             Assert.Equal(12, Recording.GetNumRecord());
             Assert.Equal(3, Recording.HeadersInfo.NumRushEvents);
             Assert.Equal(3, Recording.HeadersInfo.NumSagSwellEvents);
+        }
+
+        [Fact]
+        public void CompressorRecalculatesATSEPowerFactorInMegawattUnits()
+        {
+            // An EP600i record whose full scale (4800 V by 4800 A) is shown in MW, with V1 and a
+            // current I1 60 degrees behind it: 32 samples of 12 bits, two packed in three bytes.
+            string Source = RawTSE.Write(Path.Combine(Folder, "E0001.TSE"), 12000);
+            byte[] Bytes = File.ReadAllBytes(Source);
+            var Header = Bytes.Take(HeaderStructTSE.Length).ToArray().BytesToStruct<HeaderStructTSE>();
+            Header.VDecScale = Header.IDecScale = 60000;
+            Header.GetInFileBytes().CopyTo(Bytes, 0);
+            for (int j = 0; j < 32; j++)
+            {
+                foreach (var Wave in new[] { new { At = 0, Phase = 0.0 }, new { At = 48, Phase = Math.PI / 3 } })
+                {
+                    int Value = (int)Math.Round(400 * Math.Sin(2 * Math.PI * j / 32 - Wave.Phase)) & 0xFFF;
+                    int At = HeaderStructTSE.Length + 224 + Wave.At + j / 2 * 3;
+                    if (j % 2 == 0) { Bytes[At] = (byte)(Value >> 4); Bytes[At + 1] |= (byte)((Value & 0xF) << 4); }
+                    else { Bytes[At + 1] |= (byte)(Value >> 8); Bytes[At + 2] = (byte)Value; }
+                }
+            }
+            File.WriteAllBytes(Source, Bytes);
+            var Raw = FileFactory.CreateFile(Source);
+            string ProcessedPath = Path.Combine(Folder, "E0001p.TSE");
+
+            new FileCompressor(ProcessedPath, 0, 1, false, false, null, false).Compress(Raw, Percent => { });
+            Raw.Close();
+
+            var Record = File.ReadAllBytes(ProcessedPath).Skip(HeaderStructTSE.Length).Take(224).ToArray().BytesToStruct<RMSRecordStructTSE>(RealTimeDataApplication.TSE);
+            // Power factor 0.5, stored as 1000 less or more 500 by the sign of Q; S is twice P.
+            Assert.InRange(Math.Abs(1000 - Record.PowerFactorCh1), 495, 505);
+            Assert.Equal(2.0, Record.ApparentPowerCh1 / (double)Record.RealPowerCh1, 2);
         }
     }
 }

@@ -209,11 +209,8 @@ namespace PowerView2.FileHelpers
           Q /= 1000;
         }
 
+        // P and Q are already in the precision table's power unit, so S built from them is too.
         double S = Math.Sqrt((P * P) + (Q * Q));
-        if (pt.GetUnit("kVA") != "kVA")
-        {
-          S /= 1000;
-        }
 
         // S is zero when P and Q are both zero, and then pf is NaN. The Q == 0 branch below still
         // stores 1000.
