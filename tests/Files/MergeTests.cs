@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using PowerView2;
 using PowerView2.Constants;
+using PowerView2.Files.FileHelpers;
 using PowerView2.Forms;
 using PowerView2.Forms.IEC;
 using PowerView2.Helpers;
@@ -178,6 +179,19 @@ namespace Tests.Files
             Assert.True(Settings.IsValid());
             Assert.Equal(new[] { First, Second }, Settings.SourceFilePaths);
             Merged.Close();
+            AppContext.File = null;
+        }
+
+        [Fact]
+        public void TSEExtractedWithoutWaveformsKeepsEveryRecord()
+        {
+            string Source = RawTSE.Write(Path.Combine(Folder, "E0001.TSE"), 12000, 12100, 11900);
+            string ThePath = Path.Combine(Folder, "Extracted.TSE");
+            new TSEExtractor(Source, ThePath, false, new PVIISettings(true)).Extract(Message => true);
+
+            FileBase Extracted = new TSEFile(ThePath);
+            Assert.Equal(new[] { 120f, 121f, 119f }, V1(Extracted));
+            Extracted.Close();
             AppContext.File = null;
         }
     }

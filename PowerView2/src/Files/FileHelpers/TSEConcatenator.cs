@@ -186,9 +186,10 @@ namespace PowerView2.Files.FileHelpers
             // used.
             int FileIndex = 0;
 
-            // Without waveforms only the record header part is kept, so each output record is
-            // shorter than its source record.
+            // Without waveforms only the record header part is kept. The TSE header has no field
+            // for a shorter record, so the waveform part is written blank.
             int RecordLength = Waveforms ? TheHeader.RecordLength : TheHeader.RecordHeaderLength;
+            byte[] Blank = new byte[TheHeader.RecordLength - RecordLength];
             // Blank records use the same length as real output records, so record boundaries stay
             // aligned in the merged file.
             var DummyRecord = DummyRecordHelper.GetTSERecordBytes(RecordLength);
@@ -219,7 +220,8 @@ namespace PowerView2.Files.FileHelpers
                     MissingRecordCount = TheNullCounts[FileIndex];
                     HeaderRecordLength = CurrentHeader.RecordLength;
 
-                    // Output records are a prefix of source records and can never be longer.
+                    // The kept part of each record is a prefix of the source record and can never
+                    // be longer.
                     Trace.Assert(RecordLength <= HeaderRecordLength);
 
                     // Write dummy records
@@ -230,6 +232,7 @@ namespace PowerView2.Files.FileHelpers
                         CheckForCancel();
 
                         TheFile.Write(DummyRecord, 0, RecordLength);
+                        TheFile.Write(Blank, 0, Blank.Length);
                         TotalRecordsWritten++;
                     }
 
@@ -240,9 +243,10 @@ namespace PowerView2.Files.FileHelpers
                         CheckForCancel();
 
                         // The full source record is always read so the reader stays on a record
-                        // boundary, even when only its prefix is written.
+                        // boundary, even when only its prefix is kept.
                         Buffer = Reader.ReadBytes(HeaderRecordLength);
                         TheFile.Write(Buffer, 0, RecordLength);
+                        TheFile.Write(Blank, 0, Blank.Length);
                         TotalRecordsWritten++;
                     }
 

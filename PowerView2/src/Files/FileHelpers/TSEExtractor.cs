@@ -101,8 +101,10 @@ namespace PowerView2.Files.FileHelpers
             BinaryReader Reader;
             int HeaderRecordLength;
 
-            // Without waveforms only the record header part of each record is written.
+            // Without waveforms only the record header part of each record is kept. The TSE header
+            // has no field for a shorter record, so the waveform part is written blank.
             int RecordLength = Waveforms ? TheHeader.RecordLength : TheHeader.RecordHeaderLength;
+            byte[] Blank = new byte[TheHeader.RecordLength - RecordLength];
 
             byte[] Buffer;
 
@@ -119,7 +121,7 @@ namespace PowerView2.Files.FileHelpers
                 FileTotalRecordCount = SourceHeader.NumberOfRecords;
                 HeaderRecordLength = SourceHeader.RecordLength;
 
-                // Output records are a prefix of source records.
+                // The kept part of each record is a prefix of the source record.
                 Trace.Assert(RecordLength <= HeaderRecordLength);
 
                 // Extract target portion
@@ -131,9 +133,10 @@ namespace PowerView2.Files.FileHelpers
                     CheckForCancel();
 
                     // The whole source record is read to stay aligned, even when only the prefix
-                    // is written.
+                    // is kept.
                     Buffer = Reader.ReadBytes(HeaderRecordLength);
                     TheFile.Write(Buffer, 0, RecordLength);
+                    TheFile.Write(Blank, 0, Blank.Length);
                     TotalEvents++;
                 }
             }
