@@ -990,7 +990,7 @@ namespace PowerView2
 
                     // The sag's start time is mapped to a trend record. Only records with a
                     // neighbour on each side that are not already queued get a repair.
-                    double evTime = eventStartTimes[h2.numSpike + h2.numRush + 2 + i];
+                    double evTime = eventStartTimes[h2.numSpike + h2.numRush + 3 + i];
                     int recordIndex = BinarySearch(0, h1.numRecord - 1, evTime);
                     if (!recordsToFix.Contains(recordIndex) && recordIndex > 1 && recordIndex < h1.numRecord - 2)
                     {
