@@ -28,7 +28,7 @@ namespace PowerView2 {
         /// <returns>The RMS values of all the harmonics</returns>
         private float[] GetHarmonics(double minHarm, double maxHarm, int numWave, int numSamples, List<float[]> waveData, bool showDC, SECOND_QUALIFIER mode) {
             int numTotal = numSamples * numWave; // number of samples collected
-            int numPoints = numSamples / 2; // number of point per harmonic
+            int numPoints = numTotal / 2; // number of points per channel, up to half the samples collected
             // Harmonic orders are multiplied by numWave because one bin of an FFT over numWave
             // cycles is 1/numWave of a harmonic. For example, minHarm 0.5 with numWave 10 gives
             // bin 5.
