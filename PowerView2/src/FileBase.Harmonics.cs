@@ -205,31 +205,37 @@ namespace PowerView2
 					reportTable[code.ToString()] = chan;
 					if (codeShortForm == CODE_SHORT_FORM.PFREQ) {
 						List<float> freq10secs = new List<float>();
+						List<int> freqPairs = new List<int>();
 						int[] indexArr = IECStorage.GET_10sec_array();
-						// indexArr holds pairs per 10-second interval: an index into YData, then a
-						// flag value; the loop stops before the final pair and once an index runs
-						// past the data.
-						for (int i = 0; i < indexArr.Length - 2 && indexArr[i]-1 < YData.Length; i += 2) {
-							if (YData[indexArr[i] - 1] != -999f)
-								freq10secs.Add(YData[indexArr[i]]);
+						// indexArr holds pairs per 10-second interval: the one-based record where it
+						// starts, then a flag value; the interval's value sits at that record, which is
+						// YData[record - 1 - startRecord]. The loop stops before the final pair and
+						// once an index runs past the data; intervals starting before startRecord are
+						// skipped. freqPairs keeps each collected value's pair position.
+						for (int i = 0; i < indexArr.Length - 2 && indexArr[i] - 1 - startRecord < YData.Length; i += 2) {
+							if (indexArr[i] - 1 >= startRecord && YData[indexArr[i] - 1 - startRecord] != -999f) {
+								freq10secs.Add(YData[indexArr[i] - 1 - startRecord]);
+								freqPairs.Add(i);
+							}
 						}
 						// A recording without a whole 10-second interval has no value: the statistics
 						// are -999, as for the other IEC quantities.
 						float[] freqs = freq10secs.DefaultIfEmpty(-999f).ToArray();
+						int[] pairs = freqPairs.DefaultIfEmpty(0).ToArray();
 						// Counts every 10-second interval in the index array, including those
-						// skipped above for holding -999, so it can exceed the number of collected
-						// frequencies.
+						// skipped above for holding -999 or lying outside YData, so it can exceed
+						// the number of collected frequencies.
 						int num10secs = (indexArr.Length - 2) / 2;
 						reportTable[code + "1num10sec"] = num10secs;
 
 						//min
 						float possibleMinValue = freqs.Min();
 						// Array.IndexOf returns the first match, so when the minimum repeats the
-						// earliest 10-second interval supplies the time; index * 2 maps back to
-						// the pair in indexArr.
+						// earliest 10-second interval supplies the time; pairs maps back to the
+						// pair in indexArr.
 						int indexOfMin = Array.IndexOf(freqs, possibleMinValue);
-						int min10secFromIdx = indexArr[indexOfMin * 2];
-						int min10secFlag = indexArr[indexOfMin * 2 + 1];
+						int min10secFromIdx = indexArr[pairs[indexOfMin]];
+						int min10secFlag = indexArr[pairs[indexOfMin] + 1];
 
 						// Instantaneous and averaged minimum are both set to the same 10-second
 						// value, since frequency has only one value per interval.
@@ -241,8 +247,8 @@ namespace PowerView2
 
 						float possibleMaxValue = freqs.Max();
 						int indexOfMax = Array.IndexOf(freqs, possibleMaxValue);
-						int max10secFromIdx = indexArr[indexOfMax * 2];
-						int max10secFlag = indexArr[indexOfMax * 2 + 1];
+						int max10secFromIdx = indexArr[pairs[indexOfMax]];
+						int max10secFlag = indexArr[pairs[indexOfMax] + 1];
 
 						DateTime maxt = Files.IEC.Helpers.IECTimeHelper.GetSampleTime(this, max10secFromIdx, max10secFlag-1);
 

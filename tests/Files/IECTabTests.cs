@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using PdfSharp.Fonts;
 using PdfSharp.Pdf.IO;
 using PowerView2;
+using PowerView2.Constants;
 using PowerView2.Forms;
 using PowerView2.Forms.IEC;
 using PowerView2.Helpers;
@@ -296,6 +297,27 @@ namespace Tests.Files
                 MyGraph Graph = DrawnGraph(Main.Controls.OfType<TabControl>().Single().TabPages.OfType<IECTab>().Single());
                 Assert.Equal(100, Graph.PeData.Points);
                 Assert.Equal(100f, Graph.PeData.Y[1, 0], 1);
+                AppContext.File.Close();
+            }
+        }
+
+        [Fact]
+        public void PowerFrequencyOfARangeTakesItsTimeFromAnIntervalInTheRange()
+        {
+            // 32 s (160 records): whole 10-second intervals begin at 0, 10 and 20 s, the one at
+            // 30 s is unfinished.
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                Start(Main);
+                SaveTests.Open(Main, RawTSQ.Processed(RawTSQ.WriteContinuous(Folder, Header => Header, 160, Sine)), false);
+                Dialogs.Answer(Dialog => Tick(Dialog, "FrequencyCheckBox"));
+                Call(Main, "IEC61000430SetupToolStripMenuItem_Click", null, EventArgs.Empty);
+
+                // A report from record 61 on: of the whole intervals only the one from 20 s is in it.
+                QuantityUUID Code = new QuantityUUID("PFREQ");
+                AppContext.File.GetRMSData(Code, 100, 60, false, null, I4Mode.Default, false, null);
+                Assert.Equal(RawTSQ.Start.AddSeconds(20), AppContext.File.GetReportTable()[Code.Text + "1mininsttime"]);
                 AppContext.File.Close();
             }
         }
