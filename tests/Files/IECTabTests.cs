@@ -321,5 +321,41 @@ namespace Tests.Files
                 AppContext.File.Close();
             }
         }
+
+        [Fact]
+        public void FlagsStoredInASavedFileAreComputedAgainForChangedSettings()
+        {
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                Open(Main);
+                // Flags at the default Udin of 120 V (V1's 100 V a dip from record 1 on), then the
+                // file saved and opened again.
+                Dialogs.Answer(Dialog => Tick(Dialog, "FlagsCheckBox"));
+                Call(Main, "IEC61000430SetupToolStripMenuItem_Click", null, EventArgs.Empty);
+                string ThePath = AppContext.File.FullPath;
+                Call(Main, "saveToolStripMenuItem_Click", null, EventArgs.Empty);
+                for (int i = 0; i < 1000 && (bool)typeof(MainWindow).GetField("IsSaving", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                AppContext.File.Close();
+                SaveTests.Open(Main, ThePath, false);
+
+                // The same flags at a Udin of 100 V: V1's dip is record 26 (one-based) alone.
+                Dialogs.Answer(Dialog =>
+                {
+                    if (Dialog is IECSettingsForm)
+                    {
+                        Dialog.Controls.Find("UdinTextBox", true)[0].Text = "100";
+                    }
+                    return Tick(Dialog, "FlagsCheckBox");
+                });
+                Call(Main, "IEC61000430SetupToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(26f, AppContext.File.IECStorage.GetY_Flag_Data_Channel(0)[0][0]);
+                AppContext.File.Close();
+            }
+        }
     }
 }

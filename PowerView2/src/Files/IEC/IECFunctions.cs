@@ -87,13 +87,14 @@ namespace PowerView2.Files.IEC
                     RecomputeMeasBool_Array[i] = true;
                 }
                 // Stored flag records mean an earlier session already computed flags. Those flags
-                // are reused unless the stored settings 1..7 differ from the current ones. Only
-                // switch 0 is decided here; switches 1..6 stay true.
+                // are reused unless the settings stored with them, which the constructor read into
+                // currSettings_Array before the settings form could replace them, differ in 1..7
+                // from the current ones. Only switch 0 is decided here; switches 1..6 stay true.
                 Flag12Record_Array = DataSource.Storage.GetFlagRecords12Cycle();
                 if (Flag12Record_Array != null)
                 {
                     RecomputeMeasBool_Array[0] = false;
-                    PrevSettings = DataSource.Storage.Get_IEC_FlagSettings();
+                    PrevSettings = currSettings_Array;
                     for (int i = 1; i < 8; i++)
                     {
                         if (CurrSettings[i] != PrevSettings[i])
