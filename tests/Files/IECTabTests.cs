@@ -334,12 +334,7 @@ namespace Tests.Files
                 Dialogs.Answer(Dialog => Tick(Dialog, "FlagsCheckBox"));
                 Call(Main, "IEC61000430SetupToolStripMenuItem_Click", null, EventArgs.Empty);
                 string ThePath = AppContext.File.FullPath;
-                Call(Main, "saveToolStripMenuItem_Click", null, EventArgs.Empty);
-                for (int i = 0; i < 1000 && (bool)typeof(MainWindow).GetField("IsSaving", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main); i++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                SaveTests.Save(Main);
                 AppContext.File.Close();
                 SaveTests.Open(Main, ThePath, false);
 

@@ -129,27 +129,16 @@ namespace Tests.PQPro
         {
             PowerView2.Framework.AppContext.File = null;
             var Captions = new List<string>();
-            bool Asked = false, Checked = false;
+            bool Checked = false;
             int? Gain = null;
             using (var Instrument = new PQProInstrument())
             using (var Window = new MainWindow())
             {
-                INETRouterTab Tab = ConnectRouterTab(Window, Instrument);
-                // Readings reach the screen of the tab being shown.
-                Tab.IsActive = true;
                 // The user calibrates channel 1 to 125 V from its reading (120 V) and keeps the
                 // gain the form works out.
-                Timer User = PlayUser(Captions, () =>
+                INETRouterTab Tab = Calibrate(Window, Instrument, Captions, (Shown, Cal) =>
                 {
-                    var Cal = Application.OpenForms.OfType<PQProCalForm>().SingleOrDefault();
-                    if (Cal == null && !Asked)
-                    {
-                        Asked = true;
-                        Find<Button>(Tab, "CalibrateButton").PerformClick();
-                    }
-                    else if (Cal == null || Find<Label>(Cal, "v1Read").Text == "0.0")
-                        return;
-                    else if (!Checked)
+                    if (!Checked)
                     {
                         Checked = true;
                         Find<TextBox>(Cal, "v1Cal").Text = "125";
@@ -160,22 +149,53 @@ namespace Tests.PQPro
                         Gain = int.Parse(Find<TextBox>(Cal, "v1Gain").Text);
                         Find<Button>(Cal, "calButton").PerformClick();
                     }
-                    else if (Tab.HeadersInfo.GetVoltageGain(Channel.Ch1) == Gain)
-                        Find<Button>(Cal, "cancelButton").PerformClick();
+                    else
+                        return Shown.HeadersInfo.GetVoltageGain(Channel.Ch1) == Gain;
+                    return false;
                 });
-                try
-                {
-                    Assert.True(PumpUntil(() => Gain.HasValue && Application.OpenForms.OfType<PQProCalForm>().Count() == 0));
-                }
-                finally
-                {
-                    User.Stop();
-                    Close(Tab);
-                }
                 Assert.Empty(Captions);
                 Assert.InRange(Gain.Value, 1000, 2000);
                 Assert.Equal(Gain.Value, Tab.HeadersInfo.GetVoltageGain(Channel.Ch1));
             }
+        }
+
+        /// <summary>
+        /// Connects the instrument's tab, shows it and opens its calibration form. Once readings
+        /// are on the form, Step is played on each tick until it returns true; the form is then
+        /// cancelled and the tab closed. Message boxes shown meanwhile go to Captions.
+        /// </summary>
+        private static INETRouterTab Calibrate(MainWindow Window, PQProInstrument Instrument, List<string> Captions, Func<INETRouterTab, PQProCalForm, bool> Step)
+        {
+            bool Asked = false, Done = false;
+            INETRouterTab Tab = ConnectRouterTab(Window, Instrument);
+            // Readings reach the screen of the tab being shown.
+            Tab.IsActive = true;
+            Timer User = PlayUser(Captions, () =>
+            {
+                var Cal = Application.OpenForms.OfType<PQProCalForm>().SingleOrDefault();
+                if (Cal == null && !Asked)
+                {
+                    Asked = true;
+                    Find<Button>(Tab, "CalibrateButton").PerformClick();
+                }
+                else if (Cal == null || Done || Find<Label>(Cal, "v1Read").Text == "0.0")
+                    return;
+                else if (Step(Tab, Cal))
+                {
+                    Done = true;
+                    Find<Button>(Cal, "cancelButton").PerformClick();
+                }
+            });
+            try
+            {
+                Assert.True(PumpUntil(() => Done && Application.OpenForms.OfType<PQProCalForm>().Count() == 0));
+            }
+            finally
+            {
+                User.Stop();
+                Close(Tab);
+            }
+            return Tab;
         }
 
         [Fact]
@@ -210,44 +230,23 @@ namespace Tests.PQPro
         {
             PowerView2.Framework.AppContext.File = null;
             var Captions = new List<string>();
-            bool Asked = false, Checked = false;
+            bool Checked = false;
             string Gain = null;
             using (var Instrument = new PQProInstrument())
             using (var Window = new MainWindow())
             {
-                INETRouterTab Tab = ConnectRouterTab(Window, Instrument);
-                Tab.IsActive = true;
                 // The instrument reads no current on channel 4; the user checks it anyway.
-                Timer User = PlayUser(Captions, () =>
+                INETRouterTab Tab = Calibrate(Window, Instrument, Captions, (Shown, Cal) =>
                 {
-                    var Cal = Application.OpenForms.OfType<PQProCalForm>().SingleOrDefault();
-                    if (Cal == null && !Asked)
-                    {
-                        Asked = true;
-                        Find<Button>(Tab, "CalibrateButton").PerformClick();
-                    }
-                    else if (Cal == null || Find<Label>(Cal, "v1Read").Text == "0.0")
-                        return;
-                    else if (!Checked)
+                    if (!Checked)
                     {
                         Checked = true;
                         Find<CheckBox>(Cal, "i4").Checked = true;
+                        return false;
                     }
-                    else if (Gain == null)
-                    {
-                        Gain = Find<TextBox>(Cal, "i4Gain").Text;
-                        Find<Button>(Cal, "cancelButton").PerformClick();
-                    }
+                    Gain = Find<TextBox>(Cal, "i4Gain").Text;
+                    return true;
                 });
-                try
-                {
-                    Assert.True(PumpUntil(() => Gain != null && Application.OpenForms.OfType<PQProCalForm>().Count() == 0));
-                }
-                finally
-                {
-                    User.Stop();
-                    Close(Tab);
-                }
                 Assert.Empty(Captions);
                 Assert.Equal(Tab.HeadersInfo.GetCTGain(Channel.Ch4).ToString(), Gain);
             }
@@ -258,46 +257,25 @@ namespace Tests.PQPro
         {
             PowerView2.Framework.AppContext.File = null;
             var Captions = new List<string>();
-            bool Asked = false, Switched = false;
+            bool Switched = false;
             string Frequency = null;
             using (var Instrument = new PQProInstrument())
             using (var Window = new MainWindow())
             {
-                INETRouterTab Tab = ConnectRouterTab(Window, Instrument);
-                Tab.IsActive = true;
                 // The instrument runs at 60 Hz; the user switches to offset mode and reads the
                 // frequency of the next reading.
-                Timer User = PlayUser(Captions, () =>
+                Calibrate(Window, Instrument, Captions, (Shown, Cal) =>
                 {
-                    var Cal = Application.OpenForms.OfType<PQProCalForm>().SingleOrDefault();
-                    if (Cal == null && !Asked)
-                    {
-                        Asked = true;
-                        Find<Button>(Tab, "CalibrateButton").PerformClick();
-                    }
-                    else if (Cal == null || Find<Label>(Cal, "v1Read").Text == "0.0")
-                        return;
-                    else if (!Switched)
+                    if (!Switched)
                     {
                         Switched = true;
                         Find<RadioButton>(Cal, "offsetRadio").Checked = true;
                         Find<Label>(Cal, "freqRead").Text = "";
+                        return false;
                     }
-                    else if (Frequency == null && Find<Label>(Cal, "freqRead").Text != "")
-                    {
-                        Frequency = Find<Label>(Cal, "freqRead").Text;
-                        Find<Button>(Cal, "cancelButton").PerformClick();
-                    }
+                    Frequency = Find<Label>(Cal, "freqRead").Text;
+                    return Frequency != "";
                 });
-                try
-                {
-                    Assert.True(PumpUntil(() => Frequency != null && Application.OpenForms.OfType<PQProCalForm>().Count() == 0));
-                }
-                finally
-                {
-                    User.Stop();
-                    Close(Tab);
-                }
                 Assert.Empty(Captions);
                 Assert.Equal("60.000", Frequency);
             }

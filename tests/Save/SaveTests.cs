@@ -51,6 +51,19 @@ namespace Tests.Save
             return Tab;
         }
 
+        /// <summary>
+        /// Saves the open recording as File > Save does and waits until the save is done.
+        /// </summary>
+        internal static void Save(MainWindow Main)
+        {
+            Call(Main, "saveToolStripMenuItem_Click", null, EventArgs.Empty);
+            for (int i = 0; i < 1000 && (bool)typeof(MainWindow).GetField("IsSaving", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
         private static object Call(MainWindow Main, string TheMethod, params object[] TheArguments)
         {
             return typeof(MainWindow).GetMethod(TheMethod, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, TheArguments);
@@ -67,12 +80,7 @@ namespace Tests.Save
                 Tab.Text = "Feeder";
                 string ThePath = AppContext.File.FullPath;
 
-                Call(Main, "saveToolStripMenuItem_Click", null, EventArgs.Empty);
-                for (int i = 0; i < 1000 && (bool)typeof(MainWindow).GetField("IsSaving", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main); i++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                Save(Main);
                 AppContext.File.Close();
 
                 Assert.False(File.Exists(Path.Combine(Folder, "Q0001pTEMP.TSQ")));

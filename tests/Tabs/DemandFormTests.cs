@@ -11,18 +11,20 @@ namespace Tests.Tabs
     public class DemandFormTests
     {
         /// <summary>
-        /// A saved tariff set as DemandForm.SaveAsMemoryStream writes it: 60-minute interval, weekdays
-        /// 00:00-07:00 at 0.100 and 07:00-23:59 at 0.200, weekends 00:00-23:59 at 0.050, no holidays.
+        /// A saved tariff set as DemandForm.SaveAsMemoryStream writes it: 60-minute interval, the
+        /// weekday periods given, weekends 00:00-23:59 at 0.050, no holidays.
         /// </summary>
-        private static MemoryStream Tariffs()
+        private static MemoryStream Tariffs(params (string From, string To, float Rate)[] Weekdays)
         {
             MemoryStream Stream = new MemoryStream();
             BinaryWriter Output = new BinaryWriter(Stream);
             Output.Write((short)6);
             Output.Write((short)0);
-            Output.Write((short)2);
-            Output.Write("00:00"); Output.Write("07:00"); Output.Write(0); Output.Write(0.1f);
-            Output.Write("07:00"); Output.Write("23:59"); Output.Write(0); Output.Write(0.2f);
+            Output.Write((short)Weekdays.Length);
+            foreach (var Period in Weekdays)
+            {
+                Output.Write(Period.From); Output.Write(Period.To); Output.Write(0); Output.Write(Period.Rate);
+            }
             Output.Write((short)1);
             Output.Write("00:00"); Output.Write("23:59"); Output.Write(0); Output.Write(0.05f);
             Output.Write((short)0);
@@ -35,7 +37,7 @@ namespace Tests.Tabs
         {
             using (DemandForm Form = new DemandForm())
             {
-                Form.ReadMemoryStream(Tariffs());
+                Form.ReadMemoryStream(Tariffs(("00:00", "07:00", 0.1f), ("07:00", "23:59", 0.2f)));
                 // Monday 1 January 2024: 24 hourly demands of 1 kWh, 2 kWh from 07:00.
                 DateTime Start = new DateTime(2024, 1, 1);
                 float[] Totals = Enumerable.Range(0, 24).Select(Hour => Hour < 7 ? 1f : 2f).ToArray();
@@ -85,21 +87,9 @@ namespace Tests.Tabs
         public void TariffPeriodShorterThanTheIntervalTakesTheIntervalThatStartsInIt()
         {
             // 60-minute interval; weekdays 00:00-07:00, 07:00-07:30 and 07:30-23:59.
-            MemoryStream Stream = new MemoryStream();
-            BinaryWriter Output = new BinaryWriter(Stream);
-            Output.Write((short)6);
-            Output.Write((short)0);
-            Output.Write((short)3);
-            Output.Write("00:00"); Output.Write("07:00"); Output.Write(0); Output.Write(0.1f);
-            Output.Write("07:00"); Output.Write("07:30"); Output.Write(0); Output.Write(0.3f);
-            Output.Write("07:30"); Output.Write("23:59"); Output.Write(0); Output.Write(0.2f);
-            Output.Write((short)1);
-            Output.Write("00:00"); Output.Write("23:59"); Output.Write(0); Output.Write(0.05f);
-            Output.Write((short)0);
-            Stream.Position = 0;
             using (DemandForm Form = new DemandForm())
             {
-                Form.ReadMemoryStream(Stream);
+                Form.ReadMemoryStream(Tariffs(("00:00", "07:00", 0.1f), ("07:00", "07:30", 0.3f), ("07:30", "23:59", 0.2f)));
                 // Monday 1 January 2024: 24 hourly demands of 1 kWh.
                 float[] Totals = Enumerable.Repeat(1f, 24).ToArray();
 
