@@ -909,7 +909,7 @@ namespace PowerView2
                             command[0] = (byte)'D';
                             command[3] = (byte)(18);
                             command[2] = (byte)(52);
-                            count = 1;
+                            count = 4;
                             break;
                     }
                     if (cmd.StartsWith("P"))        // resets logger with current time info.
