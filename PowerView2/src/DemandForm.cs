@@ -358,10 +358,11 @@ namespace PowerView2 {
                     } while(day > 7);
                 
                 // Add dates for each weekend in the month - Saturday and Sunday
-                for(; day <= DateTime.DaysInMonth(calendarDate.Year, calendarDate.Month); day += 7) {
-                    // Day 1 of a month that starts on Saturday gets no Sunday, so that Saturday is
-                    // not added; the loop only adds days before a Sunday within the month.
-                    holidays.Add(
+                for(; day <= DateTime.DaysInMonth(calendarDate.Year, calendarDate.Month) + 1; day += 7) {
+                    // The loop runs one day past the month end so a Saturday on the last day is
+                    // added; its Sunday, the next month's 1st, is left to that month's scan.
+                    if(day <= DateTime.DaysInMonth(calendarDate.Year, calendarDate.Month))
+                        holidays.Add(
                         new DateTime(calendarDate.Year, calendarDate.Month, day));
                     // Each Sunday and the Saturday before it are added; when Sunday is the 1st
                     // there is no Saturday in this month.

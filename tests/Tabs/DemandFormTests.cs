@@ -61,6 +61,18 @@ namespace Tests.Tabs
         }
 
         [Fact]
+        public void SaturdayThatEndsTheMonthTakesTheWeekendTariff()
+        {
+            using (DemandForm Form = new DemandForm())
+            {
+                Form.ReadMemoryStream(Tariffs(("00:00", "23:59", 0.1f)));
+                // Saturday 31 January 2026, whose Sunday is 1 February.
+                Assert.Equal(6, Form.WhatCostingPeriod(new DateTime(2026, 1, 31, 12, 0, 0)));
+                Assert.Equal(0.05f, Form.GetCost(new DateTime(2026, 1, 31, 12, 0, 0)));
+            }
+        }
+
+        [Fact]
         public void TariffFileSavedFromTheFormOpensAgainInIt()
         {
             string ThePath = Path.Combine(Path.GetTempPath(), "Tariffs" + Guid.NewGuid().ToString("N") + ".txt");
