@@ -65,6 +65,22 @@ namespace Tests.Files
         }
 
         [Fact]
+        public void CancelledCompressionLeavesTheFileOnItsRawRecording()
+        {
+            // The open path's processing (MainWindow.CompressFile), cancelled from the progress form.
+            string RawPath = RawTSQ.Write(Folder, 12000, 12100, 11900);
+            var Raw = FileFactory.CreateFile(RawPath);
+            var Compressor = new FileCompressor(Path.Combine(Folder, "Q0001p.TSQ"), 0, Raw.GetNumRecord(), false, false, null, true);
+
+            Compressor.Compress(Raw, Percent => Compressor.Cancel());
+            Raw.Close();
+
+            Assert.True(Compressor.WasCancelled());
+            Assert.Equal(RawPath, Raw.FullPath);
+            Assert.True(File.Exists(Raw.FullPath));
+        }
+
+        [Fact]
         public void FrequencyTrendMinimumIsFromTheLongestPeriodAndMaximumFromTheShortest()
         {
             // Periods of 16683 (minimum) and 16650 counts (maximum) at 1000 x 1000 counts a second.

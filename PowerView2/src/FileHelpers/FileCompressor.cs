@@ -291,14 +291,14 @@ namespace PowerView2.FileHelpers
       bw.Close();
       System.IO.File.SetCreationTime(m_NewFileName, DateTime.Now);
 
-      if (m_BecomeNewFile)
+      if (m_BecomeNewFile && !m_CancellationPending)
       {
         file.FullPath = m_NewFileName;
         file.Filename = file.FullPath.Substring(file.FullPath.LastIndexOf("\\") + 1);
       }
 
-      // After cancellation the partial file is closed first and then deleted. FullPath may already
-      // point to it when m_BecomeNewFile is set.
+      // After cancellation the partial file is closed first and then deleted. FullPath still points
+      // to the original file, as it is moved to the new one only when the compression completes.
       if (m_CancellationPending)
       {
         File.Delete(m_NewFileName);
