@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using PdfSharp.Fonts;
 using PdfSharp.Pdf.IO;
+using PQProFramework.Data.HeaderStructs.TSQ;
 using PowerView2;
 using PowerView2.Constants;
 using PowerView2.Forms;
@@ -233,6 +234,34 @@ namespace Tests.Files
                 // The signal outlasts the recording: its records still hold its level.
                 float[] Levels = AppContext.File.IECStorage.GetYData(new QuantityUUID("IEC_MAINSSIGNALLING"));
                 Assert.Equal(Enumerable.Repeat(-999.0, 40).Concat(Enumerable.Repeat(14.14, 10)), Levels.Select(V => Math.Round(V, 2)));
+                AppContext.File.Close();
+            }
+        }
+
+        [Fact]
+        public void UnbalanceOfASinglePhaseRecordingIsLeftWithoutValues()
+        {
+            // One V and one I channel (1P2W): there are no three phases to unbalance.
+            string Raw = RawTSQ.WriteContinuous(Folder, Header =>
+            {
+                Header.H1.NumChannels = 2;
+                Header.H1.ConnectionType = ConnectionTypeTSQ._1P2W;
+                return Header;
+            }, 50, Sine);
+
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                Start(Main);
+                SaveTests.Open(Main, RawTSQ.Processed(Raw), false);
+                Dialogs.Answer(Dialog => Tick(Dialog, "VUnbalanceCheckBox", "IUnbalanceCheckBox"));
+                Call(Main, "IEC61000430SetupToolStripMenuItem_Click", null, EventArgs.Empty);
+
+                // All six blocks of a value a record hold the "no value" marker.
+                foreach (string Code in new[] { "IEC_VUNBAL", "IEC_IUNBAL" })
+                {
+                    Assert.Equal(new[] { -999f }, AppContext.File.IECStorage.GetYData(new QuantityUUID(Code)).Distinct());
+                }
                 AppContext.File.Close();
             }
         }

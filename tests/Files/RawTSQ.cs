@@ -130,8 +130,8 @@ namespace Tests.Files
                     // counts (59.94 Hz) and the maximum's of 16650 (60.06 Hz), spread by a count a record.
                     Record.PeriodCountMin = (uint)(16683 + i); Record.PeriodCountAvg = 16667; Record.PeriodCountMax = (uint)(16650 - i);
                     Writer.Write(EndianConverter.StructToBytes(Record));
-                    // V1 to V4, then I1 to I4, each channel's samples in a row.
-                    for (int Sample = 0; Sample < 8 * TheSamples * TheCycles; Sample++)
+                    // The header's channels (V1 to V4, then I1 to I4), each channel's samples in a row.
+                    for (int Sample = 0; Sample < Header.H1.NumChannels * TheSamples * TheCycles; Sample++)
                     {
                         Writer.Write(Sample < TheSamples * TheCycles ? TheV1Sample(i, Sample) : (short)0);
                     }

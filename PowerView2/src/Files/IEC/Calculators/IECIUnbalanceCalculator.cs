@@ -20,7 +20,7 @@ namespace PowerView2.Files.IEC.Calculators
         /// <summary>
         /// Returns six columns of totalNumRecords each. Columns 0 to 2 are negative-sequence values
         /// and columns 3 to 5 are zero-sequence values, each as 10-minute, per-window and 15-window
-        /// average. Returns null when cancelled.
+        /// average. Returns null when cancelled, and all -999 with fewer than three current channels.
         /// </summary>
         public static float[] Calculate(IECDataSource TheDataSource, int[] UTC10MinTicks, IECProgressForm pf)
         {
@@ -110,6 +110,12 @@ namespace PowerView2.Files.IEC.Calculators
                 Ichans[1] = new ChannelInfo(ChannelType.I, PQProFramework.Data.Info.Channel.B);
                 if (maxChannels > 2)
                     Ichans[2] = new ChannelInfo(ChannelType.I, PQProFramework.Data.Info.Channel.C);
+            }
+
+            // Unbalance needs three phases; with fewer every column keeps its -999 marker.
+            if (maxChannels < 3)
+            {
+                return finalfields;
             }
 
             while (recordInd <= totalNumRecords)
@@ -213,7 +219,7 @@ namespace PowerView2.Files.IEC.Calculators
                     lastsamp = startsamp;
                     for (; lastsamp < stopSampBeforeComplete; lastsamp++)
                     {
-                        // Indexing assumes three current channels are present.
+                        // Three current channels are present; fewer were returned above.
                         Channel1.Add(TheChannelData[0][lastsamp]);
                         Channel2.Add(TheChannelData[1][lastsamp]);
                         Channel3.Add(TheChannelData[2][lastsamp]);

@@ -123,6 +123,12 @@ namespace PowerView2.Files.IEC.Calculators
                 }
             }
 
+            // Unbalance needs three phases; with fewer every entry keeps its -999 marker.
+            if (min < 3)
+            {
+                return TheDestination;
+            }
+
             // For each record.
             while (CurrentIndex <= TheRecordAmount)
             {
@@ -235,8 +241,8 @@ namespace PowerView2.Files.IEC.Calculators
                     rt = Start;
                     while (rt < End)
                     {
-                        // Indexes channels 1 and 2 directly, so the source must supply three
-                        // voltage channels even though the channel array is sized from min.
+                        // Indexes channels 1 and 2 directly; sources with fewer than three
+                        // voltage channels were returned above.
                         Xa_t.Add(alldata[0][rt]);
                         Xb_t.Add(alldata[1][rt]);
                         Xc_t.Add(alldata[2][rt]);
