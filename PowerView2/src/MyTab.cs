@@ -2114,8 +2114,8 @@ namespace PowerView2
 
 		protected void SetGraphTabTemplate(GraphTabSettings settings)
 		{
-			// Matches on Quantity and Qualifier only. With no match the index is -1, and the Codes
-			// lookup below throws.
+			// Matches on Quantity and Qualifier only. A side whose measurement this file does not
+			// offer keeps the tab's current selection.
 			int leftIndex = Array.FindIndex(LeftComboIndexMap.Codes.ToArray(), delegate (QuantityUUID Code)
 			{
 				return (Code.Quantity == settings.LeftMeasurement.Quantity) && (Code.Qualifier == settings.LeftMeasurement.Qualifier);
@@ -2124,6 +2124,14 @@ namespace PowerView2
 			{
 				return (Code.Quantity == settings.RightMeasurement.Quantity) && (Code.Qualifier == settings.RightMeasurement.Qualifier);
 			});
+			if (leftIndex < 0)
+			{
+				leftIndex = leftCombo.SelectedIndex;
+			}
+			if (rightIndex < 0)
+			{
+				rightIndex = rightCombo.SelectedIndex;
+			}
 			LeftMeasurement = LeftComboIndexMap.Codes[leftIndex];
 			RightMeasurement = RightComboIndexMap.Codes[rightIndex];
 			InhibitUpdate = true;

@@ -126,6 +126,29 @@ namespace Tests.Save
         }
 
         [Fact]
+        public void TemplateSideWhoseMeasurementTheFileLacksKeepsTheTabsSelection()
+        {
+            AppContext.File = null;
+            using (MainWindow Main = new MainWindow())
+            {
+                _ = Main.Handle;
+                RMSTab Tab = Open(Main, RawTSQ.Processed(RawTSQ.Write(Folder, 12000, 12100, 11900)));
+                FileBase Recording = AppContext.File;
+                RMSTabSettings Template = Tab.GetSettings(0, Recording.GetNumRecord(), Recording.GetStartTime().Time.ToDaysOffset(), Recording.GetEndTime().Time.ToDaysOffset());
+                // Saved from a TRANSIA file: DC volts on the left, which a TSQ file does not offer.
+                Template.GraphTabSettings.LeftMeasurement = QuantityUUID.FromShortForm(TabType.TREND, CODE_SHORT_FORM.VDC);
+                Template.GraphTabSettings.RightMeasurement = QuantityUUID.FromShortForm(TabType.TREND, CODE_SHORT_FORM.FRQ);
+
+                RMSTab Loaded = Main.CreateTrendTab(false);
+                Loaded.SetTemplate(Template);
+
+                Assert.Equal(QUALIFIER.AC, Loaded.getLeftSide().Qualifier);
+                Assert.Equal(QUANTITY.FREQUENCY, Loaded.getRightSide().Quantity);
+                Recording.Close();
+            }
+        }
+
+        [Fact]
         public void ReportTemplateRefusesAFileHoldingOtherTypesBeforeBuildingThem()
         {
             // Settings written where a report template is read (e.g. a layout template picked by
