@@ -1,7 +1,8 @@
 // A plain stand-in for the Gigasoft ProEssentials chart controls (Pesgo, Pepso, Pe3do and the Api
 // the program calls). It is not the vendor's renderer: a chart keeps what the program gives it,
 // draws its data series as plain lines or bars and its graph and line annotations as plain marks in
-// the control's area, and hands that drawing out as a bitmap.
+// the control's area, and hands that drawing out as a bitmap. A reinitialise gives each Y axis left
+// to automatic scaling its data's range as its manual range.
 
 using System;
 using System.Collections.Generic;
@@ -344,6 +345,26 @@ namespace Gigasoft.ProEssentials
             }
         }
 
+        /// <summary>
+        /// Gives each Y axis whose manual scale control is None the range of its data as its manual range,
+        /// where the program reads it after a reinitialise.
+        /// </summary>
+        internal void TakeDataRanges()
+        {
+            ConfigureGridItems configure = PeGrid.Configure;
+            AxisScale left = GetScale(false), right = GetScale(true);
+            if (configure.ManualScaleControlY == ManualScaleControl.None)
+            {
+                configure.ManualMinY = left.MinY;
+                configure.ManualMaxY = left.MaxY;
+            }
+            if (configure.ManualScaleControlRY == ManualScaleControl.None)
+            {
+                configure.ManualMinRY = right.MinY;
+                configure.ManualMaxRY = right.MaxY;
+            }
+        }
+
         /// <summary>Converts between a pixel and a graph value, for Y on the left or the right axis.</summary>
         internal void ConvertPoint(bool rightAxis, bool graphToPixel, ref int pixelX, ref int pixelY, ref double x, ref double y)
         {
@@ -432,9 +453,13 @@ namespace Gigasoft.ProEssentials
             m_Chart = chart;
         }
 
-        /// <summary>Takes up the settings made since the last call: the chart is drawn anew.</summary>
+        /// <summary>
+        /// Takes up the settings made since the last call: each Y axis left to automatic scaling takes the
+        /// range of its data as its manual range, and the chart is drawn anew.
+        /// </summary>
         public void Reinitialize()
         {
+            m_Chart.TakeDataRanges();
             m_Chart.Invalidate();
         }
 

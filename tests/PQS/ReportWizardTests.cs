@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -128,6 +129,23 @@ namespace Tests.PQS
                 Assert.Equal(169.7, Phasor.Y[1], 1);
                 AppContext.File.Close();
             }
+        }
+
+        [Fact]
+        public void LimitsChartKeepsBothLimitLinesInView()
+        {
+            // A limits report's chart (ReportWriter.FileRequestCompleteLimits) of V1 at 120, 121 and 119 V,
+            // limits 110 and 130 V: the Y scale widens from the data's range to take in both limit lines.
+            FileBase Recording = RawTSQ.OpenProcessed(RawTSQ.Write(Folder, 12000, 12100, 11900));
+            Type Writer = typeof(MainWindow).Assembly.GetType("PowerView2.ReportWriter");
+            object Report = Activator.CreateInstance(Writer, Path.Combine(Folder, "Limits.pdf"), Recording, null, new Size(800, 400), null, new ReportDetails(), 0f, null);
+            var Chart = new Gigasoft.ProEssentials.Pesgo();
+            Writer.GetField("pesgo1", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Report, Chart);
+            Writer.GetMethod("DrawPESGO", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Report, new object[] { QuantityUUID.FromShortForm(TabType.TREND, CODE_SHORT_FORM.VAC),
+                new[] { 120f, 121, 119 }, false, "V1", false, "V", RawTSQ.Start, RawTSQ.Start.AddSeconds(2), Color.Red, 110f, 130f });
+            Assert.Equal(Gigasoft.ProEssentials.Enums.ManualScaleControl.MinMax, Chart.PeGrid.Configure.ManualScaleControlY);
+            Assert.Equal(new[] { 110d, 130 }, new[] { Chart.PeGrid.Configure.ManualMinY, Chart.PeGrid.Configure.ManualMaxY });
+            Recording.Close();
         }
 
         [Fact]
