@@ -352,14 +352,15 @@ namespace Gigasoft.ProEssentials
         internal void TakeDataRanges()
         {
             ConfigureGridItems configure = PeGrid.Configure;
-            AxisScale left = GetScale(false), right = GetScale(true);
             if (configure.ManualScaleControlY == ManualScaleControl.None)
             {
+                AxisScale left = GetScale(false);
                 configure.ManualMinY = left.MinY;
                 configure.ManualMaxY = left.MaxY;
             }
             if (configure.ManualScaleControlRY == ManualScaleControl.None)
             {
+                AxisScale right = GetScale(true);
                 configure.ManualMinRY = right.MinY;
                 configure.ManualMaxRY = right.MaxY;
             }
